@@ -1,0 +1,10 @@
+using System.Resources;
+using WPFResourceLibrary.Shared;
+
+namespace VisionToolLibrary5
+{
+   /// <summary>
+   /// The values are explicit, so reordering the members does not change them.
+   /// </summary>
+   public enum IMG_SAVING_MODES { DISABLED = 0, ALL = 1, PART_DETECT = 2, PART_PASS = 3, PART_FAIL = 4, SINGLE_TOOL =5 };
+}

@@ -1,0 +1,72 @@
+using System;
+using VisionToolLibrary5.LogicalTools;
+using WPFResourceLibrary.Shared;
+
+namespace VisionToolLibrary5
+{
+    /// <summary>
+    /// AND gate accepting between 2 and 255 inputs.
+    /// </summary>
+    [Serializable]
+    public class LogicalAND : LogicalTool
+    {
+        #region Constructor
+
+        public LogicalAND()
+            : base()
+        {
+            toolType = ToolType.TOOL_AND;
+            multipleViewFlag = false;
+
+            _toolName = "AND";
+            
+            this.minNumberOfInputs = 2;
+            this.maxNumberOfInputs = 255;
+
+            // Replaces the base result fields so only the name and logic result are reported.
+            resultStringParameterList.Clear();
+            resultStringParameterList.Add("toolName", true);
+            resultStringParameterList.Add("logicResult", true);
+        }
+
+        #endregion
+
+        #region Public/protected methods
+
+        /// <summary>
+        /// pe.type 0 adds an input and 1 removes one, both raising tool event 50. 10 is passed on
+        /// as event 10. 4 renames the tool and raises event 3 with the old name. Other codes are
+        /// ignored.
+        /// </summary>
+        public override void ParamChanged(object sebder, ParamEventArgs pe)
+        {
+            switch (pe.type)
+            {
+                case 0:
+                    string inputName = Convert.ToString(pe.value);
+                    AddInput(inputName);
+                    ToolEventArgs tev = new ToolEventArgs(50, null);
+                    ActivateToolEvent(tev);
+                    break;
+                case 1:
+                    string inputName_1 = Convert.ToString(pe.value);
+                    RemoveInput(inputName_1);
+                    ToolEventArgs tev_1 = new ToolEventArgs(50, null);
+                    ActivateToolEvent(tev_1);
+                    break;
+                case 10:
+                    ToolEventArgs tev_5 = new ToolEventArgs(10, null);
+                    ActivateToolEvent(tev_5);
+                    break;
+                case 4:
+                    string oldName = ToolName;
+                    ToolName = (string)pe.value;
+                    ToolEventArgs tev_7 = new ToolEventArgs(3, oldName);
+                    ActivateToolEvent(tev_7);
+                    break;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using WPFResourceLibrary.Shared;
+
+namespace VisionToolLibrary5
+{
+    /// <summary>
+    /// Logic tool that ORs the pass/fail results of its inputs; accepts between 2 and 255 inputs.
+    /// </summary>
+    public class LogicalOR : LogicalTool
+    {
+        public LogicalOR()
+            : base()
+	    {
+            this.toolType = ToolType.OR;
+            this.multipleViewFlag = false;
+
+            this._toolName = "OR";
+            maxNumberOfInputs = 255;
+            minNumberOfInputs = 2;
+
+            resultStringParameterList.Clear();
+            resultStringParameterList.Add("toolName", true);
+            resultStringParameterList.Add("logicResult", true);
+	    }
+
+        /// <summary>
+        /// Handles events raised by the parameter panel; pe.type selects the action and pe.value
+        /// carries its argument.
+        /// </summary>
+        public override void ParamChanged(object sebder, ParamEventArgs pe)
+        {            
+            int tipoEvent;
+            tipoEvent = pe.type;
+            ToolEventArgs tEvent;
+            
+		    switch(tipoEvent)
+		    {
+			    case 0: //  add input
+                    string nomeIngressoDaAggiungere;
+				    nomeIngressoDaAggiungere=Convert.ToString(pe.value);
+                    // Event 50 is raised only when AddInput reports success, so observers are not
+                    // told about an input that was not actually added.
+                    if (AddInput(nomeIngressoDaAggiungere))
+                    {
+                        tEvent = new ToolEventArgs(50, null);
+                        ActivateToolEvent(tEvent);
+                    }
+				    break;
+			    case 1: // delete input
+                    string nomeIngressoDaRimuovere;
+                    nomeIngressoDaRimuovere=Convert.ToString(pe.value);
+                    if (RemoveInput(nomeIngressoDaRimuovere))
+                    {
+                        tEvent = new ToolEventArgs(50, null);
+                        ActivateToolEvent(tEvent);
+                    }
+				    break;
+			    case 2: // nothing
+				    break;
+			    case 3: // nothing
+				    break;
+			    case 4: // name tool
+                    // The old name is captured before the rename and sent with event 3, so
+                    // listeners can find the tool under its previous name.
+                    string nomePrecedente=ToolName;
+				    ToolName=(string)pe.value;
+                    tEvent = new ToolEventArgs(3, nomePrecedente);
+                    ActivateToolEvent(tEvent);
+                    break;
+                case 10:
+                    tEvent = new ToolEventArgs(10, null);
+                    ActivateToolEvent(tEvent);
+                    break;
+                    
+		    }
+
+		    return;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using WPFResourceLibrary.Shared;
+
+namespace VisionToolLibrary5
+{
+    /// <summary>
+    /// Logic tool for XNOR; exactly two inputs, since both the minimum and the maximum are 2.
+    /// </summary>
+    public class LogicalXNOR : LogicalTool
+    {
+        public LogicalXNOR()
+            : base()
+	    {
+            this.toolType = ToolType.XNOR;
+            this.multipleViewFlag = false;
+
+            this._toolName = "XNOR";
+            maxNumberOfInputs = 2;
+            minNumberOfInputs = 2;
+
+            resultStringParameterList.Clear();
+            resultStringParameterList.Add("toolName", true);
+            resultStringParameterList.Add("logicResult", true);
+        }
+
+        public override void ParamChanged(object sebder, ParamEventArgs pe)
+        {            
+            int tipoEvent;
+            tipoEvent = pe.type;
+            ToolEventArgs tEvent;
+            
+		    switch(tipoEvent)
+		    {
+			    case 0: //  add input
+                    string nomeIngressoDaAggiungere;
+                    nomeIngressoDaAggiungere = Convert.ToString(pe.value);
+                    // Event 50 is raised only when AddInput reports success, so a refused add
+                    // leaves the inputs view alone.
+                    if (AddInput(nomeIngressoDaAggiungere))
+                    {
+                        tEvent = new ToolEventArgs(50, null);
+                        ActivateToolEvent(tEvent);
+                    }
+				    break;
+			    case 1: // delete input
+                    string nomeIngressoDaRimuovere;
+                    nomeIngressoDaRimuovere = Convert.ToString(pe.value);
+                    if (RemoveInput(nomeIngressoDaRimuovere))
+                    {
+                        tEvent = new ToolEventArgs(50, null);
+                        ActivateToolEvent(tEvent);
+                    }
+				    break;
+			    case 2: // nothing
+				    break;
+			    case 3: // nothing
+				    break;
+			    case 4: // name tool
+                    // The previous name travels with event 3 so observers can match the old key to
+                    // the renamed tool.
+                    string nomePrecedente = ToolName;
+				    ToolName=(string)pe.value;
+                    tEvent = new ToolEventArgs(3, nomePrecedente);
+                    ActivateToolEvent(tEvent);
+				    break;
+                case 10: 
+                    tEvent = new ToolEventArgs(10, null);
+                    ActivateToolEvent(tEvent);
+                    break;
+		    }
+		    return;
+        }
+    }
+}

@@ -1,0 +1,254 @@
+using System.Windows.Forms;
+
+namespace VisionToolLibrary5
+{
+    /// <summary>
+    /// Base Windows Forms panel for a tool's parameters. It observes the tool and reports user
+    /// edits through ParamEvent.
+    /// </summary>
+    public class ParamView : ControlPanel, IToolObserver
+    {
+        #region Subclasses
+
+        public delegate void UpdateCultureCallback();
+        public delegate void UpdateInputsViewCallBack();
+        public delegate void UpdateNameCallBack();
+        public delegate void UpdateParamsCallBack();
+        public delegate void UpdatePreRunModeFlagCallBack();
+        public delegate void UpdateResultCallBack();
+        public delegate void UpdateRoiCallBack();
+
+        // delegato da implementare per la notifica degli eventi sui param view
+        public delegate void ParamEventHandler(object sender, ParamEventArgs re);
+        #endregion
+
+        #region ParamView Protected Members
+        protected int _layoutVersion;
+        protected LogicalTool _model;
+
+        #endregion
+
+        private System.ComponentModel.IContainer components;
+
+        #region ParamView Constructor
+        public ParamView()
+        {
+            InitializeComponent();
+            // Double-buffered user painting reduces flicker when the panel redraws after updates.
+            this.SetStyle(ControlStyles.UserPaint |
+                ControlStyles.AllPaintingInWmPaint |
+                ControlStyles.OptimizedDoubleBuffer,true);
+            this.UpdateStyles();
+        }
+
+        #endregion
+
+        #region ParamView Properties
+
+        public LogicalTool Model
+        {
+            get { return _model; }
+            // Assigning a non-null model refreshes both the parameters and the ROI at once;
+            // assigning null leaves the displayed values as they were.
+            set
+            {
+                _model = value;
+
+                if (_model != null)
+                {
+                    UpdateParams();
+                    UpdateRoi();
+                }
+            }
+        }
+
+        public int Layout
+        {
+            get { return _layoutVersion; }
+            set
+            {
+                _layoutVersion = value;
+                UpdateLayout();
+            }
+        }
+
+        #endregion
+
+        #region ParamView Override Methods
+
+        /// <summary>
+        /// The refresh runs once the handle exists, because UpdateValue ignores every update until
+        /// then.
+        /// </summary>
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            
+            UpdateCulture();
+            UpdateResult();
+            UpdateParams();
+            UpdateName();
+            UpdatePreRunModeFlag();
+            UpdateInputsView();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+        
+        #region ParamView ToolObserver Methods
+
+        //questo metodo. viene chiamato quando viene segnalato cambiamento su sottocontrolli tool, cambiamento nel roi
+        public void UpdateValue(int valueType)
+        {
+            // aggiornamento interfaccia non gestito direttamente ma usando delegati
+            if (this.IsHandleCreated)
+            {
+                // Updates can come from non-UI threads, so every case except LAYOUT is marshalled
+                // with a blocking Invoke. LAYOUT runs on the calling thread.
+                switch (valueType)
+                {
+                    case (int)UpdateValues.LAYOUT:
+                        UpdateLayout();
+                        break;
+                    case (int)UpdateValues.ROI:
+                        if (this.InvokeRequired)
+                        {
+                            UpdateRoiCallBack call_back = new UpdateRoiCallBack(UpdateRoi);
+                            this.Invoke(call_back);
+                        }
+                        else
+                        {
+                            UpdateRoi();
+                        }
+                        break;
+                    case (int)UpdateValues.RESULTS:
+                        if (this.InvokeRequired)
+                        {
+                            UpdateResultCallBack call_back = new UpdateResultCallBack(UpdateResult);
+                            this.Invoke(call_back);
+                        }
+                        else
+                        {
+                            UpdateResult();
+                        }
+                        break;
+
+                    case (int)UpdateValues.PARAMS:
+                        if (this.InvokeRequired)
+                        {
+                            UpdateParamsCallBack call_back = new UpdateParamsCallBack(UpdateParams);
+                            this.Invoke(call_back);
+                        }
+                        else
+                        {
+                            UpdateParams();
+                        }
+                        break;
+
+                    case (int)UpdateValues.NAME:
+                        if (this.InvokeRequired)
+                        {
+                            UpdateNameCallBack call_back = new UpdateNameCallBack(UpdateName);
+                            this.Invoke(call_back);
+                        }
+                        else
+                        {
+                            UpdateName();
+                        }
+                        break;
+                    case (int)UpdateValues.LANGUAGE:
+                        if (this.InvokeRequired)
+                        {
+                            UpdateCultureCallback call_back = new UpdateCultureCallback(UpdateCulture);
+                            this.Invoke(call_back);
+                        }
+                        else
+                        {
+                            UpdateCulture();
+                        }
+                        break;
+
+                    case (int)UpdateValues.PRE_RUN_MODE_FLAG:
+                        if (this.InvokeRequired)
+                        {
+                            UpdatePreRunModeFlagCallBack call_back = new UpdatePreRunModeFlagCallBack(UpdatePreRunModeFlag);
+                            this.Invoke(call_back);
+                        }
+                        else
+                        {
+                            UpdatePreRunModeFlag();
+                        }
+                        break;
+                    case (int)UpdateValues.INPUTS: // tipo che equivale ad aggiornare un input
+                        if (this.InvokeRequired)
+                        {
+                            UpdateInputsViewCallBack call_back = new UpdateInputsViewCallBack(UpdateInputsView);
+                            this.Invoke(call_back);
+                        }
+                        else
+                        {
+                            UpdateInputsView();
+                        }
+                        break;
+                }
+            }
+        }
+
+        public override string GetHelpFile()
+        {
+            // Throws if Model is null.
+            return ToolHelpFiles.GetToolHelpFile(Model.ToolType, this._viewType);
+        } 
+
+        #endregion
+
+        #region ParamView Virtual Methods
+
+
+        public virtual void UpdateLayout() { }
+        public virtual void UpdateRoi() { }
+
+        public virtual void UpdateResult() { }
+
+        public virtual void UpdateParams() { }
+        public virtual void UpdateName() { }
+        public virtual void UpdateCulture() { }
+        public virtual void UpdatePreRunModeFlag() { }
+        protected virtual void UpdateInputsView() { }
+        #endregion
+
+        #region ParamView Event Methods
+
+        public event ParamEventHandler ParamEvent; // evento in uscita dalla paramview
+
+        // metodo per la notifica dell'evento param event
+        public virtual void ActivateParamEvent(ParamEventArgs paramArgs)
+        {
+            // The null check makes raising the event a no-op when nobody has subscribed.
+            if (ParamEvent != null)
+            {
+                ParamEvent(this, paramArgs);
+            }
+        }
+
+        #endregion
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+        }
+
+        #endregion
+    }
+}

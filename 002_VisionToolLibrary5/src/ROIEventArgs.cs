@@ -1,0 +1,26 @@
+using System;
+
+namespace VisionToolLibrary5
+{
+    /// <summary>
+    /// Each constructor fills only its own fields. The rest keep their zero defaults.
+    /// </summary>
+    public class ROIEventArgs : EventArgs
+    {
+        public int _eventType;
+        public int x, y, width, height;
+
+        public ROIEventArgs(int eventType)
+        {
+            _eventType = eventType;
+        }
+
+        public ROIEventArgs(int x, int y, int width, int height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+    }
+}

@@ -1,0 +1,2 @@
+using System;
+[assembly: CLSCompliant(false)]
