@@ -5,8 +5,6 @@ using System.Globalization;
 using System.Drawing;
 
 using VisionToolLibrary5;
-using VisionToolLibrary5.ImageProcessing;
-using VisionToolLibrary5.CMXLegacyInterFast;
 namespace BLayout
 {
     public class SVSEventArgs : EventArgs
@@ -31,24 +29,24 @@ namespace BLayout
 
         private System.Globalization.CultureInfo culture;
         //...Strings for displaying/updating to proper language.
-        private string ipAddress = "Ip Address: ";
-        private string subnetMask = "Subnet Mask: ";
-        private string dhcp = "DHCP: ";
-        private string name = "Sensor Name: ";
-        private string inspSwitching = "Inspection Switching Protocolo: ";
-        private string pulseDuration = "Pulse Duration: ";
-        private string clockMode = "Clock Mode: ";
-        private string teachButton = "Teach Button: ";
-        private string ok = "OK: ";
-        private string lenght = "Length: ";
-        private string triggerString = "Trigger string: ";
-        private string serialMode = "Serial Communication Mode: ";
-        private string headerString = "Header string: ";
-        private string terminatorString = "Terminator string: ";
-        private string baudRate = "Baud Rate";
-        private string dataBits = "Data Bits";
-        private string parityType = "Parity Yype";
-        private string stopBits = "Stop Bits";
+        protected string ipAddress = "Ip Address: ";
+        protected string subnetMask = "Subnet Mask: ";
+        protected string dhcp = "DHCP: ";
+        protected string name = "Sensor Name: ";
+        protected string inspSwitching = "Inspection Switching Protocolo: ";
+        protected string pulseDuration = "Pulse Duration: ";
+        protected string clockMode = "Clock Mode: ";
+        protected string teachButton = "Teach Button: ";
+        protected string ok = "OK: ";
+        protected string lenght = "Length: ";
+        protected string triggerString = "Trigger string: ";
+        protected string serialMode = "Serial Communication Mode: ";
+        protected string headerString = "Header string: ";
+        protected string terminatorString = "Terminator string: ";
+        protected string baudRate = "Baud Rate";
+        protected string dataBits = "Data Bits";
+        protected string parityType = "Parity Yype";
+        protected string stopBits = "Stop Bits";
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label label1;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Controls;
-using AForge.Imaging;
 using System.Xml.Schema;
 using WPFResourceLibrary.Shared;
 namespace VisionToolLibrary5
@@ -440,9 +439,7 @@ namespace VisionToolLibrary5
 
                 case VALUE_CHANGED_EVENT_DIST_MIN:
                     distanceMin = Convert.ToDouble(pe.value);
-                    // The payload is the tolerance, not distanceMin. As the inline note says,
-                    // listeners only need to redraw, so the value carried does not matter.
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tollerance); //serve a poco aggiornarla diversamente dalla tollerance.. basta ridisegnarla graficamente
+                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin);
                     ActivateToolEvent(tea);
                     break;
 
@@ -454,7 +451,7 @@ namespace VisionToolLibrary5
 
                 case VALUE_CHANGED_EVENT_DIST_MAX:
                     distanceMax = Convert.ToDouble(pe.value);
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin); //serve a poco aggiornarla diversamente dalla tollerance.. basta ridisegnarla graficamente
+                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMax);
                     ActivateToolEvent(tea);
 
                     break;

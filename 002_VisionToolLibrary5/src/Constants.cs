@@ -5,7 +5,7 @@ namespace VisionToolLibrary5
     /// <summary>
     /// Shared sizes in pixels for drawing ROIs on a 640x480 canvas.
     /// </summary>
-    class Constants
+    public class Constants
     {
         public static readonly Size DefaultThumbSize = new Size(10, 10);
 
@@ -23,6 +23,13 @@ namespace VisionToolLibrary5
         public static readonly double CanvasHeight = 480;
 
         public static readonly double CanvasMinimumMargin = 1;
+
+        /// <summary>
+        /// Image resolution codes, as ParamsTable gives them: VGA, QVGA, QQVGA.
+        /// </summary>
+        public const int HIGH_RES = 0;
+        public const int MED_RES = 1;
+        public const int LOW_RES = 2;
 
 
         /// <summary>

@@ -317,7 +317,7 @@ namespace VisionToolLibrary5
                     string tempName2 = Convert.ToString(pe.value);
                     // RemoveInput's result is not checked; the event is raised either way.
                     this.RemoveInput(tempName2);
-                    te = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
+                    te = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                     ActivateToolEvent(te);
                     break;
                 

@@ -24,9 +24,19 @@ namespace VisionToolLibrary5
             InitializeComponent();
         }
 
-        public int ViewType
+        public int PanelViewType
         {
             get { return this._viewType; }
+        }
+
+        /// <summary>
+        /// View types of panels that have one view only; they show the standard help page.
+        /// </summary>
+        public class ViewType
+        {
+            public const int DEFAULT = ToolControlPanelType.STANDARD_MODE_TYPE;
+            public const int model_based = ToolControlPanelType.STANDARD_MODE_TYPE;
+            public const int PlainControlView = ToolControlPanelType.STANDARD_MODE_TYPE;
         }
 
         public ControlPanel StandardView

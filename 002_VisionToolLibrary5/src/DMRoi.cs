@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using WPFResourceLibrary.UserControls;
 using WPFResourceLibrary.Shared;
 using System.Windows;
 

@@ -43,7 +43,12 @@ namespace VisionToolLibrary5
       /// for the given time after triggering before returning to the "ready" state,
       /// and will not accept any new triggers during this period.
       /// </summary>
-      DELAY_OVERRUN = 13
+      DELAY_OVERRUN = 13,
+      /// <summary>The same modes under the names the configurator panels use</summary>
+      DISABLE_MODE = DISABLED, PART_DETECTION = PART_DETECT, SYSTEM_STATUS_INFO = BUSY_READY, SYSTEM_ERROR = ERROR,
+      SIGNAL_CHANGE_WITH_INSPECTION = TOGGLE, SIGNAL_LOC_OK = PART_DETECT, SIGNAL_ALL_TOOLS_OK = PART_PASS,
+      SIGNAL_ALL_TOOLS_KO = PART_FAIL, SIGNAL_READY = BUSY_READY, SIGNAL_ERROR = ERROR, SIGNAL_TOOL_POSITION = SINGLE_TOOL,
+      SIGNAL_ALWAYS_ON = 8, SIGNAL_BUSY = 9, SIGNAL_STROBE = 10, BYPASS = 11
    }
 
    /// <summary>

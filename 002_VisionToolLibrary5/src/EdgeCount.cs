@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using WPFResourceLibrary.UserControls;
 using WPFResourceLibrary.Shared;
 using System.Windows;
 
@@ -322,8 +321,7 @@ namespace VisionToolLibrary5
         }
         /// <summary>
         /// Parameter edits write fields directly and skip the range checks in the property setters.
-        /// The value attached to each event 2 is not the field that was edited, so listeners must
-        /// not rely on it.
+        /// Each event 2 carries the value of the field that was edited.
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
@@ -350,32 +348,32 @@ namespace VisionToolLibrary5
                     break;
                 case 6:
                     countMin = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, thresholdSearch);
+                    tee = new ToolEventArgs(2, countMin);
                     ActivateToolEvent(tee);
                     break;
                 case 7:
                     countMax = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, thresholdBar);
+                    tee = new ToolEventArgs(2, countMax);
                     ActivateToolEvent(tee);
                     break;
                 case 8:
                     thresholdSearch = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, thresholdAss);
+                    tee = new ToolEventArgs(2, thresholdSearch);
                     ActivateToolEvent(tee);
                     break;
                 case 9:
                     thresholdAss = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, countMin);
+                    tee = new ToolEventArgs(2, thresholdAss);
                     ActivateToolEvent(tee);
                     break;
                 case 11:
                     distMin = Convert.ToDouble(pe.value);
-                    tee = new ToolEventArgs(2, countMax);
+                    tee = new ToolEventArgs(2, distMin);
                     ActivateToolEvent(tee);
                     break;
                 case 12:
                     distMax = Convert.ToDouble(pe.value);
-                    tee = new ToolEventArgs(2, distMin);
+                    tee = new ToolEventArgs(2, distMax);
                     ActivateToolEvent(tee);
                     break;
                 case 13:

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using System.Windows;
 using System.Drawing;
-using AForge.Imaging;
 using System.Xml.Schema;
 using WPFResourceLibrary.Shared;
 namespace VisionToolLibrary5

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using Point = System.Drawing.PointF;
-using AForge.Imaging; 
 using System.Xml.Schema;
 using VisionToolLibrary5;
 

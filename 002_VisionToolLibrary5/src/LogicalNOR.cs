@@ -2,7 +2,6 @@ namespace VisionToolLibrary5
 {
     using System;
     using WPFResourceLibrary.Shared;
-    using VisionToolLibrary5.ToolsPanel;
 
     /// <summary>
     /// NOR gate with 2 to 255 inputs.

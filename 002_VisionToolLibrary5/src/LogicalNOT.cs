@@ -2,7 +2,6 @@ namespace VisionToolLibrary5
 {
     using System;
     using WPFResourceLibrary.Shared;
-    using VisionToolLibrary5.ToolsPanel;
 
     /// <summary>
     /// NOT gate. Minimum and maximum are both 1, so exactly one input.

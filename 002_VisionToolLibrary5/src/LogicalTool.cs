@@ -271,6 +271,15 @@ namespace VisionToolLibrary5
         /// <summary>
         /// gets the type of the tool, i.e LogicalInputMode, MyTool etc
         /// </summary>
+        /// <summary>
+        /// A tool without a ROI has nothing to show; Tool shows or hides its ROIs.
+        /// </summary>
+        public virtual bool ROIVisibleEnabled
+        {
+            get { return false; }
+            set { }
+        }
+
         public virtual WPFResourceLibrary.Shared.ToolType ToolType
         {
             get { return toolType; }
@@ -693,12 +702,10 @@ namespace VisionToolLibrary5
             // not throw.
             foreach (LogicalTool t in this.inputs)
             {
-                // Matches by name but removes the passed instance. If that is a different object
-                // with the same name, nothing is removed, yet the event fires and true is
-                // returned.
+                // Matches by name, so an input equal in name to the one passed is the one removed.
                 if (t.ToolName.Equals(input.ToolName))
                 {
-                    inputs.Remove(input);
+                    inputs.Remove(t);
                     UpdateLevelAndConnected();
                     if (InputChanged != null)
                     {

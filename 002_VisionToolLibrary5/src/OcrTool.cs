@@ -1,11 +1,7 @@
 using System;
 using WPFResourceLibrary;
-using ExceptionManager;
-using ResultLibrary;
-using EmguImageLibrary;
 using WPFResourceLibrary.Shared;
 using System.Windows;
-using libArgo;
 
 namespace VisionToolLibrary5
 {

@@ -316,7 +316,7 @@ namespace VisionToolLibrary5
             switch (tipoEvento)
             {
                 case 0:
-                    if (FlagPreRunMode == (int)PreRunMode.ENABLED && TIPO_SOGLIA == 0)
+                    if (FlagPreRunMode == (int)PreRunModeEnum.PRE_ALL && TIPO_SOGLIA == 0)
                         this.sogliaManuale = 0;
                     break;
             }

@@ -7,7 +7,6 @@ using WPFResourceLibrary;
 using System.Windows.Media;
 using System.Windows.Input;
 using WPFResourceLibrary.Shared;
-using WPFResourceLibrary.Models.BasicROIs;
 using VisionToolLibrary5.Utils;
 
 namespace VisionToolLibrary5
@@ -24,7 +23,7 @@ namespace VisionToolLibrary5
         private PatternMatch.Feature[] features;
         private System.Drawing.Point[] contourPoints;
         private System.Drawing.Point[] templateContourPoints;
-        private List<Polyline> removedLines;
+        private List<Polyline> removedLines = new List<Polyline>();
         private Style _arrowStyle;
         private Style _pathStyle;
         private Style _contoursStyle;

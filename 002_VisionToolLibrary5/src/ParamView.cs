@@ -20,6 +20,17 @@ namespace VisionToolLibrary5
 
         // delegato da implementare per la notifica degli eventi sui param view
         public delegate void ParamEventHandler(object sender, ParamEventArgs re);
+
+        /// <summary>
+        /// Parameter and event codes of the SVE pattern match view: 4 rename, 6 minimum quality,
+        /// 8/9 minimum and maximum count, 50/51 add and remove an input. INT_SCORE is the refresh
+        /// code PARAMS and the renamed event 3.
+        /// </summary>
+        public enum AVAILABLE_PARAM
+        {
+            INT_SCORE = 3, STRING_TOOL_NAME = 4, QUALMIN = 6, QUALSPEED = 7, MINCOUNT = 8, MAXCOUNT = 9,
+            INT_EVENT_SHOW_RESULT = 11, NCOUNTERMODE, MIN_COUNT_2, MAX_COUNT_2, EXTERNAL_ROI_EVENT = 50, EXTERNAL_REMOVE_ROI_EVENT = 51
+        }
         #endregion
 
         #region ParamView Protected Members

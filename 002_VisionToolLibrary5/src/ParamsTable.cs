@@ -25,6 +25,7 @@ namespace VisionToolLibrary5
             //trigger mode
             ParamsTable.codingTable.Add("CONTINUOUS", (byte)0);
             ParamsTable.codingTable.Add("HARDWARE", (byte)1);
+            ParamsTable.codingTable.Add("SOFTWARE", (byte)2);
             //trigger polarity
             ParamsTable.codingTable.Add("RISING", (byte)0);
             ParamsTable.codingTable.Add("FALLING", (byte)1);
@@ -33,6 +34,20 @@ namespace VisionToolLibrary5
             ParamsTable.codingTable.Add("OFF", (byte)0);
             ParamsTable.codingTable.Add("NORMAL", (byte)1);
             ParamsTable.codingTable.Add("POWER", (byte)2);
+            ParamsTable.codingTable.Add("ON", (byte)1);
+            ParamsTable.codingTable.Add("PWR", (byte)2);
+            //serial parity, in the order of System.IO.Ports.Parity
+            ParamsTable.codingTable.Add("NONE", (byte)0);
+            ParamsTable.codingTable.Add("ODD", (byte)1);
+            ParamsTable.codingTable.Add("EVEN", (byte)2);
+            ParamsTable.codingTable.Add("MARK", (byte)3);
+            ParamsTable.codingTable.Add("SPACE", (byte)4);
+            //sensor model types
+            ParamsTable.codingTable.Add("STANDARD", (byte)0);
+            ParamsTable.codingTable.Add("ADVANCED", (byte)1);
+            ParamsTable.codingTable.Add("IDENTIFICATION", (byte)2);
+            ParamsTable.codingTable.Add("VSM", (byte)3);
+            ParamsTable.codingTable.Add("UNIVERSAL", (byte)255);
             //ToolTypes
             ParamsTable.codingTable.Add("BRIGHTNESS", (byte)0);
             ParamsTable.codingTable.Add("CONTRAST", (byte)1);
@@ -75,6 +90,69 @@ namespace VisionToolLibrary5
         }
 
         /// <summary>
+        /// Names of the illumination, trigger mode and trigger polarity settings, as GetByte takes
+        /// them (ToString of a member).
+        /// </summary>
+        public enum MODE_PARAMS { OFF, NORMAL, POWER, ON, PWR }
+
+        public enum TRIGGER_MODE { CONTINUOUS, HARDWARE, SOFTWARE }
+
+        public enum TRIGGER_POLARITY { RISING, FALLING, BOTH }
+
+        /// <summary>
+        /// A tool's name as the tool box sends it (any ToolType name, in any case); UNDEFINED for
+        /// anything else.
+        /// </summary>
+        public static WPFResourceLibrary.Shared.ToolType GetToolTypeFromString(string toolName)
+        {
+            WPFResourceLibrary.Shared.ToolType toolType;
+            if (toolName != null && Enum.TryParse(toolName.Trim(), true, out toolType) && Enum.IsDefined(typeof(WPFResourceLibrary.Shared.ToolType), toolType))
+                return toolType;
+            return WPFResourceLibrary.Shared.ToolType.UNDEFINED;
+        }
+
+        public static string GetParityAsString(byte parity)
+        {
+            switch (parity)
+            {
+                case 0:
+                    return "NONE";
+                case 1:
+                    return "ODD";
+                case 2:
+                    return "EVEN";
+                case 3:
+                    return "MARK";
+                case 4:
+                    return "SPACE";
+                default:
+                    return "";
+            }
+        }
+
+        /// <summary>
+        /// The sensor model's name; the names are the same in every language.
+        /// </summary>
+        public static string GetModelType(byte modelType, System.Globalization.CultureInfo culture)
+        {
+            switch (modelType)
+            {
+                case 0:
+                    return "Standard";
+                case 1:
+                    return "Advanced";
+                case 2:
+                    return "Identification";
+                case 3:
+                    return "VSM";
+                case 255:
+                    return "Universal";
+                default:
+                    return "";
+            }
+        }
+
+        /// <summary>
         /// An unknown name returns null from the Hashtable, and the unboxing cast then throws
         /// NullReferenceException; a null itemName also throws.
         /// </summary>
@@ -102,10 +180,6 @@ namespace VisionToolLibrary5
             }
         }
 
-        /// <summary>
-        /// Code 2 returns BOTH here, but in the table BOTH is a trigger polarity with no
-        /// trigger-mode code, so this method and GetByte do not round-trip for value 2.
-        /// </summary>
         public static string GetTriggerModeAsString(byte triggerMode)//SE LA MODIFICO, MODIFICARLO ANCHE PER VIS.PANEL   VisionPanel.cs   public string TriggerMode
         {
             switch (triggerMode)
@@ -115,7 +189,7 @@ namespace VisionToolLibrary5
                 case 1:
                     return "HARDWARE";
                 case 2:
-                    return "BOTH";
+                    return "SOFTWARE";
                 default:
                     return "";
             }
@@ -129,6 +203,8 @@ namespace VisionToolLibrary5
                     return "RISING";
                 case 1:
                     return "FALLING";
+                case 2:
+                    return "BOTH";
                 default:
                     return "";
             }
@@ -173,19 +249,28 @@ namespace VisionToolLibrary5
                     return "POSITION";
                 case 9:
                     return "WIDTH";
-                // For codes 10 and up, the names here do not match the table. In the table, 10 is
-                // POSITIONLOCATOR and 11 is WIDTHLOCATOR, so a name returned here may not be
-                // accepted by GetByte.
                 case 10:
-                    return "EDGELOCATOR";
+                    return "POSITIONLOCATOR";
                 case 11:
-                    return "BLOBLOCATOR";
+                    return "WIDTHLOCATOR";
                 case 12:
                     return "PATTERNMATCHLOCATOR";
+                case 13:
+                    return "SVEPATTERNMATCH";
+                case 14:
+                    return "SVEPATTERNMATCHLOCATOR";
                 default:
                     return "";
             }
         }
+        /// <summary>
+        /// The name of a tool type whose value is a protocol code (0..14).
+        /// </summary>
+        public static string GetToolTypeAsString(WPFResourceLibrary.Shared.ToolType type)
+        {
+            return GetToolTypeAsString((int)type);
+        }
+
         public static string GetRoiTypesAsString(int type)
         {
             switch (type)

@@ -2,8 +2,6 @@ using System;
 using WPFResourceLibrary;
 using WPFResourceLibrary.Shared;
 using System.Collections.Generic;
-using WPFResourceLibrary.Views;
-using WPFResourceLibrary.SensorConfigurations;
 using System.Windows;
 using System.Windows.Media;
 using VisionToolLibrary5.Utils;
@@ -610,12 +608,12 @@ namespace VisionToolLibrary5
                 // it is stored into the float field.
                 case 15:
                     maxAngle = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs(13, minCount);
+                    tea = new ToolEventArgs(15, maxAngle);
                     ActivateToolEvent(tea);
                     break;
                 case 16:
                     minAngle = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs(14, maxCount);
+                    tea = new ToolEventArgs(16, minAngle);
                     ActivateToolEvent(tea);
                     break;
                 case 50: //AddInput

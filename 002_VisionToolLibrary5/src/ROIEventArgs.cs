@@ -10,6 +10,13 @@ namespace VisionToolLibrary5
         public int _eventType;
         public int x, y, width, height;
 
+        /// <summary>
+        /// The code a ROI raises for a rotation (see ROIEvents), before the geometry event 0.
+        /// </summary>
+        public const int ROTATION = 6;
+
+        public enum EVENT_TYPE { TERMINATION_EVENT = 0, UPDATE_EVENT = 1 }
+
         public ROIEventArgs(int eventType)
         {
             _eventType = eventType;

@@ -238,7 +238,7 @@ namespace VisionToolLibrary5
 
                     // Scale is a percentage, so 100 keeps the ROI size. At 80, a 200x100 ROI is
                     // drawn as 160x80, centred on (mr.x, mr.y).
-                    double scaleRatio = mr.scale / 100;
+                    double scaleRatio = mr.scale / 100.0;
                     double width = (double)this.InternalROI.CurrentSize.Width * scaleRatio;
                     double height = (double)this.InternalROI.CurrentSize.Height * scaleRatio;
 

@@ -361,8 +361,7 @@ namespace VisionToolLibrary5
                 case (int)ParamView.AVAILABLE_PARAM.EXTERNAL_REMOVE_ROI_EVENT:
                     string roiToRemove = Convert.ToString(pe.value);
                     RemoveInput(roiToRemove);
-                    // Listeners get the same event id for removing a ROI as for adding one.
-                    te = new ToolEventArgs((int)ParamView.AVAILABLE_PARAM.EXTERNAL_ROI_EVENT);
+                    te = new ToolEventArgs((int)ParamView.AVAILABLE_PARAM.EXTERNAL_REMOVE_ROI_EVENT);
                     ActivateToolEvent(te);
                     break;
                 default:

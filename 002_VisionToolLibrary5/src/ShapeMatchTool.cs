@@ -878,9 +878,7 @@ namespace VisionToolLibrary5
                 case (int)paramType._REMOVED_INPUT_TOOL_NAME:
                     String rName = System.Convert.ToString(pe.value);
                     RemoveInput(rName);
-                    // The removal event is sent with the added-input id, so listeners cannot tell
-                    // the two apart.
-                    ToolEventArgs te14 = new ToolEventArgs((int)paramType._ADDED_INPUT_TOOL_NAME);
+                    ToolEventArgs te14 = new ToolEventArgs((int)paramType._REMOVED_INPUT_TOOL_NAME);
                     ActivateToolEvent(te14);
                     break;
              }

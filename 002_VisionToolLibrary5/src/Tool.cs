@@ -65,6 +65,23 @@ namespace VisionToolLibrary5
         protected string roiString = "ROI";
         protected string internalRoiString = "INTERNAL ROI";
         protected string externalRoiString = "EXTERNAL ROI";
+
+        /// <summary>
+        /// Parameter codes of the brightness and contour match views. ROI is the ROI refresh code
+        /// (copy the tool's pose); BRIGHTNESS and CMATCH double as the view refresh code PARAMS and
+        /// INFO as RESULTS (UpdateValues).
+        /// </summary>
+        public enum ParamViewType
+        {
+            ROI = 1, INFO = 2, BRIGHTNESS = 3, CMATCH = 3, TOOL_NAME = 4,
+            XROI = 10, YROI, WROI, HROI, BRIGHTNESS_MIN, BRIGHTNESS_MAX, BRIGHTNESS_MAX_THRESHOLD, ROI_TYPE,
+            NOTGATE, NOTGATEVIEW, TOOL_INPUT, TOOL_INPUT_REMOVE, THRESHOLD, TIPO_OGGETTO, MIN_QUALITY, MAX_QUALITY
+        }
+
+        /// <summary>
+        /// Tool event codes, as in eventType.
+        /// </summary>
+        public enum ToolEventEnum { ROI_CHANGED = 0, TOOL_PARAM_CHANGED = 2, TOOL_NAME_CHANGED = 3, ROI_TYPE_CHANGED = 5, NOTGATE_CHANGED = 20, NOTGATE_VIEW_CHANGED = 21, TOOL_INPUT_CHANGED = 50 }
         
 
         #endregion
@@ -149,7 +166,7 @@ namespace VisionToolLibrary5
         /// <summary>
 		/// Acessor for ROIVisibleEnabled
 		/// </summary>
-		public virtual bool ROIVisibleEnabled
+		public override bool ROIVisibleEnabled
 		{
 			get
             {
@@ -355,6 +372,9 @@ namespace VisionToolLibrary5
                 _extWRoi = _externalROI.RifSize.Width;
                 _extHRoi = _externalROI.RifSize.Height;
                 _externalROI.Model = this;
+                // The tool's ROI keeps to the clipping ROI, and the host removes it through there.
+                if (_toolRoi != null)
+                    _toolRoi.ExternalROI = value;
                 // From now on the saved restore pose is the external ROI's, replacing any pose
                 // saved from the inner ROI.
                 originalLocation =_externalROI.RifLocation;
@@ -525,11 +545,10 @@ namespace VisionToolLibrary5
         private byte[,] GetCircleMask(int width, int height)
         {
             byte[,] mask = new byte[width, height];
-            // Both the centre coordinates and the radius come from width alone. For width 10 and
-            // height 6 the centre is (5,5) and the radius 5, so only part of the circle lies
-            // inside the 6 columns.
-            System.Drawing.Point center = new System.Drawing.Point(width / 2, width / 2);
-            int r = width / 2;
+            // The circle is centred in the box and fits its shorter side: width 10 and height 6
+            // give centre (5,3) and radius 3.
+            System.Drawing.Point center = new System.Drawing.Point(width / 2, height / 2);
+            int r = Math.Min(width, height) / 2;
             //for each element in the 2-dimensional array...
             for (int i = 0; i < width; i++)
             {

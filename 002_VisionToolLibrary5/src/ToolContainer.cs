@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using VisionToolLibrary5.Utils;
 using System.Globalization;
 using System.Resources;
-using log4net;
 using System.Reflection;
 using WPFResourceLibrary;
 using System.Windows.Media;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Resources;
-using log4net;
 using WPFResourceLibrary.Shared;
 
 namespace VisionToolLibrary5
@@ -25,6 +24,10 @@ namespace VisionToolLibrary5
         {
             this.valueType = valueType;
             this.value = value;
+        }
+
+        public ToolEventArgs(int valueType) : this(valueType, null)
+        {
         }
     }
 }

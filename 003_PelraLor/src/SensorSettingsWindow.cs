@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CustomSteps;
-using Symenia.VisionToolLibrary;
 using System.Management;
 using System.IO.Ports;
 using System.Xml.Serialization;
@@ -12,11 +11,6 @@ namespace PelraLor
 {
     public partial class SensorSettingsWindow : Form
     {
-        /// <summary>
-        /// Signature for the parameterless callback held in userEventHandler.
-        /// </summary>
-        public delegate void UserEventHandler();
-
         #region Fields and properties
         private string _firmwareDir;
         SerialParam paramSelected;
@@ -727,16 +721,16 @@ namespace PelraLor
             set 
             {
                 _protocol = value;
-                // Maps each protocol to a fixed combo box position: 0 for OLD, 1 for OLD_NOACK, 2
-                // for NEW_VERSION_ACK and 3 for NEW_VERSION_NOACK. An unknown value shows index 0,
+                // Maps each protocol to a fixed combo box position: 0 for OLD, 1 for NEW, 2 for
+                // NEWANDTEACHIN and 3 for ONLYTEACHIN. An unknown value shows index 0,
                 // but _protocol still keeps that unknown value, so the getter returns it.
                 // Selecting index 3 needs four items in the combo box.
                 switch ((int)_protocol)
                 {
                     case ((int)Protocol.OLD): this.protocolComboBox.SelectedIndex = 0; break;
-                    case ((int)Protocol.OLD_NOACK): this.protocolComboBox.SelectedIndex = 1; break;
-                    case ((int)Protocol.NEW_VERSION_ACK): this.protocolComboBox.SelectedIndex = 2; break;
-                    case ((int)Protocol.NEW_VERSION_NOACK): this.protocolComboBox.SelectedIndex = 3; break;
+                    case ((int)Protocol.NEW): this.protocolComboBox.SelectedIndex = 1; break;
+                    case ((int)Protocol.NEWANDTEACHIN): this.protocolComboBox.SelectedIndex = 2; break;
+                    case ((int)Protocol.ONLYTEACHIN): this.protocolComboBox.SelectedIndex = 3; break;
                     default: this.protocolComboBox.SelectedIndex = 0; break;
                 }
             }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using VisionToolLibrary5.Adorners;
-using WPFResourceLibrary.Controls;
 
 namespace VisionToolLibrary5.LogicalToolsPanel
 {

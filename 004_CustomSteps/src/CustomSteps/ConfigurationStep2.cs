@@ -306,8 +306,7 @@ namespace CustomSteps
 
             // toolItemCollectionPro_15 is this list with imageComboBoxItem32 inserted before
             // imageComboBoxItem8, so the last entry moves from index 10 to 11.
-            // SetToolComboBoxIndex uses one index per model type, whichever of the two lists is
-            // loaded.
+            // SetToolComboBoxIndex picks the index of the list the menu type loads.
             toolItemCollectionPro = new ImageComboBox.ImageComboBoxItem[] { 
                 imageComboBoxItem1
                 ,imageComboBoxItem2
@@ -1539,7 +1538,10 @@ namespace CustomSteps
                             break;
 
                         case (int)VisionProToolsMainForm.ModelType.ID:
-                            index = 3;
+                            if (_menuType == (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400_4)
+                                index = 3;
+                            else
+                                index = -1;
                             break;
                         case (int)VisionProToolsMainForm.ModelType.SVS1:
                             index = -1;
@@ -1792,7 +1794,10 @@ namespace CustomSteps
                             break;
 
                         case (int)VisionProToolsMainForm.ModelType.PROFESSIONAL:
-                            index = 11;
+                            if (_menuType == (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400_4)
+                                index = 11;
+                            else
+                                index = 10;
                             break;
                         default:
                             index = -1;

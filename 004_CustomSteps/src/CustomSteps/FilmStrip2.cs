@@ -7,7 +7,6 @@ using System.IO;
 using System.Drawing.Drawing2D;
 using VisionToolLibrary5;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.Common;
 
 namespace CustomSteps
   {
@@ -734,8 +733,8 @@ namespace CustomSteps
                   _disposedImage.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
                   }
                 _disposedImageSaved = true;
+                _disposedImage.Dispose();
                 }
-              _disposedImage.Dispose();
               }
             Console.WriteLine("START LIVE: DISPOSE " + _selectedImageIndex);
             }

@@ -16,7 +16,7 @@ namespace CustomSteps
 	/// <summary>
 	/// Descrizione di riepilogo per StepsPanel.
 	/// </summary>
-	public class StepsPanel : System.Windows.Forms.UserControl,IStepEventHandler
+	public partial class StepsPanel : System.Windows.Forms.UserControl,IStepEventHandler
 	{
         public delegate void UserEventHandler(object sender, UserEventArgs se);
         public event UserEventHandler UserEvent;
@@ -42,7 +42,7 @@ namespace CustomSteps
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Panel panel1;
-        private ConfigurationStep configurationStep1;
+        private ConfigurationStep2 configurationStep1;
         private ConfigurationStep2 configurationStep2;
 	
 
@@ -61,7 +61,7 @@ namespace CustomSteps
  
             
             connectionStep1.StepEvent +=new ConnectionStep.StepEventHandler(StepChanged);
-            configurationStep1.StepEvent +=new ConfigurationStep.StepEventHandler(StepChanged);
+            configurationStep1.StepEvent +=new ConfigurationStep2.StepEventHandler(StepChanged);
             configurationStep2.StepEvent +=new ConfigurationStep2.StepEventHandler(StepChanged);
             executionStep1.StepEvent +=new ExecutionStep.StepEventHandler(StepChanged);
             
@@ -719,7 +719,7 @@ namespace CustomSteps
             this.label1 = new System.Windows.Forms.Label();
             this.executionStep1 = new CustomSteps.ExecutionStep();
             this.connectionStep1 = new CustomSteps.ConnectionStep();
-            this.configurationStep1 = new CustomSteps.ConfigurationStep();
+            this.configurationStep1 = new CustomSteps.ConfigurationStep2();
             this.configurationStep2 = new CustomSteps.ConfigurationStep2();
             this.tableLayoutPanel1.SuspendLayout();
             this.panel1.SuspendLayout();

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using System.Xml;
+using VisionToolLibrary5;
+using WPFResourceLibrary.Shared;
+
+namespace InspManagerDLL
+{
+    /// <summary>
+    /// A tool of the inspection: a VisionToolLibrary5 tool or logical tool that the inspection can
+    /// show, save and load. SVSToolFactory creates one class per tool kind.
+    /// </summary>
+    public interface SVSInspectionElement
+    {
+        ToolType ToolType { get; }
+        string ToolName { get; }
+        bool Result { get; }
+        /// <summary>[0] is the tool name, the other lines are details for the job tree.</summary>
+        string[] ToStringArray(CultureInfo culture);
+        /// <summary>The short form (name, Pass/Fail, time) shown while running.</summary>
+        string[] ToStringArray(CultureInfo culture, bool fast);
+        void GetParamsAsXmlNode(ref XmlDocument doc, ref XmlElement node, string version);
+        bool SetParamsFromXmlNode(ref XmlElement node, string version);
+    }
+
+    /// <summary>
+    /// The ROI of a vision tool as plain numbers: shape code (ParamsTable ROI types), X, Y,
+    /// width, height and angle in hundredths of a degree. Logical tools do not implement it.
+    /// </summary>
+    internal interface IRoiElement
+    {
+        int[] GetRoi();
+        void SetRoi(int[] roi);
+    }
+
+    /// <summary>
+    /// Parameters of a tool, read and written by name through reflection: the public read-write
+    /// properties of simple type that the VisionToolLibrary5 tool class declares (its thresholds,
+    /// modes, expected strings and result values), the ROI fields of Tool, and the adjustable
+    /// flags. Works on logical tools without touching the WPF-based Tool type.
+    /// </summary>
+    internal static class ElementIO
+    {
+        private static readonly string[] BaseParams = { "ASCIIOnly", "TopLeftX", "TopLeftY", "GetResults",
+            "EXRoi", "EYRoi", "EWRoi", "EHRoi", "Reversed", "USE_DIRECTION" };
+        internal static readonly string[] RoiNames = { "Type", "X", "Y", "W", "H", "Alpha" };
+
+        private static bool IsSimple(Type t)
+        {
+            return t.IsPrimitive || t.IsEnum || t == typeof(string);
+        }
+
+        /// <summary>
+        /// Properties that the VisionToolLibrary5 classes of the tool declare (overrides left out),
+        /// those of Tool and LogicalTool only when listed in BaseParams.
+        /// </summary>
+        private static IEnumerable<PropertyInfo> Properties(LogicalTool tool)
+        {
+            for (Type t = tool.GetType(); t != null; t = t.BaseType)
+            {
+                if (t.Assembly != typeof(LogicalTool).Assembly)
+                    continue;
+                bool isBase = t.FullName == "VisionToolLibrary5.Tool" || t == typeof(LogicalTool);
+                foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    if (p.GetGetMethod() != null && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0
+                        && IsSimple(p.PropertyType) && p.GetGetMethod().GetBaseDefinition().DeclaringType == t
+                        && (!isBase || Array.IndexOf(BaseParams, p.Name) >= 0))
+                        yield return p;
+                }
+            }
+        }
+
+        public static List<KeyValuePair<string, string>> GetParams(LogicalTool tool)
+        {
+            List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
+            foreach (PropertyInfo p in Properties(tool))
+            {
+                object v = p.GetValue(tool, null);
+                if (v != null)
+                    list.Add(new KeyValuePair<string, string>(p.Name, ToText(v)));
+            }
+            return list;
+        }
+
+        private static string ToText(object v)
+        {
+            if (v is Enum)
+                return Convert.ToInt64(v).ToString(CultureInfo.InvariantCulture);
+            return Convert.ToString(v, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Sets a public property by name; unknown names are ignored.</summary>
+        public static void SetParam(LogicalTool tool, string name, string text)
+        {
+            PropertyInfo p = tool.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            if (p == null || !p.CanWrite || !IsSimple(p.PropertyType))
+                return;
+            object v = p.PropertyType.IsEnum
+                ? Enum.ToObject(p.PropertyType, Convert.ToInt64(text, CultureInfo.InvariantCulture))
+                : Convert.ChangeType(text, p.PropertyType, CultureInfo.InvariantCulture);
+            p.SetValue(tool, v, null);
+        }
+
+        /// <summary>
+        /// Writes Type and Name attributes, then Roi, Param, Flag and Input children.
+        /// </summary>
+        public static void WriteXml(LogicalTool tool, XmlDocument doc, XmlElement node, string version)
+        {
+            node.SetAttribute("Type", ((int)tool.ToolType).ToString(CultureInfo.InvariantCulture));
+            node.SetAttribute("Name", tool.ToolName);
+            IRoiElement roiElement = tool as IRoiElement;
+            if (roiElement != null)
+            {
+                XmlElement roi = doc.CreateElement("Roi");
+                int[] values = roiElement.GetRoi();
+                for (int i = 0; i < RoiNames.Length; i++)
+                    roi.SetAttribute(RoiNames[i], values[i].ToString(CultureInfo.InvariantCulture));
+                node.AppendChild(roi);
+            }
+            foreach (KeyValuePair<string, string> param in GetParams(tool))
+                AppendText(doc, node, "Param", param.Key, param.Value);
+            foreach (string flag in tool.AdjustableFlags)
+            {
+                // LogicalImgSaving lists "Output_Adjustable" but declares Img_Saving_Adjustable.
+                if (tool.GetType().GetField(flag, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) != null)
+                    AppendText(doc, node, "Flag", flag, tool.GetAdjustableFlag(flag) ? "true" : "false");
+            }
+            foreach (LogicalTool input in tool.Inputs)
+                AppendText(doc, node, "Input", null, input.ToolName);
+        }
+
+        private static void AppendText(XmlDocument doc, XmlElement node, string element, string name, string text)
+        {
+            XmlElement e = doc.CreateElement(element);
+            if (name != null)
+                e.SetAttribute("Name", name);
+            e.InnerText = text;
+            node.AppendChild(e);
+        }
+
+        /// <summary>Reads what WriteXml wrote; inputs are linked by the inspection.</summary>
+        public static bool ReadXml(LogicalTool tool, XmlElement node)
+        {
+            if (node.HasAttribute("Name"))
+                tool.ToolName = node.GetAttribute("Name");
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                XmlElement e = child as XmlElement;
+                if (e == null)
+                    continue;
+                if (e.Name == "Roi" && tool is IRoiElement)
+                {
+                    int[] values = new int[RoiNames.Length];
+                    for (int i = 0; i < RoiNames.Length; i++)
+                        values[i] = int.Parse(e.GetAttribute(RoiNames[i]), CultureInfo.InvariantCulture);
+                    ((IRoiElement)tool).SetRoi(values);
+                }
+                else if (e.Name == "Param")
+                    SetParam(tool, e.GetAttribute("Name"), e.InnerText);
+                else if (e.Name == "Flag" && Array.IndexOf(tool.AdjustableFlags, e.GetAttribute("Name")) >= 0)
+                    tool.SetAdjustableFlag(e.GetAttribute("Name"), e.InnerText == "true");
+            }
+            return true;
+        }
+
+        /// <summary>Name, result, execution time and part counters.</summary>
+        public static string[] ToStringArray(LogicalTool tool, CultureInfo culture)
+        {
+            return new string[] { tool.ToolName, "Result: " + (tool.Result ? "Pass" : "Fail"),
+                "Time: " + tool.ExecutionTime.ToString("0.00", culture) + " ms",
+                "Parts: " + tool.CurPartCounter + " (Pass " + tool.CurPartPassCounter + ", Fail " + tool.CurPartFailCounter + ")" };
+        }
+
+        /// <summary>The same three lines as Tool.ToFastStringArray, for logical tools.</summary>
+        public static string[] ToFastStringArray(LogicalTool tool, CultureInfo culture)
+        {
+            return new string[] { tool.ToolName, tool.Result ? "Pass" : "Fail", tool.ExecutionTime.ToString("0.00", culture) };
+        }
+    }
+}

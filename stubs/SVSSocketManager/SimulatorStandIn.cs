@@ -1,0 +1,166 @@
+// Stand-in for the simulator host program SVSSocketManager.exe, which the main window starts from
+// <program folder>/simulatorRelease/ and this machine lacks. It answers the messages of
+// 001_BLayout/src/SVSSimConnectionHandler2.cs on 127.0.0.1:2045 and never on another interface:
+// it stores the inspection it is set, and teaches or executes it on the frames it is sent, computing
+// the result block as the sensor stand-in does (StandInShared).
+// Start: mono SVSSocketManager.exe
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace StandIns
+{
+    public class SimulatorStandIn
+    {
+        public const int Port = 2045;
+        public const string Version = "1.5.0.0";
+
+        readonly object state = new object();
+        InspectionRunner runner;
+        byte[] result;
+
+        public static void Main(string[] args)
+        {
+            SimulatorStandIn simulator = new SimulatorStandIn();
+            TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            listener.Start();
+            Console.WriteLine("Simulator stand-in on 127.0.0.1:" + Port);
+            while (true)
+            {
+                Socket client = listener.AcceptSocket();
+                new Thread(() => simulator.Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+
+        void Serve(Socket client)
+        {
+            using (client)
+            using (NetworkStream stream = new NetworkStream(client))
+            {
+                try
+                {
+                    string token;
+                    while ((token = ReadToken(stream)) != null)
+                    {
+                        byte[] reply = Answer(token, stream);
+                        client.Send(reply);
+                        if (token == "EXIT") break;
+                    }
+                }
+                catch (IOException)
+                {
+                }
+            }
+        }
+
+        /// <summary>The text up to '&amp;', after skipping the zero padding the client may send before it.</summary>
+        static string ReadToken(Stream stream)
+        {
+            StringBuilder token = new StringBuilder();
+            int b;
+            while ((b = stream.ReadByte()) >= 0)
+            {
+                if (b == '&') return token.ToString();
+                if (b != 0) token.Append((char)b);
+            }
+            return null;
+        }
+
+        /// <summary>A payload sent as a little-endian i32 length followed by that many bytes.</summary>
+        static byte[] ReadPayload(Stream stream)
+        {
+            byte[] length = ReadExactly(stream, 4);
+            return ReadExactly(stream, InspectionRunner.ReadInt32(length, 0));
+        }
+
+        static byte[] ReadExactly(Stream stream, int count)
+        {
+            if (count < 0) throw new IOException("negative length");
+            byte[] data = new byte[count];
+            int offset = 0;
+            while (offset < count)
+            {
+                int read = stream.Read(data, offset, count - offset);
+                if (read <= 0) throw new IOException("connection closed in a payload");
+                offset += read;
+            }
+            return data;
+        }
+
+        static byte[] Reply(string text, byte[] binary = null)
+        {
+            byte[] head = Encoding.UTF8.GetBytes(text);
+            byte[] reply = new byte[head.Length + (binary == null ? 0 : binary.Length)];
+            head.CopyTo(reply, 0);
+            if (binary != null) binary.CopyTo(reply, head.Length);
+            return reply;
+        }
+
+        /// <summary>Each reply is one write, "ACK&amp;" first; NACK&amp; where the request cannot be served.</summary>
+        public byte[] Answer(string token, Stream stream)
+        {
+            byte[] payload = token == "SETINSP" || token == "TEACHINSP" || token == "EXEINSP" ? ReadPayload(stream) : null;
+            lock (state)
+            {
+                try
+                {
+                    return Answer(token, payload);
+                }
+                catch (Exception e) when (!(e is IOException))
+                {
+                    Console.WriteLine(token + ": " + e.Message);
+                    return Reply("NACK&");
+                }
+            }
+        }
+
+        byte[] Answer(string token, byte[] payload)
+        {
+            switch (token)
+            {
+                case "CONNECT":
+                case "ALIVE":
+                case "EXIT":
+                    return Reply("ACK&");
+                case "VERSION":
+                    return Reply("ACK&" + Version);
+                case "SETINSP":
+                    runner = new InspectionRunner(payload);
+                    result = null;
+                    return Reply("ACK&");
+                case "TEACHINSP":
+                case "EXEINSP":
+                    {
+                        int[] size = FrameSize(payload.Length);
+                        if (runner == null || size == null) return Reply("NACK&");
+                        result = token == "TEACHINSP" ? runner.Teach(payload, size[0], size[1]) : runner.Run(payload, size[0], size[1]);
+                        return Reply("ACK&");
+                    }
+                case "RESINSP":
+                    return result == null ? Reply("NACK&") : Reply("ACK&", result);
+                case "GETSTRINGRESULTS":
+                    {
+                        if (result == null) return Reply("NACK&");
+                        byte[] text = Encoding.UTF8.GetBytes(runner.ResultText);
+                        return Reply("ACK&" + text.Length + "&", text);
+                    }
+            }
+            return Reply("NACK&");
+        }
+
+        static int[] FrameSize(int pixelCount)
+        {
+            switch (pixelCount)
+            {
+                case 307200: return new[] { 640, 480 };
+                case 76800: return new[] { 320, 240 };
+                case 19200: return new[] { 160, 120 };
+            }
+            return null;
+        }
+    }
+}
