@@ -20,54 +20,24 @@ namespace BLayout
 {
     public partial class Form1 : Form
     {
-        private bool SIM_140 = false;
 
-        private int _currentModelType;
 
-        private bool Updating;
-        private bool Teaching;
-        private bool ToolModified;
 
-        private int _currentResolution;
 
-        private bool _mouseCapture;
 
         private BitmapUtilities.SVSFrame _imageFrame;
         private BitmapUtilities.SVSFrame _refImageFrame;
 
-        private SVSInspection _curInspection;
-        private SVSSimConnectionHandler2 simCommManager;
 
-        private LivePane livePanel2;
-        private PelraLor.OutputsPane outputsPane;
-        private QuestionWindowVariableDim questionWindow;
-        private SensorSettingsWindow sensorSettingsWindow;
-        private Form modelSelection;
 
-        private System.Timers.Timer simExecutionTimer;
-        /// <summary>
-        /// Index of the next saved run image; it wraps after _nRunImagesSaving.
-        /// </summary>
-        private int _imageSavingCounter;
 
-        private bool IsHandshakingWithSensor;
-        private bool IsClosing;
 
-        private bool modelSelected;
 
-        private MenuStrip menuStrip1;
-        private ToolStrip toolStrip1;
 
-        private ToolStripMenuItem saveOnSVSToolStripMenuItem;
-        private ToolStripMenuItem saveOnSVSToolStripMenuItem1;
 
-        private StepsPanel stepsPanel1;
 
-        ToolContainer toolContainer1;
 
-        private CultureInfo culture;
 
-        private bool ACM_teach_ok;
 
         #region CONSTRUCTORS
 
@@ -1150,43 +1120,6 @@ namespace BLayout
 
         #region PROPERTIES
 
-        private int _currentTask;
-
-        private int _state;
-
-        private int _nRunImagesSaving;
-
-        private bool _firstImg;
-
-        private int _hwVersion;
-
-        private String _simVersion;
-
-        private String workerWindow_message250 ;
-
-
-
-        private String _headerString;
-        private String _terminatorString;
-
-        private bool _okResString;
-        private bool _lenghtResString;
-        /// <summary>
-        /// Separator placed after the length and OK prefixes; refreshed from the inspection on each
-        /// run.
-        /// </summary>
-        private char semicolon;
-        private int newResolution;
-
-        /// <summary>
-        /// -1 means no task is waiting for the save question to be answered.
-        /// </summary>
-        private int _newTaskPending;
-
-        /// <summary>
-        /// Static, so the directory is shared by every instance of the form.
-        /// </summary>
-        static private String _savingRunImagesDir;
         #endregion
     }
 }

@@ -363,6 +363,7 @@ namespace BLayout
         public Form1()
         {
             InitializeComponent();
+            ApplySkinAndLayout();
             SetToolContainerProperties();
             // Together these styles make the form do all its painting in WM_PAINT through an
             // off-screen buffer, which avoids flicker when images are redrawn.

@@ -485,14 +485,5 @@ namespace BLayout
             return new string(chars);
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
     } //Form1
 } //BLayout

@@ -277,30 +277,15 @@ namespace BLayout
         private delegate void DisplayMessageCallBack(int messageType, string message, bool autoHide);
         private delegate byte[] GetSVSInspectionAsStreamCallBack();
         private delegate XmlDocument GetSVSInspectionAsXmlDocumentCallBack();
-        private delegate void LoadFastInspectionResultFromStreamCallback(byte[] results, SVSInspection inspection);
-        private delegate void LoadImagesCallBack(string[] images);
         private delegate void LoadInspectionResultFromStreamCallback(byte[] results, SVSInspection inspection);
         private delegate byte[] LoadSVSInspectionFromStreamCallBack(ref byte[] inspectionStream);
         private delegate void LoadSVSInspectionFromXmlDocumentCallBack(ref XmlDocument doc);
-        private delegate bool ManageChangeStepCallBack(int stepNbr);
         private delegate void ManageDiagnosticStatusCallBack();
         private delegate void ManageFSUpdatesCallBack(VisionToolLibrary5.UserEventArgs evt);
         private delegate void ManageFastDiagnosticStatusCallBack();
-        private delegate byte[] ManageLoadCollaudoInspectionCallBack(XmlDocument inspectionDocument, ref SVSInspection tempInspection);
-        private delegate void ManageLoadFromPCCallBack(XmlDocument inspectionDocument);
-        private delegate byte[] ManageLoadRescueInspectionCallBack(XmlDocument inspectionDocument, string bsVersion, ref SVSInspection tempInspection);
-        private delegate void ManageLoadToolsCallBack();
-        private delegate void ManageLoadingInspCallBack();
-        private delegate void ManageResolutionCallBack(Bitmap img);
-        private delegate void ManageSaveInspectionCallBack();
         private delegate XmlDocument ManageSaveOnPCCallBack();
-        private delegate void SetCursorCallBack(Cursor cusror);
-        private delegate void SetImageCallBack(System.Drawing.Image image);
-        private delegate void UpdateAfterCrashCallBack();
         private delegate void UpdateCultureCallBack();
         private delegate void UpdateImgSavingCallBack();
-        private delegate void UpdateOutputPanelAdvCallBack(string ethernetStringResult, string serialStringResult);
-        private delegate void UpdateStatuscallBack(ToolStripStatusLabel label, string statusMessage);
         #endregion
         #endregion
 	}

@@ -1,6 +1,5 @@
 namespace BLayout
 {
-    using BitmapUtilities;
     using System.Collections;
     using System.ComponentModel;
     using System.Diagnostics;
@@ -55,8 +54,6 @@ namespace BLayout
         private LogicalTool _curToolFocused;
         private Image _curImage;
         private Image _refImage;
-        private SVSFrame _imageFrame;
-        private SVSFrame _refImageFrame;
         private SVSInspection _curInspection;
         private int _toolCounter;
         private ArrayList outputsConfiguration;
@@ -312,12 +309,11 @@ namespace BLayout
         private Point locationWhereToolIsToBePasted;
 
         /// <summary>
-        /// Builds the main window. It loads the bar images from the embedded resources and lets the
-        /// designer create the controls. It then replaces the designer's table layout styles and
-        /// skin settings and fills the list of side buttons. The images are loaded into locals
-        /// before InitializeComponent, but anything touching a control has to come after it.
+        /// Skins the main window. It loads the bar images from the embedded resources, then
+        /// replaces the designer's table layout styles and skin settings. The constructor calls it
+        /// right after InitializeComponent, since it touches the controls.
         /// </summary>
-        public Form1()
+        private void ApplySkinAndLayout()
         {
             Bitmap   _imageCircle;
             Bitmap _imagebarFormatTrigout;
@@ -358,11 +354,6 @@ namespace BLayout
             // three matching.
             Color _colorBgCtrl = Color.FromArgb(40, 50, 48);
             Color _colorBgTitle2 = Color.FromArgb(30, 50, 48);
-
-            //****************************************************************//
-            // Required for Windows Form Designer support
-
-            this.InitializeComponent();
 
             #region TABLE LAYOUT PROPERTIES SETTINGS
             //---------------------------------------------//
@@ -532,16 +523,6 @@ namespace BLayout
             // CloudBoxGradColor2 is static, so this color applies to every StepsPanel in the
             // process, not just stepsPanel1. Each new Form1 sets it again.
             CustomSteps.StepsPanel.CloudBoxGradColor2 = _colorBgTitle2;
-
-            // button list
-            buttonList = new ArrayList();
-            // The order of the adds fixes each button's index: 0 oButton, 1 ipButton, 2 sButton, 3
-            // cButton. Any code that reaches a button by index depends on this order. The buttons
-            // exist only after InitializeComponent, so the list must be filled after it.
-            buttonList.Add(oButton);
-            buttonList.Add(ipButton);
-            buttonList.Add(sButton);
-            buttonList.Add(cButton);
         }
 
         /// <summary>

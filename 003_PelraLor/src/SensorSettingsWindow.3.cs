@@ -875,7 +875,7 @@ namespace PelraLor
 			this.tableLayoutPanel14.ColumnCount = 2;
 			this.tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			this.tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.tableLayoutPanel14.Controls.Add(this.cancelButton5, 0, 0);
+			this.tableLayoutPanel14.Controls.Add(this.cancelButton5, 1, 0);
 			this.tableLayoutPanel14.Controls.Add(this.serialConfigurationButton, 0, 0);
 			this.tableLayoutPanel14.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel14.Location = new System.Drawing.Point(0, 348);

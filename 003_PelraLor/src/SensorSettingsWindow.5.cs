@@ -36,7 +36,11 @@ namespace PelraLor
 			FIRMWARE,
 			GENERAL,
 			SERIAL,
-			COMMUNICATION
+			COMMUNICATION,
+			// The same bars under the names Form1 uses: Form1.15.cs, Form1.16.cs, Form1.17.cs and Form1.14.cs.
+			NET = NETWORK, INSP = MEMORY, FW = FIRMWARE, DIAG = GENERAL, ERASE = SERIAL,
+			Settings = NETWORK, Download = MEMORY, General = FIRMWARE, ProcessSetup = GENERAL,
+			UPDATE = FIRMWARE, currentJob = MEMORY, loadJob = MEMORY, saveJob = MEMORY
 		}
 	}
 }

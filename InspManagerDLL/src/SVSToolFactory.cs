@@ -55,15 +55,16 @@ namespace InspManagerDLL
                 ToolType.SINGLE_SHAPEMATCH, ToolType.COUNTER_SHAPEMATCH, ToolType.SHAPEMATCH))
                 return new SVSShapeMatchTool(t);
             if (Is(t, ToolType.BARCODE, ToolType.BARCODELOCATOR, ToolType.BarCode, ToolType.Barcode, ToolType.BarcodeLocator,
-                ToolType.BarCodeReader, ToolType.BcTransparent, ToolType.TOOL_BARCODE))
+                ToolType.BarCodeReader, ToolType.BcTransparent, ToolType.TOOL_BARCODE, ToolType.TOOL_DM))
                 return new SVSBarcodeTool(t);
+            // The tracking (locator) readers come first: where a name shares their value, they win.
+            if (Is(t, ToolType.QRCODE_TOOL_TRACKING)) return new SVSDataMatrixTool(t, 3);
+            if (Is(t, ToolType.DATA_MATRIX_TOOL_TRACKING)) return new SVSDataMatrixTool(t, 1);
             if (Is(t, ToolType.QRCODE, ToolType.QRCODELOCATOR, ToolType.QRCode, ToolType.QRCodeLocator, ToolType.QrTransparent,
                 ToolType.MicroQRCode, ToolType.QRCODE_TOOL))
                 return new SVSDataMatrixTool(t, 2);
-            if (Is(t, ToolType.QRCODE_TOOL_TRACKING)) return new SVSDataMatrixTool(t, 3);
-            if (Is(t, ToolType.DATA_MATRIX_TOOL_TRACKING)) return new SVSDataMatrixTool(t, 1);
             if (Is(t, ToolType.DATAMATRIX, ToolType.DATAMATRIXLOCATOR, ToolType.DataMatrix, ToolType.DataMatrixLocator,
-                ToolType.DmTransparent, ToolType.DataCode, ToolType.MatrixReader, ToolType.DATA_MATRIX_TOOL, ToolType.TOOL_DM))
+                ToolType.DmTransparent, ToolType.DataCode, ToolType.MatrixReader, ToolType.DATA_MATRIX_TOOL))
                 return new SVSDataMatrixTool(t, 0);
             if (Is(t, ToolType.EDGECOUNT, ToolType.EdgeCount, ToolType.EDGE_COUNT_TOOL)) return new SVSEdgeCount(t);
             if (Is(t, ToolType.POSITION, ToolType.Position, ToolType.POSITIONLOCATOR, ToolType.EdgeLocator, ToolType.Locator,

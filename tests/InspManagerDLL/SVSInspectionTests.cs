@@ -170,8 +170,8 @@ namespace Tests.InspManagerDLL
             Assert.False(insp.CurExecutionResult);
             Assert.Equal(10, insp.CurPartCounter);
             Assert.Equal(800, insp.CurExecutionTime);
-            Assert.True(insp.InspectionOutputParams[1].Result);
-            Assert.True(((LogicalTool)insp.ImageSavingMode).Result);
+            Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
+            Assert.Equal(1, ((LogicalTool)insp.ImageSavingMode).IntResult);
 
             insp.LoadFastInspectionResultFromStream(ResultBlock(true, 0));
             Assert.True(and.Result);
@@ -184,10 +184,10 @@ namespace Tests.InspManagerDLL
             SVSInspection insp = Sample();
             insp.UpdateOutputs = false;
             insp.LoadInspectionResultFromStream(ResultBlock(false, 0));
-            Assert.False(insp.InspectionOutputParams[1].Result);
+            Assert.Equal(-1, insp.InspectionOutputParams[1].IntResult);
 
             insp.LoadInspectionResultFromStream(ResultBlock(false, 0));
-            Assert.True(insp.InspectionOutputParams[1].Result);
+            Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
         }
 
         [Fact]

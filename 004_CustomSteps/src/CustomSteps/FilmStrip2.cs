@@ -706,7 +706,7 @@ namespace CustomSteps
               // eviction can then overwrite it.
               _imageBuffer[_selectedImageIndex] = Image.FromStream(ms);
               //DELETE(SET TO NULL) THE AREAS SAVED FOR RESTORING
-              _disposedImage.Dispose();
+              if (_disposedImage != _backgroundImage) _disposedImage.Dispose();
               }
             catch (Exception err2)
               {
