@@ -143,17 +143,17 @@ namespace PelraLor
                 if (Array.IndexOf<string>(this.inspectionModel.AdjustableFlags, e.Node.Tag as string) >= 0)
                 {
                     this.inspectionModel.SetAdjustableFlag(e.Node.Tag as string, e.Node.Checked); 
-                    ActivateUserEvent(new UserEventArgs(ModelEventId.InspectionChanged, (int)ModelEventSource.RunSettings, 1));                    
+                    ActivateUserEvent(new UserEventArgs((int)ModelEventSource.RunSettings, ModelEventId.InspectionChanged, 1));                    
                 }
                 else if (Array.IndexOf<string>(this.inspectionModel.InspectionCmosParams.AdjustableFlags, e.Node.Tag as string) >= 0)
                 {
                     this.inspectionModel.InspectionCmosParams.SetAdjustableFlag(e.Node.Tag as string, e.Node.Checked);
-                    ActivateUserEvent(new UserEventArgs(ModelEventId.InspectionChanged, (int)ModelEventSource.RunSettings, 1));
+                    ActivateUserEvent(new UserEventArgs((int)ModelEventSource.RunSettings, ModelEventId.InspectionChanged, 1));
                 }
                 else if (Array.IndexOf<string>(this.inspectionModel.InspectionIlluminatorParams.AdjustableFlags, e.Node.Tag as string) >= 0)
                 {
                     this.inspectionModel.InspectionIlluminatorParams.SetAdjustableFlag(e.Node.Tag as string, e.Node.Checked);
-                    ActivateUserEvent(new UserEventArgs(ModelEventId.InspectionChanged, (int)ModelEventSource.RunSettings, 1));
+                    ActivateUserEvent(new UserEventArgs((int)ModelEventSource.RunSettings, ModelEventId.InspectionChanged, 1));
                 }
                 else
                 {
@@ -163,7 +163,7 @@ namespace PelraLor
                     if (Array.IndexOf<string>(this.inspectionModel.InspectionTriggerParams.AdjustableFlags, e.Node.Tag as string) >= 0)
                     {
                         this.inspectionModel.InspectionTriggerParams.SetAdjustableFlag(e.Node.Tag as string, e.Node.Checked);
-                        ActivateUserEvent(new UserEventArgs(ModelEventId.InspectionChanged, (int)ModelEventSource.RunSettings, 1));
+                        ActivateUserEvent(new UserEventArgs((int)ModelEventSource.RunSettings, ModelEventId.InspectionChanged, 1));
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace PelraLor
                         if (Array.IndexOf<string>(tool.AdjustableFlags, e.Node.Tag as string) >= 0)
                         {
                             tool.SetAdjustableFlag(e.Node.Tag as string, e.Node.Checked);
-                            ActivateUserEvent(new UserEventArgs(ModelEventId.InspectionChanged, (int)ModelEventSource.RunSettings, 1));
+                            ActivateUserEvent(new UserEventArgs((int)ModelEventSource.RunSettings, ModelEventId.InspectionChanged, 1));
                         }
                     }
                 }

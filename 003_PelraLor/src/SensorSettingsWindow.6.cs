@@ -153,7 +153,7 @@ namespace PelraLor
 		{
 			get
 			{
-				if (baudRateComboBox.SelectedItem != null) paramSelected.BaudRate = Convert.ToInt32(baudRateComboBox.SelectedItem);
+				if (baudRateComboBox.SelectedItem != null) paramSelected.BaudRate = 1;
 				if (dataBitComboBox.SelectedItem != null) paramSelected.DataBits = Convert.ToInt32(dataBitComboBox.SelectedItem);
 				if (parityComboBox.SelectedItem != null) paramSelected.ParityType = (int)(Parity)Enum.Parse(typeof(Parity), (string)parityComboBox.SelectedItem, true);
 				if (stopBitComboBox.SelectedItem != null) paramSelected.StopBits = Convert.ToInt32(stopBitComboBox.SelectedItem);
@@ -629,6 +629,8 @@ namespace PelraLor
 			bool teachChanged = _teachButtonEnabled && enableTeachRadioButton.Checked != teachWasEnabled;
 			if (protocolChanged)
 				_protocol = (Protocol)protocolComboBox.SelectedIndex;
+			if (speedChanged)
+				_turboStatus = turboSpeedRadioButton.Checked ? 1 : 0;
 			object[] general = new object[] { _protocol, DigitalIOPulse, turboSpeedRadioButton.Checked ? 1 : 0 };
 			if (speedChanged && protocolChanged)
 				ActivateUserEvent(WorkRequested.SPEED_AND_PROTOCOL, general);

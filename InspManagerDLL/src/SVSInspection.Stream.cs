@@ -27,7 +27,8 @@
  *                        102 NAND, 103 NOR, 104 NOT, 105 XOR, 106 XNOR, 107 MAJORITY
  *                string  tool name
  *                Int32   ROI shape (0 rectangular, 1 circular, 2 elliptical, 3 parallelogram), X, Y,
- *                        width, height, angle in 1/100 degree (all 0 for logical gates)
+ *                        width, height (the tool's XRoi, YRoi, WRoi, HRoi: the ROI's top-left corner
+ *                        and size on the image), angle in 1/100 degree (all 0 for logical gates)
  *                Int32   I, then I Int32: pool indexes of the tool's inputs
  *                Int32   P, then P pairs (string name, string value): the tool's parameters, e.g.
  *                        brightness: BrightnessThreshold, BrightnessMaxThreshold; contrast:

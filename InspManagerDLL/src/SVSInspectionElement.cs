@@ -38,13 +38,16 @@ namespace InspManagerDLL
     /// <summary>
     /// Parameters of a tool, read and written by name through reflection: the public read-write
     /// properties of simple type that the VisionToolLibrary5 tool class declares (its thresholds,
-    /// modes, expected strings and result values), the ROI fields of Tool, and the adjustable
-    /// flags. Works on logical tools without touching the WPF-based Tool type.
+    /// modes and result values), a few of Tool and LogicalTool, and the adjustable flags. Works on
+    /// logical tools without touching the WPF-based Tool type.
     /// </summary>
     internal static class ElementIO
     {
-        private static readonly string[] BaseParams = { "ASCIIOnly", "TopLeftX", "TopLeftY", "GetResults",
-            "EXRoi", "EYRoi", "EWRoi", "EHRoi", "Reversed", "USE_DIRECTION" };
+        /// <summary>
+        /// No external ROI geometry: no tool has an external ROI, and setting EXRoi without one
+        /// makes Tool.Result throw.
+        /// </summary>
+        private static readonly string[] BaseParams = { "ASCIIOnly", "TopLeftX", "TopLeftY", "GetResults", "Reversed", "USE_DIRECTION" };
         internal static readonly string[] RoiNames = { "Type", "X", "Y", "W", "H", "Alpha" };
 
         private static bool IsSimple(Type t)

@@ -41,16 +41,17 @@ namespace InspManagerDLL
         }
 
         /// <summary>
-        /// Parameter views have one layout per bytestream generation: 0 up to "2.1", 1 for "3.0"
-        /// and "4.0", 2 for "5.0".
+        /// Parameter views have one layout per bytestream generation, with fewer choices for
+        /// older ones: 0 (every output mode) for "5.0", 2 (no part detect) for "3.0" and "4.0",
+        /// 1 (signal modes only) up to "2.1".
         /// </summary>
         public static int GetLayoutTypeFromFwVersion(string bytestreamVersion)
         {
             if (InspVersion.CompareVersions(bytestreamVersion, VersionStrings.VSTR_5_0) >= 0)
-                return 2;
+                return 0;
             if (InspVersion.CompareVersions(bytestreamVersion, "3.0") >= 0)
-                return 1;
-            return 0;
+                return 2;
+            return 1;
         }
 
         /// <summary>Old firmware has fewer than four version parts (Form1 handles it as FW_114).</summary>

@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 using WPFResourceLibrary.Shared;
 
@@ -36,6 +37,12 @@ namespace WPFResourceLibrary.LogicalVisuals
         public LogicState State { get { return state; } set { state = value; InvalidateVisual(); } }
         public string Text { get { return text; } set { text = value ?? ""; InvalidateVisual(); } }
         public bool Focused { get { return focused; } set { focused = value; InvalidateVisual(); } }
+
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            Focus();
+            base.OnMouseLeftButtonDown(e);
+        }
 
         protected override Size MeasureOverride(Size constraint)
         {

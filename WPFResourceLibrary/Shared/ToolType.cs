@@ -10,7 +10,8 @@ namespace WPFResourceLibrary.Shared
     /// prefix of the output names OUTPUT1..4; the order of that row is chosen so that it does
     /// (ToolTypeTests checks it), so re-check after adding or removing names.
     /// Vision tools use 0..29 (0..14 are the sensor protocol codes of ParamsTable) and 100 up,
-    /// logical gates 30..39, outputs and other inspection parts 40..49; -1 is no tool.
+    /// logical gates 30..39, outputs and other inspection parts 40..49; -1 is no tool. The values
+    /// are written into inspection streams and files, so they stay as they are.
     /// </summary>
     public enum ToolType
     {

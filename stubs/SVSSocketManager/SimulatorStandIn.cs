@@ -26,7 +26,6 @@ namespace StandIns
         {
             SimulatorStandIn simulator = new SimulatorStandIn();
             TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Console.WriteLine("Simulator stand-in on 127.0.0.1:" + Port);
             while (true)
@@ -43,15 +42,19 @@ namespace StandIns
             {
                 try
                 {
+                    // After EXIT the client closes; the stand-in waits for that, so the port is free
+                    // again as soon as it stops.
                     string token;
                     while ((token = ReadToken(stream)) != null)
                     {
                         byte[] reply = Answer(token, stream);
                         client.Send(reply);
-                        if (token == "EXIT") break;
                     }
                 }
                 catch (IOException)
+                {
+                }
+                catch (SocketException)
                 {
                 }
             }

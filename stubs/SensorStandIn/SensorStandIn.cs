@@ -83,7 +83,6 @@ namespace StandIns
             }
             new Thread(sensor.RunDiscovery) { IsBackground = true }.Start();
             TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Console.WriteLine("Sensor stand-in on 127.0.0.1:" + Port + " with " + sensor.frames.Count + " frame(s)");
             while (true)
@@ -96,6 +95,7 @@ namespace StandIns
         /// <summary>Reads a BMP of any depth as 8-bit grey, [row, column].</summary>
         static byte[,] LoadGrey(string path)
         {
+            if (!File.Exists(path)) throw new FileNotFoundException("No such BMP file", path);
             using (Bitmap source = new Bitmap(path))
             using (Bitmap rgb = source.Clone(new Rectangle(0, 0, source.Width, source.Height), PixelFormat.Format24bppRgb))
             {
@@ -143,9 +143,11 @@ namespace StandIns
                 {
                     NetworkStream stream = client.GetStream();
                     string command;
-                    while ((command = ReadCommand(stream)) != null && command != "DISCONNECT")
+                    // After DISCONNECT the client closes; the stand-in waits for that, so the port
+                    // is free again as soon as it stops.
+                    while ((command = ReadCommand(stream)) != null)
                     {
-                        if (command.Length == 0) continue;
+                        if (command.Length == 0 || command == "DISCONNECT") continue;
                         byte[] reply;
                         try
                         {
