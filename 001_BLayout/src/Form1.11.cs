@@ -374,7 +374,7 @@ namespace BLayout
             // to the next result string.
             semicolon = _curInspection.Semicolon;
 
-            // Updating and the timer are reset only at the end of a successful run.
+            // Updating is reset only at the end of a successful run; a failed step stops the timer.
             simExecutionTimer.Start();
             Updating = true;
             foreach (LogicalTool tool in _curInspection.InspectionToolsPool)
@@ -395,6 +395,7 @@ namespace BLayout
                 {
                     LogUtilities.PrintLogMessage("Errore SETINSP");
                     _mouseCapture = false;
+                    simExecutionTimer.Stop();
                     return false;
                 }
 
@@ -402,6 +403,7 @@ namespace BLayout
                 {
                     LogUtilities.PrintLogMessage("Errore TEACH");
                     _mouseCapture = false;
+                    simExecutionTimer.Stop();
                     return false;
                 }
                 
@@ -422,6 +424,7 @@ namespace BLayout
                     {
                         LogUtilities.PrintLogMessage("Errore SETINSP");
                         _mouseCapture = false;
+                        simExecutionTimer.Stop();
                         return false;
                     }
                     ToolModified = false;
@@ -435,6 +438,7 @@ namespace BLayout
                 {
                     LogUtilities.PrintLogMessage("Errore EXECUTE");
                     _mouseCapture = false;
+                    simExecutionTimer.Stop();
                     return false;
                 }
             }
@@ -444,6 +448,7 @@ namespace BLayout
             {
                 LogUtilities.PrintLogMessage("Errore GETRESULT");
                 _mouseCapture = false;
+                simExecutionTimer.Stop();
                 return false;
             }
             if (SIM_140)

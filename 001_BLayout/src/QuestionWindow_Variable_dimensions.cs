@@ -9,6 +9,13 @@ namespace BLayout
 {
     public class SVSEventArgs : EventArgs
     {
+        /// <summary>The codes SVSConnectionHandler raises, equal to the SVSEvents Form1 reads.</summary>
+        public static class STATUS
+        {
+            public const int CONTROLO_OK = (int)SVSEvents.IMAGE, TIMEOUT = (int)SVSEvents.TIMEOUT,
+                GRABBING_ERROR = (int)SVSEvents.ERROR, PARSE_ERROR = 5;
+        }
+
         public object value;
         public int type = -1;
 

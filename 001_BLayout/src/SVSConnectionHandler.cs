@@ -10,20 +10,13 @@ using System.Timers;
 using System.Windows.Forms;
 
 using ICSharpCode.SharpZipLib.Zip; 
-using ICSharpCode.SharpZipLib.Checksums;
 
+using VisionToolLibrary5;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.InspectionTools;
-using VisionToolLibrary5.TablesDefinition;
-using VisionToolLibrary5.GeometricModels;
-using VisionToolLibrary5.Geometrics;
-using VisionToolLibrary5.Measure;
-using VisionToolLibrary5.Tables;
 
 using InspManagerDLL;
 using PelraLor;
 
-using SVS_BLayout.StationPanels;
 
 namespace BLayout
 {
@@ -77,6 +70,7 @@ namespace BLayout
         private int _defaultExpTime = 5000;
         private int _defaultGain = 16;
         private string _defaultIntIllStatus = "OFF";
+        private string _defaultExtIllStatus = "OFF";
         private string _defaultPointerStatus = "OFF";
         #endregion
 		
@@ -2641,9 +2635,7 @@ namespace BLayout
                     string[] cut = answer.Split(new char[] { '&', '\n' });
                     if (cut[0].Equals("OK"))
                     {
-                        // This records the external illumination status in the
-                        // internal-illumination default field.
-                        this._defaultIntIllStatus = status;
+                        this._defaultExtIllStatus = status;
                         outcome = true;
                     }
                 }
@@ -3985,9 +3977,6 @@ namespace BLayout
                     {
                         outcome = false;
                     }
-                    // This line sets true whatever the reply held, so only an exception makes the
-                    // method return false.
-                    outcome = true;
                     if (bw != null)
                     {
                         bw.ReportProgress(80);
@@ -4346,10 +4335,9 @@ namespace BLayout
                     }
                     else
                     {
-                        // The fallback array always has 8 entries. A reply with fewer than two
-                        // fields throws on cut[1], and the method then returns null.
+                        // The fallback array always has 8 entries, all 0.
                         result = new object[8];
-                        for (int i = 0; i < cut[1].Length; i++)
+                        for (int i = 0; i < result.Length; i++)
                         {
                             result[i] = 0;
                         }
@@ -4987,7 +4975,7 @@ namespace BLayout
                                 cut = answer.Split(new char[] { '&', '\n' });
                                 // The expected confirmation is "OK&NEWFWSAVED&size". The size must
                                 // equal fwSize.
-                                if (cut.Length > 1 && cut[1].ToUpper().Equals("NEWFWSAVED"))
+                                if (cut.Length > 2 && cut[1].ToUpper().Equals("NEWFWSAVED"))
                                 {
                                     int reveicedSize = System.Convert.ToInt32(cut[2]);
                                     if (reveicedSize == fwSize)

@@ -136,7 +136,7 @@ namespace VisionToolLibrary5
 						"GetResult_Adjustable",
                         "Name_Adjustable",
                         "IncludedParams_Adjustable", 
-                        "Output_Adjustable"
+                        "Img_Saving_Adjustable"
                      
 				};
                 return adjFlags;

@@ -39,7 +39,8 @@ namespace PelraLor
                 outputPanes[i].ParamEvent += delegate (object sender, ParamEventArgs pe)
                 {
                     outputPanes[index].Model.ParamChanged(sender, pe);
-                    ActivateUserEvent(new UserEventArgs(0, (int)OUTPUTS_EVENTS.MODE_CHANGED, index));
+                    if (pe.type == PARAM_EVENT_TYPE.INPUT_MODE)
+                        ActivateUserEvent(new UserEventArgs(0, (int)OUTPUTS_EVENTS.MODE_CHANGED, index));
                 };
                 TabPage page = new TabPage();
                 page.Controls.Add(outputPanes[i]);

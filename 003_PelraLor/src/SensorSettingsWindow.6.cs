@@ -153,7 +153,7 @@ namespace PelraLor
 		{
 			get
 			{
-				if (baudRateComboBox.SelectedItem != null) paramSelected.BaudRate = 1;
+				if (baudRateComboBox.SelectedItem != null) paramSelected.BaudRate = Convert.ToInt32(baudRateComboBox.SelectedItem);
 				if (dataBitComboBox.SelectedItem != null) paramSelected.DataBits = Convert.ToInt32(dataBitComboBox.SelectedItem);
 				if (parityComboBox.SelectedItem != null) paramSelected.ParityType = (int)(Parity)Enum.Parse(typeof(Parity), (string)parityComboBox.SelectedItem, true);
 				if (stopBitComboBox.SelectedItem != null) paramSelected.StopBits = Convert.ToInt32(stopBitComboBox.SelectedItem);

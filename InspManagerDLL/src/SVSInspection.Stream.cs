@@ -47,7 +47,7 @@
  *                Int32   result code (0 = pass, other = fail; for a tool with Reversed set, already reversed)
  *                Int32   execution time (microseconds), part counter, pass counter, fail counter
  *                full block only: Int32 V, then V pairs (string name, string value): result values set
- *                        on the tool by name, e.g. "BrightnessValue" or "ContrastValue" (0..255 grey level)
+ *                        on the tool by name, e.g. "BrightnessValue" (0..255 grey level) or "ContrastValue" (0..1)
  *              Int32    O, then O Int32: output states (1 = active)
  *              from version 4.0 only: Int32 image saving state (1 = save this image)
  * The version is the inspection's, or the one given to LoadInspectionResultFromStream.

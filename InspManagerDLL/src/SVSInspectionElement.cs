@@ -126,11 +126,7 @@ namespace InspManagerDLL
             foreach (KeyValuePair<string, string> param in GetParams(tool))
                 AppendText(doc, node, "Param", param.Key, param.Value);
             foreach (string flag in tool.AdjustableFlags)
-            {
-                // LogicalImgSaving lists "Output_Adjustable" but declares Img_Saving_Adjustable.
-                if (tool.GetType().GetField(flag, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) != null)
-                    AppendText(doc, node, "Flag", flag, tool.GetAdjustableFlag(flag) ? "true" : "false");
-            }
+                AppendText(doc, node, "Flag", flag, tool.GetAdjustableFlag(flag) ? "true" : "false");
             foreach (LogicalTool input in tool.Inputs)
                 AppendText(doc, node, "Input", null, input.ToolName);
         }

@@ -104,7 +104,7 @@ namespace StandIns
         }
 
         /// <summary>Each reply is one write, "ACK&amp;" first; NACK&amp; where the request cannot be served.</summary>
-        public byte[] Answer(string token, Stream stream)
+        byte[] Answer(string token, Stream stream)
         {
             byte[] payload = token == "SETINSP" || token == "TEACHINSP" || token == "EXEINSP" ? ReadPayload(stream) : null;
             lock (state)

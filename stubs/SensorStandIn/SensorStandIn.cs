@@ -71,7 +71,7 @@ namespace StandIns
         int triggers;
         int lastImageSize;
         DateTime lastResult = DateTime.MinValue;
-        public byte[] Firmware, RescueFirmware, BootFirmware;
+        byte[] firmware, rescueFirmware, bootFirmware;
 
         public static void Main(string[] args)
         {
@@ -212,7 +212,7 @@ namespace StandIns
         }
 
         /// <summary>Answers one command. arg is the text after the first '&amp;', or null.</summary>
-        public byte[] Answer(string command, Stream stream)
+        byte[] Answer(string command, Stream stream)
         {
             int amp = command.IndexOf('&');
             string name = amp < 0 ? command : command.Substring(0, amp);
@@ -310,7 +310,7 @@ namespace StandIns
                             return Ok();
                         }
                     case "ERASEFW":
-                        Firmware = null;
+                        firmware = null;
                         return Ok();
                     case "SAVENEWFW":
                     case "SAVERESCUEFW":
@@ -318,15 +318,15 @@ namespace StandIns
                         {
                             if (announcedSize < 0) return Err("NOSIZE");
                             byte[] image = ReadExactly(stream, announcedSize);
-                            if (name == "SAVERESCUEFW") { RescueFirmware = image; return Ok(); }
-                            if (name == "SAVEBOOTFW") { BootFirmware = image; return Ok(); }
-                            Firmware = image;
+                            if (name == "SAVERESCUEFW") { rescueFirmware = image; return Ok(); }
+                            if (name == "SAVEBOOTFW") { bootFirmware = image; return Ok(); }
+                            firmware = image;
                             Crc32 crc = new Crc32();
                             crc.Update(image);
                             return Ok("SAVED&" + crc.Value.ToString("X8"));
                         }
                     case "CONFIRMFWCHECK":
-                        return Firmware == null ? Err("NOFW") : Ok("NEWFWSAVED&" + Firmware.Length);
+                        return firmware == null ? Err("NOFW") : Ok("NEWFWSAVED&" + firmware.Length);
                 }
                 return Setting(name, arg);
             }
@@ -447,7 +447,7 @@ namespace StandIns
         /// SVSDISCOVER gives SVSDISCOVERREPLY&amp;MAC&amp;IP&amp;NAME&amp;MASK&amp;FW&amp;MODEL, where IP is the address the
         /// stand-in serves on. SETIPADDR&amp;id&amp;ip&amp;mask&amp;SENSORNAME&amp;name stores the new values.
         /// </summary>
-        public string Discover(string request)
+        string Discover(string request)
         {
             string[] f = request.Split('&');
             lock (state)

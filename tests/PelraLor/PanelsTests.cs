@@ -106,6 +106,34 @@ namespace Tests
         }
 
         [Fact]
+        public void OutputsPaneSetsTheTickedModeOnItsOutput()
+        {
+            OutputsPane pane = new OutputsPane();
+            List<UserEventArgs> events = Events(pane);
+            SVSInspection inspection = new SVSInspection();
+            using (Form form = WinFormsHelpers.Show(pane))
+            {
+                pane.Model = inspection;
+                pane.SelectOutput(pane.INSP_OUT_2);
+                Application.DoEvents();
+                SingleOutputPane output = WinFormsHelpers.Find<SingleOutputPane>(pane, p => p.Visible);
+                DataGridView grid = WinFormsHelpers.Find<DataGridView>(output, g => true);
+                DataGridViewRow toggle = null;
+                foreach (DataGridViewRow row in grid.Rows)
+                    if ((string)row.Cells[0].Value == "TOGGLE") toggle = row;
+                grid.CurrentCell = toggle.Cells[1];
+                toggle.Cells[1].Value = true;
+                foreach (string handler in new[] { "dataGridView1_CurrentCellDirtyStateChanged", "dataGridView1_CellContentClick" })
+                    typeof(SingleOutputPane).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(output, new object[] { grid, handler.EndsWith("Click") ? (object)new DataGridViewCellEventArgs(1, toggle.Index) : System.EventArgs.Empty });
+            }
+            Assert.Equal(OUTPUT_MODES.TOGGLE, inspection.InspectionOutputParams[1].Mode);
+            Assert.Single(events);
+            Assert.Equal((int)OUTPUTS_EVENTS.MODE_CHANGED, events[0]._action);
+            Assert.Equal(1, events[0]._value);
+        }
+
+        [Fact]
         public void GraphsPanelPlotsThePointsItIsGiven()
         {
             GraphsPanel panel = new GraphsPanel();

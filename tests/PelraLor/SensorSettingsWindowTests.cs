@@ -50,6 +50,7 @@ namespace Tests
                 window.S_MASK = "255.255.255.0";
                 window.DHCP_STATUS = 0;
                 Assert.Equal("192", Get<TextBox>(window, "textBox18").Text);
+                Assert.True(Get<Button>(window, "cancelButton1").Left > Get<Button>(window, "networkChangesButton").Left);
                 Get<NumericUpDown>(window, "sIp3").Value = 77;
                 Get<TextBox>(window, "nameTextBox").Text = "LINE2";
                 Click(window, "networkChangesButton");

@@ -1,0 +1,95 @@
+using System.Linq;
+using System.Threading;
+using BLayout;
+using InspManagerDLL;
+using VisionToolLibrary5;
+using WPFResourceLibrary.Shared;
+using Xunit;
+
+namespace Tests.StandIns
+{
+    /// <summary>
+    /// The simulator jobs through SVSSimConnectionHandler2, called as Form1 calls it, against the
+    /// SVSSocketManager stand-in started on 127.0.0.1:2045.
+    /// </summary>
+    [Collection("SimulatorStandIn")]
+    public class SimulatorTests
+    {
+        private const int Port = 2045;
+
+        [Fact]
+        public void ConnectAndVersion()
+        {
+            using (new StandInProcess("SVSSocketManager", Port))
+            {
+                SVSSimConnectionHandler2 simulator = new SVSSimConnectionHandler2();
+                Assert.True(simulator.Connect());
+                string version;
+                Assert.True(simulator.GetSimulatorVersion(out version));
+                Assert.Equal("1.5.0.0", version.Split('\0')[0]);
+                Assert.True(simulator.Disconnect());
+            }
+        }
+
+        /// <summary>Teach on the reference frame, then execute on another, as Form1.11.cs does.</summary>
+        [Fact]
+        public void ExecutedFrameGivesAResultBlockInspManagerReads()
+        {
+            SVSInspection insp = new SVSInspection("5.0");
+            SVSInspectionElement not = SVSToolFactory.CreateSVSTool(ToolType.NOT);
+            SVSInspectionElement or = SVSToolFactory.CreateSVSTool(ToolType.OR);
+            insp.AddTool(or);
+            insp.AddTool(not);
+            ((LogicalTool)not).AllowedInputs = insp.InspectionToolsPool;
+            ((LogicalTool)not).AddInput((LogicalTool)or);
+            insp.InspectionOutputParams[0].Mode = OUTPUT_MODES.PART_PASS;
+            byte[] frame = Enumerable.Repeat((byte)90, 19200).ToArray();
+            using (new StandInProcess("SVSSocketManager", Port))
+            {
+                SVSSimConnectionHandler2 simulator = new SVSSimConnectionHandler2();
+                Assert.True(simulator.Connect());
+                string version;
+                simulator.GetSimulatorVersion(out version);
+                string bytestream = Versions.GetBytestreamVersion(version.Split('\0')[0]);
+
+                insp.PreRunMode = 1;
+                Assert.True(simulator.SetInspection(insp.GetSVSInspectionAsStream(bytestream)));
+                Assert.True(simulator.Teach(frame));
+                insp.PreRunMode = 0;
+                Assert.True(simulator.SetInspection(insp.GetSVSInspectionAsStream(bytestream)));
+                Assert.True(simulator.Execute(frame));
+                byte[] results;
+                string text;
+                Assert.True(simulator.GetResult(out results));
+                Assert.True(simulator.GetResultString(out text));
+
+                insp.UpdateOutputs = true;
+                insp.LoadInspectionResultFromStream(results, bytestream);
+                Assert.True(((LogicalTool)insp.GetToolAt(1)).Result);
+                Assert.False(((LogicalTool)insp.GetToolAt(0)).Result);
+                Assert.Equal(1, insp.CurPartCounter);
+                Assert.Equal(1, insp.InspectionOutputParams[0].IntResult);
+                Assert.StartsWith(((LogicalTool)insp.GetToolAt(0)).ToolName + ";0;", text);
+                Assert.False(simulator.Execute(new byte[1000]));
+                Assert.True(simulator.Disconnect());
+            }
+        }
+
+        [Fact]
+        public void CloseEventWhenTheSimulatorStops()
+        {
+            SVSSimConnectionHandler2 simulator = new SVSSimConnectionHandler2();
+            ManualResetEvent closed = new ManualResetEvent(false);
+            simulator.SVSEvent += (s, e) =>
+            {
+                if (e.type == (int)SVSSimEvents.SIMERROR)
+                    closed.Set();
+            };
+            using (new StandInProcess("SVSSocketManager", Port))
+                Assert.True(simulator.Connect());
+
+            Assert.True(closed.WaitOne(15000));
+            Assert.False(simulator.IsConnected);
+        }
+    }
+}
