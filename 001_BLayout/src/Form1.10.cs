@@ -8,16 +8,10 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 
 using VisionToolLibrary5;
+using CustomSteps;
 using WPFResourceLibrary.Shared;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.ImgPreProc;
-using VisionToolLibrary5.Outputs;
-using VisionToolLibrary5.Validation;
 using InspManagerDLL;
-using InspManagerDLL.Interface;
-using InspManagerDLL.Enums;
-using InspManagerDLL.Comm;
-using InspManagerDLL.IOSimulator;
 using PelraLor;
 
 namespace BLayout
@@ -100,7 +94,7 @@ namespace BLayout
                             if (initSettingsWindow())
                             {
                                 sensorSettingsWindow.OPEN_ONLY_ENABLED = true;
-                                sensorSettingsWindow.WORK = WorkRequested.OpenFromPC;
+                                sensorSettingsWindow.WORK = WorkRequested.OpenFromSensor;
                                 sensorSettingsWindow.Show();
                             }
                             else
@@ -290,7 +284,7 @@ namespace BLayout
                     if (newToolType != ToolType.NONE)
                     {
                         string tName = ToolName.GetToolName(((string)evt._value).ToUpper());
-                        this.PerformPreToolAdditionSteps(ref tName, new ToolType?(newToolType));
+                        this.PerformPreToolAdditionSteps(ref tName, newToolType);
                         SetCursor((Cursor)CursorsFactory.CreateToolCursor(this._curToolType));
                         this.toolContainer1.SetCursorTypeOnCanvas(new ToolType?(this._curToolType));
                         this._mouseCapture = true;
@@ -321,7 +315,7 @@ namespace BLayout
 
                     if (!((evt._value).ToString()).ToUpper().Equals("NONE"))
                     {
-                        ToolType newToolType = ParamsTable.GetToolTypeFromString(evt._value.ToString());
+                        newToolType = ParamsTable.GetToolTypeFromString(evt._value.ToString());
                         if (newToolType != ToolType.NONE)
                         {
                             _curToolType = newToolType;
@@ -471,11 +465,11 @@ namespace BLayout
                         diagnosticPanel.ReferenceImage = null;
                     }
                     Bitmap cur = null;
-                    LoadBitmap(out cur, this._curImageName);
+                    LoadBitmap(out cur, _curImageName);
                     // The current image is written to the reference file. The frame and _refImage
                     // are then both loaded back from that file. _refImage is therefore independent
                     // of cur, which is disposed right after.
-                    cur.Save(this._curRefImageName);
+                    cur.Save(_curRefImageName);
 
                     this._refImageFrame = BitmapUtilities.FileBmpToFrame(_curRefImageName);
                     Bitmap refImage = null;
@@ -561,7 +555,6 @@ namespace BLayout
             _step3ButtonClicked = -1;
         }
 
-        private delegate int ManageAdditionResults(AdditionResult result);
        
 
         private void questionWindow_UserEvent(object sender, UserEventArgs se)
@@ -1021,9 +1014,9 @@ namespace BLayout
                         {
                             if (_curInspection != null)
                             {
-                                if (toolContainer1.BackgroundimageLayout != ImageLayout.None)
+                                if (toolContainer1.BackgroundimageLayout != VisualTool.VT.ImageLayout.None)
                                 {
-                                    toolContainer1.BackgroundimageLayout = ImageLayout.None;
+                                    toolContainer1.BackgroundimageLayout = VisualTool.VT.ImageLayout.None;
                                 }
 
                                 // The background and _curImage each get their own clone, so
@@ -1226,9 +1219,9 @@ namespace BLayout
                         {
                             FSUnload.Enabled = false;
                             // With an empty filmstrip, step 3 shows clones of the reference image.
-                            if (toolContainer1.BackgroundimageLayout != ImageLayout.None)
+                            if (toolContainer1.BackgroundimageLayout != VisualTool.VT.ImageLayout.None)
                             {
-                                toolContainer1.BackgroundimageLayout = ImageLayout.None;
+                                toolContainer1.BackgroundimageLayout = VisualTool.VT.ImageLayout.None;
                             }
                             toolContainer1.BackgroundImage = (System.Drawing.Image)_refImage.Clone();
                             _curImage = (System.Drawing.Image)_refImage.Clone();

@@ -4,20 +4,9 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using PelraLor;
 using CustomSteps;
-using S3DControls;
-using BitmapUtilities;
-using WPFResourceLibrary.UserControls;
 using WPFResourceLibrary.Shared;
-using SVSFileSystem;
-using ImageControl;
-using TRATImageGrabberClient;
 using VisionToolLibrary5;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.Conversions;
-using VisionToolLibrary5.Tools;
-using VisionToolLibrary5.Tools.Blobs;
-using VisionToolLibrary5.Tools.Pattern;
-using VisionToolLibrary5.Tools.Measure;
 
 using InspManagerDLL;
 
@@ -87,7 +76,7 @@ namespace BLayout
 				// synchronize Sensor with Inspection
 				if (!SynchronizeSensorWithInspection())
 				{
-					DisplayMessage(MessageBoxIcon.Error, workerWindow_message58); // Error while synchronizing sensor with inspection
+					DisplayMessage((int)DisplayType.ERROR, workerWindow_message58); // Error while synchronizing sensor with inspection
 					ResetState();
 					// ResetState does not touch _currentResolution, so it must be set back to
 					// MODE_0 after it for the next new inspection.
@@ -309,7 +298,7 @@ namespace BLayout
             LogUtilities.PrintLogMessage("Open inspection from SVS");
             if (settingsWorker.IsBusy)
             {
-				DisplayMessage(MessageBoxIcon.Error, workerWindow_message32); // SVS is busy
+				DisplayMessage((int)DisplayType.ERROR, workerWindow_message32); // SVS is busy
 				string log = "SettingsWorker busy. \nWork request: OPEN INSPECTION \nPrevious work: "
 					+ SensorSettingsWindow.GetWork(settingsWorkerWork);
 				LogUtilities.PrintLogMessage(log);
@@ -419,8 +408,8 @@ namespace BLayout
 			_curImage = null;
 			// Fresh empty frames rather than null, so later reads of the frames need no null
 			// check.
-			_imageFrame = new SVSFrame();
-			_refImageFrame = new SVSFrame();
+			_imageFrame = new BitmapUtilities.SVSFrame();
+			_refImageFrame = new BitmapUtilities.SVSFrame();
 			_curInspection = null;
 			_nLocators = 0;
 			toolStripNameTextBox.Text = "";
@@ -555,8 +544,8 @@ namespace BLayout
 			if (_curImage != null)
 				_curImage.Dispose();
 			_curImage = null;
-			_imageFrame = new SVSFrame();
-			_refImageFrame = new SVSFrame();
+			_imageFrame = new BitmapUtilities.SVSFrame();
+			_refImageFrame = new BitmapUtilities.SVSFrame();
 			_curInspection = null;
 			_nLocators = 0;
 			toolStripNameTextBox.Text = "";
@@ -652,14 +641,14 @@ namespace BLayout
 				{
 					simConnectionTimer.Start();
 					workerWindowMessage = workerWindow_message11; // Connecting to Simulator...
-					DisplayMessage(MessageBoxIcon.Information, workerWindowMessage);
+					DisplayMessage((int)DisplayType.WORKER, workerWindowMessage);
 				}
 
 				// if the connectionWorker is busy a Cancelation is still pending
 				// and we need to wait ... and retry
 				if (simConnectionWorker.IsBusy)
 				{
-					DisplayMessage(MessageBoxIcon.Error, workerWindow_message32); // SVS is busy
+					DisplayMessage((int)DisplayType.ERROR, workerWindow_message32); // SVS is busy
 					string log = "Connect To SVS Simulator: simConnectionWorker is Busy. ";
 					LogUtilities.PrintLogMessage(log);
 					return false;
@@ -690,7 +679,7 @@ namespace BLayout
 					// and we need to wait ... and retry
 					if (simConnectionWorker.IsBusy)
 					{
-						DisplayMessage(MessageBoxIcon.Error, workerWindow_message32); // SVS is busy
+						DisplayMessage((int)DisplayType.ERROR, workerWindow_message32); // SVS is busy
 						string log = "Disconnect From SVS Simulator: simConnectionWorker is Busy. ";
 						LogUtilities.PrintLogMessage(log);
 						return false;
@@ -748,7 +737,7 @@ namespace BLayout
 					workerWindowMessage = workerWindow_message12 + "\n"
 						+ workerWindow_message28 + " " + _currentSVSIP + "\n"
 						+ workerWindow_message13 + " " + _currentSVSMask;
-					DisplayMessage(MessageBoxIcon.Information, workerWindowMessage, false);
+					DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
 
 					// start connection attempt. System waits for connection succesful/aborted
 					connectionWorker.RunWorkerAsync(CONNECT_LIVE);
@@ -762,7 +751,7 @@ namespace BLayout
 				workerWindowMessage = workerWindow_message12 + "\n"
 					+ workerWindow_message28 + " " + _currentSVSIP + "\n"
 					+ workerWindow_message13 + " " + _currentSVSMask;
-				DisplayMessage(MessageBoxIcon.Information, workerWindowMessage, false);
+				DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
 
 				// start connection attempt. System waits for connection succesful/aborted
 				connectionWorker.RunWorkerAsync(CONNECT_LIVE);

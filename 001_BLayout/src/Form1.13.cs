@@ -13,19 +13,12 @@ using System.Drawing.Imaging;
 using System.ComponentModel;
 using Microsoft.Win32;
 using InspManagerDLL;
-using VisionToolLibrary5.VT.IP;
-using VisionToolLibrary5.VT.Peel;
-using VisionToolLibrary5.VT.PMAlign;
-using VisionToolLibrary5.VT.IDRead;
 using VisionToolLibrary5.Utils;
-using InspManagerDLL.VT.LineSensor.Bytestream;
 using BLayout.Properties;
 using AxAcroPDFLib;
 using BLayout;
 using WPFResourceLibrary.Shared;
-using InspManagerDLL.VT.VisionCreate;
 using VisionToolLibrary5;
-using VisionToolLibrary5.ROIM;
 using PelraLor;
 
 namespace BLayout
@@ -884,6 +877,7 @@ namespace BLayout
             {
 
                 bmpIn.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
+                stream.Position = 0;
 
                 bmpOut = new Bitmap(stream);
 
@@ -934,8 +928,8 @@ namespace BLayout
                 // working frame.
                 if (this._state != (int)STATE.LIVE)
                 {
-                    image.Save(this._curImageName);
-                    this._imageFrame = BitmapUtilities.FileBmpToFrame(this._curImageName);
+                    image.Save(_curImageName);
+                    this._imageFrame = BitmapUtilities.FileBmpToFrame(_curImageName);
                     // Teaching also makes this image the reference. The panels drop their
                     // reference before the old _refImage is disposed. The pixel buffer is cloned
                     // so the reference does not share the working frame's array.
@@ -944,11 +938,11 @@ namespace BLayout
                         this.runPanel2.ReferenceImage = null;
                         this.diagnosticPanel.ReferenceImage = null;
                         if (this._refImage != null) _refImage.Dispose();
-                        image.Save(this._curRefImageName);
+                        image.Save(_curRefImageName);
                         this._refImageFrame.FramePixel = (byte[])this._imageFrame.FramePixel.Clone();
                         Bitmap newRef = null;
                         // If loading fails, newRef stays null and _refImage becomes null.
-                        LoadBitmap(out newRef, this._curRefImageName);
+                        LoadBitmap(out newRef, _curRefImageName);
                         _refImage = newRef;
                     }
                     // Results are recomputed only for an inspection with tools, outside parameter
@@ -966,7 +960,7 @@ namespace BLayout
             {
                 // With no image, the start screen is shown at full size, 640x480 with zoom factor
                 // 1.
-                Image img = BLayout.Properties.Resources.OBRAVIK_IMG_Startcreen_BVS_E_Universal;
+                Image img = BLayout.Properties.Resources.OBRAVIK_IMG_Startcreen_EVRAFEN_E_Universal;
 
                 this.toolContainer1.BackgroundImage = (Image)img.Clone();
                 this.toolContainer1.BackgroundimageLayout = VisionToolLibrary5.VisualTool.VT.ImageLayout.None;
@@ -1087,14 +1081,14 @@ namespace BLayout
             // on.
             try
             {
-                if (System.IO.Directory.Exists(this._tempFWPath))
+                if (System.IO.Directory.Exists(_tempFWPath))
                 {
-                    System.IO.Directory.Delete(this._tempFWPath, true);
+                    System.IO.Directory.Delete(_tempFWPath, true);
                 }
 
-                if (System.IO.Directory.Exists(this._tempPath))
+                if (System.IO.Directory.Exists(_tempPath))
                 {
-                    System.IO.Directory.Delete(this._tempPath, true);
+                    System.IO.Directory.Delete(_tempPath, true);
                 }
 
 

@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO.Ports;
-using System.ServiceProcess;
 using System.Windows.Forms;
-using CommunicationUtils;
 using Microsoft.Win32;
 using PelraLor;
 using VisionToolLibrary5.Utils;

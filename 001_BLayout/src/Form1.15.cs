@@ -7,19 +7,15 @@ using System.Drawing.Imaging;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using Skill;
 
 using VisionToolLibrary5;
 using VisionToolLibrary5.Utils;
 using InspManagerDLL;
 using CustomSteps;
 using ImageComboBox;
-using BlobUtilities;
-using DSTabContainer;
 using PelraLor;
 
 using ICSharpCode.SharpZipLib.Zip;
-using HistogramAlgoShell;
 
 namespace BLayout
 {
@@ -691,15 +687,14 @@ namespace BLayout
 
                         int res1 = (int)e.Result;
 
-                        // Only codes 0, 1, 2 and -2 produce a message. In this branch a false
-                        // FW_140 picks message23ter and a true one picks message23, which is the
-                        // opposite of the UPDATEFW branch.
+                        // Only codes 0, 1, 2 and -2 produce a message. As in the UPDATEFW
+                        // branch, FW_140 (the sensor reboots itself) picks message23ter.
                         switch (res1)
                         {
                             case 0://CommandConstants.OK:
                                 Console.WriteLine("UPDATE OK");
            
-                                if (!FW_140)
+                                if (FW_140)
                                 {
 
                                     workerWindowMessage = workerWindowMessage + workerWindow.Message + "\n\n" + workerWindow_message23ter;
@@ -748,7 +743,7 @@ namespace BLayout
                          case 0://CommandConstants.OK:
                              Console.WriteLine("UPDATE OK");
 
-                             if (!FW_140)
+                             if (FW_140)
                              {
 
                                  workerWindowMessage = workerWindowMessage + workerWindow.Message + "\n\n" + workerWindow_message23ter;

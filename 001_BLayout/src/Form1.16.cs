@@ -2,6 +2,7 @@ namespace BLayout
 {
     using ICSharpCode.SharpZipLib.Zip;
     using InspManagerDLL;
+    using VisionToolLibrary5;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -293,7 +294,7 @@ namespace BLayout
                     catch (Exception exception)
                     {
                         LogUtilities.PrintLogMessage(exception);
-                        e.Result = 8;
+                        num2 = 8;
                     }
                     e.Result = num2;
                     break;

@@ -14,7 +14,7 @@ using CustomSteps;
 using VisionToolLibrary5.Utils;
 using PelraLor;
 using ImageComboBox;
-using ICSharpCode . SharpZipLib . Checksums ;
+using ICSharpCode . SharpZipLib . Checksum ;
 
 using ICSharpCode . SharpZipLib . Zip ;
 using System . Resources ;
@@ -785,7 +785,7 @@ namespace BLayout
 				{
 					for ( int i = 0 ; i < images . Length ; i ++ )
 					{
-						zipProgress += ( i * 10 ) ;
+						zipProgress = 3 + ( i * 77 ) / images . Length ;
 						
 						bkw . ReportProgress ( zipProgress ) ;
 						
@@ -910,7 +910,7 @@ namespace BLayout
 		{
 			LogUtilities . PrintLogMessage ( "Save inspection on PC" ) ;
 
-			FileStream ProjectFile = File . Open ( projectName + "." + _inspSavingExtension , FileMode . Create , FileAccess . ReadWrite ) ;
+			FileStream ProjectFile = File . Open ( _projectDir + projectName + "." + _inspSavingExtension , FileMode . Create , FileAccess . ReadWrite ) ;
 
 			int _prm = _curInspection . PreRunMode;
 			_curInspection . PreRunMode = 1 ;

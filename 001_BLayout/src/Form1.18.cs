@@ -13,7 +13,6 @@ using PelraLor;
 using CustomSteps;
 using DotNetSkin;
 using DotNetSkin.SkinControls;
-using Microsoft.Win32;
 
 using InspManagerDLL;
 using InspManagerDLL.TCPSupport;
@@ -541,11 +540,12 @@ namespace BLayout
                     tempTool.ToolEvent += new LogicalTool.ToolEventHandler(Form1_ToolEvent);
 
                     pv = ParamViewFactory.CreateParamView(tempTool.ToolType);
-                    // Exactly three views, at indices 0 to 2, are bound, so the factory's array
-                    // must hold at least three.
+                    // The views at indices 0 to 2 are bound; a null entry means that slot has no
+                    // view, as in AddTool.
                     for (int i = 0; i < 3; i++)
                     {
-                        tempTool.SetView(pv[i], i);
+                        if (pv[i] != null)
+                            tempTool.SetView(pv[i], i);
                     }
                 }
             }
@@ -1090,7 +1090,7 @@ namespace BLayout
             try
             {
                 this.manualWindow = new ManualWindow();
-                this.manualWindow.PDFFile = this.manualPath;
+                this.manualWindow.PDFFile = manualPath;
                 this.manualWindow.WindowTitle = dataVSOPMText;
                 this.manualWindow.Show();
 
@@ -1103,7 +1103,7 @@ namespace BLayout
                 try
                 {
                     // Tento di aprire con windows
-                    ProcessStartInfo psi = new ProcessStartInfo(this.manualPath);
+                    ProcessStartInfo psi = new ProcessStartInfo(manualPath);
                     psi.ErrorDialog = true;
                     Process.Start(psi);
 
@@ -1125,7 +1125,7 @@ namespace BLayout
             try
             {
                 this.vsm_manualWindow = new ManualWindow();
-                this.vsm_manualWindow.PDFFile = this.vsm_manualPath;
+                this.vsm_manualWindow.PDFFile = vsm_manualPath;
                 this.vsm_manualWindow.WindowTitle = vsmOPMText;
 
                 // German gets page 1 and every other language gets page 5.
@@ -1145,7 +1145,7 @@ namespace BLayout
                 try
                 {
                     // Tento di aprire con windows
-                    ProcessStartInfo psi = new ProcessStartInfo(this.vsm_manualPath);
+                    ProcessStartInfo psi = new ProcessStartInfo(vsm_manualPath);
                     psi.ErrorDialog = true;
                     Process.Start(psi);
 
@@ -1170,7 +1170,7 @@ namespace BLayout
             try
             {
                 this.licenseWindow = new ManualWindow();
-                this.licenseWindow.PDFFile = this.licenseFilePath;
+                this.licenseWindow.PDFFile = licenseFilePath;
                 this.licenseWindow.WindowTitle = licenseFileText;
                 this.licenseWindow.Show();
 
@@ -1183,7 +1183,7 @@ namespace BLayout
                 try
                 {
                     // Tento di aprire con windows
-                    ProcessStartInfo psi = new ProcessStartInfo(this.licenseFilePath);
+                    ProcessStartInfo psi = new ProcessStartInfo(licenseFilePath);
                     psi.ErrorDialog = true;
                     Process.Start(psi);
 
@@ -1243,7 +1243,7 @@ namespace BLayout
         private void saveImageButton_Click(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.InitialDirectory = this._userImagesDir;
+            dialog.InitialDirectory = _userImagesDir;
             dialog.Filter = "Image Files(*.BMP)|*.BMP";
             dialog.Title = "Save Image";
 
@@ -1257,7 +1257,7 @@ namespace BLayout
                 {
                     img.Save(path);
                     // The saved file's full path becomes the next dialog's InitialDirectory.
-                    this._userImagesDir = path;
+                    _userImagesDir = path;
                 }
             }
         }
@@ -1279,7 +1279,7 @@ namespace BLayout
             graphics.Dispose();
 
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.InitialDirectory = this._userImagesDir;
+            dialog.InitialDirectory = _userImagesDir;
             dialog.Filter = "Image Files(*.BMP)|*.BMP";
             dialog.Title = "Save Screen Shot";
 
@@ -1287,7 +1287,7 @@ namespace BLayout
             {
                 string path = dialog.FileName;
                 printscreen.Save(path);
-                this._userImagesDir = path;
+                _userImagesDir = path;
             }
         }
 

@@ -7,12 +7,11 @@ using DotNetSkin.SkinControls;
 using PelraLor;
 using InspManagerDLL;
 using VisionToolLibrary5;
-using InspManager;
 using CustomSteps;
+using ObbeVan;
 using VisionToolLibrary5.Utils;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Diagnostics;
-using DSTabContainer;
 using System.Net.Sockets;
 using ColorProgressBar;
 using System.Globalization;
@@ -77,7 +76,7 @@ namespace BLayout
             {
                 // Only REQUEST_EXECUTING is handled. The command is sent to the sensor and its
                 // reply is added to the console before the handler returns.
-                case (int)VisionToolLibrary5.Utils.Console.Actions.REQUEST_EXECUTING:
+                case (int)ConsolePanel.Actions.REQUEST_EXECUTING:
                     msg = (string)se._value;
                     ackMsg = svsConnManager.SendMessage(msg);
                     console.AddAnswer(ackMsg);
@@ -137,7 +136,7 @@ namespace BLayout
                         oButton.BackColor = SystemColors.Window;
                     break;
                 case (int)PanelIndexes.STATISTICS:
-                    tableLayoutPanel5.Controls.Remove(diagnosticPanel);
+                    tableLayoutPanel5.Controls.Remove(diagnosticView);
                     if (_statisticsPanelEnabled)
                         sButton.BackColor = SystemColors.Window;
                     break;
@@ -243,7 +242,7 @@ namespace BLayout
                                 if (_curToolFocused is Tool)
                                     ((Tool)_curToolFocused).HasFocus = true;
 
-                                AdjustControlPanel(_curToolFocused.GetView((uint)CtrlViewType.GUI));
+                                AdjustControlPanel(_curToolFocused.GetView((int)CtrlViewType.GUI));
                             }
                         }
                     }
@@ -753,7 +752,7 @@ namespace BLayout
                     modelToolStripSplit.Image = objBasicToolStripMenuItem.Image;
                     // Only LOCALIZE and the fallback branch set the resolution. Every other model
                     // keeps the resolution already in place.
-                    _currentResolution = (long)SVSTypes.SVSCAM_640x480;
+                    _currentResolution = (int)SVSTypes.SVSCAM_640x480;
                     break;
                 case (int)ModelType.LOCALIZE_NO_ROTATION:
                     objBasicToolStripMenuItem.Checked = false;
@@ -794,7 +793,7 @@ namespace BLayout
                     dmxToolStripMenuItem.Checked = false;
                     proToolStripMenuItem.Checked = false;
                     modelToolStripSplit.Image = objBasicToolStripMenuItem.Image;
-                    _currentResolution = (long)SVSTypes.SVSCAM_640x480;
+                    _currentResolution = (int)SVSTypes.SVSCAM_640x480;
                     break;
             }
 

@@ -14,6 +14,7 @@ using System.Globalization;
 using PelraLor;
 using VisionToolLibrary5.Utils;
 using VisionToolLibrary5;
+using ObbeVan;
 
 namespace BLayout
 {

@@ -13,11 +13,9 @@ namespace BLayout
     using InspManagerDLL;
 
 	using VisionToolLibrary5;
-    using BaseInterface;
     using VisionToolLibrary5.Utils;
     using PelraLor;
 
-    using SVSUserAccountHandler;
 
     public partial class Form1 : Form {       
 

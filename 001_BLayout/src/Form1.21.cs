@@ -10,9 +10,8 @@ using CustomSteps;
 using ImageComboBox;
 using InspManagerDLL;
 using VisionToolLibrary5.Utils;
-using Microsoft.Win32;
+using VisionToolLibrary5;
 using System.Net;
-using VisionToolLibrary5.Accessories;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
 

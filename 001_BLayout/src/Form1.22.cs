@@ -7,16 +7,11 @@ using System.Windows.Forms;
 using System.Xml;
 using BLayout.Clone;
 using CustomSteps;
-using DynamicSVSControlLib;
 using InspManagerDLL;
-using Ini;
 using ICSharpCode.SharpZipLib.Zip;
 using VisionToolLibrary5;
-using VisionToolLibrary5.Algorithm;
-using VisionToolLibrary5.AlgorithmResults;
 using VisionToolLibrary5.Utils;
 using WPFResourceLibrary.Shared;
-using VisionToolLibrary5.PythonIntegration;
 #endregion
 
 

@@ -1,4 +1,3 @@
-using ImageComboBoxLibrary;
 using InspManagerDLL;
 using System;
 using System.Drawing;
@@ -10,9 +9,7 @@ using System.IO.Pipes;
 using System.Timers;
 using System.Windows.Forms;
 using CustomSteps;
-using WPFResourceLibrary.Controls;
 using WPFResourceLibrary.Shared;
-using WPFResourceLibrary.WPFWindows;
 using VisionToolLibrary5;
 using VisionToolLibrary5.Utils;
 using BLayout.Properties;

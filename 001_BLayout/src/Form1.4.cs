@@ -9,18 +9,9 @@ using Microsoft.Win32;
 using System.Reflection;
 using System.Resources;
 using ICSharpCode.SharpZipLib.Zip;
-using TD = ImageMan.ThreadSafeDrawings;
-using svsnet;
-using VS.Utils;
-using VS;
-using VS.Defines;
-using VS.Parser;
-using VS.Logging;
 using DotNetSkin.SkinControls;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.XMLUtilities;
-using VisionToolLibrary5.Comparators;
-using SVSFastFindExTool;
+using VisionToolLibrary5;
 
 #region SVS_SYSTEM_NAMESPACE
 using System.Net.Sockets;

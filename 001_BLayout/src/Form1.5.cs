@@ -10,15 +10,12 @@ using System.Windows.Documents;
 using System.Data;
 using System.Net.NetworkInformation;
 
-using Vision.GUI.Common.VConfig;
 
 using ICSharpCode.SharpZipLib.Zip;
 
 using ImageComboBox;
 using ColorProgressBar;
 
-using WPFResourceLibrary.Windows;
-using WPFResourceLibrary.Tooltips;
 
 using PelraLor;
 
@@ -26,17 +23,6 @@ using InspManagerDLL;
 
 using VisionToolLibrary5;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.Arithmetics;
-using VisionToolLibrary5.Base_Shapes;
-using VisionToolLibrary5.Blob_Analisys;
-using VisionToolLibrary5.Edge_Detection;
-using VisionToolLibrary5.Filters;
-using VisionToolLibrary5.Industrial_Algorithms;
-using VisionToolLibrary5.Optical_Character_Verification;
-using VisionToolLibrary5.Region_Of_Interest;
-using VisionToolLibrary5.Logic;
-using VisionToolLibrary5.Gauging;
-using VisionToolLibrary5.Search;
 
 //Custom Tools Library
 using CustomSteps;
@@ -184,7 +170,7 @@ namespace BLayout
 					stepsPanel1.OffLineEnabled = true;
 					stepsPanel1.OnLineEnabled = true;
 					workerWindowMessage = workerWindowMessage + "\n\n" + workerWindow_message0;
-					DisplayMessage((uint)MessageWindow.MessageType.Info, workerWindowMessage);
+					DisplayMessage((int)MessageWindow.MessageType.Info, workerWindowMessage);
 
 					//mostra l'elenco dei sensori trovati 
 					discoveryPanel.ClearAll();
@@ -236,7 +222,7 @@ namespace BLayout
 							workerWindowMessage = workerWindow_message1;
 					else
 						workerWindowMessage = workerWindow_message1;
-					DisplayMessage((uint)MessageWindow.MessageType.Info, workerWindowMessage);
+					DisplayMessage((int)MessageWindow.MessageType.Info, workerWindowMessage);
 
 					break;
 
@@ -269,7 +255,7 @@ namespace BLayout
 					case SVSDiscoveryManager.DISCOVERY_COMMANDS.CHANGEIPCONFIG:
 					ipWorkerWindow.Close();										
 					workerWindowMessage = workerWindow_message29;
-					DisplayMessage((uint)MessageWindow.MessageType.Warning, workerWindowMessage);
+					DisplayMessage((int)MessageWindow.MessageType.Warning, workerWindowMessage);
 					
 					break;
 
@@ -353,9 +339,9 @@ namespace BLayout
 										_currentTool.HasFocus = true;
 									}
 									Control c1 = null;
-									c1 = lTool.GetView();
+									c1 = lTool.GetView(0);
 
-									AdjustControlPanel(c1);
+									AdjustControlPanel((ControlPanel)c1);
 									
 									
 								}
@@ -373,7 +359,7 @@ namespace BLayout
 						if (lOut.ToolName.ToUpper().Equals(toolName.ToUpper()) && _activePanel == (int)PelraLor.SplitterPanel.ControlTool && _step != (int)ApplicationStep.ReferenceImage)
 						{
 							Control c2 = outputsPane;
-							AdjustControlPanel(c2);
+							AdjustControlPanel((ControlPanel)c2);
 							outputsPane.SelectOutput(k);
 						}
 					}
@@ -382,7 +368,7 @@ namespace BLayout
 					if (toolName.ToUpper().Equals("OUTPUT") && _activePanel == (int)PelraLor.SplitterPanel.ControlTool && _step != (int)ApplicationStep.ReferenceImage)
 					{
 						Control c2 = outputsPane;
-						AdjustControlPanel(c2);						
+						AdjustControlPanel((ControlPanel)c2);						
 					}
 					AdjustHelpFile();
 					break;
@@ -514,7 +500,7 @@ namespace BLayout
 			}
 			else if (e.Error != null)
 			{
-				if (IsConnectingToSVS)
+				if (IsConnectingToSimulator)
 				{
 					IsConnectingToSimulator = false;
 					string similarString = "An ERROR occurred while connecting to sensor Simulator";
@@ -982,7 +968,7 @@ namespace BLayout
 								if (_currentTask != -1)
 								{
 									Control c3 = refImageSetupPanel;
-									AdjustControlPanel(c3);
+									AdjustControlPanel((ControlPanel)c3);
 									AdjustHelpFile();
 								}
 								break;

@@ -5,21 +5,17 @@ using System.Data;
 using System.Drawing;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using BLayout.Controls;
 
 using CustomSteps;
 
 using VisionToolLibrary5;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.Tools;
-using VisionToolLibrary5.Wizards;
 
 using PelraLor;
 
 using InspManagerDLL;
 
 
-using ImageComboboxUsercontrol;
 using WPFResourceLibrary;
 
 using System.Timers;

@@ -18,14 +18,10 @@ using System.Diagnostics;
 using BLayout.Properties;
 using CustomSteps;
 using InspManagerDLL;
-using SVSGraphicPanelLib;
-using SVSGUIControlLib;
 using PelraLor;
 using VisionToolLibrary5;
-using VisionToolLibrary5.BasicTools;
 using VisionToolLibrary5.Utils;
 
-using VisionToolLibrary5.Tools;
 
 namespace BLayout
 {
@@ -185,7 +181,7 @@ namespace BLayout
       // or when a sensor older than hardware version 2 is connected. With no sensor connected, the
       // hardware version is ignored.
       if ((InspVersion.CompareVersions(_curInspection.InspectionVersion.ToString(), "3.0") < 0)
-        || (!_curInspection.InspectionIlluminatorParams.ExtIllMode.Equals(InspManagerDLL.ParamsTable.GetByte("OFF")))
+        || (!_curInspection.InspectionIlluminatorParams.ExtIllMode.Equals(ParamsTable.GetByte("OFF")))
         || ((_state != State.DISCONNECTED) && (_hwVersion < 2))
          )
       {

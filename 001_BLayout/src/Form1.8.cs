@@ -206,7 +206,7 @@ namespace BLayout {
             livePanel2.SetLiveButtonText("Start Live");
             livePanel2.SetLedColor(5);
 
-            livePanel2.TriggerDelayEnabled = true;
+            livePanel2.TriggerIndexEnabled = true;
             refImageSetupPanel.TriggerIndexEnabled = true;
             if ((_currentTriggerMode == 0) || (_currentTriggerMode > 2)) {
                 livePanel2.TriggerDurationEnabled = false;

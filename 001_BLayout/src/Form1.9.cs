@@ -6,20 +6,13 @@ using System.Globalization;
 using System.Windows.Forms;
 using AxAcroPDFLib;
 using ICSharpCode.SharpZipLib.Zip;
-using BitmapUtilities;
 using InspManagerDLL;
-using Matrox.VisionAssistant.SVSLocking;
 using PelraLor;
 using CustomSteps;
 using WPFResourceLibrary.Shared;
 using VisionToolLibrary5;
 using WPFResourceLibrary;
 using VisionToolLibrary5.Utils;
-using VisionToolLibrary5.Common;
-using VisionToolLibrary5.Library;
-using VisionToolLibrary5.Matrox;
-using VisionToolLibrary5.OpenCV;
-using VisionToolLibrary5.Common.OCV;
 
 namespace BLayout
 {
@@ -324,7 +317,7 @@ namespace BLayout
                     // The new tool's top-left corner is set to the drop point.
                     newLogicalTool.TopLeftX = mouseArgs.X;
                     newLogicalTool.TopLeftY = mouseArgs.Y;
-                    AddTool(newLogicalTool);
+                    AddTool(newTool);
                 }
                 else
                 {

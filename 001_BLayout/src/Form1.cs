@@ -17,6 +17,7 @@ namespace BLayout
     using System.Windows.Forms.Integration;
     using InspManagerDLL;
     using DotNetSkin.SkinControls;
+    using ObbeVan;
 
     public partial class Form1 : Form
     {

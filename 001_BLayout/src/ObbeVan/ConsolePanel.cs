@@ -13,6 +13,9 @@ namespace ObbeVan
 	/// </summary>
 	public class ConsolePanel : System.Windows.Forms.UserControl
 	{
+		/// <summary>UserEvent actions: REQUEST_EXECUTING carries a command typed by the user.</summary>
+		public enum Actions { REQUEST_EXECUTING = 0 }
+
 		/// <summary>
 		/// Backing delegate for UserEvent. The add and remove accessors lock on this instance while
 		/// changing it.
@@ -159,7 +162,7 @@ namespace ObbeVan
         private void sendMessage(System.Object sender, System.EventArgs e)
 		{
 			
-            ActivateUserEvent(new UserEventArgs(14/*COD_MESSAGE_PANEL_MESSAGE*/, 0, _message));
+            ActivateUserEvent(new UserEventArgs(14/*COD_MESSAGE_PANEL_MESSAGE*/, (int)Actions.REQUEST_EXECUTING, _message));
 		}
 		public virtual void ActivateUserEvent(UserEventArgs eventArgs)
 		{

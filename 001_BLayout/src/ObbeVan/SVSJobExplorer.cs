@@ -36,6 +36,8 @@ namespace ObbeVan
         private SVSInspection inspectionModel;
         private CultureInfo culture;
         private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.TreeView treeView1;
+        private System.Windows.Forms.ImageList imageList1;
         private bool _fistStatistic = true;
 
         private string defaultRootNode = "No Inspection loaded";
@@ -850,6 +852,9 @@ namespace ObbeVan
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SVSJobExplorer));
             TreeNode treeNode1 = new TreeNode("No Inspection loaded");
+            this.components = new System.ComponentModel.Container();
+            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.treeView1 = new System.Windows.Forms.TreeView();
             this.SuspendLayout();
             // 
             // imageList1
@@ -887,6 +892,8 @@ namespace ObbeVan
             // 
             // treeView1
             // 
+            this.treeView1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.treeView1.ImageList = this.imageList1;
             this.treeView1.Font = new System.Drawing.Font("Verdana", 7F);
             this.treeView1.LineColor = System.Drawing.Color.Black;
             treeNode1.Name = "Node0";
@@ -901,6 +908,7 @@ namespace ObbeVan
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Font = new System.Drawing.Font("Verdana", 7F);
             this.Name = "SVSJobExplorer";
+            this.Controls.Add(this.treeView1);
             this.Size = new System.Drawing.Size(300, 99);
             this.ResumeLayout(false);
 		}

@@ -134,6 +134,7 @@ namespace CustomSteps
         public int ButtonSelected
         {
             get { return expertButton.Checked ? 1 : 0; }
+            set { _updating = true; (value == 1 ? expertButton : standardButton).Checked = true; _updating = false; }
         }
 
         /// <summary>Shows the help pane with this page. The browser is made on first use.</summary>
