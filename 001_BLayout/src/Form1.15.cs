@@ -787,8 +787,8 @@ namespace BLayout
                   case PelraLor.WorkRequested.ERASE_ALL_INSPECTIONS:
                      sensorSettingsWindow.Close();
 
-                     // A result of 0 picks message82 and any other value picks message83. Both are
-                     // shown with the same message type.
+                     // A result of 0 picks message82 and any other value picks message83, shown as
+                     // an error.
                      if ((int)e.Result == 0)
                      {
                          workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message82;
@@ -797,7 +797,7 @@ namespace BLayout
                      else
                      {
                          workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message83;
-                         DisplayMessage(3, workerWindowMessage, false);
+                         DisplayMessage(2, workerWindowMessage, false);
                      }
                      break;
                  

@@ -7,10 +7,11 @@ using VisionToolLibrary5;
 namespace BLayout
 {
     /// <summary>
-    /// The progress and message window. It grows with its message, shows either a progress bar or,
-    /// once ButtonVisible is set, an OK button, and may offer "do not show again". OK raises
-    /// UserEvent (action 0) and closes the window. Closing only hides it, so the owner can show the
-    /// same window again for the next operation. With AutoHide it hides itself shortly after the
+    /// The progress and message window. It grows with its message, shows a progress bar
+    /// (ButtonVisible puts an OK button in its place; reported progress brings the bar back above
+    /// the button) and may offer "do not show again". OK raises UserEvent (action 0) and closes the
+    /// window. Closing only hides it, so the owner can show the same window again for the next
+    /// operation. With AutoHide it hides itself shortly after the
     /// progress reaches 100, unless it waits for the OK button. Setters may be called from worker
     /// threads.
     /// </summary>
@@ -98,7 +99,8 @@ namespace BLayout
         }
 
         /// <summary>
-        /// 0 to 100.
+        /// 0 to 100; a higher value (a count of steps that outran its estimate) shows as 100.
+        /// Reporting progress shows the bar again.
         /// </summary>
         public int ProgressValue
         {
@@ -107,7 +109,8 @@ namespace BLayout
             {
                 OnWindowThread(delegate
                 {
-                    progressBar.Value = value;
+                    progressBar.Value = Math.Min(value, progressBar.Maximum);
+                    progressBar.Visible = true;
                     if (autoHide && value >= 100)
                         hideTimer.Start();
                     else

@@ -269,9 +269,6 @@ namespace VisionToolLibrary5
         }
 
         /// <summary>
-        /// gets the type of the tool, i.e LogicalInputMode, MyTool etc
-        /// </summary>
-        /// <summary>
         /// A tool without a ROI has nothing to show; Tool shows or hides its ROIs.
         /// </summary>
         public virtual bool ROIVisibleEnabled
@@ -280,6 +277,9 @@ namespace VisionToolLibrary5
             set { }
         }
 
+        /// <summary>
+        /// gets the type of the tool, i.e LogicalInputMode, MyTool etc
+        /// </summary>
         public virtual WPFResourceLibrary.Shared.ToolType ToolType
         {
             get { return toolType; }

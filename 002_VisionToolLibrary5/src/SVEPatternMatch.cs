@@ -292,6 +292,9 @@ namespace VisionToolLibrary5
             ToolEventArgs te;
             switch (pe.type)
             {
+                case (int)eventType.DELETE_TOOL_CALLED:
+                    ActivateToolEvent(new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null));
+                    break;
                 //nome del tool
                 case (int)ParamView.AVAILABLE_PARAM.STRING_TOOL_NAME:
                     string oldString = ToolName;

@@ -689,6 +689,9 @@ namespace VisionToolLibrary5
             int tpe = pe.type;
             switch (tpe)
             {
+                case (int)eventType.DELETE_TOOL_CALLED:
+                    ActivateToolEvent(new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null));
+                    break;
                 case (int)paramType._SM_STRING_NAME:
                     String oldName = ToolName;
                     // The old name is sent in the event so listeners can find the entry to rename.

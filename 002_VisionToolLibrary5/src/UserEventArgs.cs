@@ -20,10 +20,10 @@ namespace VisionToolLibrary5
 
         /// <summary>
         /// Film strip actions as the main window reads them: 0 the buffer scrolled, 1 and 2 an
-        /// image was selected (by the strip or by the user; the image is the value), 3 the buffer
-        /// size changed, 5 the strip is empty.
+        /// image was selected (by the strip or by the user; the image is the value), 5 the strip is
+        /// empty, 6 the buffer size changed (the strip was cleared).
         /// </summary>
-        public enum Events { BUFFER_CHANGED = 0, SELECT = 1, USER_SELECT = 2, BUFFER_SIZE_CHANGED = 3, EMPTY = 5 }
+        public enum Events { BUFFER_CHANGED = 0, SELECT = 1, USER_SELECT = 2, BUFFER_SIZE_CHANGED = 6, EMPTY = 5 }
 
         #region Constructor
 

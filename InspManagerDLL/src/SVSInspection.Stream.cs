@@ -32,10 +32,13 @@
  *                Int32   I, then I Int32: pool indexes of the tool's inputs
  *                Int32   P, then P pairs (string name, string value): the tool's parameters, e.g.
  *                        brightness: BrightnessThreshold, BrightnessMaxThreshold; contrast:
- *                        ContrastThreshold, MaxContrastThreshold; every tool: Reversed (NOT of result)
+ *                        ContrastThreshold, MaxContrastThreshold; every tool: Reversed (NOT of result);
+ *                        then the tool's adjustable flags ("Name_Adjustable", "true"/"false")
  *              Int32    4 (outputs), then per output Int32 Mode (OUTPUT_MODES), ActivationLogic,
  *                       Duration, Delay, input pool index (-1 = none)
  *              from version 4.0 only: Int32 image saving Mode (IMG_SAVING_MODES), input pool index (-1 = none)
+ *              Int32    F, then F pairs (string name, "true"/"false"): the adjustable flags of the
+ *                       inspection and of its camera, trigger and illuminator blocks
  *
  * RESULT BLOCK (LoadInspectionResultFromStream, sensor GETINSPRESULT / simulator RESINSP) and
  * FAST RESULT BLOCK (LoadFastInspectionResultFromStream, sensor GETINSPDIA):
@@ -116,6 +119,8 @@ namespace InspManagerDLL
                 foreach (LogicalTool input in tool.Inputs)
                     w.Int(_toolsPool.IndexOf(input));
                 List<KeyValuePair<string, string>> parameters = ElementIO.GetParams(tool);
+                foreach (string flag in tool.AdjustableFlags)
+                    parameters.Add(new KeyValuePair<string, string>(flag, tool.GetAdjustableFlag(flag) ? "true" : "false"));
                 w.Int(parameters.Count);
                 foreach (KeyValuePair<string, string> p in parameters)
                 {
@@ -136,6 +141,17 @@ namespace InspManagerDLL
             {
                 w.Int((int)_imgSaving.Mode);
                 w.Int(InputPositions.Of(_imgSaving, true));
+            }
+            object[] owners = FlagOwners();
+            string[][] flags = FlagNames();
+            w.Int(flags[0].Length + flags[1].Length + flags[2].Length + flags[3].Length);
+            for (int i = 0; i < owners.Length; i++)
+            {
+                foreach (string flag in flags[i])
+                {
+                    w.Str(flag, ascii);
+                    w.Str(FlagAccess.Get(owners[i], flag) ? "true" : "false", ascii);
+                }
             }
             return w.ToArray(8);
         }
@@ -189,8 +205,13 @@ namespace InspManagerDLL
                 for (int k = 0; k < paramCount; k++)
                 {
                     string name = r.Str();
-                    ElementIO.SetParam(tool, name, r.Str());
+                    string value = r.Str();
+                    if (Array.IndexOf(tool.AdjustableFlags, name) >= 0)
+                        tool.SetAdjustableFlag(name, value == "true");
+                    else
+                        ElementIO.SetParam(tool, name, value);
                 }
+                ElementIO.KeepType(tool, (ToolType)type);
                 _toolsPool.Add(tool);
             }
             for (int i = 0; i < count; i++)
@@ -211,9 +232,33 @@ namespace InspManagerDLL
                 _imgSaving.Mode = (IMG_SAVING_MODES)r.Int();
                 LinkByIndex(_imgSaving, new int[] { r.Int() });
             }
+            object[] owners = FlagOwners();
+            string[][] flags = FlagNames();
+            int flagCount = r.Int();
+            for (int i = 0; i < flagCount; i++)
+            {
+                string flag = r.Str();
+                bool value = r.Str() == "true";
+                for (int k = 0; k < owners.Length; k++)
+                {
+                    if (Array.IndexOf(flags[k], flag) >= 0)
+                        FlagAccess.Set(owners[k], flag, value);
+                }
+            }
             LinkOutputs();
             PreRunMode = stream[6];
             ActivateInspectionEvent(EVENT_LOADED);
+        }
+
+        /// <summary>The inspection and its camera, trigger and illuminator blocks, with their flags in FlagNames.</summary>
+        private object[] FlagOwners()
+        {
+            return new object[] { this, _cmosParams, _triggerParams, _illParams };
+        }
+
+        private string[][] FlagNames()
+        {
+            return new string[][] { AdjustableFlags, _cmosParams.AdjustableFlags, _triggerParams.AdjustableFlags, _illParams.AdjustableFlags };
         }
 
         private void LinkByIndex(LogicalTool tool, int[] positions)

@@ -143,6 +143,7 @@ namespace InspManagerDLL
         /// <summary>Reads what WriteXml wrote; inputs are linked by the inspection.</summary>
         public static bool ReadXml(LogicalTool tool, XmlElement node)
         {
+            ToolType type = tool.ToolType;
             if (node.HasAttribute("Name"))
                 tool.ToolName = node.GetAttribute("Name");
             foreach (XmlNode child in node.ChildNodes)
@@ -162,7 +163,17 @@ namespace InspManagerDLL
                 else if (e.Name == "Flag" && Array.IndexOf(tool.AdjustableFlags, e.GetAttribute("Name")) >= 0)
                     tool.SetAdjustableFlag(e.GetAttribute("Name"), e.InnerText == "true");
             }
+            KeepType(tool, type);
             return true;
+        }
+
+        /// <summary>
+        /// Gives the tool back the type it was created for: the mode setters (COUNTER_MODE,
+        /// N_COUNTER_MODE) set the type from the mode, which would turn a locator into its plain tool.
+        /// </summary>
+        public static void KeepType(LogicalTool tool, ToolType type)
+        {
+            typeof(LogicalTool).GetField("toolType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, type);
         }
 
         /// <summary>Name, result, execution time and part counters.</summary>

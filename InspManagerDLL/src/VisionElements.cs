@@ -12,7 +12,7 @@ namespace InspManagerDLL
 
     public class SVSBrightnessTool : BrightnessTool, SVSInspectionElement, IRoiElement
     {
-        public SVSBrightnessTool(ToolType type) { toolType = type; ToolRoi = new RectROI(); }
+        public SVSBrightnessTool(ToolType type) { toolType = type; ToolRoi = new PlainROI(); }
         public string[] ToStringArray(CultureInfo culture) { return ElementIO.ToStringArray(this, culture); }
         public string[] ToStringArray(CultureInfo culture, bool fast) { return fast ? ToFastStringArray() : ElementIO.ToStringArray(this, culture); }
         public void GetParamsAsXmlNode(ref XmlDocument doc, ref XmlElement node, string version) { ElementIO.WriteXml(this, doc, node, version); }
@@ -23,7 +23,7 @@ namespace InspManagerDLL
 
     public class SVSContrastTool : ContrastTool, SVSInspectionElement, IRoiElement
     {
-        public SVSContrastTool(ToolType type) { toolType = type; ToolRoi = new RectROI(); }
+        public SVSContrastTool(ToolType type) { toolType = type; ToolRoi = new PlainROI(); }
         public string[] ToStringArray(CultureInfo culture) { return ElementIO.ToStringArray(this, culture); }
         public string[] ToStringArray(CultureInfo culture, bool fast) { return fast ? ToFastStringArray() : ElementIO.ToStringArray(this, culture); }
         public void GetParamsAsXmlNode(ref XmlDocument doc, ref XmlElement node, string version) { ElementIO.WriteXml(this, doc, node, version); }
@@ -171,13 +171,5 @@ namespace InspManagerDLL
             r.Alpha = roi[5] / 100.0;
             tool.ToolRoi = r;
         }
-    }
-
-    /// <summary>
-    /// The plain rectangular ROI of the brightness and contrast tools, which have no ROI subclass
-    /// of their own; it draws no result overlay.
-    /// </summary>
-    public class RectROI : ROI
-    {
     }
 }

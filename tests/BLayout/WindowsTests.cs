@@ -141,6 +141,38 @@ namespace Tests
         }
 
         [Fact]
+        public void ModelWindowAnswersTheChosenModelOrAbort()
+        {
+            using (ModelWindowPRO window = new ModelWindowPRO((int)ModelType.LOCALIZE, english, null))
+            {
+                List<UserEventArgs> events = Record(window);
+                window.Show();
+                Named<Button>(window, "universalButton").PerformClick();
+                Named<Button>(window, "cancelButton").PerformClick();
+
+                Assert.Equal(new[] { (int)ModelType.PRO, (int)ModelSelection.ModelAction.ABORT }, events.ConvertAll(e => e._action));
+            }
+        }
+
+        [Fact]
+        public void WorkerWindowShowsProgressReportedAfterAMessage()
+        {
+            using (WorkerWindowVariableDim window = new WorkerWindowVariableDim(english, false, null))
+            {
+                // As DisplayMessage shows a message, then the worker reports its steps: opening a
+                // project counts 8 per archive entry, past 100 for a long film strip.
+                window.Message = "Opening";
+                window.ButtonVisible = true;
+                window.Show();
+                window.ProgressValue = 168;
+
+                ProgressBar bar = Named<ProgressBar>(window, "progressBar");
+                Assert.True(bar.Visible);
+                Assert.Equal(100, bar.Value);
+            }
+        }
+
+        [Fact]
         public void WorkerWindowHidesOnCloseSoItCanBeShownAgain()
         {
             using (WorkerWindowVariableDim window = new WorkerWindowVariableDim(english, false, null))

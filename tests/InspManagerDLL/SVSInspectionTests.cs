@@ -63,6 +63,8 @@ namespace Tests.InspManagerDLL
             Assert.Equal(7, copy.InspectionOutputParams[1].Delay);
             Assert.Equal(1, copy.InspectionOutputParams[1].InputPosition);
             Assert.Equal(IMG_SAVING_MODES.PART_FAIL, ((LogicalImgSaving)copy.ImageSavingMode).Mode);
+            Assert.True(copy.InspectionCmosParams.GetAdjustableFlag("Gain_Adjustable"));
+            Assert.True(and.GetAdjustableFlag("Name_Adjustable"));
         }
 
         [Fact]
@@ -77,8 +79,6 @@ namespace Tests.InspManagerDLL
 
             AssertSameAsSample(copy);
             Assert.Equal("5.0", copy.InspectionVersion.ToString());
-            Assert.True(copy.InspectionCmosParams.GetAdjustableFlag("Gain_Adjustable"));
-            Assert.True(((LogicalTool)copy.GetToolAt(1)).GetAdjustableFlag("Name_Adjustable"));
             Assert.Equal(new List<int> { 5 }, events);
         }
 
@@ -88,9 +88,7 @@ namespace Tests.InspManagerDLL
             SVSInspection insp = Sample();
             insp.PreRunMode = 1;
             byte[] stream = insp.GetSVSInspectionAsStream("5.0");
-            int n = 0, index = 8;
-            ByteStreamUtilities.ReadInt32LI(ref n, ref stream, ref index);
-            Assert.Equal(stream.Length, n + 8);
+            Assert.Equal(stream.Length, System.BitConverter.ToInt32(stream, 8) + 8);
 
             SVSInspection copy = new SVSInspection("1.2");
             copy.LoadSVSInspectionFromStream(stream);
@@ -188,6 +186,16 @@ namespace Tests.InspManagerDLL
 
             insp.LoadInspectionResultFromStream(ResultBlock(false, 0));
             Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
+        }
+
+        [Fact]
+        public void LocatorNamesOfTheStepBoxesAreLocators()
+        {
+            foreach (string name in new[] { "POSITIONLOCATOR", "PATTERNMATCHLOCATOR", "SVEPATTERNMATCHLOCATOR", "SHAPEMATCHLOCATOR",
+                "BARCODELOCATOR", "DATAMATRIXLOCATOR", "QRCODELOCATOR" })
+                Assert.True(SVSToolFactory.IsLocator(ParamsTable.GetToolTypeFromString(name)), name);
+            foreach (string name in new[] { "BRIGHTNESS", "POSITION", "PATTERNMATCH", "SVEPATTERNMATCH", "SHAPEMATCHQUALITY", "QRCODE", "AND" })
+                Assert.False(SVSToolFactory.IsLocator(ParamsTable.GetToolTypeFromString(name)), name);
         }
 
         [Fact]

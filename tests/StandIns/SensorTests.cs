@@ -226,6 +226,14 @@ namespace Tests.StandIns
             Assert.False(((LogicalTool)insp.GetToolAt(1)).Result);
             Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
             Assert.Equal(_frame.FramePixel[640 * 2 + 4], frame.FramePixel[320 + 2]);
+
+            // Statistics mode (Form1.4.cs): the fast block of the next part.
+            do
+                outcome = _handler.GetFastDiagnosticResult(out results, out answer);
+            while (outcome == 1);
+            Assert.Equal(0, outcome);
+            insp.LoadFastInspectionResultFromStream(results);
+            Assert.Equal(2, insp.CurPartFailCounter);
             Assert.True(_handler.SetLiveStatus());
         }
 

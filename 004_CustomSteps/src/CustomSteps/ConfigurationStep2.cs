@@ -485,9 +485,12 @@ namespace CustomSteps
             imageComboBox3.SelectedIndex = locatorItemCollectionBasic.Length - 1;
 
             // The mouse handlers go on tableLayoutPanel2 rather than panel1 because it is docked
-            // to fill panel1 and receives the presses made over it.
+            // to fill panel1 and receives the presses made over it; label1, the step number on
+            // it, receives those made over the number.
             tableLayoutPanel2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseDown);
             tableLayoutPanel2.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseUp);
+            label1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseDown);
+            label1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseUp);
 
         }
 
