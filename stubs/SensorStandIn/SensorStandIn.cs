@@ -39,7 +39,7 @@ namespace StandIns
         // static IP is the one the stand-in serves on.
         readonly Dictionary<string, string> settings = new Dictionary<string, string>
         {
-            { "SVSNAME", "BVS-E" }, { "VSMNAME", "BVS-E" }, { "IPADDR", "127.0.0.1" }, { "NETMASK", "255.255.0.0" },
+            { "SVSNAME", "SENSOR" }, { "VSMNAME", "SENSOR" }, { "IPADDR", "127.0.0.1" }, { "NETMASK", "255.255.0.0" },
             { "DHCPSTATUS", "OFF" }, { "CLOCKMODE", "NORMAL" }, { "EXPTIME", "5000" }, { "GAIN", "16" },
             { "RESOLUTION", "VGA" }, { "INTILL", "OFF" }, { "EXTILL", "OFF" }, { "POINTER", "OFF" },
             { "SNAPMODE", "CONT" }, { "TRIGGERDELAY", "0" }, { "TRIGGERDURATION", "0" }, { "PULSEDURATION", "10" },

@@ -27,7 +27,7 @@ namespace Tests
                     using (VSMSettingsWindow window = new VSMSettingsWindow(CultureInfo.GetCultureInfo("en-US"), null, handler, "", 0, 3, "1.5.0.0", 0))
                     {
                         TextBox name = WinFormsHelpers.Find<TextBox>(window, t => t.Name == "nameTextBox");
-                        Assert.Equal("BVS-E", name.Text);
+                        Assert.Equal("SENSOR", name.Text);
                         name.Text = "Line-2";
                         WinFormsHelpers.Raise(WinFormsHelpers.Find<Button>(window, b => b.Name == "applyButton"), "OnClick", EventArgs.Empty);
 

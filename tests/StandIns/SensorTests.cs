@@ -72,7 +72,7 @@ namespace Tests.StandIns
             Assert.Equal(0, _handler.GetModelType());
             string name, mask, start, stop;
             Assert.True(_handler.GetSensorName(out name));
-            Assert.Equal("BVS-E", name);
+            Assert.Equal("SENSOR", name);
             Assert.True(_handler.SetLiveStatus());
             Assert.True(_handler.GetNETMASK(out mask));
             Assert.Equal("255.255.0.0", mask);
@@ -175,7 +175,7 @@ namespace Tests.StandIns
 
             Assert.True(_handler.SetDHCPStatus("OFF", StandInProcess.Worker()));
             Assert.True(_handler.SetIPAddress("172.27.101.208", "255.255.0.0", StandInProcess.Worker()));
-            Assert.True(_handler.SetSensorName("BVS-E"));
+            Assert.True(_handler.SetSensorName("SENSOR"));
             Assert.True(_handler.SetDigitalIOPulses(10, StandInProcess.Worker()));
             Assert.True(_handler.SetInspSelMode("BASIC", StandInProcess.Worker()));
             Assert.True(_handler.SetClockMode("NORMAL"));
@@ -194,7 +194,7 @@ namespace Tests.StandIns
             Assert.Equal("OFF", dhcp);
             Assert.Equal("172.27.101.208", _handler.GetStaticIP());
             Assert.True(_handler.GetSensorName(out name));
-            Assert.Equal("BVS-E", name);
+            Assert.Equal("SENSOR", name);
             Assert.Equal(10, _handler.GetDigitalIOPulses());
             Assert.Equal("BASIC", _handler.GetInspSelMode());
             Assert.True(_handler.GetTeachButton(out teach));
@@ -253,7 +253,7 @@ namespace Tests.StandIns
             Assert.True(discovery.SendSyncBroadcastRequest(SVSDiscoveryManager.DISCOVERY_COMMANDS.FINDSVS, "", StandInProcess.Worker()));
             string[] found = ((string)discovery.Results[0]).Split('&');
             Assert.Equal("127.0.0.1", found[2]);
-            Assert.Equal("BVS-E", found[3]);
+            Assert.Equal("SENSOR", found[3]);
 
             string data = found[0] + "&10.4.4.4&255.0.0.0&SENSORNAME&Cell 2";
             Assert.True(discovery.SendSyncBroadcastRequest(SVSDiscoveryManager.DISCOVERY_COMMANDS.CHANGEIPCONFIG, data, StandInProcess.Worker()));
