@@ -555,7 +555,7 @@ namespace VisionToolLibrary5
 				case (4):
 					// The old name travels with event 3 so listeners can find the renamed tool.
 					string oldName = ToolName;
-					_toolName = (string)pe.value;
+					ToolName = (string)pe.value;
 					ToolEventArgs tea2 = new ToolEventArgs(3,oldName);
 					ActivateToolEvent(tea2);
 					break;

@@ -126,9 +126,8 @@ namespace VisionToolLibrary5
 
         /// <summary>
         /// Setting the direction recomputes the distance ceiling and clamps DIST_MIN and DIST_MAX
-        /// to it. Here only 0 (width) and 1 (height) are handled, while ToolRoi, ParamChanged and
-        /// RoiChanged map 0 and 1 to width and 2 and 3 to height. Any other value keeps the
-        /// previous ceiling.
+        /// to it: 0 and 1 (left-right) use the ROI width, 2 and 3 (top-bottom) its height, as in
+        /// ToolRoi, ParamChanged and RoiChanged. Any other value keeps the previous ceiling.
         /// </summary>
         public int DIRECTION
         {
@@ -140,11 +139,13 @@ namespace VisionToolLibrary5
                 switch (_direction)
                 {
                     case 0:
+                    case 1:
                         {
                             maxDistanceMax = _toolRoi.RifSize.Width;
                             break;
                         }
-                    case 1:
+                    case 2:
+                    case 3:
                         {
                             
                             maxDistanceMax = _toolRoi.RifSize.Height;
