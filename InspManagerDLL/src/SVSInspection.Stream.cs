@@ -33,6 +33,9 @@
  *                Int32   P, then P pairs (string name, string value): the tool's parameters, e.g.
  *                        brightness: BrightnessThreshold, BrightnessMaxThreshold; contrast:
  *                        ContrastThreshold, MaxContrastThreshold; every tool: Reversed (NOT of result);
+ *                        barcode and data matrix: EXPECTED_STRINGS ("A,B,C"); shape match:
+ *                        CAPTURE_POINT ("x,y"); pattern and shape match: REMOVED_COMPONENTS, the
+ *                        contour pieces the user removed ("x,y x,y;x,y x,y", one piece per ';');
  *                        then the tool's adjustable flags ("Name_Adjustable", "true"/"false")
  *              Int32    4 (outputs), then per output Int32 Mode (OUTPUT_MODES), ActivationLogic,
  *                       Duration, Delay, input pool index (-1 = none)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
+using System.Windows.Media;
 using System.Xml;
 using VisionToolLibrary5;
 using WPFResourceLibrary.Shared;
@@ -38,8 +39,8 @@ namespace InspManagerDLL
     /// <summary>
     /// Parameters of a tool, read and written by name through reflection: the public read-write
     /// properties of simple type that the VisionToolLibrary5 tool class declares (its thresholds,
-    /// modes and result values), a few of Tool and LogicalTool, and the adjustable flags. Works on
-    /// logical tools without touching the WPF-based Tool type.
+    /// modes and result values), the StateParams, a few of Tool and LogicalTool, and the adjustable
+    /// flags. Works on logical tools without touching the WPF-based Tool type.
     /// </summary>
     internal static class ElementIO
     {
@@ -49,6 +50,13 @@ namespace InspManagerDLL
         /// </summary>
         private static readonly string[] BaseParams = { "ASCIIOnly", "TopLeftX", "TopLeftY", "GetResults", "Reversed", "USE_DIRECTION" };
         internal static readonly string[] RoiNames = { "Type", "X", "Y", "W", "H", "Alpha" };
+
+        /// <summary>
+        /// Members of other types that the user sets and the sensor needs: the expected codes
+        /// (barcode, data matrix), the shape match capture point and the contour pieces the user
+        /// removed from a pattern or shape model. Written as text by StateText.
+        /// </summary>
+        private static readonly string[] StateParams = { "EXPECTED_STRINGS", "CAPTURE_POINT", "REMOVED_COMPONENTS" };
 
         private static bool IsSimple(Type t)
         {
@@ -69,7 +77,8 @@ namespace InspManagerDLL
                 foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
                     if (p.GetGetMethod() != null && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0
-                        && IsSimple(p.PropertyType) && p.GetGetMethod().GetBaseDefinition().DeclaringType == t
+                        && (IsSimple(p.PropertyType) || Array.IndexOf(StateParams, p.Name) >= 0)
+                        && p.GetGetMethod().GetBaseDefinition().DeclaringType == t
                         && (!isBase || Array.IndexOf(BaseParams, p.Name) >= 0))
                         yield return p;
                 }
@@ -92,17 +101,41 @@ namespace InspManagerDLL
         {
             if (v is Enum)
                 return Convert.ToInt64(v).ToString(CultureInfo.InvariantCulture);
-            return Convert.ToString(v, CultureInfo.InvariantCulture);
+            return IsSimple(v.GetType()) ? Convert.ToString(v, CultureInfo.InvariantCulture) : StateText(v);
+        }
+
+        /// <summary>
+        /// A StateParams value as text: expected strings joined with ',' as the parameter view shows
+        /// them (its entries never hold one), a point as "x,y", removed components as their points
+        /// "x,y x,y" joined with ';'. Kept apart from ToText, which logical tools use where WPF is missing.
+        /// </summary>
+        private static string StateText(object v)
+        {
+            if (v is string[])
+                return string.Join(",", (string[])v);
+            if (v is System.Windows.Point)
+                return ((System.Windows.Point)v).ToString(CultureInfo.InvariantCulture);
+            return string.Join(";", ((List<PointCollection>)v).ConvertAll(c => c.ToString(CultureInfo.InvariantCulture)));
+        }
+
+        private static object StateValue(Type type, string text)
+        {
+            if (type == typeof(string[]))
+                return text.Split(',');
+            if (type == typeof(System.Windows.Point))
+                return System.Windows.Point.Parse(text);
+            return new List<string>(text.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries)).ConvertAll(PointCollection.Parse);
         }
 
         /// <summary>Sets a public property by name; unknown names are ignored.</summary>
         public static void SetParam(LogicalTool tool, string name, string text)
         {
             PropertyInfo p = tool.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-            if (p == null || !p.CanWrite || !IsSimple(p.PropertyType))
+            bool state = Array.IndexOf(StateParams, name) >= 0;
+            if (p == null || !p.CanWrite || !(state || IsSimple(p.PropertyType)))
                 return;
-            object v = p.PropertyType.IsEnum
-                ? Enum.ToObject(p.PropertyType, Convert.ToInt64(text, CultureInfo.InvariantCulture))
+            object v = state ? StateValue(p.PropertyType, text)
+                : p.PropertyType.IsEnum ? Enum.ToObject(p.PropertyType, Convert.ToInt64(text, CultureInfo.InvariantCulture))
                 : Convert.ChangeType(text, p.PropertyType, CultureInfo.InvariantCulture);
             p.SetValue(tool, v, null);
         }
