@@ -89,7 +89,7 @@ namespace InspManagerDLL
         /// <summary>The inspection in the sensor/simulator layout of that bytestream version.</summary>
         public byte[] GetSVSInspectionAsStream(string bytestreamVersion)
         {
-            bool ascii = InspVersion.CompareVersions(bytestreamVersion, "1.2") <= 0;
+            bool ascii = IsAsciiOnly(bytestreamVersion);
             string[] parts = bytestreamVersion.Split('.');
             StreamWriter w = new StreamWriter();
             w.Bytes(MAGIC);

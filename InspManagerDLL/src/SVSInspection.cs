@@ -225,7 +225,7 @@ namespace InspManagerDLL
         public void ConvertVersion(string newVersion)
         {
             _version = new InspVersion(newVersion);
-            bool ascii = InspVersion.CompareVersions(newVersion, "1.2") <= 0;
+            bool ascii = IsAsciiOnly(newVersion);
             if (ascii)
                 _name = ToAscii(_name);
             foreach (LogicalTool tool in _toolsPool)
@@ -245,12 +245,17 @@ namespace InspManagerDLL
             return sb.ToString();
         }
 
+        private static bool IsAsciiOnly(string version)
+        {
+            return InspVersion.CompareVersions(version, "1.2") <= 0;
+        }
+
         private static bool HasImageSaving(string version)
         {
             return InspVersion.CompareVersions(version, InspVersion.BYTESTREAM_VERSION_4_0) >= 0;
         }
 
-        /// <summary>Outputs and image saving take the pool as inputs and their signal modes.</summary>
+        /// <summary>Outputs take their signal modes; set after Mode, as LogicalOutput.AllowedModes needs.</summary>
         private void LinkOutputs()
         {
             foreach (LogicalOutput output in _outputs)
@@ -277,7 +282,7 @@ namespace InspManagerDLL
             root.SetAttribute("ModelType", _modelType.ToString(CultureInfo.InvariantCulture));
             root.SetAttribute("PreRunMode", _preRunMode.ToString(CultureInfo.InvariantCulture));
             root.SetAttribute("HW_Revision", _hwRevision.ToString(CultureInfo.InvariantCulture));
-            AppendFlags(doc, root, this, AdjustableFlags);
+            ElementIO.AppendFlags(doc, root, this, AdjustableFlags);
             root.AppendChild(BlockToXml(doc, "CmosParams", _cmosParams, _cmosParams.AdjustableFlags));
             root.AppendChild(BlockToXml(doc, "TriggerParams", _triggerParams, _triggerParams.AdjustableFlags));
             root.AppendChild(BlockToXml(doc, "IlluminatorParams", _illParams, _illParams.AdjustableFlags));
@@ -385,17 +390,6 @@ namespace InspManagerDLL
             }
         }
 
-        private static void AppendFlags(XmlDocument doc, XmlElement node, object owner, string[] flags)
-        {
-            foreach (string flag in flags)
-            {
-                XmlElement e = doc.CreateElement("Flag");
-                e.SetAttribute("Name", flag);
-                e.InnerText = FlagAccess.Get(owner, flag) ? "true" : "false";
-                node.AppendChild(e);
-            }
-        }
-
         private static void ReadFlags(XmlElement node, object owner)
         {
             foreach (XmlNode child in node.ChildNodes)
@@ -411,7 +405,7 @@ namespace InspManagerDLL
             XmlElement e = doc.CreateElement(name);
             foreach (FieldInfo f in block.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 e.SetAttribute(f.Name, Convert.ToString(f.GetValue(block), CultureInfo.InvariantCulture));
-            AppendFlags(doc, e, block, flags);
+            ElementIO.AppendFlags(doc, e, block, flags);
             return e;
         }
 

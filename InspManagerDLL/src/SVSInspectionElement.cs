@@ -158,10 +158,16 @@ namespace InspManagerDLL
             }
             foreach (KeyValuePair<string, string> param in GetParams(tool))
                 AppendText(doc, node, "Param", param.Key, param.Value);
-            foreach (string flag in tool.AdjustableFlags)
-                AppendText(doc, node, "Flag", flag, tool.GetAdjustableFlag(flag) ? "true" : "false");
+            AppendFlags(doc, node, tool, tool.AdjustableFlags);
             foreach (LogicalTool input in tool.Inputs)
                 AppendText(doc, node, "Input", null, input.ToolName);
+        }
+
+        /// <summary>One Flag child per flag of a tool, the inspection or a parameter block.</summary>
+        public static void AppendFlags(XmlDocument doc, XmlElement node, object owner, string[] flags)
+        {
+            foreach (string flag in flags)
+                AppendText(doc, node, "Flag", flag, FlagAccess.Get(owner, flag) ? "true" : "false");
         }
 
         private static void AppendText(XmlDocument doc, XmlElement node, string element, string name, string text)

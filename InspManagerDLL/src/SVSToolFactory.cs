@@ -44,10 +44,10 @@ namespace InspManagerDLL
             if (Is(t, ToolType.BRIGHTNESS, ToolType.Brightness, ToolType.BrightnessTool)) return new SVSBrightnessTool(t);
             if (Is(t, ToolType.CONTRAST, ToolType.Contrast, ToolType.CONTRAST_BLACK, ToolType.MultiContrast)) return new SVSContrastTool(t);
             if (Is(t, ToolType.SVEPATTERNMATCH, ToolType.SVEPATTERNMATCHLOCATOR, ToolType.PatternMatchSVE, ToolType.PatternMatchLocSVE,
-                ToolType.SVE_PATTERN_MATCH_2))
+                ToolType.SVE_PATTERN_MATCH_2, ToolType.PatterMatchCounter))
                 return new SVSSVEPatternMatch(t);
             if (Is(t, ToolType.PATTERNMATCH, ToolType.PATTERNMATCHLOCATOR, ToolType.PatternMatch, ToolType.PatternMatchLocator,
-                ToolType.PattenMatch, ToolType.PatterMatchCounter, ToolType.SVE_PATTERN_MATCH, ToolType.SVE_PATTERN_MATCH_ELNOVEX,
+                ToolType.PattenMatch, ToolType.SVE_PATTERN_MATCH, ToolType.SVE_PATTERN_MATCH_ELNOVEX,
                 ToolType.TEMPLATEMATCH, ToolType.TEMPLATEMATCHLOCATOR, ToolType.TemplateMatch, ToolType.TemplateMatchLocator, ToolType.Match))
                 return new SVSPatternMatch(t);
             if (Is(t, ToolType.SHAPEMATCHCOUNTER, ToolType.SHAPEMATCHLOCATOR, ToolType.SHAPEMATCHQUALITY, ToolType.ShapeMatchCounter,
@@ -57,14 +57,13 @@ namespace InspManagerDLL
             if (Is(t, ToolType.BARCODE, ToolType.BARCODELOCATOR, ToolType.BarCode, ToolType.Barcode, ToolType.BarcodeLocator,
                 ToolType.BarCodeReader, ToolType.BcTransparent, ToolType.TOOL_BARCODE, ToolType.TOOL_DM))
                 return new SVSBarcodeTool(t);
-            // The tracking (locator) readers come first: where a name shares their value, they win.
-            if (Is(t, ToolType.QRCODE_TOOL_TRACKING)) return new SVSDataMatrixTool(t, 3);
-            if (Is(t, ToolType.DATA_MATRIX_TOOL_TRACKING)) return new SVSDataMatrixTool(t, 1);
-            if (Is(t, ToolType.QRCODE, ToolType.QRCODELOCATOR, ToolType.QRCode, ToolType.QRCodeLocator, ToolType.QrTransparent,
-                ToolType.MicroQRCode, ToolType.QRCODE_TOOL))
+            // The locators are the tracking readers.
+            if (Is(t, ToolType.QRCODELOCATOR, ToolType.QRCodeLocator, ToolType.QRCODE_TOOL_TRACKING)) return new SVSDataMatrixTool(t, 3);
+            if (Is(t, ToolType.DATAMATRIXLOCATOR, ToolType.DataMatrixLocator, ToolType.MatrixReader, ToolType.DATA_MATRIX_TOOL_TRACKING))
+                return new SVSDataMatrixTool(t, 1);
+            if (Is(t, ToolType.QRCODE, ToolType.QRCode, ToolType.QrTransparent, ToolType.MicroQRCode, ToolType.QRCODE_TOOL))
                 return new SVSDataMatrixTool(t, 2);
-            if (Is(t, ToolType.DATAMATRIX, ToolType.DATAMATRIXLOCATOR, ToolType.DataMatrix, ToolType.DataMatrixLocator,
-                ToolType.DmTransparent, ToolType.DataCode, ToolType.MatrixReader, ToolType.DATA_MATRIX_TOOL))
+            if (Is(t, ToolType.DATAMATRIX, ToolType.DataMatrix, ToolType.DmTransparent, ToolType.DataCode, ToolType.DATA_MATRIX_TOOL))
                 return new SVSDataMatrixTool(t, 0);
             if (Is(t, ToolType.EDGECOUNT, ToolType.EdgeCount, ToolType.EDGE_COUNT_TOOL)) return new SVSEdgeCount(t);
             if (Is(t, ToolType.POSITION, ToolType.Position, ToolType.POSITIONLOCATOR, ToolType.EdgeLocator, ToolType.Locator,
