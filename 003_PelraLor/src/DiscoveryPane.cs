@@ -89,12 +89,19 @@ namespace PelraLor
             return index < fields.Length ? fields[index] : "";
         }
 
+        /// <summary>Whether the sensor of the record answers a ping (its last field is TRUE).</summary>
+        private static bool Answers(string record)
+        {
+            string[] fields = record.Split('&');
+            return fields[fields.Length - 1].ToUpper() == "TRUE";
+        }
+
         /// <summary>A sensor that does not answer a ping can only get a new address.</summary>
         private void UpdateButtons()
         {
-            string[] fields = (SelectedRecord ?? "").Split('&');
-            connectButton.Enabled = SelectedRecord != null && fields[fields.Length - 1].ToUpper() == "TRUE";
-            changeIpButton.Enabled = SelectedRecord != null;
+            string record = SelectedRecord;
+            connectButton.Enabled = record != null && Answers(record);
+            changeIpButton.Enabled = record != null;
         }
 
         public string currentIp { get { return SelectedField(2); } }
@@ -116,7 +123,7 @@ namespace PelraLor
                 return;
             int row = dataGridView1.Rows.Add(fields[3], fields[2]);
             dataGridView1.Rows[row].Tag = record;
-            if (fields[fields.Length - 1].ToUpper() != "TRUE")
+            if (!Answers(record))
                 dataGridView1.Rows[row].DefaultCellStyle.ForeColor = SystemColors.GrayText;
             UpdateButtons();
         }

@@ -124,9 +124,15 @@ namespace PelraLor
             {
                 model = value;
                 for (int i = 0; i < outputPanes.Length; i++)
-                    outputPanes[i].Model = (model == null || model.InspectionOutputParams == null || i >= model.InspectionOutputParams.Length) ? null : model.InspectionOutputParams[i];
+                    outputPanes[i].Model = OutputOf(model, i);
                 ShowImageSaving();
             }
+        }
+
+        /// <summary>Output i (from 0) of the model; null when there is no model or no such output.</summary>
+        internal static LogicalOutput OutputOf(SVSInspection model, int i)
+        {
+            return (model == null || model.InspectionOutputParams == null || i >= model.InspectionOutputParams.Length) ? null : model.InspectionOutputParams[i];
         }
 
         public bool ControlsEnabled { set { tabs.Enabled = value; } }

@@ -65,9 +65,10 @@ namespace PelraLor
 
         private void Edit(int index, Action<LogicalOutput> change, int value)
         {
-            if (_updating || model == null || model.InspectionOutputParams == null || index >= model.InspectionOutputParams.Length)
+            LogicalOutput output = OutputsPane.OutputOf(model, index);
+            if (_updating || output == null)
                 return;
-            change(model.InspectionOutputParams[index]);
+            change(output);
             ActivateUserEvent(new UserEventArgs(0, index, value));
         }
 
@@ -76,7 +77,7 @@ namespace PelraLor
             _updating = true;
             for (int i = 0; i < 4; i++)
             {
-                LogicalOutput output = (model == null || model.InspectionOutputParams == null || i >= model.InspectionOutputParams.Length) ? null : model.InspectionOutputParams[i];
+                LogicalOutput output = OutputsPane.OutputOf(model, i);
                 delays[i].Enabled = durations[i].Enabled = levels[i].Enabled = output != null;
                 if (output == null)
                     continue;

@@ -94,7 +94,8 @@ namespace PelraLor
             _updating = true;
             for (int i = 0; i < outputBoxes.Length; i++)
             {
-                int mode = (model == null || model.InspectionOutputParams == null || i >= model.InspectionOutputParams.Length) ? -1 : (int)model.InspectionOutputParams[i].Mode;
+                LogicalOutput output = OutputsPane.OutputOf(model, i);
+                int mode = output == null ? -1 : (int)output.Mode;
                 outputBoxes[i].SelectedIndex = mode < outputBoxes[i].Items.Count ? mode : -1;
             }
             _updating = false;

@@ -36,24 +36,24 @@ namespace CustomSteps
         private void taskBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!_updating && taskBox.SelectedIndex != -1)
-                ActivateStepEvent(new StepEventArgs(1, (int)CustomSteps.StepEvent.e_TaskBoxChanged, taskBox.SelectedIndex));
+                RaiseStepEvent(CustomSteps.StepEvent.e_TaskBoxChanged, taskBox.SelectedIndex);
         }
 
         private void onLineRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             if (!_updating && onLineRadioButton.Checked)
-                ActivateStepEvent(new StepEventArgs(1, (int)CustomSteps.StepEvent.e_OnLineChanged, true));
+                RaiseStepEvent(CustomSteps.StepEvent.e_OnLineChanged, true);
         }
 
         private void offLineRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             if (!_updating && offLineRadioButton.Checked)
-                ActivateStepEvent(new StepEventArgs(1, (int)CustomSteps.StepEvent.e_OffLineChanged, true));
+                RaiseStepEvent(CustomSteps.StepEvent.e_OffLineChanged, true);
         }
 
         private void refImageSetupButton_Click(object sender, EventArgs e)
         {
-            ActivateStepEvent(new StepEventArgs(1, (int)CustomSteps.StepEvent.e_RefImageSetupClick, null));
+            RaiseStepEvent(CustomSteps.StepEvent.e_RefImageSetupClick, null);
         }
 
         public bool TaskBoxEnabled

@@ -123,10 +123,11 @@ namespace CustomSteps
 
         private void model_InspectionEvent(object sender, InspectionEventArgs se)
         {
+            bool newPart = se._eventType == RESULTS_EVENT || se._eventType == FAST_RESULTS_EVENT;
             if (InvokeRequired)
-                BeginInvoke(new Action<bool>(UpdateView), se._eventType == RESULTS_EVENT || se._eventType == FAST_RESULTS_EVENT);
+                BeginInvoke(new Action<bool>(UpdateView), newPart);
             else
-                UpdateView(se._eventType == RESULTS_EVENT || se._eventType == FAST_RESULTS_EVENT);
+                UpdateView(newPart);
         }
 
         /// <summary>
@@ -159,10 +160,7 @@ namespace CustomSteps
             statGraph.GraphPane.XAxis.Scale.TextLabels = names;
             if (newPart)
                 _timePoints.Add(executed, _model.CurExecutionTime);
-            timeGraph.AxisChange();
-            statGraph.AxisChange();
-            timeGraph.Invalidate();
-            statGraph.Invalidate();
+            Redraw();
         }
 
         /// <summary>Empties both graphs; the curves stay.</summary>
@@ -171,6 +169,12 @@ namespace CustomSteps
             _timePoints.Clear();
             _passPoints.Clear();
             _failPoints.Clear();
+            Redraw();
+        }
+
+        /// <summary>Rescales both graphs to their points and repaints them.</summary>
+        private void Redraw()
+        {
             timeGraph.AxisChange();
             statGraph.AxisChange();
             timeGraph.Invalidate();

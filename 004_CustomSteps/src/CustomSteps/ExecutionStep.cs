@@ -16,11 +16,11 @@ namespace CustomSteps
         public ExecutionStep() : base(3, "Execution")
         {
             testButton.Text = "Test";
-            testButton.Click += delegate { ActivateStepEvent(new StepEventArgs(3, (int)CustomSteps.StepEvent.e_TestClick, null)); };
+            testButton.Click += delegate { RaiseStepEvent(CustomSteps.StepEvent.e_TestClick, null); };
             settingsButton.Text = "Settings";
-            settingsButton.Click += delegate { ActivateStepEvent(new StepEventArgs(3, (int)CustomSteps.StepEvent.e_SettingsClick, null)); };
+            settingsButton.Click += delegate { RaiseStepEvent(CustomSteps.StepEvent.e_SettingsClick, null); };
             startButton.Text = "Start";
-            startButton.Click += delegate { ActivateStepEvent(new StepEventArgs(3, (int)CustomSteps.StepEvent.e_StartClick, null)); };
+            startButton.Click += delegate { RaiseStepEvent(CustomSteps.StepEvent.e_StartClick, null); };
             AddControl(testButton);
             AddControl(settingsButton);
             AddControl(startButton);

@@ -98,13 +98,8 @@ namespace CustomSteps
             set
             {
                 if (_jobPanel == value) return;
-                jobHost.Controls.Clear();
                 _jobPanel = value;
-                if (_jobPanel != null)
-                {
-                    _jobPanel.Dock = DockStyle.Fill;
-                    jobHost.Controls.Add(_jobPanel);
-                }
+                Host(jobHost, value);
             }
         }
 
@@ -114,13 +109,19 @@ namespace CustomSteps
             get { return _controlPanel; }
             set
             {
-                panelHost.Controls.Clear();
                 _controlPanel = value;
-                if (_controlPanel != null)
-                {
-                    _controlPanel.Dock = DockStyle.Fill;
-                    panelHost.Controls.Add(_controlPanel);
-                }
+                Host(panelHost, value);
+            }
+        }
+
+        /// <summary>Puts content, filling it, in place of what host showed; null leaves it empty.</summary>
+        private static void Host(Panel host, Control content)
+        {
+            host.Controls.Clear();
+            if (content != null)
+            {
+                content.Dock = DockStyle.Fill;
+                host.Controls.Add(content);
             }
         }
 
@@ -171,9 +172,7 @@ namespace CustomSteps
         /// <summary>Back to the standard view with no control panel, without raising UserEvent.</summary>
         public void Reset()
         {
-            _updating = true;
-            standardButton.Checked = true;
-            _updating = false;
+            ButtonSelected = 0;
             ControlPanel = null;
         }
     }

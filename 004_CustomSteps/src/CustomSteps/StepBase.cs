@@ -51,7 +51,13 @@ namespace CustomSteps
         {
             if (!_enabled || _selected) return;
             StepSelected = true;
-            ActivateStepEvent(new StepEventArgs(_step, (int)CustomSteps.StepEvent.e_StepClick, null));
+            RaiseStepEvent(CustomSteps.StepEvent.e_StepClick, null);
+        }
+
+        /// <summary>Raises StepEvent from this step with the event type and value.</summary>
+        protected void RaiseStepEvent(CustomSteps.StepEvent type, object value)
+        {
+            ActivateStepEvent(new StepEventArgs(_step, (int)type, value));
         }
 
         protected void AddControl(Control c)
