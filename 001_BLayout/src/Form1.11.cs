@@ -17,24 +17,8 @@ namespace BLayout
 {
     public partial class Form1 : Form
     {
-
-
-
-
-
         private BitmapUtilities.SVSFrame _imageFrame;
         private BitmapUtilities.SVSFrame _refImageFrame;
-
-
-
-
-
-
-
-
-
-
-
 
         #region CONSTRUCTORS
 

@@ -342,6 +342,9 @@ namespace BLayout
         #region DataVSWorker variables
         private string workerWindowMessage = "";
         private int newResolution = -1;
+        /// <summary>
+        /// -1 means no task is waiting for the save question to be answered.
+        /// </summary>
         private int _newTaskPending = -1;
         /// <summary>
         /// Fixed at 8 rows by 4 columns. An index outside 0..7 or 0..3 throws

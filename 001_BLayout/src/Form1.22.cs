@@ -237,6 +237,9 @@ namespace BLayout
     
         #region for saving images in run
     
+        /// <summary>
+        /// Static, so the directory is shared by every instance of the form.
+        /// </summary>
         static string _savingRunImagesDir = _userImagesDir;
         #endregion for saving images in run
 

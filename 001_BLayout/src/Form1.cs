@@ -133,6 +133,9 @@ namespace BLayout
 
         //local stuff
         private ArrayList buttonList;
+        /// <summary>
+        /// Index of the next saved run image; it wraps after _nRunImagesSaving.
+        /// </summary>
         private int _imageSavingCounter;
         private byte[] _loadResult;
         private bool displaySimMessage;

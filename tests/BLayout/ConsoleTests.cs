@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using BLayout;
 using ObbeVan;
-using Tests.StandIns;
 using Xunit;
 
 namespace Tests
@@ -16,34 +15,25 @@ namespace Tests
         [Fact]
         public void TypedCommandIsSentAndItsAnswerShown()
         {
-            using (StandInProcess sensor = new StandInProcess("SensorStandIn", 5423))
+            SensorConnection.Run(handler =>
             {
-                SVSConnectionHandler handler = new SVSConnectionHandler();
-                Assert.True(handler.ConnectToSVS("127.0.0.1", 5423, StandInProcess.Worker()));
-                try
+                using (ConsolePanel console = new ConsolePanel())
                 {
-                    using (ConsolePanel console = new ConsolePanel())
+                    string sent = null;
+                    console.UserEvent += (s, se) =>
                     {
-                        string sent = null;
-                        console.UserEvent += (s, se) =>
-                        {
-                            sent = (string)se._value;
-                            console.AddAnswer(handler.SendMessage(sent));
-                        };
-                        console.SetSensorName(handler.SendMessage("GETSVSNAME"));
-                        RichTextBox box = WinFormsHelpers.Field<RichTextBox>(console, "richTextBox1");
-                        box.AppendText("GETIPADDR\n");
-                        WinFormsHelpers.Raise(box, "OnKeyPress", new KeyPressEventArgs('\r'));
+                        sent = (string)se._value;
+                        console.AddAnswer(handler.SendMessage(sent));
+                    };
+                    console.SetSensorName(handler.SendMessage("GETSVSNAME"));
+                    RichTextBox box = WinFormsHelpers.Field<RichTextBox>(console, "richTextBox1");
+                    box.AppendText("GETIPADDR\n");
+                    WinFormsHelpers.Raise(box, "OnKeyPress", new KeyPressEventArgs('\r'));
 
-                        Assert.Equal("GETIPADDR", sent);
-                        Assert.Contains("127.0.0.1", box.Text);
-                    }
+                    Assert.Equal("GETIPADDR", sent);
+                    Assert.Contains("127.0.0.1", box.Text);
                 }
-                finally
-                {
-                    handler.DisconnectFromSVS();
-                }
-            }
+            });
         }
     }
 }

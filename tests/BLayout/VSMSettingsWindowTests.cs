@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 using BLayout;
-using Tests.StandIns;
 using Xunit;
 
 namespace Tests
@@ -18,29 +17,20 @@ namespace Tests
         [Fact]
         public void ApplySendsTheChangedNameToTheSensor()
         {
-            using (StandInProcess sensor = new StandInProcess("SensorStandIn", 5423))
+            SensorConnection.Run(handler =>
             {
-                SVSConnectionHandler handler = new SVSConnectionHandler();
-                Assert.True(handler.ConnectToSVS("127.0.0.1", 5423, StandInProcess.Worker()));
-                try
+                using (VSMSettingsWindow window = new VSMSettingsWindow(CultureInfo.GetCultureInfo("en-US"), null, handler, "", 0, 3, "1.5.0.0", 0))
                 {
-                    using (VSMSettingsWindow window = new VSMSettingsWindow(CultureInfo.GetCultureInfo("en-US"), null, handler, "", 0, 3, "1.5.0.0", 0))
-                    {
-                        TextBox name = WinFormsHelpers.Find<TextBox>(window, t => t.Name == "nameTextBox");
-                        Assert.Equal("SENSOR", name.Text);
-                        name.Text = "Line-2";
-                        WinFormsHelpers.Raise(WinFormsHelpers.Find<Button>(window, b => b.Name == "applyButton"), "OnClick", EventArgs.Empty);
+                    TextBox name = WinFormsHelpers.Find<TextBox>(window, t => t.Name == "nameTextBox");
+                    Assert.Equal("SENSOR", name.Text);
+                    name.Text = "Line-2";
+                    WinFormsHelpers.Raise(WinFormsHelpers.Find<Button>(window, b => b.Name == "applyButton"), "OnClick", EventArgs.Empty);
 
-                        string stored;
-                        Assert.True(handler.GetVSMName(out stored));
-                        Assert.Equal("Line-2", stored);
-                    }
+                    string stored;
+                    Assert.True(handler.GetVSMName(out stored));
+                    Assert.Equal("Line-2", stored);
                 }
-                finally
-                {
-                    handler.DisconnectFromSVS();
-                }
-            }
+            });
         }
     }
 }
