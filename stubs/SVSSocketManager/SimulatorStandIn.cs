@@ -6,10 +6,8 @@
 // Start: mono SVSSocketManager.exe
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
+using static StandIns.LoopbackServer;
 
 namespace StandIns
 {
@@ -25,38 +23,18 @@ namespace StandIns
         public static void Main(string[] args)
         {
             SimulatorStandIn simulator = new SimulatorStandIn();
-            TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
-            listener.Start();
-            Console.WriteLine("Simulator stand-in on 127.0.0.1:" + Port);
-            while (true)
-            {
-                Socket client = listener.AcceptSocket();
-                new Thread(() => simulator.Serve(client)) { IsBackground = true }.Start();
-            }
+            LoopbackServer.Listen(Port, "Simulator stand-in on 127.0.0.1:" + Port, simulator.Serve);
         }
 
-        void Serve(Socket client)
+        void Serve(Stream stream)
         {
-            using (client)
-            using (NetworkStream stream = new NetworkStream(client))
+            // After EXIT the client closes; the stand-in waits for that, so the port is free again as
+            // soon as it stops.
+            string token;
+            while ((token = ReadToken(stream)) != null)
             {
-                try
-                {
-                    // After EXIT the client closes; the stand-in waits for that, so the port is free
-                    // again as soon as it stops.
-                    string token;
-                    while ((token = ReadToken(stream)) != null)
-                    {
-                        byte[] reply = Answer(token, stream);
-                        client.Send(reply);
-                    }
-                }
-                catch (IOException)
-                {
-                }
-                catch (SocketException)
-                {
-                }
+                byte[] reply = Answer(token, stream);
+                stream.Write(reply, 0, reply.Length);
             }
         }
 
@@ -78,29 +56,6 @@ namespace StandIns
         {
             byte[] length = ReadExactly(stream, 4);
             return ReadExactly(stream, InspectionRunner.ReadInt32(length, 0));
-        }
-
-        static byte[] ReadExactly(Stream stream, int count)
-        {
-            if (count < 0) throw new IOException("negative length");
-            byte[] data = new byte[count];
-            int offset = 0;
-            while (offset < count)
-            {
-                int read = stream.Read(data, offset, count - offset);
-                if (read <= 0) throw new IOException("connection closed in a payload");
-                offset += read;
-            }
-            return data;
-        }
-
-        static byte[] Reply(string text, byte[] binary = null)
-        {
-            byte[] head = Encoding.UTF8.GetBytes(text);
-            byte[] reply = new byte[head.Length + (binary == null ? 0 : binary.Length)];
-            head.CopyTo(reply, 0);
-            if (binary != null) binary.CopyTo(reply, head.Length);
-            return reply;
         }
 
         /// <summary>Each reply is one write, "ACK&amp;" first; NACK&amp; where the request cannot be served.</summary>
@@ -138,7 +93,7 @@ namespace StandIns
                 case "TEACHINSP":
                 case "EXEINSP":
                     {
-                        int[] size = FrameSize(payload.Length);
+                        int[] size = InspectionRunner.FrameSize(payload.Length);
                         if (runner == null || size == null) return Reply("NACK&");
                         result = token == "TEACHINSP" ? runner.Teach(payload, size[0], size[1]) : runner.Run(payload, size[0], size[1]);
                         return Reply("ACK&");
@@ -153,17 +108,6 @@ namespace StandIns
                     }
             }
             return Reply("NACK&");
-        }
-
-        static int[] FrameSize(int pixelCount)
-        {
-            switch (pixelCount)
-            {
-                case 307200: return new[] { 640, 480 };
-                case 76800: return new[] { 320, 240 };
-                case 19200: return new[] { 160, 120 };
-            }
-            return null;
         }
     }
 }

@@ -57,7 +57,6 @@ namespace StandIns
         };
         static readonly string[] Numbers = { "EXPTIME", "GAIN", "TRIGGERDELAY", "TRIGGERDURATION", "PULSEDURATION", "TEACHBTN",
             "SERIALCOM", "UART_BAUDRATE", "UART_DATABITS", "UART_STOPBITS", "OKRESSTRING", "LENGHTRESSTRING" };
-        static readonly int[][] Sizes = { new[] { 640, 480 }, new[] { 320, 240 }, new[] { 160, 120 } };
 
         readonly object state = new object();
         readonly byte[][] slots = new byte[SlotCount][];
@@ -82,14 +81,7 @@ namespace StandIns
                 else sensor.frames.Add(LoadGrey(args[i]));
             }
             new Thread(sensor.RunDiscovery) { IsBackground = true }.Start();
-            TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
-            listener.Start();
-            Console.WriteLine("Sensor stand-in on 127.0.0.1:" + Port + " with " + sensor.frames.Count + " frame(s)");
-            while (true)
-            {
-                TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => sensor.Serve(client)) { IsBackground = true }.Start();
-            }
+            LoopbackServer.Listen(Port, "Sensor stand-in on 127.0.0.1:" + Port + " with " + sensor.frames.Count + " frame(s)", sensor.Serve);
         }
 
         /// <summary>Reads a BMP of any depth as 8-bit grey, [row, column].</summary>
@@ -127,43 +119,39 @@ namespace StandIns
 
         static int[] SizeOf(int pixelCount)
         {
-            return pixelCount == 76800 ? Sizes[1] : pixelCount == 19200 ? Sizes[2] : Sizes[0];
+            return InspectionRunner.FrameSize(pixelCount) ?? InspectionRunner.FrameSizes[0];
         }
 
         int[] CurrentSize()
         {
-            return Sizes[Array.IndexOf(Choices["RESOLUTION"], settings["RESOLUTION"])];
+            return InspectionRunner.FrameSizes[Array.IndexOf(Choices["RESOLUTION"], settings["RESOLUTION"])];
         }
 
-        void Serve(TcpClient client)
+        void Serve(Stream stream)
         {
-            using (client)
+            try
             {
-                try
+                string command;
+                // After DISCONNECT the client closes; the stand-in waits for that, so the port is
+                // free again as soon as it stops.
+                while ((command = ReadCommand(stream)) != null)
                 {
-                    NetworkStream stream = client.GetStream();
-                    string command;
-                    // After DISCONNECT the client closes; the stand-in waits for that, so the port
-                    // is free again as soon as it stops.
-                    while ((command = ReadCommand(stream)) != null)
+                    if (command.Length == 0 || command == "DISCONNECT") continue;
+                    byte[] reply;
+                    try
                     {
-                        if (command.Length == 0 || command == "DISCONNECT") continue;
-                        byte[] reply;
-                        try
-                        {
-                            reply = Answer(command, stream);
-                        }
-                        catch (Exception e) when (!(e is IOException))
-                        {
-                            Console.WriteLine(command + ": " + e.Message);
-                            reply = Err("FAILED");
-                        }
-                        stream.Write(reply, 0, reply.Length);
+                        reply = Answer(command, stream);
                     }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        Console.WriteLine(command + ": " + e.Message);
+                        reply = Err("FAILED");
+                    }
+                    stream.Write(reply, 0, reply.Length);
                 }
-                catch (IOException)
-                {
-                }
+            }
+            finally
+            {
                 lock (state)
                 {
                     if (status == "REBOOTING") status = "LIVE";
@@ -179,26 +167,10 @@ namespace StandIns
             return b < 0 ? null : Encoding.UTF8.GetString(text.ToArray());
         }
 
-        static byte[] ReadExactly(Stream stream, long count)
-        {
-            byte[] data = new byte[count];
-            int offset = 0;
-            while (offset < count)
-            {
-                int read = stream.Read(data, offset, (int)Math.Min(count - offset, 65536));
-                if (read <= 0) throw new IOException("connection closed in a binary block");
-                offset += read;
-            }
-            return data;
-        }
-
+        /// <summary>The sensor's replies end their text with a zero byte.</summary>
         static byte[] Reply(string text, params byte[][] binary)
         {
-            MemoryStream reply = new MemoryStream();
-            byte[] head = Encoding.UTF8.GetBytes(text + "\0");
-            reply.Write(head, 0, head.Length);
-            foreach (byte[] part in binary) reply.Write(part, 0, part.Length);
-            return reply.ToArray();
+            return LoopbackServer.Reply(text + "\0", binary);
         }
 
         static byte[] Ok(string value = null)
@@ -303,7 +275,7 @@ namespace StandIns
                     case "SAVEBS":
                         {
                             if (announcedSize < 0) return Err("NOSIZE");
-                            byte[] blob = ReadExactly(stream, announcedSize);
+                            byte[] blob = LoopbackServer.ReadExactly(stream, announcedSize);
                             if (announcedSlot < 0) return Err("NOSLOT");
                             EraseSlot(announcedSlot);
                             slots[announcedSlot] = blob;
@@ -317,7 +289,7 @@ namespace StandIns
                     case "SAVEBOOTFW":
                         {
                             if (announcedSize < 0) return Err("NOSIZE");
-                            byte[] image = ReadExactly(stream, announcedSize);
+                            byte[] image = LoopbackServer.ReadExactly(stream, announcedSize);
                             if (name == "SAVERESCUEFW") { rescueFirmware = image; return Ok(); }
                             if (name == "SAVEBOOTFW") { bootFirmware = image; return Ok(); }
                             firmware = image;

@@ -77,6 +77,15 @@ namespace StandIns
             return ReadInt32(data, ref at) + 8;
         }
 
+        /// <summary>The frame sizes, width and height, of VGA, QVGA and QQVGA, in the order of the sensor's resolution index.</summary>
+        public static readonly int[][] FrameSizes = { new[] { 640, 480 }, new[] { 320, 240 }, new[] { 160, 120 } };
+
+        /// <summary>The size of a frame of this many 8-bit pixels, or null when it is none of FrameSizes.</summary>
+        public static int[] FrameSize(int pixelCount)
+        {
+            return FrameSizes.FirstOrDefault(size => size[0] * size[1] == pixelCount);
+        }
+
         public static int ReadInt32(byte[] buffer, int offset)
         {
             return ReadInt32(buffer, ref offset);
@@ -183,7 +192,7 @@ namespace StandIns
             {
                 foreach (int input in tool.Inputs.Where(k => k >= 0 && k < tools.Count))
                     Evaluate(input, pixels, width, height, results, times, values, text);
-                int passing = tool.Inputs.Count(k => k >= 0 && k < tools.Count && results[k] == Pass);
+                int passing = tool.Inputs.Count(k => InputPass(k, results));
                 int all = tool.Inputs.Length;
                 switch (tool.Code)
                 {
