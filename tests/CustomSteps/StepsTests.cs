@@ -45,6 +45,23 @@ namespace Tests
         }
 
         [Fact]
+        public void OnLineSetByTheCodeRaisesTheOnLineEventOnce()
+        {
+            StepsPanel panel = new StepsPanel();
+            List<UserEventArgs> events = new List<UserEventArgs>();
+            using (Form form = WinFormsHelpers.Show(panel))
+            {
+                panel.OffLineChecked = true;
+                panel.UserEvent += (s, e) => events.Add(e);
+                panel.OnLineChecked = true;
+                panel.OnLineChecked = true;
+            }
+
+            Assert.Single(events);
+            Assert.Equal((int)UserStep.eu_OnLineChanged, events[0]._action);
+        }
+
+        [Fact]
         public void ConfigurationStepPicksRaiseToolAndLocatorNames()
         {
             ConfigurationStep2 step = new ConfigurationStep2();

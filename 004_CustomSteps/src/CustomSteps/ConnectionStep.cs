@@ -6,7 +6,8 @@ namespace CustomSteps
     /// <summary>
     /// Step 1: the task box (new, open from PC, open from sensor), the Online / Offline choice and
     /// the reference image setup button. User changes raise StepEvent(1, ...) with the task index,
-    /// or true for the mode chosen; changes made through the properties raise nothing.
+    /// or true for the mode chosen. Setting a mode through its property raises the same event when
+    /// it turns that mode on, as a click does; changing the task box through TaskBoxIndex raises nothing.
     /// </summary>
     public class ConnectionStep : StepBase
     {
@@ -79,7 +80,7 @@ namespace CustomSteps
 
         public bool OnLineChecked
         {
-            set { _updating = true; onLineRadioButton.Checked = value; _updating = false; }
+            set { onLineRadioButton.Checked = value; }
         }
 
         public bool OffLineEnabled
@@ -89,7 +90,7 @@ namespace CustomSteps
 
         public bool OffLineChecked
         {
-            set { _updating = true; offLineRadioButton.Checked = value; _updating = false; }
+            set { offLineRadioButton.Checked = value; }
         }
 
         public bool RefImageSetupButtonEnabled
