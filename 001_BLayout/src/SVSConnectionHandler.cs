@@ -4892,7 +4892,10 @@ namespace BLayout
         {
             // The interval is raised to 130000 ms during the transfer. It is set to 30000 ms on
             // the way out, not back to the 60000 ms the keep-alive thread set.
-            this.watchDog.Interval = 130000;
+            // Both changes hold socketMonitor, as the keep-alive thread does when it starts and
+            // stops the timer.
+            lock (socketMonitor)
+                this.watchDog.Interval = 130000;
             LogUtilities.PrintLogMessage("Upadating firmware");
             bw.ReportProgress(0);
 
@@ -5016,7 +5019,8 @@ namespace BLayout
                 }
             }
             bw.ReportProgress(100);
-            this.watchDog.Interval = 30000;
+            lock (socketMonitor)
+                this.watchDog.Interval = 30000;
             return outcome;
         }
 
