@@ -306,10 +306,10 @@ namespace InspManagerDLL
             CurPartCounter = r.Int();
             CurPartPassCounter = r.Int();
             CurPartFailCounter = r.Int();
-            CurWorstExecutionTime = r.Int();
-            CurGrabTime = r.Int();
-            CurExecutionTime = r.Int();
-            CurOutputTime = r.Int();
+            CurWorstExecutionTime = r.Int() / 1000.0;
+            CurGrabTime = r.Int() / 1000.0;
+            CurExecutionTime = r.Int() / 1000.0;
+            CurOutputTime = r.Int() / 1000.0;
 
             int count = r.Int();
             for (int i = 0; i < count; i++)

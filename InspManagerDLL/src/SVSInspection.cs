@@ -194,10 +194,10 @@ namespace InspManagerDLL
         public int CurPartCounter { get; set; }
         public int CurPartPassCounter { get; set; }
         public int CurPartFailCounter { get; set; }
-        public int CurWorstExecutionTime { get; set; }
-        public int CurGrabTime { get; set; }
-        public int CurExecutionTime { get; set; }
-        public int CurOutputTime { get; set; }
+        public double CurWorstExecutionTime { get; set; }
+        public double CurGrabTime { get; set; }
+        public double CurExecutionTime { get; set; }
+        public double CurOutputTime { get; set; }
 
         #endregion
 

@@ -158,7 +158,8 @@ namespace InspManagerDLL
     public static class Inspection
     {
         public enum Resolutions { MODE_0, MODE_1, MODE_2 }
-        public enum MODEL_TYPE { MONO, COLOR }
+        /// <summary>COLOR is the basic model (0), whose images must be VGA (Form1.LoadImages).</summary>
+        public enum MODEL_TYPE { COLOR, MONO }
         public enum PRERUN_MODE { NOPRERUN, PRERUN }
     }
 

@@ -147,6 +147,7 @@ namespace Tests
             {
                 List<UserEventArgs> events = Record(window);
                 window.Show();
+                Assert.NotNull(Named<Button>(window, "universalButton").Image);
                 Named<Button>(window, "universalButton").PerformClick();
                 Named<Button>(window, "cancelButton").PerformClick();
 

@@ -37,8 +37,8 @@ namespace Tests
             view.Model = inspection;
             using (Form form = WinFormsHelpers.Show(view))
             {
-                inspection.LoadFastInspectionResultFromStream(FastResult(5, 4, 1, 12));
-                inspection.LoadFastInspectionResultFromStream(FastResult(6, 4, 2, 15));
+                inspection.LoadFastInspectionResultFromStream(FastResult(5, 4, 1, 12000));
+                inspection.LoadFastInspectionResultFromStream(FastResult(6, 4, 2, 15000));
                 PointPairList times = WinFormsHelpers.Field<PointPairList>(view, "_timePoints");
                 Assert.Equal(2, times.Count);
                 Assert.Equal(15, times[1].Y);

@@ -167,7 +167,7 @@ namespace Tests.InspManagerDLL
             Assert.Equal(7, insp.IntResult);
             Assert.False(insp.CurExecutionResult);
             Assert.Equal(10, insp.CurPartCounter);
-            Assert.Equal(800, insp.CurExecutionTime);
+            Assert.Equal(0.8, insp.CurExecutionTime);
             Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
             Assert.Equal(1, ((LogicalTool)insp.ImageSavingMode).IntResult);
 
