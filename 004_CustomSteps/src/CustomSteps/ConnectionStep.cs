@@ -42,13 +42,13 @@ namespace CustomSteps
 
         private void onLineRadioButton_CheckedChanged(object sender, EventArgs e)
         {
-            if (!_updating && onLineRadioButton.Checked)
+            if (onLineRadioButton.Checked)
                 RaiseStepEvent(CustomSteps.StepEvent.e_OnLineChanged, true);
         }
 
         private void offLineRadioButton_CheckedChanged(object sender, EventArgs e)
         {
-            if (!_updating && offLineRadioButton.Checked)
+            if (offLineRadioButton.Checked)
                 RaiseStepEvent(CustomSteps.StepEvent.e_OffLineChanged, true);
         }
 
