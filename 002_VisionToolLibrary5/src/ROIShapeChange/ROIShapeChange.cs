@@ -57,10 +57,10 @@ namespace VisionToolLibrary5.ROIShapeChange
             double left = Canvas.GetLeft(element);
             double top = Canvas.GetTop(element);
             
-            // The centre is taken before the NaN fallback below. With an auto width or height, it
-            // comes out NaN.
-            double centerX = left + element.Width / 2 + deltaCX;
-            double centerY = top + element.Height / 2 + deltaCY;
+            // The centre is taken before the NaN fallback below, so an auto width or height is
+            // read from the measured size here.
+            double centerX = left + (double.IsNaN(element.Width) ? element.DesiredSize.Width : element.Width) / 2 + deltaCX;
+            double centerY = top + (double.IsNaN(element.Height) ? element.DesiredSize.Height : element.Height) / 2 + deltaCY;
 
             
             // An auto (NaN) size is replaced by the measured size, so the += below has a number to
