@@ -1,6 +1,6 @@
 // Stand-in for the simulator host program SVSSocketManager.exe, which the main window starts from
 // <program folder>/simulatorRelease/ and this machine lacks. It answers the messages of
-// 001_BLayout/src/SVSSimConnectionHandler2.cs on 127.0.0.1:2045 and never on another interface:
+// BLayout/src/SVSSimConnectionHandler2.cs on 127.0.0.1:2045 and never on another interface:
 // it stores the inspection it is set, and teaches or executes it on the frames it is sent, computing
 // the result block as the sensor stand-in does (StandInShared).
 // Start: mono SVSSocketManager.exe

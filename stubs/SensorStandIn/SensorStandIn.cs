@@ -1,5 +1,5 @@
 // Stand-in for the vision sensor, a device this machine lacks. It answers the text command protocol
-// that 001_BLayout/src/SVSConnectionHandler.cs speaks, on 127.0.0.1:5423 and never on another
+// that BLayout/src/SVSConnectionHandler.cs speaks, on 127.0.0.1:5423 and never on another
 // interface, and the discovery datagrams of SVSDiscoveryManager.cs on UDP 5091, but only inside a
 // network namespace that holds nothing but loopback. It keeps every value it is set, 8 inspection
 // slots and the firmware images it is sent; live frames come from the BMP files given on the command
