@@ -387,8 +387,7 @@ namespace InspManagerDLL
             {
                 byte[] result = new byte[_index];
                 Array.Copy(_buffer, result, _index);
-                int at = lengthOffset;
-                ByteStreamUtilities.WriteInt32LI(_index - 8, ref result, ref at);
+                ByteStreamUtilities.WriteInt32LI(_index - 8, ref result, ref lengthOffset);
                 return result;
             }
         }

@@ -25,7 +25,7 @@ namespace InspManagerDLL
                 case 1: return "1.2";
                 case 2: return "2.1";
                 case 3: return "3.0";
-                case 4: return "4.0";
+                case 4: return VersionStrings.VSTR_4_0;
                 default: return VersionStrings.VSTR_5_0;
             }
         }

@@ -22,8 +22,7 @@ namespace StandIns
 
         public static void Main(string[] args)
         {
-            SimulatorStandIn simulator = new SimulatorStandIn();
-            LoopbackServer.Listen(Port, "Simulator stand-in on 127.0.0.1:" + Port, simulator.Serve);
+            LoopbackServer.Listen(Port, "Simulator stand-in on 127.0.0.1:" + Port, new SimulatorStandIn().Serve);
         }
 
         void Serve(Stream stream)

@@ -38,8 +38,8 @@ namespace Tests
 
             for (int i = 1; i <= 13; i++)
                 strip.LoadImage(new Bitmap(WriteBmp(folder, i)));
-            Assert.Equal(0, events[events.Count - 1]._action);
-            UserEventArgs shown = events.FindLast(e => e._action == 1 || e._action == 2);
+            Assert.Equal((int)UserEventArgs.Events.BUFFER_CHANGED, events[events.Count - 1]._action);
+            UserEventArgs shown = events.FindLast(e => e._action == (int)UserEventArgs.Events.SELECT || e._action == (int)UserEventArgs.Events.USER_SELECT);
             Assert.Equal(13, ((Bitmap)shown._value).GetPixel(0, 0).R);
             Assert.True(strip.ShiftBEnabled);
             Assert.False(strip.ShiftFEnabled);
@@ -50,12 +50,12 @@ namespace Tests
             Assert.False(strip.ShiftBackward(1));
             Assert.True(strip.ShiftForeward(2));
             Assert.False(strip.ShiftFEnabled);
-            Assert.Contains(events, e => e._action == 0);
+            Assert.Contains(events, e => e._action == (int)UserEventArgs.Events.BUFFER_CHANGED);
 
             for (int i = 0; i < 13; i++)
                 Assert.True(strip.UnloadImage());
             Assert.True(strip.IsEmpty);
-            Assert.Equal(5, events[events.Count - 1]._action);
+            Assert.Equal((int)UserEventArgs.Events.EMPTY, events[events.Count - 1]._action);
             Directory.Delete(folder, true);
         }
 

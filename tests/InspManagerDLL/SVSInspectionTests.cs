@@ -41,7 +41,7 @@ namespace Tests.InspManagerDLL
             output.Delay = 7;
             output.AllowedInputs = insp.InspectionToolsPool;
             output.AddInput((LogicalTool)and);
-            ((LogicalImgSaving)insp.ImageSavingMode).Mode = IMG_SAVING_MODES.PART_FAIL;
+            insp.ImageSavingMode.Mode = IMG_SAVING_MODES.PART_FAIL;
             return insp;
         }
 
@@ -62,7 +62,7 @@ namespace Tests.InspManagerDLL
             Assert.Equal(OUTPUT_MODES.PART_FAIL, copy.InspectionOutputParams[1].Mode);
             Assert.Equal(7, copy.InspectionOutputParams[1].Delay);
             Assert.Equal(1, copy.InspectionOutputParams[1].InputPosition);
-            Assert.Equal(IMG_SAVING_MODES.PART_FAIL, ((LogicalImgSaving)copy.ImageSavingMode).Mode);
+            Assert.Equal(IMG_SAVING_MODES.PART_FAIL, copy.ImageSavingMode.Mode);
             Assert.True(copy.InspectionCmosParams.GetAdjustableFlag("Gain_Adjustable"));
             Assert.True(and.GetAdjustableFlag("Name_Adjustable"));
         }
@@ -86,7 +86,7 @@ namespace Tests.InspManagerDLL
         public void StreamRoundTripWithLengthAtOffset8()
         {
             SVSInspection insp = Sample();
-            insp.PreRunMode = 1;
+            insp.PreRunMode = (int)Inspection.PRERUN_MODE.PRERUN;
             byte[] stream = insp.GetSVSInspectionAsStream("5.0");
             Assert.Equal(stream.Length, System.BitConverter.ToInt32(stream, 8) + 8);
 
@@ -95,7 +95,7 @@ namespace Tests.InspManagerDLL
 
             AssertSameAsSample(copy);
             Assert.Equal("5.0", copy.InspectionVersion.ToString());
-            Assert.Equal(1, copy.PreRunMode);
+            Assert.Equal((int)Inspection.PRERUN_MODE.PRERUN, copy.PreRunMode);
         }
 
         [Fact]
@@ -169,7 +169,7 @@ namespace Tests.InspManagerDLL
             Assert.Equal(10, insp.CurPartCounter);
             Assert.Equal(0.8, insp.CurExecutionTime);
             Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
-            Assert.Equal(1, ((LogicalTool)insp.ImageSavingMode).IntResult);
+            Assert.Equal(1, insp.ImageSavingMode.IntResult);
 
             insp.LoadFastInspectionResultFromStream(ResultBlock(true, 0));
             Assert.True(and.Result);

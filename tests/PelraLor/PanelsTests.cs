@@ -98,7 +98,7 @@ namespace Tests
                 Find<Button>(panel, "Stop").PerformClick();
                 panel.TriggerSoftware = true;
                 Find<Button>(panel, "Trigger").PerformClick();
-                WinFormsHelpers.Find<ComboBox>(panel, c => true).SelectedIndex = 6;
+                WinFormsHelpers.Find<ComboBox>(panel, c => true).SelectedIndex = (int)OUTPUT_MODES.ERROR;
                 Find<Button>(panel, "Load Images").PerformClick();
             }
             Assert.Equal(new[] { 0, 1, 2, 3, 6 }, events.ConvertAll(e => e._action).ToArray());

@@ -162,7 +162,7 @@ namespace Tests
             using (SensorSettingsWindow window = Open(4))
             {
                 window.SerialConfigurationEnabled = true;
-                window.SERIAL_PARAM = new SerialParam { BaudRate = 9600, DataBits = 8, ParityType = 0, StopBits = 1, Communication = 2 };
+                window.SERIAL_PARAM = new SerialParam { BaudRate = 9600, DataBits = 8, ParityType = (int)System.IO.Ports.Parity.None, StopBits = 1, Communication = 2 };
                 Assert.Equal("NONE", Get<ComboBox>(window, "parityComboBox").SelectedItem);
                 Get<ComboBox>(window, "baudRateComboBox").SelectedItem = "115200";
                 Get<ComboBox>(window, "parityComboBox").SelectedItem = "EVEN";

@@ -223,7 +223,7 @@ namespace Tests.StandIns
             insp.LoadInspectionResultFromStream(results);
             Assert.Equal(1, insp.CurPartCounter);
             Assert.Equal(1, insp.CurPartFailCounter);
-            Assert.False(((LogicalTool)insp.GetToolAt(1)).Result);
+            Assert.False(insp.GetToolAt(1).Result);
             Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
             Assert.Equal(_frame.FramePixel[640 * 2 + 4], frame.FramePixel[320 + 2]);
 

@@ -52,10 +52,10 @@ namespace Tests.StandIns
                 simulator.GetSimulatorVersion(out version);
                 string bytestream = Versions.GetBytestreamVersion(version.Split('\0')[0]);
 
-                insp.PreRunMode = 1;
+                insp.PreRunMode = (int)Inspection.PRERUN_MODE.PRERUN;
                 Assert.True(simulator.SetInspection(insp.GetSVSInspectionAsStream(bytestream)));
                 Assert.True(simulator.Teach(frame));
-                insp.PreRunMode = 0;
+                insp.PreRunMode = (int)Inspection.PRERUN_MODE.NOPRERUN;
                 Assert.True(simulator.SetInspection(insp.GetSVSInspectionAsStream(bytestream)));
                 Assert.True(simulator.Execute(frame));
                 byte[] results;
@@ -65,11 +65,11 @@ namespace Tests.StandIns
 
                 insp.UpdateOutputs = true;
                 insp.LoadInspectionResultFromStream(results, bytestream);
-                Assert.True(((LogicalTool)insp.GetToolAt(1)).Result);
-                Assert.False(((LogicalTool)insp.GetToolAt(0)).Result);
+                Assert.True(insp.GetToolAt(1).Result);
+                Assert.False(insp.GetToolAt(0).Result);
                 Assert.Equal(1, insp.CurPartCounter);
                 Assert.Equal(1, insp.InspectionOutputParams[0].IntResult);
-                Assert.StartsWith(((LogicalTool)insp.GetToolAt(0)).ToolName + ";0;", text);
+                Assert.StartsWith(insp.GetToolAt(0).ToolName + ";0;", text);
                 Assert.False(simulator.Execute(new byte[1000]));
                 Assert.True(simulator.Disconnect());
             }

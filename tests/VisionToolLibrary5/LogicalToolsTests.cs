@@ -55,7 +55,7 @@ namespace Tests
             Assert.Equal(type, gate.ToolType);
             List<Source> sources = Offer(gate, max + 1);
             int events = 0;
-            gate.ToolEvent += (s, e) => { if (e.valueType == 50) events++; };
+            gate.ToolEvent += (s, e) => { if (e.valueType == (int)toolEvent.INPUT_CHANGED) events++; };
 
             for (int i = 0; i < max; i++)
             {
