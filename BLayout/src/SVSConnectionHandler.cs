@@ -285,17 +285,17 @@ namespace BLayout
             // parms is shared with ConnectToSVS. Slot 3 carries the result back, because a thread
             // start method cannot return a value.
             object[] parms = (object[])obj;
-            string at = (string)parms[0];
-            int p = (int)parms[1];
+            string address = (string)parms[0];
+            int port = (int)parms[1];
             BackgroundWorker bw = (BackgroundWorker)parms[2];
 
-            this._svsPort = p;
+            this._svsPort = port;
             try
             {
                 LogUtilities.PrintLogMessage("SVSCONNECTIONHANDLER-connect: Tentativo di connessione a sensore...");
 
                 bw.ReportProgress(10);
-                this._svsIP = IPAddress.Parse(at);
+                this._svsIP = IPAddress.Parse(address);
                 this._socketClient = new TcpClient();
                 // Disabilito Nagle algorithm
                 this._socketClient.NoDelay = true;                
@@ -908,9 +908,9 @@ namespace BLayout
 
         public bool GetClockMode(out string clockMode)
         {
-            bool flag = false;
+            bool outcome = false;
             clockMode = "";
-            string info = "";
+            string answer = "";
             if (this._connectedToSVS)
             {
                 try
@@ -925,44 +925,44 @@ namespace BLayout
                         }
                         this._streamWriter.Write("GETCLOCKMODE\0");
                         this._streamWriter.Flush();
-                        info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("GETCLOCKMODE answer: " + info);
+                        answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("GETCLOCKMODE answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
                     }
-                    string[] text = info.Split(new char[]
+                    string[] cut = answer.Split(new char[]
 				{
 					'&',
 					'\n'
 				});
-                    if (text[0].Equals("OK"))
+                    if (cut[0].Equals("OK"))
                     {
-                        clockMode = text[1];
-                        flag = true;
+                        clockMode = cut[1];
+                        outcome = true;
                     }
                     else
                     {
                         clockMode = "ERROR";
-                        flag = false;
+                        outcome = false;
                     }
                 }
-                catch (Exception exception)
+                catch (Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
-                    flag = false;
+                    LogUtilities.PrintLogMessage(e);
+                    outcome = false;
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
 
         public bool GetDHCPStatus(out string result)
         {
-            bool flag = false;
+            bool outcome = false;
             result = "";
-            string info = "";
+            string answer = "";
             if (this._connectedToSVS)
             {
                 try
@@ -977,37 +977,37 @@ namespace BLayout
                         }
                         this._streamWriter.Write("GETDHCPSTATUS\0");
                         this._streamWriter.Flush();
-                        info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("GETDHCPSTATUS answer: " + info);
+                        answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("GETDHCPSTATUS answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
                     }
-                    string[] text = info.Split(new char[]
+                    string[] cut = answer.Split(new char[]
 				{
 					'&',
 					'\n'
 				});
-                    if (text[0].Equals("OK"))
+                    if (cut[0].Equals("OK"))
                     {
-                        result = text[1];
-                        flag = true;
+                        result = cut[1];
+                        outcome = true;
                     }
                     else
                     {
                         result = "ERROR";
-                        flag = false;
+                        outcome = false;
                     }
                 }
-                catch (Exception exception)
+                catch (Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
-                    flag = false;
+                    LogUtilities.PrintLogMessage(e);
+                    outcome = false;
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
 
         public bool SetDHCPStatus(string status, BackgroundWorker bw)
@@ -2265,8 +2265,8 @@ namespace BLayout
 
         public bool SetClockMode(string clockMode)
         {
-            bool flag = false;
-            string info = "";
+            bool outcome = false;
+            string answer = "";
             if (this._connectedToSVS)
             {
                 try
@@ -2281,35 +2281,35 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Invio comando: SETCLOCKMODE&" + clockMode + "\0");
                         this._streamWriter.Write("SETCLOCKMODE&" + clockMode + "\0");
                         this._streamWriter.Flush();
-                        info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("SETCLOCKMODE answer: " + info);
+                        answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("SETCLOCKMODE answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
                     }
-                    string[] text = info.Split(new char[]
+                    string[] cut = answer.Split(new char[]
 				{
 					'&',
 					'\n'
 				});
-                    if (text[0].Equals("OK"))
+                    if (cut[0].Equals("OK"))
                     {
-                        flag = true;
+                        outcome = true;
                     }
                     else
                     {
-                        flag = false;
+                        outcome = false;
                     }
                 }
-                catch (Exception exception)
+                catch (Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
-                    flag = false;
+                    LogUtilities.PrintLogMessage(e);
+                    outcome = false;
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
 
         #endregion
@@ -5564,7 +5564,7 @@ namespace BLayout
         /// <returns></returns>
         public bool SetOkResString(int okResString)
         {
-            bool flag = false;
+            bool outcome = false;
             if (this._connectedToSVS)
             {
                 try
@@ -5579,30 +5579,30 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Invio comando: SETOKRESSTRING&" + okResString + "\0");
                         this._streamWriter.Write("SETOKRESSTRING&" + okResString + "\0");
                         this._streamWriter.Flush();
-                        string info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("SETOKRESSTRING answer: " + info);
+                        string answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("SETOKRESSTRING answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
-                        string[] text = info.Split(new char[]
+                        string[] cut = answer.Split(new char[]
 						{
 							'&',
 							'\n'
 						});
-                        if (text[0].Equals("OK"))
+                        if (cut[0].Equals("OK"))
                         {
-                            flag = true;
+                            outcome = true;
                         }
                     }
                 }
-                catch (System.Exception exception)
+                catch (System.Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
+                    LogUtilities.PrintLogMessage(e);
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
         /// <summary>
         /// Setta il flag interno che stabilisce se settare una stringa di lunghezza variabile contenente
@@ -5613,7 +5613,7 @@ namespace BLayout
         /// <returns></returns>
         public bool SetLenghtResString(int lenghtResString)
         {
-            bool flag = false;
+            bool outcome = false;
             if (this._connectedToSVS)
             {
                 try
@@ -5628,34 +5628,34 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Invio comando: SETLENGHTRESSTRING&" + lenghtResString + "\0");
                         this._streamWriter.Write("SETLENGHTRESSTRING&" + lenghtResString + "\0");
                         this._streamWriter.Flush();
-                        string info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("SETLENGHTRESSTRING answer: " + info);
+                        string answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("SETLENGHTRESSTRING answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
-                        string[] text = info.Split(new char[]
+                        string[] cut = answer.Split(new char[]
 						{
 							'&',
 							'\n'
 						});
-                        if (text[0].Equals("OK"))
+                        if (cut[0].Equals("OK"))
                         {
-                            flag = true;
+                            outcome = true;
                         }
                     }
                 }
-                catch (System.Exception exception)
+                catch (System.Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
+                    LogUtilities.PrintLogMessage(e);
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
         public bool GetOkResString(out bool okResString)
         {
-            bool flag = false;
+            bool outcome = false;
             okResString = true;
             if (this._connectedToSVS)
             {
@@ -5671,39 +5671,39 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Invio comando: GETOKRESSTRING" + "\0");
                         this._streamWriter.Write("GETOKRESSTRING" + "\0");
                         this._streamWriter.Flush();
-                        string info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("GETOKRESSTRING answer: " + info);
+                        string answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("GETOKRESSTRING answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
-                        string[] text = info.Split(new char[]
+                        string[] cut = answer.Split(new char[]
 						{
 							'&',
 							'\n'
 						});
-                        if (text[0].Equals("OK"))
+                        if (cut[0].Equals("OK"))
                         {
                             System.Int16 aux;
-                            aux = System.Convert.ToInt16(text[1]);
+                            aux = System.Convert.ToInt16(cut[1]);
                             // A numeric reply of 0 gives false and any other value gives true. A
                             // non-numeric reply throws and forces a disconnect.
                             okResString = System.Convert.ToBoolean(aux);
-                            flag = true;
+                            outcome = true;
                         }
                     }
                 }
-                catch (System.Exception exception)
+                catch (System.Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
+                    LogUtilities.PrintLogMessage(e);
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
         public bool GetLenghtResString(out bool lenghtResString)
         {
-            bool flag = false;
+            bool outcome = false;
             lenghtResString = true;
             if (this._connectedToSVS)
             {
@@ -5719,33 +5719,33 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Invio comando: GETLENGHTRESSTRING" + "\0");
                         this._streamWriter.Write("GETLENGHTRESSTRING" + "\0");
                         this._streamWriter.Flush();
-                        string info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("GETLENGHTRESSTRING answer: " + info);
+                        string answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("GETLENGHTRESSTRING answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
-                        string[] text = info.Split(new char[]
+                        string[] cut = answer.Split(new char[]
 						{
 							'&',
 							'\n'
 						});
-                        if (text[0].Equals("OK"))
+                        if (cut[0].Equals("OK"))
                         {
                             System.Int16 aux;
-                            aux = System.Convert.ToInt16(text[1]);
+                            aux = System.Convert.ToInt16(cut[1]);
                             lenghtResString = System.Convert.ToBoolean(aux);
-                            flag = true;
+                            outcome = true;
                         }
                     }
                 }
-                catch (System.Exception exception)
+                catch (System.Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
+                    LogUtilities.PrintLogMessage(e);
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
 
         /// <summary>
@@ -5754,7 +5754,7 @@ namespace BLayout
         /// <returns></returns>
         public bool Reboot()
         {
-            bool flag = false;
+            bool outcome = false;
             if (this._connectedToSVS)
             {
                 try
@@ -5769,36 +5769,36 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Invio comando: REBOOT" + "\0");
                         this._streamWriter.Write("REBOOT" + "\0");
                         this._streamWriter.Flush();
-                        string info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("REBOOT answer: " + info);
+                        string answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("REBOOT answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
-                        string[] text = info.Split(new char[]
+                        string[] cut = answer.Split(new char[]
 						{
 							'&',
 							'\n'
 						});
                         // Success here is the reply REBOOTING, not OK.
-                        if (text[0].Equals("REBOOTING"))
+                        if (cut[0].Equals("REBOOTING"))
                         {
-                            flag = true;
+                            outcome = true;
                         }
                     }
                 }
-                catch (System.Exception exception)
+                catch (System.Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
+                    LogUtilities.PrintLogMessage(e);
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }
 
         public bool RebootEnabled(out bool rebootEnabled)
         {
-            bool flag = false;
+            bool outcome = false;
             rebootEnabled = false;
             if (this._connectedToSVS)
             {
@@ -5814,33 +5814,33 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Invio comando: FWUPDATE_REBOOT_ENABLED" + "\0");
                         this._streamWriter.Write("FWUPDATE_REBOOT_ENABLED" + "\0");
                         this._streamWriter.Flush();
-                        string info = this.ReadServerAnswer();
-                        LogUtilities.PrintLogMessage("FWUPDATE_REBOOT_ENABLED answer: " + info);
+                        string answer = this.ReadServerAnswer();
+                        LogUtilities.PrintLogMessage("FWUPDATE_REBOOT_ENABLED answer: " + answer);
                         if (this.watchDog != null)
                         {
                             this.watchDog.Stop();
                         }
-                        string[] text = info.Split(new char[]
+                        string[] cut = answer.Split(new char[]
 						{
 							'&',
 							'\n'
 						});
-                        if (text[0].Equals("OK"))
+                        if (cut[0].Equals("OK"))
                         {
                             System.Int16 aux;
-                            aux = System.Convert.ToInt16(text[1]);
+                            aux = System.Convert.ToInt16(cut[1]);
                             rebootEnabled = System.Convert.ToBoolean(aux);
-                            flag = true;
+                            outcome = true;
                         }
                     }
                 }
-                catch (System.Exception exception)
+                catch (System.Exception e)
                 {
-                    LogUtilities.PrintLogMessage(exception);
+                    LogUtilities.PrintLogMessage(e);
                     this.ForceDisconnection();
                 }
             }
-            return flag;
+            return outcome;
         }                
 		#endregion
 

@@ -412,14 +412,12 @@ namespace BLayout
 
         protected void ManageAliveMessages()
         {
-            // Despite its name, true means keep looping; it turns false only after a non-ACK
-            // reply.
-            bool killSocket = true;
+            bool keepRunning = true;
             aliveRunning = true;
 
             try
             {
-                while (killSocket)
+                while (keepRunning)
                 {
                     // Keep-alive period; the interval is tied to simulator behavior, as the inline
                     // note says.
@@ -437,7 +435,7 @@ namespace BLayout
 
                     if (fields[0] != ACKCMD)
                     {
-                        killSocket =false;
+                        keepRunning =false;
                         CloseConnection();
                     }
                 }   

@@ -20,7 +20,7 @@ namespace ObbeVan
 		/// Backing delegate for UserEvent. The add and remove accessors lock on this instance while
 		/// changing it.
 		/// </summary>
-		private UserEventHandler d;
+		private UserEventHandler userEventHandlers;
         private String _message, _answer;
         private int _fLenght, _messageCounter;
         private string _sensorName = "BVS: ";
@@ -49,12 +49,12 @@ namespace ObbeVan
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add 
 			{ 
-				d += value; 
+				userEventHandlers += value; 
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove 
 			{ 
-				d -= value; 
+				userEventHandlers -= value; 
 			}
 		}
 
@@ -166,9 +166,9 @@ namespace ObbeVan
 		}
 		public virtual void ActivateUserEvent(UserEventArgs eventArgs)
 		{
-			if(d != null)
+			if(userEventHandlers != null)
 			{
-				d(this, eventArgs);
+				userEventHandlers(this, eventArgs);
 			}
 		}
 
