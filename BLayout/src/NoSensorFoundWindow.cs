@@ -171,7 +171,7 @@ namespace BLayout
         {
             ip = d_ip1.Value + "." + d_ip2.Value + "." + d_ip3.Value + "." + d_ip4.Value;
             mask = d_sm1.Value + "." + d_sm2.Value + "." + d_sm3.Value + "." + d_sm4.Value;
-            ActivateUserEvent(new UserEventArgs(30, 0, null));
+            ActivateUserEvent(new UserEventArgs(30, (int)UserEvents.RETRY, null));
         }
 
         private void skinButton3_Click(object sender, System.EventArgs e)
@@ -204,7 +204,7 @@ namespace BLayout
         {
             if (this.Visible == false && _updatingVisibility == true)
             {
-                ActivateUserEvent(new UserEventArgs(30, 1, null));
+                ActivateUserEvent(new UserEventArgs(30, (int)UserEvents.CLOSE, null));
             }
 
             // This is cleared on every visibility change, so a later Show or Hide by the host does

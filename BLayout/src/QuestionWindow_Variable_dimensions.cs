@@ -222,12 +222,12 @@ namespace BLayout
         /// </summary>
         private void skinButton1_Click(object sender, EventArgs e)
         {
-            ActivateUserEvent(new UserEventArgs(13, 0, null));
+            ActivateUserEvent(new UserEventArgs(13, (int)UserAction.YESOPTION, null));
         }
 
         private void skinButton2_Click(object sender, EventArgs e)
         {
-            ActivateUserEvent(new UserEventArgs(13, 1, null));
+            ActivateUserEvent(new UserEventArgs(13, (int)UserAction.NOOPTION, null));
         }
 
         private void skinButton3_Click(object sender, EventArgs e)

@@ -409,16 +409,16 @@ namespace BLayout
         {
             switch (Resolution)
             {
-                case 0:
+                case (int)SVSTypes.SVSCAM_640x480:
                     this._frame.FrameWidth = 640;
                     this._frame.FrameHeight = 480;
 
                     break;
-                case 1:
+                case (int)SVSTypes.SVSCAM_320x240:
                     this._frame.FrameWidth = 320;
                     this._frame.FrameHeight = 240;
                     break;
-                case 2:
+                case (int)SVSTypes.SVSCAM_160x120:
                     this._frame.FrameWidth = 160;
                     this._frame.FrameHeight = 120;
                     break;
@@ -1719,7 +1719,7 @@ namespace BLayout
                             }
                             else
                             {
-                                outcome = 2;
+                                outcome = (int)FastResultCode.Failure;
                                 this.AsyncOperationInterrupted = true;
                                 LogUtilities.PrintLogMessage("ERROR IN GETINSPDIA");
                             }
@@ -1736,18 +1736,18 @@ namespace BLayout
                                 LogUtilities.PrintLogMessage("SKIPPING BYTES: " + this._socketStream.ReadByte());
                             }
 
-                            outcome = 0;
+                            outcome = (int)FastResultCode.Success;
                         }
                         else if (_answer.ToUpper().Equals("NODATA"))
                         {
                             LogUtilities.PrintLogMessage("GETINSPDIA: NODATA");
-                            outcome = 1;
+                            outcome = (int)FastResultCode.Retry;
                         }
                         else
                         {
                             LogUtilities.PrintLogMessage("GETINSPDIA: ERROR");
 
-                            outcome = 2;
+                            outcome = (int)FastResultCode.Failure;
                         }
 
                         if (watchDog != null)

@@ -138,9 +138,8 @@ namespace BLayout
                 socket.Close();
             connectedToSVS = false;
 
-            // Fired on every close, including explicit Disconnect and failed keep-alive; the 0 and
-            // null arguments are passed as they stand.
-            ActivateSVSEvent(new SVSEventArgs(0, null));
+            // Fired on every close, including explicit Disconnect and failed keep-alive.
+            ActivateSVSEvent(new SVSEventArgs((int)SVSSimEvents.SIMERROR, null));
         }
 
         #endregion

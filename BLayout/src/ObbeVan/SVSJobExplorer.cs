@@ -795,7 +795,7 @@ namespace ObbeVan
             // An empty name means the click was on the root, the version, the model type, or the
             // camera, trigger or light settings.
             if (!tToolName.Equals(""))
-                this.ActivateUserEvent(new UserEventArgs(0, 1, tToolName));
+                this.ActivateUserEvent(new UserEventArgs(0, BLayout.JobExplorerControl.ACTION_LAYER_FOCUSED, tToolName));
 
         }
 
