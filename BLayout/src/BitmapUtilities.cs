@@ -164,7 +164,7 @@ namespace BLayout
             infoHeader.BitPerPixel = (UInt16)(8 * frame.FrameBPP);
             infoHeader.Compression = 0; //non compresso
             // Example: 640 x 480 x 1 = 307200 bytes of pixel data.
-            infoHeader.ImageSize = (uint)(frame.FrameWidth * frame.FrameHeight * frame.FrameBPP);
+            infoHeader.ImageSize = frame.FrameWidth * frame.FrameHeight * frame.FrameBPP;
             infoHeader.XPixelPerMeter = 0;
             infoHeader.YPixelPerMeter = 0;
             infoHeader.ColorUsed = 0;

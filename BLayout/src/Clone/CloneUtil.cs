@@ -84,12 +84,11 @@ namespace BLayout.Clone
             // null when nothing is stored or the parameters fail to load.
             if (copiedTool != null && copiedTool.ToolElement != null)
             {
-                // This cast throws if the stored element is not a LogicalTool.
-                LogicalTool oldTool = (LogicalTool)(object)copiedTool.ToolElement;
+                LogicalTool oldTool = copiedTool.ToolElement;
                 SVSInspectionElement newTool = SVSToolFactory.CreateSVSTool(oldTool.ToolType);
                 if (newTool.SetParamsFromXmlNode(ref cloneNode, copiedTool.Version))
                 {
-                    ((LogicalTool)(object)newTool).Culture = Culture.GetCulture();
+                    ((LogicalTool)newTool).Culture = Culture.GetCulture();
                     return newTool;                
                 }
             };
