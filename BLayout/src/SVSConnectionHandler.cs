@@ -352,17 +352,15 @@ namespace BLayout
                 catch
                 {
                 }
-                object obj;
                 object[] parms = new object[4] { ipAddress, ipPort, bw, connectionOK};
-                obj = parms;
                 _connectionThread = new Thread(new ParameterizedThreadStart(this.ConnectionThreadMethod));
 
                 //Start another worker thread
-                _connectionThread.Start(obj);
+                _connectionThread.Start(parms);
                 _connectionThread.Join();
 
                 // Reads back the result written into slot 3 by ConnectionThreadMethod.
-                connectionOK = (bool)((object[])obj)[3];
+                connectionOK = (bool)parms[3];
 
             }
             else
@@ -3212,8 +3210,7 @@ namespace BLayout
                     string[] cut = answer.Split(new char[] { '&', '\n' });
                     if (cut[0].Equals("OK"))
                     {
-                        string state = cut[1];
-                        string[] parameters = state.Split(new char[] { '-' });
+                        string[] parameters = cut[1].Split(new char[] { '-' });
                         switch (parameters.Length)
                         {
                             case 4:
@@ -3284,10 +3281,9 @@ namespace BLayout
                     string[] cut = answer.Split(new char[] { '&', '\n' }, 2);
                     if (cut[0].Equals("OK"))
                     {
-                        string parameter = cut[1];
                         // A start or stop string that itself contains '-' would be cut at that
                         // dash.
-                        string[] cut2 = parameter.Split(new char[] { '-' });
+                        string[] cut2 = cut[1].Split(new char[] { '-' });
                         if (cut2.Length < 2)
                         {
                             result = false;
@@ -5684,11 +5680,9 @@ namespace BLayout
 						});
                         if (cut[0].Equals("OK"))
                         {
-                            System.Int16 aux;
-                            aux = System.Convert.ToInt16(cut[1]);
                             // A numeric reply of 0 gives false and any other value gives true. A
                             // non-numeric reply throws and forces a disconnect.
-                            okResString = System.Convert.ToBoolean(aux);
+                            okResString = System.Convert.ToBoolean(System.Convert.ToInt16(cut[1]));
                             outcome = true;
                         }
                     }
@@ -5732,9 +5726,7 @@ namespace BLayout
 						});
                         if (cut[0].Equals("OK"))
                         {
-                            System.Int16 aux;
-                            aux = System.Convert.ToInt16(cut[1]);
-                            lenghtResString = System.Convert.ToBoolean(aux);
+                            lenghtResString = System.Convert.ToBoolean(System.Convert.ToInt16(cut[1]));
                             outcome = true;
                         }
                     }
@@ -5827,9 +5819,7 @@ namespace BLayout
 						});
                         if (cut[0].Equals("OK"))
                         {
-                            System.Int16 aux;
-                            aux = System.Convert.ToInt16(cut[1]);
-                            rebootEnabled = System.Convert.ToBoolean(aux);
+                            rebootEnabled = System.Convert.ToBoolean(System.Convert.ToInt16(cut[1]));
                             outcome = true;
                         }
                     }

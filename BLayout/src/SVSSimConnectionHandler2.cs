@@ -72,8 +72,7 @@ namespace BLayout
         private int ReadInt(ref byte[] message)
         {
             ClearMessageBuffer(ref message);
-            int DimRead = socket.Receive(message);
-            return DimRead;
+            return socket.Receive(message);
         }
 
         /// <summary>

@@ -23,8 +23,7 @@ namespace BLayout.Clone
                     formatter.Serialize(stream, obj);
                     // Rewinds so Deserialize starts reading from the first byte written.
                     stream.Position = 0;
-                    T result = formatter.Deserialize(stream) as T;
-                    return result;
+                    return formatter.Deserialize(stream) as T;
                 }
             }
             return default(T);

@@ -168,8 +168,7 @@ namespace ObbeVan
             // Event codes come from SVSInspection. 21, 6, 7 and 8 refresh the results in place, 22
             // does a fast refresh, 11 is ignored, and 5, 13 and every unlisted code rebuild the
             // whole tree.
-            int i = se._eventType;
-            switch (i)
+            switch (se._eventType)
             {
                 case 21:
                     UpdateResult();
