@@ -91,7 +91,7 @@ namespace BLayout
                         }
 
 
-                        var culture = reader.ReadLine();
+                        var cultureName = reader.ReadLine();
                         // A missing line makes ReadLine return null, so this throws; the catch
                         // below logs it, and every setting not yet read keeps its current value.
                         // Only the exact text "DEBUG" turns debug mode on.
@@ -104,7 +104,7 @@ namespace BLayout
 
                         // An unknown culture name throws here, and the rest of the file is then
                         // skipped.
-                        this.culture = CultureInfo.CreateSpecificCulture(culture);
+                        this.culture = CultureInfo.CreateSpecificCulture(cultureName);
                         Culture.SetCulture(this.culture);
                         _saveFilmStrip = Convert.ToBoolean(Convert.ToInt32(reader.ReadLine()));
                         _disableWarnings = Convert.ToBoolean(Convert.ToInt32(reader.ReadLine()));

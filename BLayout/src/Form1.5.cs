@@ -192,19 +192,19 @@ namespace BLayout
 						// handler runs on the UI thread. Ten unreachable sensors can freeze the
 						// form for about one second.
 						PingReply reply = pingSender.Send(splitted[2], intTimeout);
-						string similarString = "";
+						string sensorRow = "";
 						if (reply.Status == IPStatus.Success)
 						{
 							// Reachability is appended as one more '&' field, so
 							// discoveryPanel.SetRow receives the original record plus TRUE or
 							// FALSE.
-							similarString = s + "&" + "TRUE";
+							sensorRow = s + "&" + "TRUE";
 						}
 						else
 						{
-							similarString = s + "&" + "FALSE";
+							sensorRow = s + "&" + "FALSE";
 						}
-						discoveryPanel.SetRow(similarString);
+						discoveryPanel.SetRow(sensorRow);
 					}
 					connectToolStripMenuItem.Enabled = true;
 					connectToolStripMenuItem1.Enabled = true;

@@ -462,17 +462,17 @@ namespace BLayout
                         }
 
 
-                        Int32 valpart3, valpart2;
-                        var bpart1 = Int32.TryParse(parts[3], out valpart3);
-                        var bpart2 = Int32.TryParse(simParts[3], out valpart2);
+                        Int32 fwPart3, simPart3;
+                        var fwPart3Parsed = Int32.TryParse(parts[3], out fwPart3);
+                        var simPart3Parsed = Int32.TryParse(simParts[3], out simPart3);
 
                         // Part 3 counts only when it parses on both sides.
-                        if (bpart1)
+                        if (fwPart3Parsed)
                         {
-                            if (bpart2)
+                            if (simPart3Parsed)
                             {
 
-                                if (valpart3 < valpart2)
+                                if (fwPart3 < simPart3)
                                 {
                                     fwNotification = true;
                                 }
