@@ -569,7 +569,7 @@ namespace BLayout
             AdjustHelpFile();
 
             refImageSetupPanel = new RefTrigSetup();
-            ((ControlPanel)refImageSetupPanel).UserEvent += new ControlPanel.UserEventHandler(refImageSetupPanel_UserEvent);
+            refImageSetupPanel.UserEvent += new ControlPanel.UserEventHandler(refImageSetupPanel_UserEvent);
 
             // Given to runPanel2 below as its item list. Each option's index is its position here,
             // from 0 for "Disabled" to 6 for "Error".
@@ -583,9 +583,9 @@ namespace BLayout
             outputsConfiguration.Add("Error");
 
             discoveryPanel = new DiscoveryPane();
-            ((ControlPanel)discoveryPanel).UserEvent += new ControlPanel.UserEventHandler(discoveryPanel_UserEvent);
+            discoveryPanel.UserEvent += new ControlPanel.UserEventHandler(discoveryPanel_UserEvent);
             livePanel2 = new LivePane();
-            ((ControlPanel)livePanel2).UserEvent += new ControlPanel.UserEventHandler(livePanel_UserEvent);
+            livePanel2.UserEvent += new ControlPanel.UserEventHandler(livePanel_UserEvent);
             // The resolution selector is turned off when either _modelType or _currentModelType is
             // 0 or 2.
             if (_modelType == 0 || _currentModelType == 0 || _modelType == 2 || _currentModelType == 2)
@@ -593,18 +593,18 @@ namespace BLayout
                 livePanel2.ResolutionIndexEnabled = false;
             }
             runPanel2 = new RunPanel2();
-            ((ControlPanel)runPanel2).UserEvent += new ControlPanel.UserEventHandler(runPanel2_UserEvent);
+            runPanel2.UserEvent += new ControlPanel.UserEventHandler(runPanel2_UserEvent);
             runPanel2.ItemCollection = outputsConfiguration;
             diagnosticPanel = new DiagnosticPanel();
-            ((ControlPanel)diagnosticPanel).UserEvent += new ControlPanel.UserEventHandler(diagnosticPanel_UserEvent);
+            diagnosticPanel.UserEvent += new ControlPanel.UserEventHandler(diagnosticPanel_UserEvent);
             outputsPane = new OutputsPane();
-            ((ControlPanel)outputsPane).UserEvent += new ControlPanel.UserEventHandler(outputPane_UserEvent);
+            outputsPane.UserEvent += new ControlPanel.UserEventHandler(outputPane_UserEvent);
             outputsPanelAdv = new OutputsPanelAdv();
-            ((ControlPanel)outputsPanelAdv).UserEvent += new ControlPanel.UserEventHandler(outputsAdvPanel_UserEvent);
-            ((ControlPanel)outputsPane).ExpertView = outputsPanelAdv;
-            ((ControlPanel)outputsPanelAdv).StandardView = outputsPane;
+            outputsPanelAdv.UserEvent += new ControlPanel.UserEventHandler(outputsAdvPanel_UserEvent);
+            outputsPane.ExpertView = outputsPanelAdv;
+            outputsPanelAdv.StandardView = outputsPane;
             runSettingsPanelAdv = new RunSettingsPanelAdv2();
-            ((ControlPanel)runSettingsPanelAdv).UserEvent += new ControlPanel.UserEventHandler(runSettingsPanel_UserEvent);
+            runSettingsPanelAdv.UserEvent += new ControlPanel.UserEventHandler(runSettingsPanel_UserEvent);
 
             connectionWindow = new ConnectWindow(culture, this);
             connectionWindow.UserEvent += new ConnectWindow.UserEventHandler(connectionWindow_UserEvent);
@@ -622,7 +622,7 @@ namespace BLayout
             toolContainer1.MouseClickListener = new ToolContainer.ToolContainerMouseClickListener(toolContainer1_MouseClick);
             toolContainer1.MouseLeaveListener = new ToolContainer.ToolContainerMouseLeaveListener(toolContainer1_MouseLeave);
             logicalToolContainer.UserEvent += new LogicalToolContainer.UserEventHandler(toolContainer2_UserEvent);
-            ((ControlPanel)jobExplorer).UserEvent += new ControlPanel.UserEventHandler(jobExplorer_UserEvent);
+            jobExplorer.UserEvent += new ControlPanel.UserEventHandler(jobExplorer_UserEvent);
 
             // No image is shown at start, so both zoom buttons begin disabled.
             SetImage(null);

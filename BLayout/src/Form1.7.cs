@@ -344,7 +344,7 @@ namespace BLayout
               }
               else
               {
-                ((Control)toolContainer1).Invalidate();
+                toolContainer1.Invalidate();
 
                 Bitmap img = null;
                 LoadBitmap(out img, filename);
