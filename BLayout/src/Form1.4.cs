@@ -35,8 +35,7 @@ namespace BLayout
             // runs on the thread that owns the controls.
             if (this.InvokeRequired)
             {
-                UpdateCultureCallBack callback = new UpdateCultureCallBack(UpdateCulture);
-                this.Invoke(callback);
+                this.Invoke(new UpdateCultureCallBack(UpdateCulture));
                 return;
             }
 
@@ -603,8 +602,7 @@ namespace BLayout
                 }
 
                 //Setta l'ispezione corrent nel sensore
-                Int32 job = _savingSlot;
-                if (svsConnManager.SetCurrentScriptIP(job) == false)
+                if (svsConnManager.SetCurrentScriptIP(_savingSlot) == false)
                 {
                     e.Result = (int)OperationResult.Failure;
                     LogUtilities.PrintLogMessage("BW DIAGNOSTICA (statistiche): ERRORE in SetCurrentScriptIP. ");

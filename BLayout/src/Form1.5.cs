@@ -40,8 +40,7 @@ namespace BLayout
 			// the result on the UI thread.
 			if (this.InvokeRequired)
 			{
-				LoadFastInspectionResultFromStreamCallback d = new LoadFastInspectionResultFromStreamCallback(LoadFastInspectionResultFromStream);
-				this.Invoke(d, new object[] { results, inspection });
+				this.Invoke(new LoadFastInspectionResultFromStreamCallback(LoadFastInspectionResultFromStream), new object[] { results, inspection });
 			}
 			else
 			{
@@ -56,8 +55,7 @@ namespace BLayout
 			// The menu and tool bars are disabled on the UI thread.
 			if (this.InvokeRequired)
 			{
-				ManageLoadingInspCallBack d = new ManageLoadingInspCallBack(ManageLoadingInspection);
-				this.Invoke(d);
+				this.Invoke(new ManageLoadingInspCallBack(ManageLoadingInspection));
 			}
 			else
 			{
@@ -288,8 +286,7 @@ namespace BLayout
 					e.Result = discoveryManager.SendSyncBroadcastRequest(SVSDiscoveryManager.DISCOVERY_COMMANDS.FINDSVS, "", bw);				
 					break;
 				case SVSDiscoveryManager.DISCOVERY_COMMANDS.CHANGEIPCONFIG:
-					string args = (string)e.Argument;
-					e.Result = discoveryManager.SendSyncBroadcastRequest(SVSDiscoveryManager.DISCOVERY_COMMANDS.CHANGEIPCONFIG, args, bw);
+					e.Result = discoveryManager.SendSyncBroadcastRequest(SVSDiscoveryManager.DISCOVERY_COMMANDS.CHANGEIPCONFIG, (string)e.Argument, bw);
 					break;
 				default:
 					break;
@@ -335,13 +332,9 @@ namespace BLayout
 									_curToolFocused = lTool;
 									if (_curToolFocused is Tool)
 									{
-										Tool _currentTool = _curToolFocused as Tool;
-										_currentTool.HasFocus = true;
+										((Tool)_curToolFocused).HasFocus = true;
 									}
-									Control c1 = null;
-									c1 = lTool.GetView(0);
-
-									AdjustControlPanel((ControlPanel)c1);
+									AdjustControlPanel(lTool.GetView(0));
 									
 									
 								}
@@ -358,8 +351,7 @@ namespace BLayout
 						k++;
 						if (lOut.ToolName.ToUpper().Equals(toolName.ToUpper()) && _activePanel == (int)PelraLor.SplitterPanel.ControlTool && _step != (int)ApplicationStep.ReferenceImage)
 						{
-							Control c2 = outputsPane;
-							AdjustControlPanel((ControlPanel)c2);
+							AdjustControlPanel(outputsPane);
 							outputsPane.SelectOutput(k);
 						}
 					}
@@ -367,8 +359,7 @@ namespace BLayout
 					// output.
 					if (toolName.ToUpper().Equals("OUTPUT") && _activePanel == (int)PelraLor.SplitterPanel.ControlTool && _step != (int)ApplicationStep.ReferenceImage)
 					{
-						Control c2 = outputsPane;
-						AdjustControlPanel((ControlPanel)c2);						
+						AdjustControlPanel(outputsPane);						
 					}
 					AdjustHelpFile();
 					break;
@@ -449,8 +440,7 @@ namespace BLayout
 					Thread.Sleep(500);
 					if (svsConnManager.IsConnected)
 					{
-						string similarString = workerWindow_message25;
-						DisplayMessage(MessageWindow.WARNING_MESSAGE, similarString);
+						DisplayMessage(MessageWindow.WARNING_MESSAGE, workerWindow_message25);
 						LogUtilities.PrintLogMessage("Scattato timer di acquisizione immagini: fermato live");
 					}
 				}
@@ -503,13 +493,11 @@ namespace BLayout
 				if (IsConnectingToSimulator)
 				{
 					IsConnectingToSimulator = false;
-					string similarString = "An ERROR occurred while connecting to sensor Simulator";
-					Console.WriteLine(similarString);
+					Console.WriteLine("An ERROR occurred while connecting to sensor Simulator");
 				}
 				else
 				{
-					string similarString = "An ERROR occurred while disconnecting from sensor Simulator.";
-					Console.WriteLine(similarString);
+					Console.WriteLine("An ERROR occurred while disconnecting from sensor Simulator.");
 				}
 			}
 			else
@@ -572,8 +560,7 @@ namespace BLayout
 								LogUtilities.PrintLogMessage(ex);
 							}
 						}
-						string similarString = "An ERROR occurred while connecting to sensor Simulator";
-						Console.WriteLine(similarString);
+						Console.WriteLine("An ERROR occurred while connecting to sensor Simulator");
 					}
 				}
 				else // stato di disconnessione
@@ -586,8 +573,7 @@ namespace BLayout
 					}
 					else
 					{
-						string similarString = "An ERROR occurred while disconnecting from sensor Simulator.";
-						Console.WriteLine(similarString);
+						Console.WriteLine("An ERROR occurred while disconnecting from sensor Simulator.");
 					}
 				}
 			}
@@ -648,10 +634,9 @@ namespace BLayout
 			svsConnManager.KillAllThread();
 			svsConnManager.DisconnectFromSVS();
 			
-			string similarString = workerWindow_message5;
 			// The message is appended to the text the window currently shows, not to
 			// workerWindowMessage.
-			workerWindowMessage = workerWindow.Message + "\n" + similarString;
+			workerWindowMessage = workerWindow.Message + "\n" + workerWindow_message5;
 			DisplayMessage(MessageWindow.WARNING_MESSAGE, workerWindowMessage, false);
 			Thread.Sleep(100);
 			stepsPanel1.OffLineEnabled = true;
@@ -722,8 +707,7 @@ namespace BLayout
 				if (IsConnectingToSVS)
 				{
 					IsConnectingToSVS = false;
-					string similarString = workerWindow_message6;
-					workerWindowMessage = workerWindow.Message + "\n" + similarString;
+					workerWindowMessage = workerWindow.Message + "\n" + workerWindow_message6;
 					DisplayMessage(MessageWindow.WARNING_MESSAGE, workerWindowMessage, false);
 					if (workerWindow != null)
 						workerWindow.CloseButtonEnabled = true;
@@ -739,8 +723,7 @@ namespace BLayout
 				}
 				else
 				{
-					string similarString = workerWindow_message7;
-					workerWindowMessage = workerWindow.Message + "\n" + similarString;
+					workerWindowMessage = workerWindow.Message + "\n" + workerWindow_message7;
 					DisplayMessage(MessageWindow.WARNING_MESSAGE, workerWindowMessage, false);
 					if (workerWindow != null)
 						workerWindow.CloseButtonEnabled = true;
@@ -880,8 +863,7 @@ namespace BLayout
 						if ((int)e.Result == 3)
 						{
 							Console.WriteLine("CONNECTION WORKER: errore in connessione");
-							string similarString = workerWindow_message6;
-							workerWindowMessage = workerWindow.Message + "\n" + similarString;
+							workerWindowMessage = workerWindow.Message + "\n" + workerWindow_message6;
 							DisplayMessage(MessageWindow.WARNING_MESSAGE, workerWindowMessage, false);
 							if (workerWindow != null)
 								workerWindow.CloseButtonEnabled = true;
@@ -889,8 +871,7 @@ namespace BLayout
 						else if ((int)e.Result == 2)
 						{
 							Console.WriteLine("CONNECTION WORKER: firmware sconosciuto");					
-							string similarString = workerWindow_message29 + "\n" + workerWindow_message30;
-							workerWindowMessage = workerWindow.Message + "\n" + similarString;
+							workerWindowMessage = workerWindow.Message + "\n" + workerWindow_message29 + "\n" + workerWindow_message30;
 							DisplayMessage(MessageWindow.WARNING_MESSAGE, workerWindowMessage, false);
 							if (workerWindow != null)
 								workerWindow.CloseButtonEnabled = true;
@@ -967,8 +948,7 @@ namespace BLayout
 							case (int)ApplicationStep.ReferenceImage:
 								if (_currentTask != -1)
 								{
-									Control c3 = refImageSetupPanel;
-									AdjustControlPanel((ControlPanel)c3);
+									AdjustControlPanel(refImageSetupPanel);
 									AdjustHelpFile();
 								}
 								break;
@@ -999,8 +979,7 @@ namespace BLayout
 					}
 					else
 					{
-						string similarString = workerWindow_message6;
-						workerWindowMessage = workerWindow.Message + "\n" + similarString;
+						workerWindowMessage = workerWindow.Message + "\n" + workerWindow_message6;
 						DisplayMessage(MessageWindow.WARNING_MESSAGE, workerWindowMessage);
 						if (workerWindow != null)
 							workerWindow.CloseButtonEnabled = true;

@@ -198,8 +198,7 @@ namespace BLayout
     {
       if (this.InvokeRequired)
       {
-        AdjustLayoutCallBack callBack = new AdjustLayoutCallBack(AdjustLayout);
-        this.Invoke(callBack);
+        this.Invoke(new AdjustLayoutCallBack(AdjustLayout));
       }
 
     }/* AdjustLayout() */
@@ -498,8 +497,7 @@ namespace BLayout
     {
       if (this.InvokeRequired)
       {
-        ManageDiagnosticStatusCallBack callBack = new ManageDiagnosticStatusCallBack(ManageDiagnosticStatus);
-        this.Invoke(callBack);
+        this.Invoke(new ManageDiagnosticStatusCallBack(ManageDiagnosticStatus));
       }
       else
       {
@@ -563,8 +561,7 @@ namespace BLayout
     {
       if (this.InvokeRequired)
       {
-        ManageFastDiagnosticStatusCallBack callBack = new ManageFastDiagnosticStatusCallBack(ManageFastDiagnosticStatus);
-        this.Invoke(callBack);
+        this.Invoke(new ManageFastDiagnosticStatusCallBack(ManageFastDiagnosticStatus));
       }
       else
       {
@@ -619,12 +616,10 @@ namespace BLayout
         switch (type)
         {
           case 0:
-            MessageBoxButtons buttons0 = MessageBoxButtons.OK;
-            DialogResult result = MessageBox.Show(this, message, "", buttons0, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            DialogResult result = MessageBox.Show(this, message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             break;
           case 1:
-            MessageBoxButtons buttons = MessageBoxButtons.OK;
-            DialogResult result_error = MessageBox.Show(this, message, "ERROR", buttons, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            DialogResult result_error = MessageBox.Show(this, message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             break;
           case 2:
             workerWindow.DoNotShowAgainVisible = false;
@@ -678,12 +673,10 @@ namespace BLayout
         switch (type)
         {
           case 0:
-            MessageBoxButtons buttons0 = MessageBoxButtons.OK;
-            DialogResult result = MessageBox.Show(this, message, "", buttons0, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            DialogResult result = MessageBox.Show(this, message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             break;
           case 1:
-            MessageBoxButtons buttons = MessageBoxButtons.OK;
-            DialogResult result_error = MessageBox.Show(this, message, "ERROR", buttons, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            DialogResult result_error = MessageBox.Show(this, message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             break;
           case 2:
             workerWindow.DoNotShowAgainVisible = false;
@@ -755,8 +748,7 @@ namespace BLayout
           // new worker with the same handlers.
           if (fastDiagnosticWorker.IsBusy)
           {
-            string outStr_start_run = "Start run (graphic disabled): fastDiagnosticWorker is Busy. ";
-            VisionToolLibrary5.Utils.LogUtilities.PrintLogMessage(outStr_start_run);
+            VisionToolLibrary5.Utils.LogUtilities.PrintLogMessage("Start run (graphic disabled): fastDiagnosticWorker is Busy. ");
             fastDiagnosticWorker.CancelAsync();
             fastDiagnosticWorker.Dispose();
             fastDiagnosticWorker = new BackgroundWorker();

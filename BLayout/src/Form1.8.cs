@@ -881,8 +881,7 @@ namespace BLayout {
                             this.workerWindow_message32,
                             false
                         );
-                        string messageLog = "Discovery Panel User Event: discoveryWorker is Busy. ";
-                        LogUtilities.PrintLogMessage(messageLog);
+                        LogUtilities.PrintLogMessage("Discovery Panel User Event: discoveryWorker is Busy. ");
                     }
                     break;
                 case (int)DISCOVERY_EVENTS.FINDSVSIP:
