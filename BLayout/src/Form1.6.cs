@@ -82,13 +82,13 @@ namespace BLayout
                         try
                         {
                             workerWindowMessage += " " + workerWindow_message8 + "\n\n";
-                            DisplayMessage(3, workerWindowMessage, false);
+                            DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
 
                             worker.ReportProgress(10);
 
                             workerWindowMessage +=
                             "\n" + workerWindow_message31;
-                            DisplayMessage(3, workerWindowMessage, false);
+                            DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
 
                             // Resetting Timer 
                             connectionTimer.Start();
@@ -491,7 +491,7 @@ namespace BLayout
                             workerWindow_message36 + _simVersion + "\n\n" +
                             workerWindow_message37; 
                         
-                        DisplayMessage(3, msg, false);
+                        DisplayMessage(MessageWindow.INFO_MESSAGE, msg, false);
                     }
                     else
                     {
@@ -501,7 +501,7 @@ namespace BLayout
                             "\n" + workerWindow_message35 + " " +
                             _fwVersion;
 
-                        DisplayMessage(3, msg, false);
+                        DisplayMessage(MessageWindow.INFO_MESSAGE, msg, false);
                     }
 
                     // For old firmware svsName is empty, giving " BVS [ - " followed by the IP and
@@ -1074,11 +1074,11 @@ namespace BLayout
                     {
                         if (_hwVersion < 3)
                         {
-                            DisplayMessage(3, workerWindow_message81, false);
+                            DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message81, false);
                         }
                         else
                         {
-                            DisplayMessage(3, workerWindow_message80, false);
+                            DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message80, false);
                         }
                         _notifyChanges = false;
                     }
@@ -1167,7 +1167,7 @@ namespace BLayout
             if (resoTemp != _currentResolution && !_firstImg)
             {
                 workerWindowMessage = workerWindow_message54;
-                DisplayMessage(3, workerWindowMessage, false);
+                DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
             }
 
             /// Exposure time param

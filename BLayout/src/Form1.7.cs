@@ -90,7 +90,7 @@ namespace BLayout
       if ((curResolution != _currentResolution) && (!_firstImg))
       {
         workerWindowMessage = workerWindow_message54;
-        DisplayMessage(3, workerWindowMessage, false);
+        DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
       }
 
       _currentExpTime = (int)_curInspection.InspectionCmosParams.ExposureTime;
@@ -252,7 +252,7 @@ namespace BLayout
         if (e.Error != null)
         {
           workerWindowMessage = e.Error.Message;
-          DisplayMessage(3, workerWindowMessage);
+          DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage);
         }
         SetEnableStatistics(true);
         if (_activePanel != 0) SetButtonSelected(ipButton, toolContainer1);
