@@ -510,14 +510,14 @@ namespace BLayout
 					{
 						// The online and offline checks are changed only while the state is 0, so
 						// a connection made in another state does not move them.
-						if (_state == 0)
+						if (_state == (int)ApplicationMode.Offline)
 						{
 							stepsPanel1.OnLineChecked = false;
 							stepsPanel1.OffLineChecked = true;
 						}
 						stepsPanel1.TestButtonEnabled = true;
 						stepsPanel1.SettingsButtonEnabled = true;
-						if (_state == 0)
+						if (_state == (int)ApplicationMode.Offline)
 							stepsPanel1.StartButtonEnabled = false;
 
 						//check version simulator
@@ -599,7 +599,7 @@ namespace BLayout
 			// leaves Result null and the unboxing fails.
 			switch (state)
 			{
-				case 0:
+				case SIM_CONNECT:
 					// SIM_140 is cleared before each connection, so it is true only when the newly
 					// connected simulator reports a qualifying version.
 					SIM_140 = false;
@@ -609,7 +609,7 @@ namespace BLayout
 					// 1.
 					e.Result = Convert.ToInt32(simCommManager.Connect());
 					break;
-				case 1:
+				case SIM_DISCONNECT:
 					IsConnectingToSimulator = false;
 					e.Result = Convert.ToInt32(simCommManager.Disconnect());
 					break;
@@ -655,7 +655,7 @@ namespace BLayout
 			// disconnection branch of connectionWorker_RunWorkerCompleted, unless the worker
 			// reports itself as cancelled.
 			IsConnectingToSVS = false;
-			_state = 0;
+			_state = (int)ApplicationMode.Offline;
 			runPanel2.State = _state;
 			// The film strip buttons follow whether the strip can still shift backward or forward.
 			FSDownToolStripButton.Enabled = filmStripContainer1.FilmStrip.ShiftBEnabled;

@@ -55,7 +55,7 @@ namespace BLayout
             
             switch (opCode)
             {
-                case 0:
+                case CONNECT_LIVE:
                     // Cleared before connecting so that a failed or partial connection keeps no
                     // version, revision or model type from a previous sensor; -1 marks them as
                     // unknown.
@@ -248,7 +248,7 @@ namespace BLayout
                     }
                     e.Result = result;
                     break;
-                case 1:
+                case (int)W_Connection.Disconnection:
                     IsConnectingToSVS = false;
                     // Unlike the connect path, the result here is the bool from DisconnectFromSVS,
                     // converted to 1 for true and 0 for false.
@@ -328,7 +328,7 @@ namespace BLayout
                         // Only step 1 acts; the other steps leave the form unchanged.
                         switch (_step)
                         {
-                            case 1:
+                            case (int)ApplicationStep.ReferenceImage:
                                 // If a task and inspection are present and in sync with the
                                 // sensor, the panels are adjusted. If they are present but not in
                                 // sync, the user is asked to save when a reference image exists;
@@ -366,7 +366,7 @@ namespace BLayout
                                     else
                                     {
                                         _currentResolution = 0;
-                                        ResetState(1);
+                                        ResetState(ALL_TASKS);
                                     }
                                 }
                                 else
@@ -384,7 +384,7 @@ namespace BLayout
                                         _modelType != 10 && _modelType != 11))
                                     {
                                         stepsPanel1.TaskBoxIndex = 0;
-                                        StartNewTask(0);
+                                        StartNewTask(TASK_NEW);
                                     }
                                 }
                             break;
@@ -547,7 +547,7 @@ namespace BLayout
                 }
                 else
                 {
-                    ResetState(0);
+                    ResetState(STATE_INIT);
                     ManageConnectionHandshake();
                 }
             }
@@ -826,7 +826,7 @@ namespace BLayout
                     // full-resolution values.
                     switch (_currentResolution)
                     {
-                        case 0: //Full Res
+                        case (int)RESOLUTION.FULL: //Full Res
                             if (_hwVersion == 4)
                             {
                                 PWR_MaximumExpTime = 5000;
@@ -840,7 +840,7 @@ namespace BLayout
                                 PWR_MaximumExpTime = NORMAL_MaximumExpTime;
                             }
                             break;
-                        case 1: //Half Res
+                        case (int)RESOLUTION.HALF: //Half Res
                             if (_hwVersion == 4)
                             {
                                 PWR_MaximumExpTime = 2000; //4.4.8
@@ -854,7 +854,7 @@ namespace BLayout
                                 PWR_MaximumExpTime = NORMAL_MaximumExpTime;
                             }
                             break;
-                        case 2: //Quar Res
+                        case (int)RESOLUTION.QUARTER: //Quar Res
                             if (_hwVersion == 4)
                             {
                                 PWR_MaximumExpTime = 1000;//4.4.8
@@ -1279,7 +1279,7 @@ namespace BLayout
             if ((InspVersion.CompareVersions(_curInspection.InspectionVersion.ToString(), "3.0") >= 0
                 && _curInspection.InspectionIlluminatorParams.ExtIllMode.Equals(
                 ParamsTable.GetByte("OFF")))
-                && (_state == 0 || _hwVersion >= 2))
+                && (_state == (int)ApplicationMode.Offline || _hwVersion >= 2))
             {
                 outputsPane.OUT4ENABLED = true;
             }

@@ -255,7 +255,7 @@ namespace BLayout
           DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage);
         }
         SetEnableStatistics(true);
-        if (_activePanel != 0) SetButtonSelected(ipButton, toolContainer1);
+        if (_activePanel != (int)PanelIndexes.IMG) SetButtonSelected(ipButton, toolContainer1);
       }
 
       sensorToolStripMenuItem.Enabled = true;
@@ -550,7 +550,7 @@ namespace BLayout
         diagnosticView.Model = _curInspection;
         diagnosticView.UserEvent += new DiagnosticView.UserEventHandler(diagnosticView_UserEvent);
       }
-      if (_activePanel != 2) SetButtonSelected(sButton, diagnosticView);
+      if (_activePanel != (int)PanelIndexes.STATISTICS) SetButtonSelected(sButton, diagnosticView);
     }/* InitDiagnosticView() */
 
     /// <summary>
@@ -823,7 +823,7 @@ namespace BLayout
           InitDiagnosticView();
           break;
         case 5:
-          if (_activePanel == 2) SetButtonSelected(ipButton, toolContainer1);
+          if (_activePanel == (int)PanelIndexes.STATISTICS) SetButtonSelected(ipButton, toolContainer1);
           break;
         case 6:
           svsConnManager.SendTrigger();
@@ -856,13 +856,13 @@ namespace BLayout
           break;
         case 3:
           // Output changes refresh the outputs only on step 3.
-          if (_step == 3) UpdateOutputs();
+          if (_step == RUN_STEP) UpdateOutputs();
           break;
         case 4:
-          if (_step == 3) UpdateOutputs();
+          if (_step == RUN_STEP) UpdateOutputs();
           break;
         case 5:
-          if (_step == 3) UpdateOutputs();
+          if (_step == RUN_STEP) UpdateOutputs();
           break;
         case 6:
           FSLoad();

@@ -145,7 +145,7 @@ namespace BLayout {
             // _live is cleared first, so only _state decides whether the console comes back with
             // the saved _consoleEnabled preference.
             _live = false;
-            if (_state == 1 && !_live) {
+            if (_state == (int)ApplicationMode.Online && !_live) {
                 SetConsoleEnabled(_consoleEnabled);
             }
 
@@ -723,7 +723,7 @@ namespace BLayout {
                     // resolution 1 the limit is 2000 on hardware version 4, 6000 on version 3, and
                     // NORMAL_MaximumExpTime on any other version.
                     switch (_currentResolution) {
-                        case 0:
+                        case (int)RESOLUTION.FULL:
                             if (_hwVersion == 4) //LEZM01
                             {
                                 PWR_MaximumExpTime = 5000;
@@ -735,7 +735,7 @@ namespace BLayout {
                                 PWR_MaximumExpTime = NORMAL_MaximumExpTime;
                             }
                             break;
-                        case 1:
+                        case (int)RESOLUTION.HALF:
                             if (_hwVersion == 4) //LEZM01
                             {
                                 PWR_MaximumExpTime = 2000;
@@ -747,7 +747,7 @@ namespace BLayout {
                                 PWR_MaximumExpTime = NORMAL_MaximumExpTime;
                             }
                             break;
-                        case 2:
+                        case (int)RESOLUTION.QUARTER:
                             if (_hwVersion == 4) //LEZM01
                             {
                                 PWR_MaximumExpTime = 1000;
@@ -808,7 +808,7 @@ namespace BLayout {
                         _currentResolution = newResolution;
                         _firstImg = true;
                         stepsPanel1.TaskBoxIndex = 0;
-                        StartNewTask(0);
+                        StartNewTask(TASK_NEW);
                     }
 
                     break;
