@@ -24,9 +24,9 @@ namespace PelraLor
 		private void InitializeComponentPart2()
 		{
 			var resources = new System.ComponentModel.ComponentResourceManager(typeof(SensorSettingsWindow));
-			var resource_hack_constructor_caller_2 = new DataGridViewCellStyle();
-			var resource_hack_constructor_caller_3 = new DataGridViewCellStyle();
-			var resource_hack_constructor_caller_4 = new int[] { 10, 0, 0, 0 };
+			var columnHeaderCellStyle = new DataGridViewCellStyle();
+			var slotNumberCellStyle = new DataGridViewCellStyle();
+			var pulseMinimumBits = new int[] { 10, 0, 0, 0 };
 			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel5.Location = new System.Drawing.Point(0, 298);
 			this.tableLayoutPanel5.Margin = new System.Windows.Forms.Padding(0);
@@ -96,14 +96,14 @@ namespace PelraLor
 			this.dataGridView1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.dataGridView1.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.Raised;
 			this.dataGridView1.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
-			resource_hack_constructor_caller_2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
-			resource_hack_constructor_caller_2.BackColor = System.Drawing.Color.WhiteSmoke;
-			resource_hack_constructor_caller_2.Font = new System.Drawing.Font("Verdana", 7F);
-			resource_hack_constructor_caller_2.ForeColor = System.Drawing.Color.DarkBlue;
-			resource_hack_constructor_caller_2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
-			resource_hack_constructor_caller_2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-			resource_hack_constructor_caller_2.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-			this.dataGridView1.ColumnHeadersDefaultCellStyle = resource_hack_constructor_caller_2;
+			columnHeaderCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+			columnHeaderCellStyle.BackColor = System.Drawing.Color.WhiteSmoke;
+			columnHeaderCellStyle.Font = new System.Drawing.Font("Verdana", 7F);
+			columnHeaderCellStyle.ForeColor = System.Drawing.Color.DarkBlue;
+			columnHeaderCellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+			columnHeaderCellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+			columnHeaderCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+			this.dataGridView1.ColumnHeadersDefaultCellStyle = columnHeaderCellStyle;
 			this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 			this.dataGridView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
 			this.SlotNumber,
@@ -123,8 +123,8 @@ namespace PelraLor
 			this.dataGridView1.Size = new System.Drawing.Size(643, 247);
 			this.dataGridView1.TabIndex = 2;
 			this.dataGridView1.SelectionChanged += new System.EventHandler(this.dataGridView1_SelectionChanged);
-			resource_hack_constructor_caller_3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
-			this.SlotNumber.DefaultCellStyle = resource_hack_constructor_caller_3;
+			slotNumberCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+			this.SlotNumber.DefaultCellStyle = slotNumberCellStyle;
 			this.SlotNumber.HeaderText = "Slot ";
 			this.SlotNumber.Name = "SlotNumber";
 			this.SlotNumber.ReadOnly = true;
@@ -686,7 +686,7 @@ namespace PelraLor
 			// pulseNumericUpDown
 			//
 			this.pulseNumericUpDown.Location = new System.Drawing.Point(524, 20);
-			this.pulseNumericUpDown.Minimum = new decimal(resource_hack_constructor_caller_4);
+			this.pulseNumericUpDown.Minimum = new decimal(pulseMinimumBits);
 			this.pulseNumericUpDown.Name = "pulseNumericUpDown";
 			this.pulseNumericUpDown.Size = new System.Drawing.Size(57, 19);
 			this.pulseNumericUpDown.TabIndex = 16;

@@ -246,9 +246,9 @@ namespace PelraLor
         private bool memoryTabEnabled = true;
         private bool saveOnlyEnabled = false;
         private bool openOnlyEnabled = false;
-        private bool tab1Enabled = true;
-        private bool tab4Enabled = true;
-        private bool tab5Enabled = true;
+        private bool networkTabEnabled = true;
+        private bool fwTabEnabled = true;
+        private bool generalTabEnabled = true;
         private bool deleteEnable = true;
         private bool _inspSelProtEnabled = false;
         private Protocol _protocol = Protocol.OLD;
@@ -613,9 +613,9 @@ namespace PelraLor
 
         public bool NETWORK_TAB_ENABLED
         {
-            get { return tab1Enabled; }
+            get { return networkTabEnabled; }
             set {
-                this.tab1Enabled = value;
+                this.networkTabEnabled = value;
                 // Enables or disables the network settings panel and its apply button as a pair.
                 this.tableLayoutPanel16.Enabled = value;
                 this.networkChangesButton.Enabled = value;
@@ -624,10 +624,10 @@ namespace PelraLor
 
         public bool FW_TAB_ENABLED
         {
-            get { return tab4Enabled; }
+            get { return fwTabEnabled; }
             set
             {
-                this.tab4Enabled = value;
+                this.fwTabEnabled = value;
                 // Only the file chooser is gated here. The update buttons are handled elsewhere.
                 this.chooseFileButton.Enabled = value;
             }
@@ -635,10 +635,10 @@ namespace PelraLor
 
         public bool GENERAL_TAB_ENABLED
         {
-            get { return tab5Enabled; }
+            get { return generalTabEnabled; }
             set
             {
-                this.tab5Enabled = value;
+                this.generalTabEnabled = value;
                 this.panel2.Enabled = value;
             }
         }

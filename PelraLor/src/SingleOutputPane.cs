@@ -19,7 +19,7 @@ namespace PelraLor
         CultureInfo culture = CultureInfo.CurrentCulture;
 
         private DataGridView dataGridView1;
-        private DataGridViewTextBoxColumn IP;
+        private DataGridViewTextBoxColumn modeColumn;
         private DataGridViewCheckBoxColumn checkbox_col;
 
         private string outputMode_disabled = "DISABLED";
@@ -131,7 +131,7 @@ namespace PelraLor
                 {
                     this.SuspendLayout();
 
-                    IP.HeaderText = rm.GetString("label3", culture);
+                    modeColumn.HeaderText = rm.GetString("label3", culture);
                     checkbox_col.HeaderText = rm.GetString("checked", culture);
 
                     outputMode_disabled = rm.GetString("imageComboBox123_item0", culture).ToUpper();
@@ -368,7 +368,7 @@ namespace PelraLor
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
-            this.IP = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.modeColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.checkbox_col = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.SuspendLayout();
@@ -392,7 +392,7 @@ namespace PelraLor
             this.dataGridView1.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this.IP,
+            this.modeColumn,
             this.checkbox_col});
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
@@ -418,15 +418,15 @@ namespace PelraLor
             this.dataGridView1.Size = new System.Drawing.Size(255, 110);
             this.dataGridView1.TabIndex = 56;
             // 
-            // IP
+            // modeColumn
             // 
             dataGridViewCellStyle4.NullValue = null;
-            this.IP.DefaultCellStyle = dataGridViewCellStyle4;
-            this.IP.HeaderText = "Mode";
-            this.IP.Name = "IP";
-            this.IP.ReadOnly = true;
-            this.IP.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.IP.Width = 195;
+            this.modeColumn.DefaultCellStyle = dataGridViewCellStyle4;
+            this.modeColumn.HeaderText = "Mode";
+            this.modeColumn.Name = "IP";
+            this.modeColumn.ReadOnly = true;
+            this.modeColumn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.modeColumn.Width = 195;
             // 
             // checkbox_col
             // 
