@@ -204,7 +204,7 @@ namespace CustomSteps
             this.imageComboBox2.Name = "imageComboBox2";
             this.imageComboBox2.Size = new System.Drawing.Size(162, 21);
             this.imageComboBox2.TabIndex = 3;
-            this.imageComboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
+            this.imageComboBox2.SelectedIndexChanged += new System.EventHandler(this.imageComboBox2_SelectedIndexChanged);
             this.imageComboBox2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.imageComboBox2_KeyPress);
             // 
             // imageList1

@@ -46,7 +46,7 @@ namespace CustomSteps
         /// Set by panel1_MouseDown for a rejected press. Cleared by the next enabled
         /// panel1_MouseUp, which then does nothing else.
         /// </summary>
-        private bool _returned = false;
+        private bool _pressRejected = false;
         private bool _enabled = true;
         /// <summary>
         /// _modelType starts as BASIC, matching the lists the constructor loads. _menuType affects
@@ -641,7 +641,7 @@ namespace CustomSteps
 
         #region Event Handlers
 
-        private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
+        private void imageComboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Selections made through SetToolComboBoxIndex set _updatingToolSelection first. This
             // branch consumes the change event they cause and clears the flag, so those selections
@@ -704,9 +704,9 @@ namespace CustomSteps
         {
             if (!_enabled)
                 return;
-            if (_returned)
+            if (_pressRejected)
             {
-                _returned = false;
+                _pressRejected = false;
             }
             else
             {
@@ -730,7 +730,7 @@ namespace CustomSteps
             // Cursor.Position is read when the handler runs and mapped into panel1 coordinates.
             // tableLayoutPanel2 fills panel1 from (0, 0), so both controls share one origin.
             System.Drawing.Point p = panel1.PointToClient(System.Windows.Forms.Cursor.Position);
-            // Presses outside two slanted lines set _returned and are ignored. All the arithmetic
+            // Presses outside two slanted lines set _pressRejected and are ignored. All the arithmetic
             // here is integer. At the designer size 53 x 117, height / 2 / width is 58 / 53 = 1,
             // so the lower half rejects p.Y > 117 - p.X and the upper half rejects p.Y < p.X. For
             // example, a press at (40, 10) is rejected, a press at (10, 10) is kept, and a press
@@ -739,17 +739,17 @@ namespace CustomSteps
             if (p.Y > panel1.Size.Height / 2)
             {
                 if (p.Y > height - height / 2 / width * p.X)
-                    _returned = true;
+                    _pressRejected = true;
             }
             else
             {
                 if (p.Y < height / 2 / width * p.X)
-                    _returned = true;
+                    _pressRejected = true;
             }
 
-            // A rejected press leaves _returned set. It is cleared only by the next MouseUp on an
+            // A rejected press leaves _pressRejected set. It is cleared only by the next MouseUp on an
             // enabled step, and that MouseUp then neither selects the step nor changes the image.
-            if (_returned)
+            if (_pressRejected)
                 return;
 
             // Both branches show the same pressed image, so the selected state does not change it.
@@ -938,7 +938,7 @@ namespace CustomSteps
                 }
                 // If the saved index is past the end of the new list, the setter throws
                 // ArgumentOutOfRangeException. The exception is swallowed, and the box is left
-                // with no selection. A successful reselect raises comboBox2_SelectedIndexChanged,
+                // with no selection. A successful reselect raises imageComboBox2_SelectedIndexChanged,
                 // which sends a step event unless _updatingToolSelection is set.
                 try
                 {
@@ -1825,7 +1825,7 @@ namespace CustomSteps
             if (index != ((ComboBox)imageComboBox2).SelectedIndex)
             {
                 // The flag is set only when the selection will really change. ComboBox raises
-                // SelectedIndexChanged only on a change, and comboBox2_SelectedIndexChanged clears
+                // SelectedIndexChanged only on a change, and imageComboBox2_SelectedIndexChanged clears
                 // the flag on its next call. A flag set with no event to follow would therefore
                 // swallow the user's next pick.
                 _updatingToolSelection = true;

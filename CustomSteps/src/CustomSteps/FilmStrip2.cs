@@ -19,9 +19,9 @@ namespace CustomSteps
     /// <summary>
     /// _imageOffset is the slot shown in box 0, at the bottom. _selectedImageIndex is the next slot
     /// LoadImage writes. _selectedPictureBoxIndex is the framed box, where 10 is the top.
-    /// _selectedBox is the hovered box, or -1.
+    /// _hoveredBox is the hovered box, or -1.
     /// </summary>
-    private int _imageBufferSize = 19, _pictureArraySize = 11,_imageOffset=-11, _imageCounter = 0, _nextImageIndex = 0,_selectedBox=-1;
+    private int _imageBufferSize = 19, _pictureArraySize = 11,_imageOffset=-11, _imageCounter = 0, _nextImageIndex = 0,_hoveredBox=-1;
     private Image[] _imageBuffer;
     private Image _backgroundImage;
     private CustomPictureBox[] _pictureArray;
@@ -147,10 +147,10 @@ namespace CustomSteps
           Pen pen = new Pen(Color.Red, 5);
           e.Graphics.DrawRectangle(pen, selectRectangle);
           }
-        if (!_oscurated && _selectedBox != -1 && _selectedBox != _selectedPictureBoxIndex && _pictureArray[_selectedBox].BackgroundImage != _backgroundImage)
+        if (!_oscurated && _hoveredBox != -1 && _hoveredBox != _selectedPictureBoxIndex && _pictureArray[_hoveredBox].BackgroundImage != _backgroundImage)
           {
-          Rectangle selectRectangleNear = new Rectangle(_pictureArray[_selectedBox].Left - 3, _pictureArray[_selectedBox].Top - 2,
-              _pictureArray[_selectedBox].Width + 3, _pictureArray[_selectedBox].Height + 3);
+          Rectangle selectRectangleNear = new Rectangle(_pictureArray[_hoveredBox].Left - 3, _pictureArray[_hoveredBox].Top - 2,
+              _pictureArray[_hoveredBox].Width + 3, _pictureArray[_hoveredBox].Height + 3);
           Pen pen1 = new Pen(Color.Orange, 5);
           e.Graphics.DrawRectangle(pen1, selectRectangleNear);
           }
@@ -167,17 +167,17 @@ namespace CustomSteps
         {
         // TabIndex is used as the box's index into _pictureArray. This only works because the
         // constructor renumbers TabIndex to 0..10 over the designer's 10..20.
-        _selectedBox = (sender as PictureBox).TabIndex;
+        _hoveredBox = (sender as PictureBox).TabIndex;
         if (!_oscurated)
           {
           // A box only counts as hovered if it differs from the selected box, is not empty, and
-          // selection is enabled. Otherwise _selectedBox returns to -1 so a click does nothing.
-          if (_selectedBox != _selectedPictureBoxIndex && _pictureArray[_selectedBox].BackgroundImage != _backgroundImage && _selectEnabled)
+          // selection is enabled. Otherwise _hoveredBox returns to -1 so a click does nothing.
+          if (_hoveredBox != _selectedPictureBoxIndex && _pictureArray[_hoveredBox].BackgroundImage != _backgroundImage && _selectEnabled)
             (sender as PictureBox).Cursor = Cursors.Hand;
           else
             {
             (sender as PictureBox).Cursor = Cursors.Default;
-            _selectedBox = -1;
+            _hoveredBox = -1;
             }
 
           this.Invalidate(); //redraw the surface
@@ -194,7 +194,7 @@ namespace CustomSteps
       try
         {
         (sender as PictureBox).Cursor = Cursors.Default;
-        _selectedBox = -1;
+        _hoveredBox = -1;
         this.Invalidate();
         }
       catch (Exception err)
@@ -209,10 +209,10 @@ namespace CustomSteps
         {
         // Clicks are ignored while the strip is dimmed or RUNNING is set. The event carries a
         // clone, so the host can keep or dispose it independently of the buffer.
-        if (_selectedBox != -1 && !_oscurated && !_running)
+        if (_hoveredBox != -1 && !_oscurated && !_running)
           {
-          _selectedPictureBoxIndex = _selectedBox;
-          _selectedBox = -1;
+          _selectedPictureBoxIndex = _hoveredBox;
+          _hoveredBox = -1;
           FindUnloadableImage();
           this.Invalidate();
           ActivateUserEvent(new UserEventArgs((int)UserEventArgs.EventSource.FILMSTRIP, (int)UserEventArgs.Events.USER_SELECT, _pictureArray[_selectedPictureBoxIndex].BackgroundImage.Clone() as Image));
@@ -501,7 +501,7 @@ namespace CustomSteps
               else
                 _pictureArray[i].TextToDraw = "";
 
-              if (i != _selectedBox) _pictureArray[i].Oscurated = _oscurated;
+              if (i != _hoveredBox) _pictureArray[i].Oscurated = _oscurated;
               if (i != _selectedPictureBoxIndex) _pictureArray[i].Oscurated = _oscurated; else _pictureArray[i].Oscurated = false;
 
               if (i == _selectedPictureBoxIndex) _unloadableImage = j;
