@@ -29,8 +29,7 @@ namespace CustomSteps
     }
 
     /// <summary>
-    /// Event types of the step controls. ConfigurationStep2 sends the tool pick as the literal 3,
-    /// so e_ToolComboBoxChanged is 3.
+    /// Event types of the step controls.
     /// </summary>
     public enum StepEvent
     {

@@ -71,7 +71,7 @@ namespace CustomSteps
             connectionStep1.StepSelected = true;
             _step1Enabled = true;
             _refImgEnabled = true;
-            _stepSelected = 1;
+            _stepSelected = (int)StepSelect.e_Step1;
             configurationStep1.StepEnabled = false;
             configurationStep2.StepEnabled = false;
             executionStep1.StepEnabled = false;
