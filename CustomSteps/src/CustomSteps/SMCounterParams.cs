@@ -180,7 +180,7 @@ namespace CustomSteps
         {
             // Editing and delete are enabled only when PreRunMode is exactly 1. Any other value
             // locks them.
-            if (this.Model.PreRunMode == 1)
+            if (this.Model.PreRunMode == (int)ToolRunMode.PreRun)
             {
                 textBox1.Enabled = true;
                 skinButton1.Enabled = true;
@@ -318,7 +318,7 @@ namespace CustomSteps
             else this.errorLabel.Visible = false;
 
             // The name is only sent to the model when Enter is pressed.
-            if (e.KeyChar == 13)
+            if (e.KeyChar == Convert.ToChar(Keys.Return))
             {
                 ParamEventArgs evt = new ParamEventArgs(ParamEvents.EVT_TOOL_UPDATE_NAME, textBox1.Text);
                 if (!_updatingParams)

@@ -763,7 +763,7 @@ namespace CustomSteps
             // This reverses the inversion made in UpdateParams, so a slider at 150 sends 850 back
             // to the step.
             int val = 1000 - colorSlider1.Value;
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs(6, val);
+            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.QUALMIN, val);
             ActivateParamEvent(args);
         }
 
@@ -773,13 +773,13 @@ namespace CustomSteps
 
         private void colorSlider5_MouseUp(object sender, MouseEventArgs e)
         {
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs(8, colorSlider5.Value);
+            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.MINCOUNT, colorSlider5.Value);
             ActivateParamEvent(args);
         }
 
         private void colorSlider4_MouseUp(object sender, MouseEventArgs e)
         {
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs(9, colorSlider4.Value);
+            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.MAXCOUNT, colorSlider4.Value);
             ActivateParamEvent(args);
         }
 
@@ -787,7 +787,7 @@ namespace CustomSteps
         {
             if (!_updatingParams)
             {
-                VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs(4, textBox1.Text);
+                VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.STRING_TOOL_NAME, textBox1.Text);
                 ActivateParamEvent(args);
             }
 
@@ -805,7 +805,7 @@ namespace CustomSteps
         private void skinButton1_Click(object sender, EventArgs e)
         {
             // Delete carries no value; only the event is sent.
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs(10, null);
+            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)VisionToolLibrary5.eventType.DELETE_TOOL_CALLED, null);
             ActivateParamEvent(args);
         }
 
@@ -821,9 +821,9 @@ namespace CustomSteps
             else
                 errorLabel.Visible = false;
             // The name is sent to the step only when Enter is pressed.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == Convert.ToChar(Keys.Return))
             {
-                VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs(4, textBox1.Text);
+                VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.STRING_TOOL_NAME, textBox1.Text);
                 ActivateParamEvent(args);
             }
         }

@@ -34,7 +34,7 @@ namespace CustomSteps
     {
         public ContrastParams2() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("Value", t => t.ContrastValue * 100);
             Number("Threshold", 5, t => t.ContrastThreshold, 0, 100, typeof(float), 100);

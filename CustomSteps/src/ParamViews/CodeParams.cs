@@ -12,7 +12,7 @@ namespace CustomSteps
     {
         public CodeParams() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("Decoded", t => t.DECODED_STRING == null ? "" : string.Join(", ", t.DECODED_STRING));
             Readout("Quality", t => t.QUALITY_VALUE);
@@ -71,7 +71,7 @@ namespace CustomSteps
     {
         public BCParams() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("Decoded", t => t.DECODED_STRING == null ? "" : string.Join(", ", t.DECODED_STRING));
             Readout("Quality", t => t.QUALITY_VALUE);

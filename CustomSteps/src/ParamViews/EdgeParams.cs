@@ -10,7 +10,7 @@ namespace CustomSteps
     {
         public EdgeCountParams() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("Found", t => t.EDGE_COUNT);
             Number("MinCount", 6, t => t.COUNT_MIN, 0, 255);
@@ -41,7 +41,7 @@ namespace CustomSteps
     {
         public EdgeLocatorParams() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("Distance", t => t.DIST_VALUE);
             Number("EdgeVariation", 5, t => t.EDGE_VARIATION, 0, 3);
@@ -71,7 +71,7 @@ namespace CustomSteps
     {
         public CalibreParams() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("Width", t => t.VALORE_CALIBRO);
             Choice("CaliperType", 6, t => t.TIPO_CALIBRO, new[] { "External", "Internal" });

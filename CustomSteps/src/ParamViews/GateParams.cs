@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using VisionToolLibrary5;
+using VisionToolLibrary5.LogicalTools;
 
 namespace CustomSteps
 {
@@ -19,7 +20,7 @@ namespace CustomSteps
         /// <summary>The majority gate also has its scalar (2), which is its minimum number of inputs.</summary>
         protected GateParams(bool majority) : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)LogicalToolAction.NameChanged, t => t.ToolName);
             Readout("Status", t => t.Result);
             if (majority)
                 Number("Scalar", 2, t => ((LogicalMAJORITY)t).SCALAR, 1, 255);
@@ -28,7 +29,7 @@ namespace CustomSteps
             inputs.ItemCheck += inputs_ItemCheck;
             // Code -2: no event of its own; like the rows, it is enabled in pre-run mode only.
             AddRow("Inputs", -2, null, inputs);
-            Button("Delete", 10, null);
+            Button("Delete", (int)eventType.DELETE_TOOL_CALLED, null);
         }
 
         protected override void UpdateInputsView()

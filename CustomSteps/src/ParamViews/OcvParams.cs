@@ -10,7 +10,7 @@ namespace CustomSteps
     {
         public OCVParams2() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("GlobalError", t => t.SOGLIA_PER_SCARTO_GLOBALE_CALC);
             Number("ManualThreshold", 13, t => t.SOGLIA_MANUALE, 0, 255, typeof(short));

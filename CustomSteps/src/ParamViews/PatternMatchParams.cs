@@ -10,7 +10,7 @@ namespace CustomSteps
     {
         public PMLParams() : base(false)
         {
-            Entry("Name", 4, t => t.ToolName);
+            Entry("Name", (int)Tool.ParamViewType.TOOL_NAME, t => t.ToolName);
             Readout("Status", t => t.Result);
             Readout("Found", t => t.NUM_MATCH);
             Readout("Score", t => t.SCORE * 100);

@@ -133,7 +133,7 @@ namespace CustomSteps
                 // One-byte characters only, when the tool asks for them.
                 if (_model != null && _model.ASCIIOnly && e.KeyChar > 127)
                     e.Handled = true;
-                else if (e.KeyChar == (char)13)
+                else if (e.KeyChar == Convert.ToChar(Keys.Return))
                     Commit(row, box.Text);
             };
             box.LostFocus += (s, e) => Show(row);
