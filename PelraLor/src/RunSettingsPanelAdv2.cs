@@ -241,7 +241,7 @@ namespace PelraLor
                     // is left out of the tree.
                     if (tool is Tool)
                     {
-                        TreeNode node = new TreeNode((tool as Tool).ToolName);
+                        TreeNode node = new TreeNode(tool.ToolName);
                         node.Tag = "TOOL";
                         bool hasChildren = false;
                         foreach (string flag in tool.AdjustableFlags)

@@ -783,7 +783,7 @@ namespace PelraLor
                     // 1 and read back as 0.7, which rounds to 1.
                     double temp = Convert.ToDouble(pulseNumericUpDown.Value);
                     int value = Convert.ToInt32(Math.Round(temp * 0.7f));
-                    return Convert.ToInt32(value);
+                    return value;
                 }
             }
         }

@@ -479,7 +479,7 @@ namespace CustomSteps
             {
             _pictureArray[i].BackgroundImage = _imageBuffer[i - k];
             if (_pictureArray[i].BackgroundImage != null && !_pictureArray[i].BackgroundImage.Equals(_backgroundImage))
-              _pictureArray[i].TextToDraw = ((int)(i - k + 1)) + "";
+              _pictureArray[i].TextToDraw = (i - k + 1) + "";
             else
               _pictureArray[i].TextToDraw = "";
 
@@ -497,7 +497,7 @@ namespace CustomSteps
               {
               _pictureArray[i].BackgroundImage = _imageBuffer[j];  //refresh the buffer of _pictureArraySize picturebox
               if (_pictureArray[i].BackgroundImage != null && !_pictureArray[i].BackgroundImage.Equals(_backgroundImage))
-                _pictureArray[i].TextToDraw = ((int)(j + 1)) + "";
+                _pictureArray[i].TextToDraw = (j + 1) + "";
               else
                 _pictureArray[i].TextToDraw = "";
 
@@ -510,7 +510,7 @@ namespace CustomSteps
               {
               _pictureArray[i].BackgroundImage = _imageBuffer[j % _imageBufferSize];
               if (_pictureArray[i].BackgroundImage != null && !_pictureArray[i].BackgroundImage.Equals(_backgroundImage))
-                _pictureArray[i].TextToDraw = ((int)(j % _imageBufferSize + 1)) + "";
+                _pictureArray[i].TextToDraw = (j % _imageBufferSize + 1) + "";
               else
                 _pictureArray[i].TextToDraw = "";
 
