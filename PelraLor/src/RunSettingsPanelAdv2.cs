@@ -66,8 +66,7 @@ namespace PelraLor
         {
             if (this.InvokeRequired)
             {
-                UpdateCultureCallBack ucb = new UpdateCultureCallBack(UpdateCulture);
-                this.Invoke(ucb);
+                this.Invoke(new UpdateCultureCallBack(UpdateCulture));
             }
             else
             {
@@ -194,8 +193,7 @@ namespace PelraLor
             // thread and blocks the caller until it has finished.
             if (this.InvokeRequired)
             {
-                UpdateTreeViewCallBack ucb = new UpdateTreeViewCallBack(UpdateTreeView);
-                this.Invoke(ucb);
+                this.Invoke(new UpdateTreeViewCallBack(UpdateTreeView));
             }
             else
             {

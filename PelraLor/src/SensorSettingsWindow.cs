@@ -781,8 +781,7 @@ namespace PelraLor
                     // For example, 10 gives 7. A round trip can shift by one unit. For example, 2
                     // is stored as 3 and read back as 2.1, which rounds to 2, while 1 is stored as
                     // 1 and read back as 0.7, which rounds to 1.
-                    double temp = Convert.ToDouble(pulseNumericUpDown.Value);
-                    int value = Convert.ToInt32(Math.Round(temp * 0.7f));
+                    int value = Convert.ToInt32(Math.Round(Convert.ToDouble(pulseNumericUpDown.Value) * 0.7f));
                     return value;
                 }
             }

@@ -124,8 +124,7 @@ namespace PelraLor
                 // are marshalled through Invoke.
                 if (InvokeRequired)
                 {
-                    UpdateCultureCallBack cb = new UpdateCultureCallBack(UpdateCulture);
-                    Invoke(cb);
+                    Invoke(new UpdateCultureCallBack(UpdateCulture));
                 }
                 else
                 {
@@ -240,8 +239,7 @@ namespace PelraLor
                         ((LogicalOutput)Model).Mode = outputMode;
                         string modeTranslated = LogicalOutputMode.GetModeName(((LogicalOutput)Model).Mode);
                         if (modeTranslated.Equals("")) modeTranslated = dataGridView1.CurrentRow.Cells[0].Value.ToString();
-                        ParamEventArgs pe = new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_MODE, modeTranslated);
-                        ActivateParamEvent(pe);
+                        ActivateParamEvent(new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_MODE, modeTranslated));
                     }
                 }
             }
@@ -283,8 +281,7 @@ namespace PelraLor
                             // output's current mode, or the row label when that name is empty.
                             string modeTranslated = LogicalOutputMode.GetModeName(((LogicalOutput)Model).Mode);
                             if (modeTranslated.Equals("")) modeTranslated = row.Cells[0].Value.ToString();
-                            ParamEventArgs pe = new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_REMOVED, modeTranslated);
-                            ActivateParamEvent(pe);
+                            ActivateParamEvent(new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_REMOVED, modeTranslated));
                         }
                     }
                 }
@@ -304,8 +301,7 @@ namespace PelraLor
                 {
                     ((LogicalOutput)Model).Mode = OUTPUT_MODES.DISABLED;
                     row.Cells[1].Value = true;
-                    ParamEventArgs pe = new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_MODE, outputMode_disabled);
-                    ActivateParamEvent(pe);
+                    ActivateParamEvent(new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_MODE, outputMode_disabled));
                 }
                 else
                 {
@@ -315,8 +311,7 @@ namespace PelraLor
                     // Model.Mode has already been changed above.
                     string modeTranslated = LogicalOutputMode.GetModeName(((LogicalOutput)Model).Mode);
                     if (modeTranslated.Equals("")) modeTranslated = row.Cells[0].Value.ToString();
-                    ParamEventArgs pe = new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_REMOVED, modeTranslated);
-                    ActivateParamEvent(pe);
+                    ActivateParamEvent(new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_REMOVED, modeTranslated));
                 }
             }
         }
