@@ -784,8 +784,7 @@ namespace CustomSteps
         {
             if (this.InvokeRequired)
             {
-                UpdateCultureCallBack d = new UpdateCultureCallBack(UpdateCulture);
-                this.Invoke(d);
+                this.Invoke(new UpdateCultureCallBack(UpdateCulture));
             }
             else
             {
@@ -871,8 +870,7 @@ namespace CustomSteps
         {
             if (this.InvokeRequired)
             {
-                UpdateToolsComboBoxCallback d = new UpdateToolsComboBoxCallback(UpdateToolsComboBox);
-                this.Invoke(d);
+                this.Invoke(new UpdateToolsComboBoxCallback(UpdateToolsComboBox));
             }
             else
             {
@@ -961,8 +959,7 @@ namespace CustomSteps
         {
             if (this.InvokeRequired)
             {
-                UpdateLocatorsComboBoxCallBack d = new UpdateLocatorsComboBoxCallBack(UpdateLocatorComboBox);
-                this.Invoke(d);
+                this.Invoke(new UpdateLocatorsComboBoxCallBack(UpdateLocatorComboBox));
             }
             else
             {

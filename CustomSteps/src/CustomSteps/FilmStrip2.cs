@@ -105,8 +105,6 @@ namespace CustomSteps
         {
         // Resizing drops every image: a new array is allocated, and Clear fills it with
         // placeholders and resets the window.
-        Image[] t = _imageBuffer;
-        int tSize = _imageBufferSize;
         _imageBufferSize = value;
         _imageBuffer = new Image[_imageBufferSize];
         Clear();
@@ -144,15 +142,13 @@ namespace CustomSteps
           {
           Rectangle selectRectangle = new Rectangle(_pictureArray[_selectedPictureBoxIndex].Left - 3, _pictureArray[_selectedPictureBoxIndex].Top - 2,
               _pictureArray[_selectedPictureBoxIndex].Width + 3, _pictureArray[_selectedPictureBoxIndex].Height + 3);
-          Pen pen = new Pen(Color.Red, 5);
-          e.Graphics.DrawRectangle(pen, selectRectangle);
+          e.Graphics.DrawRectangle(new Pen(Color.Red, 5), selectRectangle);
           }
         if (!_oscurated && _hoveredBox != -1 && _hoveredBox != _selectedPictureBoxIndex && _pictureArray[_hoveredBox].BackgroundImage != _backgroundImage)
           {
           Rectangle selectRectangleNear = new Rectangle(_pictureArray[_hoveredBox].Left - 3, _pictureArray[_hoveredBox].Top - 2,
               _pictureArray[_hoveredBox].Width + 3, _pictureArray[_hoveredBox].Height + 3);
-          Pen pen1 = new Pen(Color.Orange, 5);
-          e.Graphics.DrawRectangle(pen1, selectRectangleNear);
+          e.Graphics.DrawRectangle(new Pen(Color.Orange, 5), selectRectangleNear);
           }
         }
       catch (Exception err)

@@ -63,8 +63,7 @@ namespace CustomSteps
 
 
             // A true Result lights the LED red and false lights it green.
-            bool result = _model.Result;
-            if (result == true)
+            if (_model.Result)
             {
                 led1.setColor(Led.Color.Red);
             }
@@ -88,8 +87,7 @@ namespace CustomSteps
                 _MATCH_THRESHOLD = colorSlider1.Maximum;
             colorSlider1.Value = _MATCH_THRESHOLD;
 
-            int _MIN_COUNT = ((ShapeMatchTool)_model).MIN_COUNT;
-            colorSlider5.Value = _MIN_COUNT;            
+            colorSlider5.Value = ((ShapeMatchTool)_model).MIN_COUNT;            
             // Count Limits
             int _MAX_COUNT = ((ShapeMatchTool)_model).MAX_COUNT;
             
@@ -222,8 +220,7 @@ namespace CustomSteps
         private void colorSlider1_MouseUp(object sender, MouseEventArgs e)
         {
             // Values are sent on mouse release, once per drag, not on every move.
-            int value = colorSlider1.Value;
-            ParamEventArgs evt = new ParamEventArgs(ParamEvents.EVT_SSSM_MATCH_THRESHOLD, value);
+            ParamEventArgs evt = new ParamEventArgs(ParamEvents.EVT_SSSM_MATCH_THRESHOLD, colorSlider1.Value);
             if (!_updatingParams)
                 this.ActivateParamEvent(evt);
         }
@@ -270,16 +267,14 @@ namespace CustomSteps
 
         private void colorSlider5_MouseUp(object sender, MouseEventArgs e)
         {
-            int value = colorSlider5.Value;
-            ParamEventArgs evt = new ParamEventArgs(ParamEvents.EVT_SSSM_COUNT_MIN, value);
+            ParamEventArgs evt = new ParamEventArgs(ParamEvents.EVT_SSSM_COUNT_MIN, colorSlider5.Value);
             if (!_updatingParams)
                 this.ActivateParamEvent(evt);
         }
 
         private void colorSlider4_MouseUp(object sender, MouseEventArgs e)
         {
-            int value = colorSlider4.Value;
-            ParamEventArgs evt = new ParamEventArgs(ParamEvents.EVT_SSSM_COUNT_MAX, value);
+            ParamEventArgs evt = new ParamEventArgs(ParamEvents.EVT_SSSM_COUNT_MAX, colorSlider4.Value);
             if (!_updatingParams)
                 this.ActivateParamEvent(evt);
         }

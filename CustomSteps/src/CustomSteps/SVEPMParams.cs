@@ -577,8 +577,7 @@ namespace CustomSteps
                 progressExDS1.DrawingColor = Color.Red;
             }
             /********************************************************************************************/
-            bool res = _model.Result;
-            if (res == true)
+            if (_model.Result)
             {
                 led1.setColor(Led.Color.Green);
             }
@@ -614,8 +613,7 @@ namespace CustomSteps
             }
             else
                 groupBox2.Visible = true;
-            int val1 = ((VisionToolLibrary5.SVEPatternMatch)_model).MIN_COUNT;
-            colorSlider5.Value = val1;
+            colorSlider5.Value = ((VisionToolLibrary5.SVEPatternMatch)_model).MIN_COUNT;
             int val2 = ((VisionToolLibrary5.SVEPatternMatch)_model).MAX_COUNT;
             // The Max slider is clamped to its own Maximum before it is set.
             if (val2 <= colorSlider4.Maximum)
@@ -763,8 +761,7 @@ namespace CustomSteps
             // This reverses the inversion made in UpdateParams, so a slider at 150 sends 850 back
             // to the step.
             int val = 1000 - colorSlider1.Value;
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.QUALMIN, val);
-            ActivateParamEvent(args);
+            ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.QUALMIN, val));
         }
 
         private void colorSlider3_MouseUp(object sender, MouseEventArgs e)
@@ -773,22 +770,19 @@ namespace CustomSteps
 
         private void colorSlider5_MouseUp(object sender, MouseEventArgs e)
         {
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.MINCOUNT, colorSlider5.Value);
-            ActivateParamEvent(args);
+            ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.MINCOUNT, colorSlider5.Value));
         }
 
         private void colorSlider4_MouseUp(object sender, MouseEventArgs e)
         {
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.MAXCOUNT, colorSlider4.Value);
-            ActivateParamEvent(args);
+            ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.MAXCOUNT, colorSlider4.Value));
         }
 
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
             if (!_updatingParams)
             {
-                VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.STRING_TOOL_NAME, textBox1.Text);
-                ActivateParamEvent(args);
+                ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.STRING_TOOL_NAME, textBox1.Text));
             }
 
 
@@ -805,8 +799,7 @@ namespace CustomSteps
         private void skinButton1_Click(object sender, EventArgs e)
         {
             // Delete carries no value; only the event is sent.
-            VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)VisionToolLibrary5.eventType.DELETE_TOOL_CALLED, null);
-            ActivateParamEvent(args);
+            ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)VisionToolLibrary5.eventType.DELETE_TOOL_CALLED, null));
         }
 
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
@@ -823,8 +816,7 @@ namespace CustomSteps
             // The name is sent to the step only when Enter is pressed.
             if (e.KeyChar == Convert.ToChar(Keys.Return))
             {
-                VisionToolLibrary5.ParamEventArgs args = new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.STRING_TOOL_NAME, textBox1.Text);
-                ActivateParamEvent(args);
+                ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.STRING_TOOL_NAME, textBox1.Text));
             }
         }
 
