@@ -85,36 +85,34 @@ namespace VisionToolLibrary5
                         canvas.Children.Add(p);
 
                         //Calcolo area per centraggio numero
-                        double maxX = Double.MaxValue;
-                        // The names are swapped: maxX and maxY end up holding the smallest
-                        // coordinates, and minX and minY the largest.
-                        double minX = Double.MinValue;
-                        double maxY = Double.MaxValue;
-                        double minY = Double.MinValue;
+                        double minX = Double.MaxValue;
+                        double maxX = Double.MinValue;
+                        double minY = Double.MaxValue;
+                        double maxY = Double.MinValue;
 
                         foreach (System.Windows.Point point in pc)
                         {
-                            if (point.X < maxX)
-                                maxX = point.X;
-                            if (point.X > minX)
+                            if (point.X < minX)
                                 minX = point.X;
-                            if (point.Y < maxY)
-                                maxY = point.Y;
-                            if (point.Y > minY)
+                            if (point.X > maxX)
+                                maxX = point.X;
+                            if (point.Y < minY)
                                 minY = point.Y;
+                            if (point.Y > maxY)
+                                maxY = point.Y;
                         }
 
                         // This is the bounding-box centre less half the 30-pixel box. For example,
                         // x from 100 to 160 gives a centre of 130, so the box starts at 115.
-                        double xTbCenter = (maxX + (minX - maxX) / 2) - 15;
-                        double yTbCenter = (maxY + (minY - maxY) / 2) - 15;
+                        double xTbLeft = (minX + (maxX - minX) / 2) - 15;
+                        double yTbTop = (minY + (maxY - minY) / 2) - 15;
 
                         // Disegno quadrato in cui viene messo il numero
                         Rectangle rPosition = new Rectangle();
                         rPosition.Width = 30;
                         rPosition.Height = 30;
-                        Canvas.SetLeft(rPosition, xTbCenter);
-                        Canvas.SetTop(rPosition, yTbCenter);
+                        Canvas.SetLeft(rPosition, xTbLeft);
+                        Canvas.SetTop(rPosition, yTbTop);
                         rPosition.Style = Application.Current.Resources["DataMatrixResultRectStyleElnovex"] as Style;
                         canvas.Children.Add(rPosition);
 
@@ -123,8 +121,8 @@ namespace VisionToolLibrary5
                         tb.Height = 30;
                         // Numbers start at 1, so the first barcode is labelled "1".
                         tb.Text = "" + (i + 1);
-                        Canvas.SetLeft(tb, xTbCenter);
-                        Canvas.SetTop(tb, yTbCenter);
+                        Canvas.SetLeft(tb, xTbLeft);
+                        Canvas.SetTop(tb, yTbTop);
                         tb.Style = Application.Current.Resources["DataMatrixResultValueStyleElnovex"] as Style;
                         canvas.Children.Add(tb);
                     }

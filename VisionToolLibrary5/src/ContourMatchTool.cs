@@ -64,8 +64,8 @@ namespace VisionToolLibrary5
             resultStringParameterList.Add("pointsNum", true);
             resultStringParameterList.Add("calcVal", true);
         }
-        public ContourMatchTool(ROI roi, ParamView[] contrastParams)
-            : base(roi, contrastParams)
+        public ContourMatchTool(ROI roi, ParamView[] contourMatchParams)
+            : base(roi, contourMatchParams)
         {
             toolType = WPFResourceLibrary.Shared.ToolType.ContourMatchTool;
             multipleViewFlag = false;

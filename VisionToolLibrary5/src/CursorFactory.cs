@@ -54,7 +54,7 @@ namespace VisionToolLibrary5
 		private static Cursor RotateCursor;
 
 		///stored location of this dll
-		private static string DllLocation = SetDllLocation();
+		private static string DllLocation = GetDllLocation();
 
 		/// <summary>
 		/// Returns a Cursor based on the ToolTypeCursorType requested
@@ -295,7 +295,7 @@ namespace VisionToolLibrary5
 		/// Get the location of this dll using the Assembly
 		/// </summary>
 		/// <returns></returns>
-		private static string SetDllLocation()
+		private static string GetDllLocation()
 		{
 			// GetCallingAssembly is evaluated from the static field initialiser, so it gives the
 			// assembly whose code first caused this class to initialise, which is not always this

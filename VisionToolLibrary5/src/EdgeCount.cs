@@ -327,7 +327,7 @@ namespace VisionToolLibrary5
         {
             ToolEventArgs tee;
             String temp;
-            int temp_1;
+            int newDirection;
             
             switch (pe.type)
             {
@@ -377,9 +377,9 @@ namespace VisionToolLibrary5
                     ActivateToolEvent(tee);
                     break;
                 case 13:
-                    temp_1 = Convert.ToInt32(pe.value);
+                    newDirection = Convert.ToInt32(pe.value);
                     // An event is raised only when the direction really changes.
-                    if (temp_1 != _direction)
+                    if (newDirection != _direction)
                     {
                         _direction = Convert.ToInt32(pe.value); ;
                         tee = new ToolEventArgs(2, _direction);

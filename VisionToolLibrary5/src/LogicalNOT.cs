@@ -52,9 +52,9 @@ namespace VisionToolLibrary5
                 case 4:
                     // Keeps the old name so event 3 carries it after the rename. The cast throws
                     // if pe.value is not a string.
-                    string newToolName = this.ToolName;
+                    string oldName = this.ToolName;
                     this.ToolName = (string)pe.value;
-                    ToolEventArgs to = new ToolEventArgs(3, newToolName);
+                    ToolEventArgs to = new ToolEventArgs(3, oldName);
                     this.ActivateToolEvent(to);
                     break;
 

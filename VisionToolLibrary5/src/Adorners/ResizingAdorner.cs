@@ -132,11 +132,11 @@ namespace VisionToolLibrary5.Adorners
 
 		private Cursor GetCursorForThumb(ResizeIndeces thumbPosition)
 		{
-			var cursorType = GetCursorType(thumbPosition);
+			var cursorType = GetCursorForIndex(thumbPosition);
 			return cursorType;
 		}
 
-		private Cursor GetCursorType(ResizeIndeces rectIndex)
+		private Cursor GetCursorForIndex(ResizeIndeces rectIndex)
 		{
 			var cursorType = GetDefaultCursorType(rectIndex);
 
@@ -337,13 +337,13 @@ namespace VisionToolLibrary5.Adorners
 			// Half the change is split along the rotated axes to shift the centre. At 0 degrees a
 			// drag of 10 gives offsets (0, 5): the height grows by 10 and the centre moves down by
 			// 5, so the opposite edge stays where it is.
-			var newWidth = -(verticalChange / 2) * Math.Sin(theta);
-			var newHeight = (verticalChange / 2) * Math.Cos(theta);
+			var deltaCenterX = -(verticalChange / 2) * Math.Sin(theta);
+			var deltaCenterY = (verticalChange / 2) * Math.Cos(theta);
 
 			// Written as a negated >= so that a NaN height also rejects the step.
 			if (!(adornedFrameworkElement.Height + verticalChange >= MinHeight)) return;
 
-			if (ResizeElement.RepositionElementAfterResize(newWidth, newHeight, verticalChange, 0, adornedFrameworkElement, Bounds))
+			if (ResizeElement.RepositionElementAfterResize(deltaCenterX, deltaCenterY, verticalChange, 0, adornedFrameworkElement, Bounds))
 			{
 				ElementShapeChanged();
 			}
@@ -358,10 +358,10 @@ namespace VisionToolLibrary5.Adorners
 			// Dragging the left edge to the left (a negative change) has to grow the width, so the
 			// sign is turned around.
 			var horizontalChange = -args.HorizontalChange; //Equivalent to -(-dragdelta)
-			var newWidth = -(horizontalChange / 2) * Math.Cos(theta);
-			var newHeight = -(horizontalChange / 2) * Math.Sin(theta);
+			var deltaCenterX = -(horizontalChange / 2) * Math.Cos(theta);
+			var deltaCenterY = -(horizontalChange / 2) * Math.Sin(theta);
 			if (!(adornedFrameworkElement.Width + horizontalChange >= MinWidth)) return;
-			if (ResizeElement.RepositionElementAfterResize(newWidth, newHeight, 0, horizontalChange, adornedFrameworkElement, Bounds)) ElementShapeChanged();
+			if (ResizeElement.RepositionElementAfterResize(deltaCenterX, deltaCenterY, 0, horizontalChange, adornedFrameworkElement, Bounds)) ElementShapeChanged();
         }
 
         private void HandleTop(object sender, DragDeltaEventArgs args)
@@ -372,11 +372,11 @@ namespace VisionToolLibrary5.Adorners
 				return;
 			var theta = Shared.GetAngle(adornedFrameworkElement) * ((2 * Math.PI) / (360));
 			var verticalChange = -args.VerticalChange; //Equivalent to -(-dragdelta)
-			var newWidth = (verticalChange / 2) * Math.Sin(theta);
-			var newHeight = -(verticalChange / 2) * Math.Cos(theta);
+			var deltaCenterX = (verticalChange / 2) * Math.Sin(theta);
+			var deltaCenterY = -(verticalChange / 2) * Math.Cos(theta);
 
 			if (!(adornedFrameworkElement.Height + verticalChange >= MinHeight)) return;
-			if (ResizeElement.RepositionElementAfterResize(newWidth, newHeight, verticalChange, 0, adornedFrameworkElement, Bounds))
+			if (ResizeElement.RepositionElementAfterResize(deltaCenterX, deltaCenterY, verticalChange, 0, adornedFrameworkElement, Bounds))
 			{
 				ElementShapeChanged();
 			}
@@ -390,10 +390,10 @@ namespace VisionToolLibrary5.Adorners
 				return;
 			var theta = Shared.GetAngle(adornedFrameworkElement) * ((2 * Math.PI) / (360));
 			var horizontalChange = args.HorizontalChange;
-			var newWidth = (horizontalChange / 2) * Math.Cos(theta);
-			var newHeight = (horizontalChange / 2) * Math.Sin(theta);
+			var deltaCenterX = (horizontalChange / 2) * Math.Cos(theta);
+			var deltaCenterY = (horizontalChange / 2) * Math.Sin(theta);
 			if (!(adornedFrameworkElement.Width + horizontalChange >= MinWidth)) return;
-			if (ResizeElement.RepositionElementAfterResize(newWidth, newHeight, 0, horizontalChange, adornedFrameworkElement, Bounds)) ElementShapeChanged();
+			if (ResizeElement.RepositionElementAfterResize(deltaCenterX, deltaCenterY, 0, horizontalChange, adornedFrameworkElement, Bounds)) ElementShapeChanged();
 
         }
 

@@ -26,11 +26,9 @@ namespace VisionToolLibrary5.Adorners
         /// </summary>
         public static void NormalizeDragDelta(ref double deltaHorizontal, ref double deltaVertical, double angle)
         {
-            // Despite the name, this holds the angle in radians, because Math.Cos and Math.Sin
-            // take radians.
-            double angleDeg = angle * Math.PI / 180.0;
-            double newDh = deltaHorizontal * Math.Cos(angleDeg) - deltaVertical * Math.Sin(angleDeg);
-            double newVh = deltaVertical * Math.Cos(angleDeg) + deltaHorizontal * Math.Sin(angleDeg);
+            double angleRad = angle * Math.PI / 180.0;
+            double newDh = deltaHorizontal * Math.Cos(angleRad) - deltaVertical * Math.Sin(angleRad);
+            double newVh = deltaVertical * Math.Cos(angleRad) + deltaHorizontal * Math.Sin(angleRad);
 
             deltaHorizontal = newDh;
             deltaVertical = newVh;
