@@ -395,7 +395,7 @@ namespace VisionToolLibrary5
                     {
                         temp = ToolName;
                         ToolName = (string)pe.value;
-                        tea = new ToolEventArgs((int)ToolEvents.TOOL_TYPE_EVENT, temp);
+                        tea = new ToolEventArgs(ToolEvents.TOOLNAME, temp);
                         ActivateToolEvent(tea);
                         break;
                     }
@@ -404,7 +404,7 @@ namespace VisionToolLibrary5
                     if (Convert.ToInt32(pe.value) != edgeVariation)
                     {
                         edgeVariation = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)edgeVariation);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)edgeVariation);
                         ActivateToolEvent(tea);
 
                     }
@@ -414,7 +414,7 @@ namespace VisionToolLibrary5
                      if (Convert.ToInt32(pe.value) != tipoCalibre)
                     {
                         tipoCalibre = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tipoCalibre);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tipoCalibre);
                         ActivateToolEvent(tea);
 
                     }
@@ -424,7 +424,7 @@ namespace VisionToolLibrary5
                     if (Convert.ToInt32(pe.value) != tipoCalibre)
                     {
                         tipoCalibre = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tipoCalibre);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tipoCalibre);
                         ActivateToolEvent(tea);
 
                     }
@@ -433,32 +433,32 @@ namespace VisionToolLibrary5
                 case NEW_TOLLERANCE:
                     Console.WriteLine("Partito evento tollerance");
                     tollerance = Convert.ToDouble(pe.value);
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tollerance);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tollerance);
                     ActivateToolEvent(tea);
                     break;
 
                 case VALUE_CHANGED_EVENT_DIST_MIN:
                     distanceMin = Convert.ToDouble(pe.value);
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin);
                     ActivateToolEvent(tea);
                     break;
 
                 // Requests an external distance calculation; no state changes here.
                 case AUTO:
-                    tea = new ToolEventArgs((int)ToolEvents.TOOL_TYPE_DISTVALUECALCULATION, null);
+                    tea = new ToolEventArgs(ToolEvents.TOOL_TYPE_DISTVALUECALCULATION, null);
                     ActivateToolEvent(tea);
                     break;
 
                 case VALUE_CHANGED_EVENT_DIST_MAX:
                     distanceMax = Convert.ToDouble(pe.value);
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMax);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMax);
                     ActivateToolEvent(tea);
 
                     break;
 
                 case VALUE_CHANGED_EVENT_THRESHOLD_SEARCH:
                     thresholdSearch = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdSearch);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdSearch);
                     ActivateToolEvent(tea);
 
                     break;
@@ -466,7 +466,7 @@ namespace VisionToolLibrary5
                 case VALUE_CHANGED_EVENT_THRESHOLD_ASS:
 
                     thresholdAss = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdAss);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdAss);
                     ActivateToolEvent(tea);
                     break;
 
@@ -497,7 +497,7 @@ namespace VisionToolLibrary5
 
                         if (distanceMax > maxDistanceMax)
                             distanceMax = maxDistanceMax;
-                        tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)_direction);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)_direction);
                         ActivateToolEvent(tea);
 
                     }
@@ -509,7 +509,7 @@ namespace VisionToolLibrary5
                     temp = Convert.ToString(pe.value);
                     AddInput(temp);
 
-                    tea = new ToolEventArgs((int)ToolEvents.PORTS, null);
+                    tea = new ToolEventArgs(ToolEvents.PORTS, null);
                     ActivateToolEvent(tea);
                     break;
 
@@ -518,7 +518,7 @@ namespace VisionToolLibrary5
                     string something = Convert.ToString(pe.value);
                     RemoveInput(something);
 
-                    tea = new ToolEventArgs((int)ToolEvents.PORTS, null);
+                    tea = new ToolEventArgs(ToolEvents.PORTS, null);
                     ActivateToolEvent(tea);
                     break;
                 

@@ -360,7 +360,7 @@ namespace VisionToolLibrary5
                         // its previous name.
                         temp = ToolName;
                         ToolName = (string)pe.value;
-                        tea = new ToolEventArgs((int)ToolEvents.TOOL_TYPE_EVENT, temp);
+                        tea = new ToolEventArgs(ToolEvents.TOOLNAME, temp);
                         ActivateToolEvent(tea);
                         break;
                     }
@@ -371,7 +371,7 @@ namespace VisionToolLibrary5
                     if ((int)pe.value != edgeVariation)
                     {
                         edgeVariation = (int)pe.value;
-                        tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)edgeVariation);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)edgeVariation);
                         ActivateToolEvent(tea);
                     }
 
@@ -379,7 +379,7 @@ namespace VisionToolLibrary5
 
                 case VALUE_CHANGED_EVENT_THRESHOLD_SEARCH:                    
                     thresholdSearch = (int)pe.value;
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdSearch);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdSearch);
                     ActivateToolEvent(tea);
 
                     break;
@@ -387,7 +387,7 @@ namespace VisionToolLibrary5
                 case VALUE_CHANGED_EVENT_THRESHOLD_BAR:
 
                     thresholdBar = (int)pe.value;
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdBar);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdBar);
                     ActivateToolEvent(tea);
 
                     break;
@@ -395,18 +395,18 @@ namespace VisionToolLibrary5
                 case VALUE_CHANGED_EVENT_THRESHOLD_ASS:
 
                     thresholdAss = (int)pe.value;
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdAss);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdAss);
                     ActivateToolEvent(tea);
                     break;
                 // AUTO changes no field; it only asks listeners to calculate the distance value.
                 case AUTO:
-                    tea = new ToolEventArgs ((int)ToolEvents.TOOL_TYPE_DISTVALUECALCULATION, null);
+                    tea = new ToolEventArgs (ToolEvents.TOOL_TYPE_DISTVALUECALCULATION, null);
                     ActivateToolEvent(tea);
                     break;
 
                 case VALUE_CHANGED_EVENT_DIST_MIN:
                     distanceMin = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin);
                     ActivateToolEvent(tea);
                     break;
 
@@ -414,7 +414,7 @@ namespace VisionToolLibrary5
                     {
                         Console.WriteLine("EVENTO SLIDER");
                         distanceMax = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMax);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMax);
                         ActivateToolEvent(tea);
                     }
 
@@ -450,7 +450,7 @@ namespace VisionToolLibrary5
 
                         if (distanceMax > maxDistanceMax)
                             distanceMax = maxDistanceMax;
-                        tea = new ToolEventArgs((int)ToolEvents.PARAM_HASH_TABLE_EVENT, (object)_direction);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)_direction);
                         ActivateToolEvent(tea);
 
                     }
@@ -464,7 +464,7 @@ namespace VisionToolLibrary5
                     temp = Convert.ToString(pe.value);
                     AddInput(temp);
 
-                    tea = new ToolEventArgs((int)ToolEvents.PORTS, null);
+                    tea = new ToolEventArgs(ToolEvents.PORTS, null);
                     ActivateToolEvent(tea);
                     break;
 
@@ -473,7 +473,7 @@ namespace VisionToolLibrary5
                    string something = Convert.ToString(pe.value);
                     RemoveInput(something);
 
-                    tea = new ToolEventArgs((int)ToolEvents.PORTS, null);
+                    tea = new ToolEventArgs(ToolEvents.PORTS, null);
                     ActivateToolEvent(tea);
                     break;
             }
