@@ -14,7 +14,7 @@ namespace VisionToolLibrary5
             {
                 // C# remainder keeps the sign of the dividend: 10 gives 2, but -3 gives -3. The
                 // enum cast never checks the result against defined members.
-                cursorType = (CursorType)(cursorValue % 8);
+                cursorType = (CursorType)(cursorValue % (int)CursorType.Last);
             }
             catch (Exception ex)
             {

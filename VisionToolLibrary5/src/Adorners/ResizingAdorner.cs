@@ -20,7 +20,7 @@ namespace VisionToolLibrary5.Adorners
 			: base(adornedElement)
 		{
 			visualChildren = new VisualCollection(this);
-			resizeThumbs = new Thumb[8];
+			resizeThumbs = new Thumb[(int)ResizeIndeces.Last];
 
 			// These override the limits set by the base constructor, so resize checks in this
 			// class use 10 and not the shared constants.
@@ -261,24 +261,24 @@ namespace VisionToolLibrary5.Adorners
 			// A type other than 0, 1 or 2 leaves all three styles null and the thumbs unstyled.
 			switch (type)
 			{
-				case 0:
+				case (int)VaoConfig.VaoRoiInnerAdorners.Normal:
 					resizeThumbStyle = Application.Current.Resources["CornerResizeThumbStyle0"] as Style;
 					originThumbStyle = Application.Current.Resources["OriginCornerResizeThumbStyle0"] as Style;
 					midThumbStyle = Application.Current.Resources["MidResizeThumbStyle0"] as Style;
 					break;
-				case 1:
+				case (int)VaoConfig.VaoRoiInnerAdorners.Mid:
 					resizeThumbStyle = Application.Current.Resources["CornerResizeThumbStyle1"] as Style;
 					originThumbStyle = Application.Current.Resources["OriginCornerResizeThumbStyle1"] as Style;
 					midThumbStyle = Application.Current.Resources["MidResizeThumbStyle1"] as Style;
 					break;
-				case 2:
+				case (int)VaoConfig.VaoRoiInnerAdorners.Small:
 					resizeThumbStyle = Application.Current.Resources["CornerResizeThumbStyle2"] as Style;
 					originThumbStyle = Application.Current.Resources["OriginCornerResizeThumbStyle2"] as Style;
 					midThumbStyle = Application.Current.Resources["MidResizeThumbStyle2"] as Style;
 					break;
 			}
 
-			for (var i = 0; i < 8; i++)
+			for (var i = 0; i < (int)ResizeIndeces.Last; i++)
 			{
 				resizeThumbs[i] = new Thumb();
 				visualChildren.Add(resizeThumbs[i]);
@@ -414,25 +414,25 @@ namespace VisionToolLibrary5.Adorners
 			// Every handle is sized from thumb 0. Moving the rect back by half a thumb puts each
 			// handle's centre on its corner, while the edge handles are placed from this already
 			// shifted rect.
-			var cornerThumbDesiredSize = resizeThumbs[0].DesiredSize;
+			var cornerThumbDesiredSize = resizeThumbs[(int)ResizeIndeces.TopLeft].DesiredSize;
 
 			var desiredRect = new Rect(AdornedElement.DesiredSize);
 			desiredRect.Y -= cornerThumbDesiredSize.Height / 2;
 			desiredRect.X -= cornerThumbDesiredSize.Width / 2;
-			resizeThumbs[0].Arrange(new Rect(desiredRect.TopLeft, cornerThumbDesiredSize));
-			resizeThumbs[2].Arrange(new Rect(desiredRect.TopRight, cornerThumbDesiredSize));
-			resizeThumbs[4].Arrange(new Rect(desiredRect.BottomRight, cornerThumbDesiredSize));
-			resizeThumbs[6].Arrange(new Rect(desiredRect.BottomLeft, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.TopLeft].Arrange(new Rect(desiredRect.TopLeft, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.TopRight].Arrange(new Rect(desiredRect.TopRight, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.BottomRight].Arrange(new Rect(desiredRect.BottomRight, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.BottomLeft].Arrange(new Rect(desiredRect.BottomLeft, cornerThumbDesiredSize));
 
 			var topThumb = new Point(desiredRect.Left + (desiredRect.Width / 2), desiredRect.Top);
 			var rightThumb = new Point(desiredRect.Right, desiredRect.Top + (desiredRect.Height / 2));
 			var bottomThumb = new Point(desiredRect.Left + (desiredRect.Width / 2), desiredRect.Bottom);
 			var leftThumb = new Point(desiredRect.Left, desiredRect.Top + (desiredRect.Height / 2));
 
-			resizeThumbs[1].Arrange(new Rect(topThumb, cornerThumbDesiredSize));
-			resizeThumbs[3].Arrange(new Rect(rightThumb, cornerThumbDesiredSize));
-			resizeThumbs[5].Arrange(new Rect(bottomThumb, cornerThumbDesiredSize));
-			resizeThumbs[7].Arrange(new Rect(leftThumb, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.Top].Arrange(new Rect(topThumb, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.Right].Arrange(new Rect(rightThumb, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.Bottom].Arrange(new Rect(bottomThumb, cornerThumbDesiredSize));
+			resizeThumbs[(int)ResizeIndeces.Left].Arrange(new Rect(leftThumb, cornerThumbDesiredSize));
 			// Done on every arrange so that the cursors follow the current rotation.
 			SetCursorsForThumbs();
 

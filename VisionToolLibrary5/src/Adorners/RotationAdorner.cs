@@ -31,13 +31,13 @@ namespace VisionToolLibrary5.Adorners
             // to the type 0 distance.
             switch(type)
             {
-                case 0:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Normal:
                     rotateThumb.Style = Application.Current.Resources["RotateThumbStyle0"] as Style;
                     break;
-                case 1:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Mid:
                     rotateThumb.Style = Application.Current.Resources["RotateThumbStyle1"] as Style;
                     break;
-                case 2:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Small:
                     rotateThumb.Style = Application.Current.Resources["RotateThumbStyle2"] as Style;
                     break;
             }
@@ -77,13 +77,13 @@ namespace VisionToolLibrary5.Adorners
 
             switch (_type)
             {
-                case 0:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Normal:
                     distanceOfRotateThumb = Constants.RotateThumbDistanceFromTop0;
                     break;
-                case 1:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Mid:
                     distanceOfRotateThumb = Constants.RotateThumbDistanceFromTop1;
                     break;
-                case 2:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Small:
                     distanceOfRotateThumb = Constants.RotateThumbDistanceFromTop2;
                     break;
                 default:
@@ -140,13 +140,13 @@ namespace VisionToolLibrary5.Adorners
 
             switch (_type)
             {
-                case 0:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Normal:
                     distanceOfRotateThumb = Constants.RotateThumbDistanceFromTop0;
                     break;
-                case 1:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Mid:
                     distanceOfRotateThumb = Constants.RotateThumbDistanceFromTop1;
                     break;
-                case 2:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Small:
                     distanceOfRotateThumb = Constants.RotateThumbDistanceFromTop2;
                     break;
                 default:
