@@ -355,7 +355,7 @@ namespace VisionToolLibrary5
                 {
                     if (pw != null)
                     {
-                        pw.UpdateValue(3);
+                        pw.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
                 // The two code-type fields are kept in step. Setting either one rewrites the
@@ -380,7 +380,7 @@ namespace VisionToolLibrary5
                 {
                     if (pw != null)
                     {
-                        pw.UpdateValue(3);
+                        pw.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
                 this.UpdateCodeType_14(value);
@@ -530,25 +530,25 @@ namespace VisionToolLibrary5
 					// The value is parsed as an Int32 string; text that is not a number throws
 					// FormatException. Only the cached field is set before the ROI refresh.
 					xRoi = Int32.Parse(pe.value.ToString());
-					_toolRoi.UpdateValue(1);
+					_toolRoi.UpdateValue((int)UpdateValues.ROI);
 					ToolEventArgs tea = new ToolEventArgs(0,null);
 					ActivateToolEvent(tea);
 					break;
 				case (1):
 					yRoi = Int32.Parse(pe.value.ToString());
-					_toolRoi.UpdateValue(1);
+					_toolRoi.UpdateValue((int)UpdateValues.ROI);
 					tea = new ToolEventArgs(0,null);
 					ActivateToolEvent(tea);
 					break;
 				case (2):
 					wRoi = Int32.Parse(pe.value.ToString());
-					_toolRoi.UpdateValue(1);
+					_toolRoi.UpdateValue((int)UpdateValues.ROI);
 					tea = new ToolEventArgs(0,null);
 					ActivateToolEvent(tea);
 					break;
 				case (3):
 					hRoi = Int32.Parse(pe.value.ToString());
-					_toolRoi.UpdateValue(1);
+					_toolRoi.UpdateValue((int)UpdateValues.ROI);
 					tea = new ToolEventArgs(0,null);
 					ActivateToolEvent(tea);
 					break;

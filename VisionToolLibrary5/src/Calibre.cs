@@ -153,7 +153,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(2);
+                        PV.UpdateValue((int)UpdateValues.RESULTS);
             }
         }
 
@@ -171,7 +171,7 @@ namespace VisionToolLibrary5
                 this.value = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -191,7 +191,7 @@ namespace VisionToolLibrary5
                     tipoCalibre = value;
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -209,7 +209,7 @@ namespace VisionToolLibrary5
                     edgeVariation = value;
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -235,7 +235,7 @@ namespace VisionToolLibrary5
 
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -250,7 +250,7 @@ namespace VisionToolLibrary5
                     thresholdBar = value;
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -265,7 +265,7 @@ namespace VisionToolLibrary5
                     thresholdSearch = value;
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -278,7 +278,7 @@ namespace VisionToolLibrary5
                 distanceMin = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -290,7 +290,7 @@ namespace VisionToolLibrary5
                 distanceMax = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -302,7 +302,7 @@ namespace VisionToolLibrary5
                 maxDistanceMax = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -314,7 +314,7 @@ namespace VisionToolLibrary5
                 tollerance = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 

@@ -89,7 +89,7 @@ namespace VisionToolLibrary5
                 foreach(ParamView param in this._toolParams)
                 {
                     if (param != null)
-                    param.UpdateValue(2);
+                    param.UpdateValue((int)UpdateValues.RESULTS);
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace VisionToolLibrary5
                 foreach(ParamView param in this._toolParams)
                 {
                     if (param != null)
-                    param.UpdateValue(3);
+                    param.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -120,7 +120,7 @@ namespace VisionToolLibrary5
                 foreach(ParamView param in this._toolParams)
                 {
                     if (param != null)
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -134,7 +134,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView param in this._toolParams)
                 {
                     if (param != null)
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -148,7 +148,7 @@ namespace VisionToolLibrary5
                 foreach(ParamView param in this._toolParams)
                 {
                     if (param != null)
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -162,7 +162,7 @@ namespace VisionToolLibrary5
                 foreach(ParamView param in this._toolParams)
                 {
                     if (param != null)
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -199,28 +199,28 @@ namespace VisionToolLibrary5
                     // throws ("12.5" fails). The ROI view is refreshed before listeners hear of
                     // the change.
                     xRoi = int.Parse(pe.value.ToString());
-                    this._toolRoi.UpdateValue(1);
+                    this._toolRoi.UpdateValue((int)UpdateValues.ROI);
                     te = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(te);
                     break;
 
                 case 1:
                     yRoi = int.Parse(pe.value.ToString());
-                    this._toolRoi.UpdateValue(1);
+                    this._toolRoi.UpdateValue((int)UpdateValues.ROI);
                     te = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(te);
                     break;
 
                 case 2:
                     wRoi = int.Parse(pe.value.ToString());
-                    this._toolRoi.UpdateValue(1);
+                    this._toolRoi.UpdateValue((int)UpdateValues.ROI);
                     te = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(te);
                     break;
 
                 case 3:
                     hRoi = int.Parse(pe.value.ToString());
-                    this._toolRoi.UpdateValue(1);
+                    this._toolRoi.UpdateValue((int)UpdateValues.ROI);
                     te = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(te);
                     break;

@@ -475,25 +475,25 @@ namespace VisionToolLibrary5
                     // int.Parse throws if the value's text is not a whole number, and in that case
                     // the ROI is left unchanged.
                     xRoi = int.Parse(pe.value.ToString());
-                    _toolRoi.UpdateValue(1);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     tee = new ToolEventArgs(0, null);
                     ActivateToolEvent(tee);
                     break;
                 case 1:
                     yRoi = int.Parse(pe.value.ToString());
-                    _toolRoi.UpdateValue(1);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     tee = new ToolEventArgs(0, null);
                     ActivateToolEvent(tee);
                     break;
                 case 2:
                     wRoi = int.Parse(pe.value.ToString());
-                    _toolRoi.UpdateValue(1);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     tee = new ToolEventArgs(0, null);
                     ActivateToolEvent(tee);
                     break;
                 case 3:
                     hRoi = int.Parse(pe.value.ToString());
-                    _toolRoi.UpdateValue(1);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     tee = new ToolEventArgs(0, null);
                     ActivateToolEvent(tee);
                     break;

@@ -111,7 +111,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(2);
+                        param.UpdateValue((int)UpdateValues.RESULTS);
                     }
                 }
             }
@@ -134,7 +134,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }            
             }
@@ -154,7 +154,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -195,7 +195,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -213,7 +213,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -247,7 +247,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -262,7 +262,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(3);
+                        param.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace VisionToolLibrary5
                 {
                     if (param != null)
                     {
-                        param.UpdateValue(2);
+                        param.UpdateValue((int)UpdateValues.RESULTS);
                     }
                 }               
             }

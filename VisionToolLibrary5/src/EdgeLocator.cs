@@ -163,7 +163,7 @@ namespace VisionToolLibrary5
                 // Views are refreshed with code 2 here, while the other setters use code 3.
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(2);
+                        PV.UpdateValue((int)UpdateValues.RESULTS);
             }
         }
 
@@ -175,7 +175,7 @@ namespace VisionToolLibrary5
                 distValue= value;
                 foreach (ParamView PV in _toolParams)
                     if(PV != null)
-                        PV.UpdateValue(2);
+                        PV.UpdateValue((int)UpdateValues.RESULTS);
             }
         }
         public int DIST_MIN
@@ -186,7 +186,7 @@ namespace VisionToolLibrary5
                 distanceMin = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -198,7 +198,7 @@ namespace VisionToolLibrary5
                 distanceMax = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -210,7 +210,7 @@ namespace VisionToolLibrary5
                 maxDistanceMax = value;
                 foreach (ParamView PV in _toolParams)
                     if (PV != null)
-                        PV.UpdateValue(3);
+                        PV.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -227,7 +227,7 @@ namespace VisionToolLibrary5
                     edgeVariation = value;
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -253,7 +253,7 @@ namespace VisionToolLibrary5
 
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -268,7 +268,7 @@ namespace VisionToolLibrary5
                     thresholdBar = value;
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -283,7 +283,7 @@ namespace VisionToolLibrary5
                     thresholdSearch = value;
                     foreach (ParamView PV in _toolParams)
                         if (PV != null)
-                            PV.UpdateValue(3);
+                            PV.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
