@@ -531,79 +531,79 @@ namespace VisionToolLibrary5
 					// FormatException. Only the cached field is set before the ROI refresh.
 					xRoi = Int32.Parse(pe.value.ToString());
 					_toolRoi.UpdateValue((int)UpdateValues.ROI);
-					ToolEventArgs tea = new ToolEventArgs(0,null);
+					ToolEventArgs tea = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case (1):
 					yRoi = Int32.Parse(pe.value.ToString());
 					_toolRoi.UpdateValue((int)UpdateValues.ROI);
-					tea = new ToolEventArgs(0,null);
+					tea = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case (2):
 					wRoi = Int32.Parse(pe.value.ToString());
 					_toolRoi.UpdateValue((int)UpdateValues.ROI);
-					tea = new ToolEventArgs(0,null);
+					tea = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case (3):
 					hRoi = Int32.Parse(pe.value.ToString());
 					_toolRoi.UpdateValue((int)UpdateValues.ROI);
-					tea = new ToolEventArgs(0,null);
+					tea = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case (4):
 					// The old name travels with event 3 so listeners can find the renamed tool.
 					string oldName = ToolName;
 					ToolName = (string)pe.value;
-					ToolEventArgs tea2 = new ToolEventArgs(3,oldName);
+					ToolEventArgs tea2 = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED,oldName);
 					ActivateToolEvent(tea2);
 					break;
 				case(5):
 					// Types 5 to 9, 11 and 12 all raise the same generic event 2. Type 10 raises
 					// event 10.
-					tea = new ToolEventArgs(2,null);
+					tea = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(6):
-					tea = new ToolEventArgs(2,null);
+					tea = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(7):
-					tea = new ToolEventArgs(2,null);
+					tea = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(8):
-					tea = new ToolEventArgs(2,null);
+					tea = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(9):
-					tea = new ToolEventArgs(2,null);
+					tea = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(11):
-					tea = new ToolEventArgs(2,null);
+					tea = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(12):
-					tea = new ToolEventArgs(2,null);
+					tea = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(10):
-					tea = new ToolEventArgs(10,null);
+					tea = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(50):
 					string newInput = System.Convert.ToString(pe.value);
 					this.AddInput(newInput);
-					tea = new ToolEventArgs(50,null);
+					tea = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(51):
 					string getOut = System.Convert.ToString(pe.value);
 					this.RemoveInput(getOut);
 					// Input removal raises the same event 50 as input addition.
-					tea = new ToolEventArgs(50,null);
+					tea = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED,null);
 					ActivateToolEvent(tea);
 					break;
 

@@ -243,7 +243,7 @@ namespace VisionToolLibrary5
                         break;
 
 					contrastThreshold = (float)pe.value;
-                    te = new ToolEventArgs(2, contrastThreshold);
+                    te = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, contrastThreshold);
                     ActivateToolEvent(te);
                     break;
 
@@ -254,7 +254,7 @@ namespace VisionToolLibrary5
                         break;
 
 					contrastGain = Convert.ToSingle(pe.value);
-                    te = new ToolEventArgs(2, contrastGain);
+                    te = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, contrastGain);
                     ActivateToolEvent(te);
                     break;
 
@@ -298,7 +298,7 @@ namespace VisionToolLibrary5
 					maxContrastThreshold = (float)pe.value;
 
                     //Lancio l'evento per far propagare la variazione
-                    te = new ToolEventArgs(2, maxContrastThreshold);
+                    te = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, maxContrastThreshold);
                     ActivateToolEvent(te); 
                     break;
 

@@ -476,25 +476,25 @@ namespace VisionToolLibrary5
                     // the ROI is left unchanged.
                     xRoi = int.Parse(pe.value.ToString());
                     _toolRoi.UpdateValue((int)UpdateValues.ROI);
-                    tee = new ToolEventArgs(0, null);
+                    tee = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 1:
                     yRoi = int.Parse(pe.value.ToString());
                     _toolRoi.UpdateValue((int)UpdateValues.ROI);
-                    tee = new ToolEventArgs(0, null);
+                    tee = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 2:
                     wRoi = int.Parse(pe.value.ToString());
                     _toolRoi.UpdateValue((int)UpdateValues.ROI);
-                    tee = new ToolEventArgs(0, null);
+                    tee = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 3:
                     hRoi = int.Parse(pe.value.ToString());
                     _toolRoi.UpdateValue((int)UpdateValues.ROI);
-                    tee = new ToolEventArgs(0, null);
+                    tee = new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 4:
@@ -502,46 +502,46 @@ namespace VisionToolLibrary5
                     // The cast throws if the value is not a string. The old name is read first so
                     // that listeners can match the rename.
                     this.ToolName = (string)pe.value;
-                    tee = new ToolEventArgs(3, temp);
+                    tee = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, temp);
                     ActivateToolEvent(tee);
                     break;
                 case 5:
-                    tee = new ToolEventArgs(2, null);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
 
                 case 6:
-                    tee = new ToolEventArgs(2, null);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
 
                 case 7:
-                    tee = new ToolEventArgs(2, null);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
 
                 case 8:
-                    tee = new ToolEventArgs(2, null);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 11:
-                    tee = new ToolEventArgs(2, null);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 10:
-                    tee = new ToolEventArgs(10, null);
+                    tee = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 50:
                     temp = Convert.ToString(pe.value);
                     AddInput(temp);
-                    tee = new ToolEventArgs(50, null);
+                    tee = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 51:
                     temp = Convert.ToString(pe.value);
                     RemoveInput(temp);
-                    tee = new ToolEventArgs(50, null);
+                    tee = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                     ActivateToolEvent(tee);
                     break;
             }

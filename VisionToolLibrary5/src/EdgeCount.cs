@@ -334,7 +334,7 @@ namespace VisionToolLibrary5
                 case 4:
                     temp = ToolName;
                     this.ToolName = (string)pe.value;
-                    tee = new ToolEventArgs(3, temp);
+                    tee = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, temp);
                     ActivateToolEvent(tee);
                     break;
                 case 5:
@@ -343,37 +343,37 @@ namespace VisionToolLibrary5
                     if ((int)pe.value == edgeVariation)
                         break;
                     edgeVariation = (int)pe.value;
-                    tee = new ToolEventArgs(2, edgeVariation);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, edgeVariation);
                     ActivateToolEvent(tee);
                     break;
                 case 6:
                     countMin = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, countMin);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, countMin);
                     ActivateToolEvent(tee);
                     break;
                 case 7:
                     countMax = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, countMax);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, countMax);
                     ActivateToolEvent(tee);
                     break;
                 case 8:
                     thresholdSearch = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, thresholdSearch);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, thresholdSearch);
                     ActivateToolEvent(tee);
                     break;
                 case 9:
                     thresholdAss = Convert.ToInt32(pe.value);
-                    tee = new ToolEventArgs(2, thresholdAss);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, thresholdAss);
                     ActivateToolEvent(tee);
                     break;
                 case 11:
                     distMin = Convert.ToDouble(pe.value);
-                    tee = new ToolEventArgs(2, distMin);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, distMin);
                     ActivateToolEvent(tee);
                     break;
                 case 12:
                     distMax = Convert.ToDouble(pe.value);
-                    tee = new ToolEventArgs(2, distMax);
+                    tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, distMax);
                     ActivateToolEvent(tee);
                     break;
                 case 13:
@@ -382,24 +382,24 @@ namespace VisionToolLibrary5
                     if (newDirection != _direction)
                     {
                         _direction = Convert.ToInt32(pe.value); ;
-                        tee = new ToolEventArgs(2, _direction);
+                        tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, _direction);
                         ActivateToolEvent(tee);
                     }
                     break;
                 case 10:
-                    tee = new ToolEventArgs(10, null);
+                    tee = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 50:
                     temp = Convert.ToString(pe.value);
                     AddInput(temp);
-                    tee = new ToolEventArgs(50, null);
+                    tee = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 51:
                     temp = Convert.ToString(pe.value);
                     RemoveInput(temp);
-                    tee = new ToolEventArgs(50, null);
+                    tee = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                     ActivateToolEvent(tee);
                     break;
             }
