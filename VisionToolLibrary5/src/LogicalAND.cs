@@ -42,26 +42,26 @@ namespace VisionToolLibrary5
         {
             switch (pe.type)
             {
-                case 0:
+                case (int)LogicalToolAction.InputAdded:
                     string inputName = Convert.ToString(pe.value);
                     AddInput(inputName);
-                    ToolEventArgs tev = new ToolEventArgs(50, null);
+                    ToolEventArgs tev = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                     ActivateToolEvent(tev);
                     break;
-                case 1:
+                case (int)LogicalToolAction.InputRemoved:
                     string inputName_1 = Convert.ToString(pe.value);
                     RemoveInput(inputName_1);
-                    ToolEventArgs tev_1 = new ToolEventArgs(50, null);
+                    ToolEventArgs tev_1 = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                     ActivateToolEvent(tev_1);
                     break;
-                case 10:
-                    ToolEventArgs tev_5 = new ToolEventArgs(10, null);
+                case (int)LogicalToolAction.ToolDeleted:
+                    ToolEventArgs tev_5 = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tev_5);
                     break;
-                case 4:
+                case (int)LogicalToolAction.NameChanged:
                     string oldName = ToolName;
                     ToolName = (string)pe.value;
-                    ToolEventArgs tev_7 = new ToolEventArgs(3, oldName);
+                    ToolEventArgs tev_7 = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
                     ActivateToolEvent(tev_7);
                     break;
             }

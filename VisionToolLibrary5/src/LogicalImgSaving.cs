@@ -150,18 +150,18 @@ namespace VisionToolLibrary5
 
             switch (t)
             {
-                case 0:
+                case (int)LogicalToolAction.InputAdded:
                     //Aggiungo un nuovo input
                     string tempName = Convert.ToString(pe.value);
                     //lancio un evento personalizzato di aggiunta
                     this.AddInput(tempName);
                     // Event 51 is raised whether or not the input was added. Removal (type 1)
                     // raises no event.
-                    ToolEventArgs ea1 = new ToolEventArgs(51, null);
+                    ToolEventArgs ea1 = new ToolEventArgs(VTLTypedefLibrary.LogicalToolValue.LOGICALTOOLVALUE_IMAGESAVINGMODE, null);
                     ActivateToolEvent(ea1);
                     break;
 
-                case 1:
+                case (int)LogicalToolAction.InputRemoved:
                     //Tolgo un input
                     string tempName2 = Convert.ToString(pe.value);
                     this.RemoveInput(tempName2);

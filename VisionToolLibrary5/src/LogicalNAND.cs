@@ -1,6 +1,7 @@
 namespace VisionToolLibrary5
 {
     using System;
+    using VisionToolLibrary5.LogicalTools;
     using WPFResourceLibrary.Shared;
 
     /// <summary>
@@ -29,34 +30,34 @@ namespace VisionToolLibrary5
             int tArg = pe.type;
             switch (tArg)
             {
-                case 0:
+                case (int)LogicalToolAction.InputAdded:
                     string inName = Convert.ToString(pe.value);
                     if (this.AddInput(inName))  // did not already exist
                     {
-                        ToolEventArgs tea = new ToolEventArgs(50, null);
+                        ToolEventArgs tea = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                         this.ActivateToolEvent(tea);
                     }
                     break;
-                case 1:
+                case (int)LogicalToolAction.InputRemoved:
                     string rmInName = Convert.ToString(pe.value);
                     if (this.RemoveInput(rmInName)) // if found in new list remove it
                     {
-                        ToolEventArgs tea = new ToolEventArgs(50, null);
+                        ToolEventArgs tea = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                         this.ActivateToolEvent(tea);
                     }
                     break;
 
-                case 4:
+                case (int)LogicalToolAction.NameChanged:
                     // Keeps the old name so event 3 carries it after the rename. The cast throws
                     // if pe.value is not a string.
                     string oldName = this.ToolName;
                     this.ToolName = (string)pe.value;
-                    ToolEventArgs to = new ToolEventArgs(3, oldName);
+                    ToolEventArgs to = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
                     this.ActivateToolEvent(to);
                     break;
 
-                case 10:
-                    ToolEventArgs to1 = new ToolEventArgs(10, null);
+                case (int)LogicalToolAction.ToolDeleted:
+                    ToolEventArgs to1 = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     this.ActivateToolEvent(to1);
                     break;
 

@@ -1,4 +1,5 @@
 using System;
+using VisionToolLibrary5.LogicalTools;
 using WPFResourceLibrary.Shared;
 
 namespace VisionToolLibrary5
@@ -35,23 +36,23 @@ namespace VisionToolLibrary5
             
 		    switch(tipoEvent)
 		    {
-			    case 0: //  add input
+			    case (int)LogicalToolAction.InputAdded: //  add input
                     string nomeIngressoDaAggiungere;
 				    nomeIngressoDaAggiungere=Convert.ToString(pe.value);
                     // Event 50 is raised only when AddInput reports success, so observers are not
                     // told about an input that was not actually added.
                     if (AddInput(nomeIngressoDaAggiungere))
                     {
-                        tEvent = new ToolEventArgs(50, null);
+                        tEvent = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                         ActivateToolEvent(tEvent);
                     }
 				    break;
-			    case 1: // delete input
+			    case (int)LogicalToolAction.InputRemoved: // delete input
                     string nomeIngressoDaRimuovere;
                     nomeIngressoDaRimuovere=Convert.ToString(pe.value);
                     if (RemoveInput(nomeIngressoDaRimuovere))
                     {
-                        tEvent = new ToolEventArgs(50, null);
+                        tEvent = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                         ActivateToolEvent(tEvent);
                     }
 				    break;
@@ -59,16 +60,16 @@ namespace VisionToolLibrary5
 				    break;
 			    case 3: // nothing
 				    break;
-			    case 4: // name tool
+			    case (int)LogicalToolAction.NameChanged: // name tool
                     // The old name is captured before the rename and sent with event 3, so
                     // listeners can find the tool under its previous name.
                     string nomePrecedente=ToolName;
 				    ToolName=(string)pe.value;
-                    tEvent = new ToolEventArgs(3, nomePrecedente);
+                    tEvent = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, nomePrecedente);
                     ActivateToolEvent(tEvent);
                     break;
-                case 10:
-                    tEvent = new ToolEventArgs(10, null);
+                case (int)LogicalToolAction.ToolDeleted:
+                    tEvent = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tEvent);
                     break;
                     

@@ -155,13 +155,13 @@ namespace VisionToolLibrary5
         {
             switch (pe.type)
             {
-                case 0:
+                case (int)LogicalToolAction.InputAdded:
                     string inputName = Convert.ToString(pe.value);
                     AddInput(inputName);
-                    ToolEventArgs tev = new ToolEventArgs(50, null);
+                    ToolEventArgs tev = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                     ActivateToolEvent(tev);
                     break;
-                case 1:
+                case (int)LogicalToolAction.InputRemoved:
                     string inputName_1 = Convert.ToString(pe.value);
                     RemoveInput(inputName_1);
                     break;
