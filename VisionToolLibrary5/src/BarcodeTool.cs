@@ -556,8 +556,7 @@ namespace VisionToolLibrary5
 					// The old name travels with event 3 so listeners can find the renamed tool.
 					string oldName = ToolName;
 					ToolName = (string)pe.value;
-					ToolEventArgs tea2 = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED,oldName);
-					ActivateToolEvent(tea2);
+					ActivateToolEvent(new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED,oldName));
 					break;
 				case(5):
 					// Types 5 to 9, 11 and 12 all raise the same generic event 2. Type 10 raises
@@ -594,14 +593,12 @@ namespace VisionToolLibrary5
 					ActivateToolEvent(tea);
 					break;
 				case(50):
-					string newInput = System.Convert.ToString(pe.value);
-					this.AddInput(newInput);
+					this.AddInput(System.Convert.ToString(pe.value));
 					tea = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED,null);
 					ActivateToolEvent(tea);
 					break;
 				case(51):
-					string getOut = System.Convert.ToString(pe.value);
-					this.RemoveInput(getOut);
+					this.RemoveInput(System.Convert.ToString(pe.value));
 					// Input removal raises the same event 50 as input addition.
 					tea = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED,null);
 					ActivateToolEvent(tea);

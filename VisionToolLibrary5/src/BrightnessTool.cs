@@ -207,10 +207,9 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
 
-            int iparam = pe.type;
             ToolEventArgs tea;
 
-            switch (iparam)
+            switch (pe.type)
             {
                 case (int)Tool.ParamViewType.XROI:
                     // int.Parse throws on text that is not an integer. After the change, the ROI

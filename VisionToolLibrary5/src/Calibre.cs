@@ -385,11 +385,10 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
-            int type = pe.type;
             ToolEventArgs tea;
             String temp;
 
-            switch (type)
+            switch (pe.type)
             {
                 case EDIT_EVENT_TOOL_NAME:
                     {
@@ -515,8 +514,7 @@ namespace VisionToolLibrary5
 
                 case REMOVE_INPUT:
 
-                    string something = Convert.ToString(pe.value);
-                    RemoveInput(something);
+                    RemoveInput(Convert.ToString(pe.value));
 
                     tea = new ToolEventArgs(ToolEvents.PORTS, null);
                     ActivateToolEvent(tea);

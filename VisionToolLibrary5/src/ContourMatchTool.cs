@@ -322,9 +322,8 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
 
-            int iparam = pe.type;
             ToolEventArgs tea;
-            switch (iparam)
+            switch (pe.type)
             {
                
                 case (int)Tool.ParamViewType.TOOL_NAME:
@@ -392,8 +391,7 @@ namespace VisionToolLibrary5
 
         public override void RoiChanged(object sender, ROIEventArgs re)
         {
-            int eventType = re._eventType;
-            switch (eventType)
+            switch (re._eventType)
             {
                 // A resize sets the threshold to 0, so the next AUTO_THRESHOLD in PRE_ALL mode
                 // sets it again. This is done before the base handler runs, so base listeners see

@@ -52,13 +52,12 @@ namespace VisionToolLibrary5
         {
             get
             {
-                string[] adjFlags = 
+                return new string[]
 				{
 						"Roi_Adjustable", 
 						"Threshold_Adjustable", 
                         "Gain_Adjustable"
 				};
-                return adjFlags;
             }
         }
         //Dati
@@ -191,8 +190,7 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
             ToolEventArgs te;
-            int t = pe.type;
-            switch (t)
+            switch (pe.type)
             {
                 case 0:
                     // ROI codes 0 to 3: the value's text must be a whole number, or int.Parse
@@ -304,9 +302,8 @@ namespace VisionToolLibrary5
 
                 case 50:
                     //Aggiungo un nuovo input
-                    string tempName = Convert.ToString(pe.value);
                     //lancio un evento personalizzato di aggiunta
-                    this.AddInput(tempName);
+                    this.AddInput(Convert.ToString(pe.value));
                     // Raised whether or not AddInput accepted the name.
                     te = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                     ActivateToolEvent(te); 
@@ -314,9 +311,8 @@ namespace VisionToolLibrary5
 
                 case 51:
                     //Tolgo un input
-                    string tempName2 = Convert.ToString(pe.value);
                     // RemoveInput's result is not checked; the event is raised either way.
-                    this.RemoveInput(tempName2);
+                    this.RemoveInput(Convert.ToString(pe.value));
                     te = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                     ActivateToolEvent(te);
                     break;

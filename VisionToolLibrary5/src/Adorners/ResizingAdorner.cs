@@ -132,8 +132,7 @@ namespace VisionToolLibrary5.Adorners
 
 		private Cursor GetCursorForThumb(ResizeIndeces thumbPosition)
 		{
-			var cursorType = GetCursorForIndex(thumbPosition);
-			return cursorType;
+			return GetCursorForIndex(thumbPosition);
 		}
 
 		private Cursor GetCursorForIndex(ResizeIndeces rectIndex)

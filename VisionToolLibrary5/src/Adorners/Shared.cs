@@ -36,9 +36,7 @@ namespace VisionToolLibrary5.Adorners
         }
         public static double GetNormalizedAngle(FrameworkElement element)
         {
-            double angle = GetAngle(element);
-
-            return GetNormalizedAngle(angle);
+            return GetNormalizedAngle(GetAngle(element));
         }
         /// <summary>
         /// Maps any angle into the range [0, 360). Example: -30 becomes 330, -360 becomes 0, and
@@ -146,9 +144,7 @@ namespace VisionToolLibrary5.Adorners
             // tr, bl, br order would make a self-crossing polygon and give wrong answers.
             Point[] polyPoints = new Point[] { outer_tl, outer_tr, outer_br, outer_bl };
 
-            bool ret = PointInPolygon(element_tl, polyPoints) && PointInPolygon(element_tr, polyPoints) && PointInPolygon(element_bl, polyPoints) && PointInPolygon(element_br, polyPoints);
-
-            return ret;
+            return PointInPolygon(element_tl, polyPoints) && PointInPolygon(element_tr, polyPoints) && PointInPolygon(element_bl, polyPoints) && PointInPolygon(element_br, polyPoints);
 
         }
 
@@ -445,9 +441,7 @@ namespace VisionToolLibrary5.Adorners
 
             private static RotateTransform GetDefaultRotateTransform()
             {
-                RotateTransform rotateTransform = new RotateTransform(0);
-                
-                return rotateTransform;
+                return new RotateTransform(0);
             }
         }
     }
