@@ -43,26 +43,20 @@ namespace VisionToolLibrary5
             switch (pe.type)
             {
                 case (int)LogicalToolAction.InputAdded:
-                    string inputName = Convert.ToString(pe.value);
-                    AddInput(inputName);
-                    ToolEventArgs tev = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
-                    ActivateToolEvent(tev);
+                    AddInput(Convert.ToString(pe.value));
+                    ActivateToolEvent(new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null));
                     break;
                 case (int)LogicalToolAction.InputRemoved:
-                    string inputName_1 = Convert.ToString(pe.value);
-                    RemoveInput(inputName_1);
-                    ToolEventArgs tev_1 = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
-                    ActivateToolEvent(tev_1);
+                    RemoveInput(Convert.ToString(pe.value));
+                    ActivateToolEvent(new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null));
                     break;
                 case (int)LogicalToolAction.ToolDeleted:
-                    ToolEventArgs tev_5 = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
-                    ActivateToolEvent(tev_5);
+                    ActivateToolEvent(new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null));
                     break;
                 case (int)LogicalToolAction.NameChanged:
                     string oldName = ToolName;
                     ToolName = (string)pe.value;
-                    ToolEventArgs tev_7 = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
-                    ActivateToolEvent(tev_7);
+                    ActivateToolEvent(new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName));
                     break;
             }
         }

@@ -121,16 +121,14 @@ namespace VisionToolLibrary5
 
         public override bool RemoveInput(string inputName)
         {
-            bool flag = base.RemoveInput(inputName);
-
-            return flag;
+            return base.RemoveInput(inputName);
        }
 
         public override string[] AdjustableFlags
         {
             get
             {
-                string[] adjFlags = 
+                return new string[]
 				{
 						"Input_Adjustable", 
 						"GetResult_Adjustable",
@@ -139,32 +137,26 @@ namespace VisionToolLibrary5
                         "Img_Saving_Adjustable"
                      
 				};
-                return adjFlags;
             }
         }
 
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
 
-            int t = pe.type;
-
-            switch (t)
+            switch (pe.type)
             {
                 case (int)LogicalToolAction.InputAdded:
                     //Aggiungo un nuovo input
-                    string tempName = Convert.ToString(pe.value);
                     //lancio un evento personalizzato di aggiunta
-                    this.AddInput(tempName);
+                    this.AddInput(Convert.ToString(pe.value));
                     // Event 51 is raised whether or not the input was added. Removal (type 1)
                     // raises no event.
-                    ToolEventArgs ea1 = new ToolEventArgs(VTLTypedefLibrary.LogicalToolValue.LOGICALTOOLVALUE_IMAGESAVINGMODE, null);
-                    ActivateToolEvent(ea1);
+                    ActivateToolEvent(new ToolEventArgs(VTLTypedefLibrary.LogicalToolValue.LOGICALTOOLVALUE_IMAGESAVINGMODE, null));
                     break;
 
                 case (int)LogicalToolAction.InputRemoved:
                     //Tolgo un input
-                    string tempName2 = Convert.ToString(pe.value);
-                    this.RemoveInput(tempName2);
+                    this.RemoveInput(Convert.ToString(pe.value));
                     break;
 
                 default:

@@ -47,54 +47,45 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
-            int tArg = pe.type;
-            switch (tArg)
+            switch (pe.type)
             {
                 case (int)LogicalToolAction.InputAdded:
-                    string inName = Convert.ToString(pe.value);
-                    if (this.AddInput(inName))  // did not already exist
+                    if (this.AddInput(Convert.ToString(pe.value)))  // did not already exist
                     {
-                        ToolEventArgs tea = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
-                        this.ActivateToolEvent(tea);
+                        this.ActivateToolEvent(new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null));
                     }
                     break;
                 case (int)LogicalToolAction.InputRemoved:
-                    string rmInName = Convert.ToString(pe.value);
-                    if (this.RemoveInput(rmInName)) // if found in new list remove it
+                    if (this.RemoveInput(Convert.ToString(pe.value))) // if found in new list remove it
                     {
                         // Only this gate recalculates level and connection on input removal. NAND,
                         // NOR and NOT only raise event 50.
                         this.UpdateLevelAndConnected();
 
-                            ToolEventArgs tea = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
-                            this.ActivateToolEvent(tea);
+                            this.ActivateToolEvent(new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null));
                        
                     }
                     break;
                 case 2:
                     // Convert.ToInt32 throws on values that are not numeric. The scalar is stored
                     // without a range check.
-                    int newScalar = Convert.ToInt32(pe.value);
-                    this.scalar = newScalar;
+                    this.scalar = Convert.ToInt32(pe.value);
                     this.minNumberOfInputs = scalar;
 
                     UpdateLevelAndConnected();
 
-                    ToolEventArgs toolEvents = new ToolEventArgs(50, null);
-                    this.ActivateToolEvent(toolEvents);
+                    this.ActivateToolEvent(new ToolEventArgs(50, null));
                     break;
 
                 case (int)LogicalToolAction.NameChanged:
                     // Keeps the old name so event 3 carries it after the rename.
                     string oldName = this.ToolName;
                     this.ToolName = (string)pe.value;
-                    ToolEventArgs to = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
-                    this.ActivateToolEvent(to);
+                    this.ActivateToolEvent(new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName));
                     break;
 
                 case (int)LogicalToolAction.ToolDeleted:
-                    ToolEventArgs to1 = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
-                    this.ActivateToolEvent(to1);
+                    this.ActivateToolEvent(new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null));
                     break;
 
                 default:

@@ -27,23 +27,18 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
-            int tArg = pe.type;
-            switch (tArg)
+            switch (pe.type)
             {
                 case (int)LogicalToolAction.InputAdded:
-                    string inName = Convert.ToString(pe.value);
-                    if (this.AddInput(inName))  // did not already exist
+                    if (this.AddInput(Convert.ToString(pe.value)))  // did not already exist
                     {
-                        ToolEventArgs tea = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
-                        this.ActivateToolEvent(tea);
+                        this.ActivateToolEvent(new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null));
                     }
                     break;
                 case (int)LogicalToolAction.InputRemoved:
-                    string rmInName = Convert.ToString(pe.value);
-                    if (this.RemoveInput(rmInName)) // if found in new list remove it
+                    if (this.RemoveInput(Convert.ToString(pe.value))) // if found in new list remove it
                     {
-                        ToolEventArgs tea = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
-                        this.ActivateToolEvent(tea);
+                        this.ActivateToolEvent(new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null));
                     }
                     break;
 
@@ -52,13 +47,11 @@ namespace VisionToolLibrary5
                     // if pe.value is not a string.
                     string oldName = this.ToolName;
                     this.ToolName = (string)pe.value;
-                    ToolEventArgs to = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
-                    this.ActivateToolEvent(to);
+                    this.ActivateToolEvent(new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName));
                     break;
 
                 case (int)LogicalToolAction.ToolDeleted:
-                    ToolEventArgs to1 = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
-                    this.ActivateToolEvent(to1);
+                    this.ActivateToolEvent(new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null));
                     break;
 
                 default:

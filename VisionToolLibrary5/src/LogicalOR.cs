@@ -30,27 +30,21 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {            
-            int tipoEvent;
-            tipoEvent = pe.type;
             ToolEventArgs tEvent;
             
-		    switch(tipoEvent)
+		    switch(pe.type)
 		    {
 			    case (int)LogicalToolAction.InputAdded: //  add input
-                    string nomeIngressoDaAggiungere;
-				    nomeIngressoDaAggiungere=Convert.ToString(pe.value);
                     // Event 50 is raised only when AddInput reports success, so observers are not
                     // told about an input that was not actually added.
-                    if (AddInput(nomeIngressoDaAggiungere))
+                    if (AddInput(Convert.ToString(pe.value)))
                     {
                         tEvent = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                         ActivateToolEvent(tEvent);
                     }
 				    break;
 			    case (int)LogicalToolAction.InputRemoved: // delete input
-                    string nomeIngressoDaRimuovere;
-                    nomeIngressoDaRimuovere=Convert.ToString(pe.value);
-                    if (RemoveInput(nomeIngressoDaRimuovere))
+                    if (RemoveInput(Convert.ToString(pe.value)))
                     {
                         tEvent = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                         ActivateToolEvent(tEvent);

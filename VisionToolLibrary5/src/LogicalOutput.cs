@@ -156,14 +156,11 @@ namespace VisionToolLibrary5
             switch (pe.type)
             {
                 case (int)LogicalToolAction.InputAdded:
-                    string inputName = Convert.ToString(pe.value);
-                    AddInput(inputName);
-                    ToolEventArgs tev = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
-                    ActivateToolEvent(tev);
+                    AddInput(Convert.ToString(pe.value));
+                    ActivateToolEvent(new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null));
                     break;
                 case (int)LogicalToolAction.InputRemoved:
-                    string inputName_1 = Convert.ToString(pe.value);
-                    RemoveInput(inputName_1);
+                    RemoveInput(Convert.ToString(pe.value));
                     break;
             }
         }
