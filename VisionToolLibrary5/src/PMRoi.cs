@@ -111,20 +111,20 @@ namespace VisionToolLibrary5
             {
                 // Every box gets the template ROI's current size, so the drawn boxes depend on the
                 // ROI and not on the result's start and end fields.
-                foreach (PatternMatch.MatchResult result in matchResults)
+                foreach (PatternMatch.MatchResult match in matchResults)
                 {
                     Rectangle rectangle_output = new Rectangle();
                     rectangle_output.Width = this.InternalROI.CurrentSize.Width;
                     rectangle_output.Height = this.InternalROI.CurrentSize.Height;
 
-                    Canvas.SetLeft(rectangle_output, result.x);
-                    Canvas.SetTop(rectangle_output, result.y);
+                    Canvas.SetLeft(rectangle_output, match.x);
+                    Canvas.SetTop(rectangle_output, match.y);
 
-                    if (result.alpha != 0)
+                    if (match.alpha != 0)
                     {
                         // With no centre given, the rotation turns the box about its top-left
                         // corner, which is the point placed at x and y.
-                        RotateTransform rt = new RotateTransform(result.alpha);
+                        RotateTransform rt = new RotateTransform(match.alpha);
                         rectangle_output.RenderTransform = rt;
                     }
                     // All boxes share one style taken from the tool's overall result, so one
@@ -224,7 +224,7 @@ namespace VisionToolLibrary5
                 }
             }
 
-            var x = DateTime.Now.Millisecond + (DateTime.Now.Second * 1000);
+            var startMs = DateTime.Now.Millisecond + (DateTime.Now.Second * 1000);
 
             // Contours are drawn only in debug view. They are split into connected components, and
             // each one becomes its own polyline.
@@ -247,8 +247,8 @@ namespace VisionToolLibrary5
                 System.Console.WriteLine("tempo" + (contoursEnd - contoursStart));
             }
 
-            var y = DateTime.Now.Millisecond + (DateTime.Now.Second * 1000);
-            System.Console.WriteLine("elapsed time " + (y - x));
+            var endMs = DateTime.Now.Millisecond + (DateTime.Now.Second * 1000);
+            System.Console.WriteLine("elapsed time " + (endMs - startMs));
 
             if (features != null)
             {
@@ -369,12 +369,11 @@ namespace VisionToolLibrary5
                 poly2.MouseRightButtonUp += new MouseButtonEventHandler(this.SplitLine);
                 bool firstTime = true;
                
-                // The first piece collects points only while each point is still near the click.
-                // After the first point that is not near, every later point goes to the second
-                // piece.
+                // The first piece collects points only while each point is still far from the click.
+                // From the first point that is near, every later point goes to the second piece.
                 foreach (Point p in poly.Points)
                 {
-                    if (!ContoursUtil.IsNear(p, clickPoint, ((PatternMatch)this.Model).SUBSAMPLING))
+                    if (!ContoursUtil.IsFar(p, clickPoint, ((PatternMatch)this.Model).SUBSAMPLING))
                         firstTime = false;
 
                     if (firstTime)

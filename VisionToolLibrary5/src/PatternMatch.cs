@@ -262,12 +262,12 @@ namespace VisionToolLibrary5
                 {
                     // Any score above 1 never wins here, so SCORE is capped at 1.
                     min_score = 1;
-                    foreach (MatchResult result in results)
+                    foreach (MatchResult match in results)
                     {
-                        double score = result.score;
+                        double score = match.score;
                         if (score < min_score)
                             min_score = score;
-                        System.Console.WriteLine("Score: " + result.score + " " + score + " " + min_score);
+                        System.Console.WriteLine("Score: " + match.score + " " + score + " " + min_score);
                     }
                 }
 
@@ -544,7 +544,7 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
             ToolEventArgs tea;
-            string name, numInspection;
+            string name, inputName;
 
             switch (pe.type)
             {
@@ -617,16 +617,16 @@ namespace VisionToolLibrary5
                     ActivateToolEvent(tea);
                     break;
                 case 50: //AddInput
-                    numInspection = Convert.ToString(pe.value);
-                    AddInput(numInspection);
+                    inputName = Convert.ToString(pe.value);
+                    AddInput(inputName);
                     tea = new ToolEventArgs(50,null);
                     ActivateToolEvent(tea);
                     break;
                 // The event uses code 50 here as well, so listeners cannot tell an add from a
                 // remove by the code.
                 case 51: //RemoveInput:
-                    numInspection = Convert.ToString(pe.value);
-                    RemoveInput(numInspection);
+                    inputName = Convert.ToString(pe.value);
+                    RemoveInput(inputName);
                     tea = new ToolEventArgs(50, null);
                     ActivateToolEvent(tea);
                     break;

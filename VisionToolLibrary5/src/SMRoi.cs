@@ -343,9 +343,9 @@ namespace VisionToolLibrary5
                             graspingPointToolTip.IsOpen = false;
                             graspingPointEllipse.MouseEnter += HandCursor;
                             graspingPointEllipse.MouseLeave += ArrowCursor;
-                            graspingPointEllipse.MouseDown += MouseDown;
-                            graspingPointEllipse.MouseUp += MouseUp;
-                            graspingPointEllipse.MouseMove += MouseMove;
+                            graspingPointEllipse.MouseDown += GraspingPoint_MouseDown;
+                            graspingPointEllipse.MouseUp += GraspingPoint_MouseUp;
+                            graspingPointEllipse.MouseMove += GraspingPoint_MouseMove;
                             
                             canvas.Children.Add(graspingPointEllipse);
                         }
@@ -492,7 +492,7 @@ namespace VisionToolLibrary5
             this.graspingPointToolTip.Content = "[" + (int)rotatedOrigin.X + "," + (int)rotatedOrigin.Y + "]";
         }
 
-        private void MouseDown(object sender, MouseEventArgs mea)
+        private void GraspingPoint_MouseDown(object sender, MouseEventArgs mea)
         {
             if (model.PreRunMode == 1)
             {
@@ -507,7 +507,7 @@ namespace VisionToolLibrary5
             }
         }
 
-        private void MouseUp(object sender, MouseEventArgs mea)
+        private void GraspingPoint_MouseUp(object sender, MouseEventArgs mea)
         {
             if (model.PreRunMode == 1)
             {
@@ -529,7 +529,7 @@ namespace VisionToolLibrary5
             }
         }
 
-        private void MouseMove(object sender, MouseEventArgs mea)
+        private void GraspingPoint_MouseMove(object sender, MouseEventArgs mea)
         {
             if (model.PreRunMode == 1)
             {
@@ -539,9 +539,9 @@ namespace VisionToolLibrary5
 
                     this.ContainmentTest(ref point);
 
-                    // The preview is drawn at the clamped and scaled point, the same value MouseUp
-                    // stores. With a scaled adorner type, the dot is therefore drawn at the
-                    // divided position.
+                    // The preview is drawn at the clamped and scaled point, the same value
+                    // GraspingPoint_MouseUp stores. With a scaled adorner type, the dot is therefore
+                    // drawn at the divided position.
                     this.DrawGraspingPoint(point);
                 }
             }
@@ -671,9 +671,9 @@ namespace VisionToolLibrary5
 
         /// <summary>
         /// Splits a kept, hovered contour at the click. Points are taken in order, and while each
-        /// is near the click (within SUBSAMPLING) it goes to the first new polyline. From the first
-        /// point that is not near, every later point goes to the second one, even if it comes near
-        /// again. If the first point is already far, the first polyline stays empty.
+        /// is far from the click (beyond SUBSAMPLING) it goes to the first new polyline. From the
+        /// first point that is near, every later point goes to the second one, even if it goes far
+        /// again. If the first point is already near, the first polyline stays empty.
         /// </summary>
         private void SplitLine(object sender, MouseButtonEventArgs mea)
         {
@@ -727,7 +727,7 @@ namespace VisionToolLibrary5
 
                     foreach (System.Windows.Point p in contour.Points)
                     {
-                        if (!ContoursUtil.IsNear(p, point, ((ShapeMatchTool)this.Model).SUBSAMPLING))
+                        if (!ContoursUtil.IsFar(p, point, ((ShapeMatchTool)this.Model).SUBSAMPLING))
                         {
                             pointToSelected = false;
                         }

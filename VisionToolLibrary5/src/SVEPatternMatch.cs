@@ -119,19 +119,17 @@ namespace VisionToolLibrary5
             set
             {
                 results = value;
-                // This local hides the field of the same name. The field is updated only through
-                // SCORE.
-                Double matchScore = 0;
+                Double lowestScore = 0;
                 if (results.Length > 0)
                 {
-                    matchScore = 100.0;
+                    lowestScore = 100.0;
                     foreach (MatchResult match in results)
                     {
-                        if (match.score < matchScore)
-                            matchScore = match.score;
+                        if (match.score < lowestScore)
+                            lowestScore = match.score;
                     }
                 }
-                SCORE = matchScore;
+                SCORE = lowestScore;
             }
         }
 

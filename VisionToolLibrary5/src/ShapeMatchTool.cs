@@ -218,11 +218,11 @@ namespace VisionToolLibrary5
                 if (results.Length > 0)
                 {
                     tmp = 100;
-                    foreach (MatchResult result in results)
+                    foreach (MatchResult match in results)
                     {
-                        if (result.score < tmp)
+                        if (match.score < tmp)
                         {
-                            tmp = result.score;
+                            tmp = match.score;
                         }
                     }
                 }

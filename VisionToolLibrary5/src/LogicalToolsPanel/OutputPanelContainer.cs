@@ -511,14 +511,14 @@ namespace VisionToolLibrary5.LogicalToolsPanel
             return element;
         }
 
-        private void IncrementHostingElements(LogicalTool lastToolPos)
+        private void IncrementHostingElements(LogicalTool lastTool)
         {
             // Example: with the next slot at Y 400 and a 300 canvas, Height becomes max(450, 300)
             // = 450.
             canvas.Height = Math.Max(this.nextROIUIElementPosition.Y + CanvasHeightChangeOnROIUpdates, CANVAS_HEIGHT);
             // The shared bounding height only grows here. ResetCanvasSize puts it back to the
             // canvas height.
-            OutputPanelUIElementBase.LogicalUIElementsBoundingRectHeight = Math.Max(lastToolPos.TopLeftY + CanvasHeightChangeOnROIUpdates, OutputPanelUIElementBase.LogicalUIElementsBoundingRectHeight);
+            OutputPanelUIElementBase.LogicalUIElementsBoundingRectHeight = Math.Max(lastTool.TopLeftY + CanvasHeightChangeOnROIUpdates, OutputPanelUIElementBase.LogicalUIElementsBoundingRectHeight);
         }
 
         private void IncrementNextROIPosition(LogicalTool lastTool)

@@ -11,7 +11,7 @@ namespace VisionToolLibrary5.Utils
 
         /// <summary>
         /// Splits an ordered contour point list into runs, starting a new run wherever consecutive
-        /// points are farther apart than IsNear allows. Null or empty input yields an empty list.
+        /// points are far apart by IsFar. Null or empty input yields an empty list.
         /// </summary>
         public static List<PointCollection> PointArrayToConnectedComponentList(System.Drawing.Point[] pointArray,
                                                                                int subsampling)
@@ -22,27 +22,27 @@ namespace VisionToolLibrary5.Utils
             {
                 do
                 {
-                    PointCollection rect = new PointCollection();
+                    PointCollection component = new PointCollection();
                     Point point = new Point(pointArray[index].X, pointArray[index].Y);
-                    rect.Add(point);
+                    component.Add(point);
                     index++;
                     // Index stays at the gap point on break, so the outer loop starts the next
                     // component from it.
                     for (; index <= pointArray.Length - 1; index++)
                     {
                         Point point2 = new Point(pointArray[index].X, pointArray[index].Y);
-                        if (IsNear(point, point2, subsampling))
+                        if (IsFar(point, point2, subsampling))
                             break;
-                        rect.Add(point2);
+                        component.Add(point2);
                         point = point2;
                     }
                     // A lone point gets a second point one unit below so every component has at
                     // least two points and can be drawn as a line.
-                    if (rect.Count == 1)
+                    if (component.Count == 1)
                     {
-                        rect.Add(new Point(point.X, point.Y + 1));
+                        component.Add(new Point(point.X, point.Y + 1));
                     }
-                    componentList.Add(rect);
+                    componentList.Add(component);
                 } while (index <= pointArray.Length - 1);
             }
             return componentList;
@@ -56,33 +56,33 @@ namespace VisionToolLibrary5.Utils
             {
                 do
                 {
-                    PointCollection rect = new PointCollection();
+                    PointCollection component = new PointCollection();
                     Point point = pointArray[index];
-                    rect.Add(point);
+                    component.Add(point);
                     index++;
                     for (; index <= pointArray.Length - 1; index++)
                     {
                         Point point2 = pointArray[index];
-                        if (IsNear(point, point2, subsampling))
+                        if (IsFar(point, point2, subsampling))
                             break;
-                        rect.Add(point2);
+                        component.Add(point2);
                         point = point2;
                     }
-                    if (rect.Count == 1)
+                    if (component.Count == 1)
                     {
-                        rect.Add(new Point(point.X, point.Y + 1));
+                        component.Add(new Point(point.X, point.Y + 1));
                     }
-                    componentList.Add(rect);
+                    componentList.Add(component);
                 } while (index <= pointArray.Length - 1);
             }
             return componentList;
         }
 
         /// <summary>
-        /// Despite the name, returns true when the points are far apart. Example: subsampling 1
+        /// Returns true when the points are far apart. Example: subsampling 1
         /// gives a threshold of 3, so points 4 apart count as a break.
         /// </summary>
-        public static bool IsNear(Point p1, Point p2, int subsampling)
+        public static bool IsFar(Point p1, Point p2, int subsampling)
         {
             return (Math.Sqrt((p1.X - p2.X) * (p1.X - p2.X) + (p1.Y - p2.Y) * (p1.Y - p2.Y)) >
                     (1 + subsampling) * 1.5);
