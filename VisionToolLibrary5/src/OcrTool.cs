@@ -126,9 +126,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._LightDarkCharacterValue = value;
-                // The value is already an int, so Convert.ToInt32 only formats it for the log
-                // line.
-                Console.WriteLine("VALORE DARK/LIGTH: " + Convert.ToInt32(_LightDarkCharacterValue));
+                Console.WriteLine("VALORE DARK/LIGTH: " + _LightDarkCharacterValue);
 
 
                 // Every property setter refreshes all views with the hRoi key, whichever value
@@ -156,7 +154,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._CharBoxingModeValue = value;
-                Console.WriteLine("VALORE CHAR BOXING MODE: " + Convert.ToInt32(_CharBoxingModeValue));
+                Console.WriteLine("VALORE CHAR BOXING MODE: " + _CharBoxingModeValue);
 
 
                 foreach (ParamView item in this._toolParams)
@@ -181,7 +179,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._MinCharWidthValue = value;
-                Console.WriteLine("VALORE MIN CHAR WIDTH: " + Convert.ToInt32(_MinCharWidthValue));
+                Console.WriteLine("VALORE MIN CHAR WIDTH: " + _MinCharWidthValue);
 
 
                 foreach (ParamView item in this._toolParams)
@@ -206,7 +204,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._MaxCharWidthValue = value;
-                Console.WriteLine("VALORE MAX CHAR WIDTH: " + Convert.ToInt32(_MaxCharWidthValue));
+                Console.WriteLine("VALORE MAX CHAR WIDTH: " + _MaxCharWidthValue);
 
 
                 foreach (ParamView item in this._toolParams)
@@ -231,7 +229,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._MinCharHeightValue = value;
-                Console.WriteLine("VALORE MIN CHAR HEIGHT: " + Convert.ToInt32(_MinCharHeightValue));
+                Console.WriteLine("VALORE MIN CHAR HEIGHT: " + _MinCharHeightValue);
 
 
                 foreach (ParamView item in this._toolParams)
@@ -256,7 +254,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._MaxCharHeightValue = value;
-                Console.WriteLine("VALORE MAX CHAR HEIGHT: " + Convert.ToInt32(_MaxCharHeightValue));
+                Console.WriteLine("VALORE MAX CHAR HEIGHT: " + _MaxCharHeightValue);
 
 
                 foreach (ParamView item in this._toolParams)
@@ -281,7 +279,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._HorContinuityValue = value;
-                Console.WriteLine("VALORE HOR CONTINUITY: " + Convert.ToInt32(_HorContinuityValue));
+                Console.WriteLine("VALORE HOR CONTINUITY: " + _HorContinuityValue);
 
 
                 foreach (ParamView item in this._toolParams)
@@ -306,7 +304,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._VerContinuityValue = value;
-                Console.WriteLine("VALORE VER CONTINUITY: " + Convert.ToInt32(_VerContinuityValue));
+                Console.WriteLine("VALORE VER CONTINUITY: " + _VerContinuityValue);
 
 
                 foreach (ParamView item in this._toolParams)
@@ -331,7 +329,7 @@ namespace VisionToolLibrary5
             set
             {
                 this._TrainValue = value;
-                Console.WriteLine("VALORE TRAIN: " + Convert.ToInt32(_TrainValue));
+                Console.WriteLine("VALORE TRAIN: " + _TrainValue);
 
 
                 foreach (ParamView item in this._toolParams)

@@ -269,7 +269,7 @@ namespace VisionToolLibrary5
                     canvas.Children.Add(shape);
 
                     TextBlock textBlock = new TextBlock();
-                    textBlock.Text = (Convert.ToInt32(mr.score)).ToString() + "%";
+                    textBlock.Text = mr.score.ToString() + "%";
                     textBlock.Width = width;
                     textBlock.Height = height;
                     textBlock.Padding = new Thickness(3, 2, 0, 0);

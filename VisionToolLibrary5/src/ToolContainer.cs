@@ -719,7 +719,7 @@ namespace VisionToolLibrary5
                     vertical.X1 = j;
                     vertical.Y1 = 480;
                     vertical.X2 = j;
-                    vertical.Y2 = Convert.ToInt32(480 - imageBuffer[i]);
+                    vertical.Y2 = 480 - imageBuffer[i];
                     vertical.Style = System.Windows.Application.Current.Resources["DiagramLineStyle"] as System.Windows.Style;
                     canvas.Children.Add(vertical);
                     j = j + 1;
