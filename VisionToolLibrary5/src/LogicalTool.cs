@@ -475,8 +475,7 @@ namespace VisionToolLibrary5
         {
             get
             {
-                string[] retVal = new string[4] { "Input_Adjustable", "GetResult_Adjustable", "Name_Adjustable", "IncludedParams_Adjustable" };
-                return retVal;
+                return new string[4] { "Input_Adjustable", "GetResult_Adjustable", "Name_Adjustable", "IncludedParams_Adjustable" };
             }
            
         }
@@ -760,8 +759,7 @@ namespace VisionToolLibrary5
                 }
                 else
                 {
-                    bool retit = t.IsMyInput(tool);
-                    if (retit)
+                    if (t.IsMyInput(tool))
                     {
                         ret = true;
                         break;

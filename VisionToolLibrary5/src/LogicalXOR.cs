@@ -25,27 +25,21 @@ namespace VisionToolLibrary5
 
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {            
-            int tipoEvent;
-            tipoEvent = pe.type;
             ToolEventArgs tEvent;
             
-		    switch(tipoEvent)
+		    switch(pe.type)
 		    {
 			    case 0: //  add input
-                    string nomeIngressoDaAggiungere;
-				    nomeIngressoDaAggiungere=Convert.ToString(pe.value);
                     // Event 50 is raised only when AddInput reports success; an add beyond the
                     // limit of two inputs produces no notification.
-                    if (AddInput(nomeIngressoDaAggiungere))
+                    if (AddInput(Convert.ToString(pe.value)))
                     {
                         tEvent = new ToolEventArgs(50, null);
                         ActivateToolEvent(tEvent);
                     }
 				    break;
 			    case 1: // delete input
-                    string nomeIngressoDaRimuovere;
-                    nomeIngressoDaRimuovere=Convert.ToString(pe.value);
-                    if (RemoveInput(nomeIngressoDaRimuovere))
+                    if (RemoveInput(Convert.ToString(pe.value)))
                     {
                         tEvent = new ToolEventArgs(50, null);
                         ActivateToolEvent(tEvent);

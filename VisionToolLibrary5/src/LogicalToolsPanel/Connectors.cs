@@ -183,8 +183,7 @@ namespace VisionToolLibrary5.LogicalToolsPanel
 
         private Connection AddConnection(double sourceX, double sourceY, double sinkX, double sinkY, string source, string sink)
         {
-            Connection connection = new Connection(sourceX, sourceY, sinkX, sinkY, source, sink);
-            return connection;
+            return new Connection(sourceX, sourceY, sinkX, sinkY, source, sink);
         }
 
         private void RemoveConnection(string key, Connection connection, Dictionary<string, List<Connection>> dict)

@@ -506,9 +506,7 @@ namespace VisionToolLibrary5.LogicalToolsPanel
 
         private OutputPanelLogicalElement GetLogicalVisualElement(LogicalTool tool)
         {
-            OutputPanelLogicalElement element = new OutputPanelLogicalElement(tool);
-
-            return element;
+            return new OutputPanelLogicalElement(tool);
         }
 
         private void IncrementHostingElements(LogicalTool lastTool)

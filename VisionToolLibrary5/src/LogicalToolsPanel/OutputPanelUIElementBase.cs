@@ -365,8 +365,7 @@ namespace VisionToolLibrary5.LogicalToolsPanel
 
         private AdornerLayer GetAdornerLayer()
         {
-            AdornerLayer result = AdornerLayer.GetAdornerLayer(this);
-            return result;
+            return AdornerLayer.GetAdornerLayer(this);
         }
 
         private void RemoveAdorners()
