@@ -119,8 +119,7 @@ namespace VisionToolLibrary5
         {
             // Indexed8 stride is (width × 8 + 7) / 8 bytes, e.g. width 100 gives 100 bytes per
             // row. pixels must hold stride × height bytes.
-            BitmapSource image = BitmapSource.Create(this.ResultFrame.Width, this.ResultFrame.Height, dpiX, dpiY, System.Windows.Media.PixelFormats.Indexed8, customPallete, this.ResultFrame.pixels, (this.ResultFrame.Width * System.Windows.Media.PixelFormats.Indexed8.BitsPerPixel + 7) / 8);
-            this.resultImage.Source = image;
+            this.resultImage.Source = BitmapSource.Create(this.ResultFrame.Width, this.ResultFrame.Height, dpiX, dpiY, System.Windows.Media.PixelFormats.Indexed8, customPallete, this.ResultFrame.pixels, (this.ResultFrame.Width * System.Windows.Media.PixelFormats.Indexed8.BitsPerPixel + 7) / 8);
         
         }
 

@@ -123,7 +123,7 @@ namespace VisionToolLibrary5
         {
             // Stride is the number of bytes per row, rounded up. At 8 bits per pixel it equals the
             // width; for example, a width of 640 gives (640*8+7)/8 = 640.
-            BitmapSource source = BitmapSource.Create(
+            resultImage.Source = BitmapSource.Create(
                     ResultFrame.Width,
                     ResultFrame.Height,
                     dpiX,
@@ -132,7 +132,6 @@ namespace VisionToolLibrary5
                     customPallete,
                     ResultFrame.pixels,
                     (ResultFrame.Width * PixelFormats.Indexed8.BitsPerPixel + 7) / 8);
-            resultImage.Source = source;
         }
 
         public ToolFrame ResultFrame

@@ -124,8 +124,7 @@ namespace VisionToolLibrary5
                     {
                         // With no centre given, the rotation turns the box about its top-left
                         // corner, which is the point placed at x and y.
-                        RotateTransform rt = new RotateTransform(match.alpha);
-                        rectangle_output.RenderTransform = rt;
+                        rectangle_output.RenderTransform = new RotateTransform(match.alpha);
                     }
                     // All boxes share one style taken from the tool's overall result, so one
                     // failed check marks every match as bad.
@@ -232,8 +231,7 @@ namespace VisionToolLibrary5
             {
                 var contoursStart = DateTime.Now.Second * 1000 + DateTime.Now.Millisecond;
 
-                IList<PointCollection> myResult = ContoursUtil.PointArrayToConnectedComponentList(contourPoints, ((PatternMatch)this.Model).SUBSAMPLING);
-                foreach (PointCollection pc in myResult)
+                foreach (PointCollection pc in ContoursUtil.PointArrayToConnectedComponentList(contourPoints, ((PatternMatch)this.Model).SUBSAMPLING))
                 {
                     // These polylines get no mouse handlers, so selection, deletion and splitting
                     // act only on lines that have handlers attached elsewhere.

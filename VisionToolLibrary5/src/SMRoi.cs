@@ -129,10 +129,8 @@ namespace VisionToolLibrary5
                     // Stride is bytes per row, rounded up to whole bytes. For Indexed8 that is
                     // (Width * 8 + 7) / 8, which equals Width, so a 640-wide frame gives 640 bytes
                     // per row. ResultFrame.pixels must hold at least Width * Height bytes.
-                    BitmapSource b = BitmapSource.Create(ResultFrame.Width, ResultFrame.Height, dpiX, dpiY,
+                    resultImage.Source = BitmapSource.Create(ResultFrame.Width, ResultFrame.Height, dpiX, dpiY,
                         PixelFormats.Indexed8, customPallete, ResultFrame.pixels, (ResultFrame.Width * PixelFormats.Indexed8.BitsPerPixel + 7) / 8);
-                    
-                    resultImage.Source = b;
                 }
             }
             catch (Exception e)
@@ -218,8 +216,7 @@ namespace VisionToolLibrary5
                 {
                     // Rotation is about the bitmap's own centre, so it turns in place around the
                     // first match point instead of around its top-left corner.
-                    RotateTransform rt = new RotateTransform(matchResults[0].alpha, this.resultFrame.Width / 2, this.resultFrame.Height / 2);
-                    resultImage.RenderTransform = rt;
+                    resultImage.RenderTransform = new RotateTransform(matchResults[0].alpha, this.resultFrame.Width / 2, this.resultFrame.Height / 2);
                 }
 
                 canvas.Children.Add(resultImage);
@@ -251,8 +248,7 @@ namespace VisionToolLibrary5
 
                     if (mr.alpha != 0)
                     {
-                        RotateTransform rt = new RotateTransform(angle, shape.Width / 2, shape.Height / 2);
-                        shape.RenderTransform = rt;
+                        shape.RenderTransform = new RotateTransform(angle, shape.Width / 2, shape.Height / 2);
                     }
 
                     // Every shape's style comes from the tool's overall IntResult, not from the
@@ -281,8 +277,7 @@ namespace VisionToolLibrary5
                     {
                         // The text box has the same size and position as the shape, so rotating
                         // about the shape's centre keeps the score label aligned with its outline.
-                        RotateTransform rt = new RotateTransform(angle, shape.Width / 2, shape.Height / 2);
-                        textBlock.RenderTransform = rt;
+                        textBlock.RenderTransform = new RotateTransform(angle, shape.Width / 2, shape.Height / 2);
                     }
                         
                     textBlock.Style = Application.Current.Resources["SMMatchResultValueStyle"] as Style;
@@ -324,8 +319,7 @@ namespace VisionToolLibrary5
                     // edge (X = 0) or a negative X is treated as absent, whatever its Y.
                     if (gp.X > 0)
                     {
-                        System.Drawing.Point gp1 = mr.capturePointFound;
-                        if (gp1.X > 0)
+                        if (mr.capturePointFound.X > 0)
                         {
                             // graspingPointEllipse and graspingPointToolTip are overwritten for
                             // every match. The mouse handlers always act on the one created for

@@ -91,8 +91,7 @@ namespace VisionToolLibrary5
                         Canvas.SetTop(multipleMatch, match.y);
                         if (match.alpha != 0)
                         {
-                            RotateTransform rtfm = new RotateTransform(match.alpha);
-                            multipleMatch.RenderTransform = rtfm;
+                            multipleMatch.RenderTransform = new RotateTransform(match.alpha);
                         }
                         multipleMatch.Style = Application.Current.Resources["SVEPatternMatchResultStyle"] as Style;
                         canvas.Children.Add(multipleMatch);
@@ -109,8 +108,7 @@ namespace VisionToolLibrary5
                         Canvas.SetTop(scoreBlock, match.y);
                         if (match.alpha != 0)
                         {
-                            RotateTransform rtfm = new RotateTransform(match.alpha);
-                            scoreBlock.RenderTransform = rtfm;
+                            scoreBlock.RenderTransform = new RotateTransform(match.alpha);
                         }
                         scoreBlock.Style = Application.Current.Resources["SVEPatternMatchResultValueStyle"] as Style;
                         canvas.Children.Add(scoreBlock);
@@ -131,8 +129,7 @@ namespace VisionToolLibrary5
                         Canvas.SetTop(multipleMatch, match.y);
                         if (match.alpha != 0)
                         {
-                            RotateTransform rtfm = new RotateTransform(match.alpha);
-                            multipleMatch.RenderTransform = rtfm;
+                            multipleMatch.RenderTransform = new RotateTransform(match.alpha);
                         }
                         multipleMatch.Style = Application.Current.Resources["SVEPatternMatchBadResultStyle"] as Style;
                         canvas.Children.Add(multipleMatch);
@@ -150,8 +147,7 @@ namespace VisionToolLibrary5
                         Canvas.SetTop(multipleMatch, match.y);
                         if (match.alpha != 0)
                         {
-                            RotateTransform rtfm = new RotateTransform(match.alpha);
-                            multipleMatch.RenderTransform = rtfm;
+                            multipleMatch.RenderTransform = new RotateTransform(match.alpha);
                         }
                         multipleMatch.Style = Application.Current.Resources["SVEPatternMatchResultStyle"] as Style;
                         canvas.Children.Add(multipleMatch);
@@ -165,8 +161,7 @@ namespace VisionToolLibrary5
                         Canvas.SetTop(scoreBlock, match.y);
                         if (match.alpha != 0)
                         {
-                            RotateTransform rtfm = new RotateTransform(match.alpha);
-                            scoreBlock.RenderTransform = rtfm;
+                            scoreBlock.RenderTransform = new RotateTransform(match.alpha);
                         }
                         scoreBlock.Style = Application.Current.Resources["SVEPatternMatchResultValueStyle"] as Style;
                         canvas.Children.Add(scoreBlock);
