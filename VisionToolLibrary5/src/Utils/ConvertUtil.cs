@@ -17,15 +17,13 @@ namespace VisionToolLibrary5.Utils
         
         public static System.Windows.Size Convert(System.Drawing.Size size)
         {
-            System.Windows.Size wpfSize = new System.Windows.Size(size.Width, size.Height);
-            return wpfSize;
+            return new System.Windows.Size(size.Width, size.Height);
         }
 
         public static System.Windows.Point Convert(System.Drawing.Point point)
         {
 
-            System.Windows.Point wpfPoint = new System.Windows.Point(point.X, point.Y);
-            return wpfPoint;
+            return new System.Windows.Point(point.X, point.Y);
         }
 
         /// <summary>
@@ -34,8 +32,7 @@ namespace VisionToolLibrary5.Utils
         /// </summary>
         public static System.Drawing.Point Convert(System.Windows.Point point){
 
-            System.Drawing.Point wpfPoint = new System.Drawing.Point((int)point.X, (int)point.Y);
-            return wpfPoint;        
+            return new System.Drawing.Point((int)point.X, (int)point.Y);
         }
         
     }

@@ -155,8 +155,7 @@ namespace VisionToolLibrary5.Utils
                 lastByte += 1;
             else
                 lastByte -= 1;
-            string suggestedIP = address[0] + "." + address[1] + "." + address[2] + "." + lastByte;
-            return suggestedIP;
+            return address[0] + "." + address[1] + "." + address[2] + "." + lastByte;
         }
 
         /// <summary>

@@ -105,9 +105,7 @@ namespace VisionToolLibrary5.Utils
                 case ToolType.XOR: toolName = Xor; break;
                 case ToolType.IMAGE_SAVING: toolName = ImageSaving; break;
             }
-            CultureInfo currentCulture = Culture.GetCulture();
-            string strToolName = rm.GetString(toolName, currentCulture);
-            return strToolName;
+            return rm.GetString(toolName, Culture.GetCulture());
         }
 
         /// <summary>
@@ -116,8 +114,7 @@ namespace VisionToolLibrary5.Utils
         /// </summary>
         public static string GetToolName(string toolType)
         {
-            CultureInfo currentCulture = Culture.GetCulture();
-            string toolName = rm.GetString(toolType, currentCulture);
+            string toolName = rm.GetString(toolType, Culture.GetCulture());
             if (toolName == null) { return "";}
             return toolName;
         }
