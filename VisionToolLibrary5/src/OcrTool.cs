@@ -738,26 +738,19 @@ namespace VisionToolLibrary5
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.AddInputTool:
-                {
-                    // Each case has its own braces so both can declare a local named str.
                     // Convert.ToString turns a null value into an empty string, so AddInput gets
                     // "" rather than null.
-                    string str = Convert.ToString(pe.value);
-                    this.AddInput(str);
+                    this.AddInput(Convert.ToString(pe.value));
                     ea = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
                     ActivateToolEvent(ea);
                     break;
-                }
                 case (int)paramType.RemoveInputTool:
-                {
-                    string str = Convert.ToString(pe.value);
                     // INPUT_CHANGED is raised whatever RemoveInput did, even when the name was not
                     // an input.
-                    this.RemoveInput(str);
+                    this.RemoveInput(Convert.ToString(pe.value));
                     ea = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
                     ActivateToolEvent(ea);
                     break;
-                }
             }
         }
 

@@ -311,9 +311,7 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void RoiChanged(object sender, ROIEventArgs re)
         {
-            int tipoEvento = re._eventType;
-
-            switch (tipoEvento)
+            switch (re._eventType)
             {
                 case 0:
                     if (FlagPreRunMode == (int)PreRunModeEnum.PRE_ALL && TIPO_SOGLIA == 0)
@@ -329,11 +327,9 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
-            int tipoEvent;
-            tipoEvent = pe.type;
             ToolEventArgs tEvent;
 
-            switch (tipoEvent)
+            switch (pe.type)
             {
                 case 4: // name tool
                     string nomePrecedente = ToolName;
@@ -395,14 +391,12 @@ namespace VisionToolLibrary5
                 // Here the event is raised even when AddInput or RemoveInput fails, unlike in the
                 // logic tools.
                 case 50:
-                    string nomeStringa = Convert.ToString(pe.value);
-                    AddInput(nomeStringa);
+                    AddInput(Convert.ToString(pe.value));
                     tEvent = new ToolEventArgs(50, null);
                     ActivateToolEvent(tEvent);
                     break;
                 case 51:
-                    string nomeInput = Convert.ToString(pe.value);
-                    RemoveInput(nomeInput);
+                    RemoveInput(Convert.ToString(pe.value));
                     tEvent = new ToolEventArgs(50, null);
                     ActivateToolEvent(tEvent);
                     break;

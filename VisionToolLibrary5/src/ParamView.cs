@@ -132,8 +132,7 @@ namespace VisionToolLibrary5
                     case (int)UpdateValues.ROI:
                         if (this.InvokeRequired)
                         {
-                            UpdateRoiCallBack call_back = new UpdateRoiCallBack(UpdateRoi);
-                            this.Invoke(call_back);
+                            this.Invoke(new UpdateRoiCallBack(UpdateRoi));
                         }
                         else
                         {
@@ -143,8 +142,7 @@ namespace VisionToolLibrary5
                     case (int)UpdateValues.RESULTS:
                         if (this.InvokeRequired)
                         {
-                            UpdateResultCallBack call_back = new UpdateResultCallBack(UpdateResult);
-                            this.Invoke(call_back);
+                            this.Invoke(new UpdateResultCallBack(UpdateResult));
                         }
                         else
                         {
@@ -155,8 +153,7 @@ namespace VisionToolLibrary5
                     case (int)UpdateValues.PARAMS:
                         if (this.InvokeRequired)
                         {
-                            UpdateParamsCallBack call_back = new UpdateParamsCallBack(UpdateParams);
-                            this.Invoke(call_back);
+                            this.Invoke(new UpdateParamsCallBack(UpdateParams));
                         }
                         else
                         {
@@ -167,8 +164,7 @@ namespace VisionToolLibrary5
                     case (int)UpdateValues.NAME:
                         if (this.InvokeRequired)
                         {
-                            UpdateNameCallBack call_back = new UpdateNameCallBack(UpdateName);
-                            this.Invoke(call_back);
+                            this.Invoke(new UpdateNameCallBack(UpdateName));
                         }
                         else
                         {
@@ -178,8 +174,7 @@ namespace VisionToolLibrary5
                     case (int)UpdateValues.LANGUAGE:
                         if (this.InvokeRequired)
                         {
-                            UpdateCultureCallback call_back = new UpdateCultureCallback(UpdateCulture);
-                            this.Invoke(call_back);
+                            this.Invoke(new UpdateCultureCallback(UpdateCulture));
                         }
                         else
                         {
@@ -190,8 +185,7 @@ namespace VisionToolLibrary5
                     case (int)UpdateValues.PRE_RUN_MODE_FLAG:
                         if (this.InvokeRequired)
                         {
-                            UpdatePreRunModeFlagCallBack call_back = new UpdatePreRunModeFlagCallBack(UpdatePreRunModeFlag);
-                            this.Invoke(call_back);
+                            this.Invoke(new UpdatePreRunModeFlagCallBack(UpdatePreRunModeFlag));
                         }
                         else
                         {
@@ -201,8 +195,7 @@ namespace VisionToolLibrary5
                     case (int)UpdateValues.INPUTS: // tipo che equivale ad aggiornare un input
                         if (this.InvokeRequired)
                         {
-                            UpdateInputsViewCallBack call_back = new UpdateInputsViewCallBack(UpdateInputsView);
-                            this.Invoke(call_back);
+                            this.Invoke(new UpdateInputsViewCallBack(UpdateInputsView));
                         }
                         else
                         {

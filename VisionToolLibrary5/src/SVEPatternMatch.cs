@@ -353,15 +353,13 @@ namespace VisionToolLibrary5
                     break;
                 //cambio della ROI
                 case (int)ParamView.AVAILABLE_PARAM.EXTERNAL_ROI_EVENT:
-                    string roiName = Convert.ToString(pe.value);
-                    AddInput(roiName);
+                    AddInput(Convert.ToString(pe.value));
                     te = new ToolEventArgs((int)ParamView.AVAILABLE_PARAM.EXTERNAL_ROI_EVENT);
                     ActivateToolEvent(te);
                     break;
                 //rimozione ROI
                 case (int)ParamView.AVAILABLE_PARAM.EXTERNAL_REMOVE_ROI_EVENT:
-                    string roiToRemove = Convert.ToString(pe.value);
-                    RemoveInput(roiToRemove);
+                    RemoveInput(Convert.ToString(pe.value));
                     te = new ToolEventArgs((int)ParamView.AVAILABLE_PARAM.EXTERNAL_REMOVE_ROI_EVENT);
                     ActivateToolEvent(te);
                     break;

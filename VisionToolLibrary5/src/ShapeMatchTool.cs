@@ -686,8 +686,7 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
-            int tpe = pe.type;
-            switch (tpe)
+            switch (pe.type)
             {
                 case (int)eventType.DELETE_TOOL_CALLED:
                     ActivateToolEvent(new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null));
@@ -696,103 +695,84 @@ namespace VisionToolLibrary5
                     String oldName = ToolName;
                     // The old name is sent in the event so listeners can find the entry to rename.
                     ToolName = (String)pe.value;
-                    ToolEventArgs tne = new ToolEventArgs((int)Param_Events._CHANGE_SELECTED_TOOL_NAME, oldName);
-                    ActivateToolEvent(tne);
+                    ActivateToolEvent(new ToolEventArgs((int)Param_Events._CHANGE_SELECTED_TOOL_NAME, oldName));
                     break;
 
                 case (int)paramType._SM_MIN_ANGLE:
                     {
                         minAngle = System.Convert.ToInt32(pe.value);
-                        ToolEventArgs mine = new ToolEventArgs((int)paramType._SM_MIN_ANGLE, minAngle);
-
-                        ActivateToolEvent(mine);
+                        ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MIN_ANGLE, minAngle));
                     }
                     break;
 
                 case (int)paramType._SM_MAX_ANGLE:
                     {
                         maxAngle = System.Convert.ToInt32(pe.value);
-                        ToolEventArgs maxe = new ToolEventArgs((int)paramType._SM_MAX_ANGLE, maxAngle);
-
-                        ActivateToolEvent(maxe);
+                        ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MAX_ANGLE, maxAngle));
                     }
                     break;
 
                 case (int)paramType._SM_ANGLE_STEP:
                     {
                         angleStep = System.Convert.ToInt32(pe.value);
-                        ToolEventArgs steppe = new ToolEventArgs((int)paramType._SM_ANGLE_STEP, angleStep);
-                        ActivateToolEvent(steppe);
+                        ActivateToolEvent(new ToolEventArgs((int)paramType._SM_ANGLE_STEP, angleStep));
                     }
                     break;
 
                 case (int)paramType._SM_MATCH_THRESHOLD:
                     {
                         matchThreshold = System.Convert.ToInt32(pe.value);
-                        ToolEventArgs tee = new ToolEventArgs((int)paramType._SM_MATCH_THRESHOLD, matchThreshold);
-                        ActivateToolEvent(tee);
+                        ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MATCH_THRESHOLD, matchThreshold));
                     }
                     break;
                 case (int)paramType._SM_TEST_PATTERN:
-                    ToolEventArgs tte = new ToolEventArgs((int)paramType._SM_TEST_PATTERN);
-                    ActivateToolEvent(tte);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_TEST_PATTERN));
                     break;
                        
                 // This writes the field directly, so toolType is not updated here as it is by the
                 // COUNTER_MODE setter.
                 case (int)paramType._SM_COUNTER_MODE:
                     counterMode = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs e1 = new ToolEventArgs((int)paramType._SM_COUNTER_MODE, counterMode);
-                    ActivateToolEvent(e1);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_COUNTER_MODE, counterMode));
                     break;
                
                 case (int)paramType._SM_MIN_COUNT:
                     minCount = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs e2 = new ToolEventArgs((int)paramType._SM_MIN_COUNT, minCount);
-                    ActivateToolEvent(e2);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MIN_COUNT, minCount));
                     break;
                 case (int)paramType._SM_MAX_COUNT:
                     maxCount = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs e3 = new ToolEventArgs((int)paramType._SM_MAX_COUNT, maxCount);
-                    ActivateToolEvent(e3);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MAX_COUNT, maxCount));
                     break;
                 case (int)paramType._SM_MIN_OBJECT_DISTANCE:
                     minObjDistance = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs e4 = new ToolEventArgs((int)paramType._SM_MIN_OBJECT_DISTANCE, minObjDistance);
-                    ActivateToolEvent(e4);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MIN_OBJECT_DISTANCE, minObjDistance));
                     break;
 
                 case (int)paramType._SM_MIN_SCALE:
                     minScale = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs mine1 = new ToolEventArgs((int)paramType._SM_MIN_SCALE, minScale);
-
-                    ActivateToolEvent(mine1);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MIN_SCALE, minScale));
                     break;
                 case (int)paramType._SM_MAX_SCALE:
                     maxScale = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs maxe1 = new ToolEventArgs((int)paramType._SM_MAX_SCALE, maxScale);
-                    ActivateToolEvent(maxe1);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_MAX_SCALE, maxScale));
                     break;
 
                 case (int)paramType._SM_SCALE_STEP:
                     scaleStep = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te1 = new ToolEventArgs((int)paramType._SM_SCALE_STEP, scaleStep);
-                    ActivateToolEvent(te1);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_SCALE_STEP, scaleStep));
                     break;
                 case (int)paramType._SM_PYRAMID_DEPTH:
                     pyramidDepth = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te2 = new ToolEventArgs((int)paramType._SM_PYRAMID_DEPTH, pyramidDepth);
-                    ActivateToolEvent(te2);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_PYRAMID_DEPTH, pyramidDepth));
                     break;
                 case (int)paramType._SM_LOWEST_PYRAMID_LEVEL:
                     lowestPyramidLevel = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te3 = new ToolEventArgs((int)paramType._SM_LOWEST_PYRAMID_LEVEL, lowestPyramidLevel);
-                    ActivateToolEvent(te3);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_LOWEST_PYRAMID_LEVEL, lowestPyramidLevel));
                     break;
                 case (int)paramType._SM_OPTIMIZATION:
                     optimization = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te4 = new ToolEventArgs((int)paramType._SM_OPTIMIZATION, optimization);
-                    ActivateToolEvent(te4);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_OPTIMIZATION, optimization));
                     break;
 
                 case (int)paramType._SM_SELECTED_ROI:
@@ -805,38 +785,32 @@ namespace VisionToolLibrary5
                     }
 
                     ToolRoi.Type = newVal;
-                    ToolEventArgs te5 = new ToolEventArgs(roiTypeChangedEvent, newVal);
-                    ActivateToolEvent(te5);
+                    ActivateToolEvent(new ToolEventArgs(roiTypeChangedEvent, newVal));
                     break;
 
                 case (int)paramType._SM_CONTOURS_TH:
                     contoursTh = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te6 = new ToolEventArgs((int)paramType._SM_CONTOURS_TH, contoursTh);
-                    ActivateToolEvent(te6);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_CONTOURS_TH, contoursTh));
                     break;
 
                 case (int)paramType._SM_AREA_TH:
                     areaTh = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te7 = new ToolEventArgs((int)paramType._SM_AREA_TH, areaTh);
-                    ActivateToolEvent(te7);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_AREA_TH, areaTh));
                     break;
 
                 case (int)paramType._SM_METRIC:
                     metric = (SHAPE_QUALITY_METRIC)System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te8 = new ToolEventArgs((int)paramType._SM_METRIC, metric);
-                    ActivateToolEvent(te8);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_METRIC, metric));
                     break;
 
                 case (int)paramType._SM_GRAY_SENSITIVITY:
                     gray_sensitivity = System.Convert.ToInt32(pe.value);
-                    ToolEventArgs te9 = new ToolEventArgs((int)paramType._SM_GRAY_SENSITIVITY, gray_sensitivity);
-                    ActivateToolEvent(te9);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_GRAY_SENSITIVITY, gray_sensitivity));
                     break;
 
                 case (int)paramType._SM_CAPTURE_POINT:
                     capturePoint = (System.Windows.Point)pe.value;
-                    ToolEventArgs te10 = new ToolEventArgs((int)paramType._SM_CAPTURE_POINT, capturePoint);
-                    ActivateToolEvent(te10);
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._SM_CAPTURE_POINT, capturePoint));
                     break;
 
                 // A value of 0 moves the current contour points into the removed list as connected
@@ -854,8 +828,7 @@ namespace VisionToolLibrary5
                                 removedConnectedComponents.Add(points);
                             }
 
-                            ToolEventArgs te11 = new ToolEventArgs((int)paramType._SM_CONTOURS_ADD_REMOVE, (int)pe.value);
-                            ActivateToolEvent(te11);
+                            ActivateToolEvent(new ToolEventArgs((int)paramType._SM_CONTOURS_ADD_REMOVE, (int)pe.value));
                         }
                     }
                     else
@@ -863,8 +836,7 @@ namespace VisionToolLibrary5
                         if (removedConnectedComponents != null && removedConnectedComponents.Count > 0)
                         {
                             removedConnectedComponents.Clear();
-                            ToolEventArgs te12 = new ToolEventArgs((int)paramType._SM_CONTOURS_ADD_REMOVE, (int)pe.value);
-                            ActivateToolEvent(te12);
+                            ActivateToolEvent(new ToolEventArgs((int)paramType._SM_CONTOURS_ADD_REMOVE, (int)pe.value));
                         }
 
                     }
@@ -872,17 +844,13 @@ namespace VisionToolLibrary5
 
                 case (int)paramType._ADDED_INPUT_TOOL_NAME:
                     
-                    String iName = System.Convert.ToString(pe.value);
-                    AddInput(iName);
-                    ToolEventArgs te13 = new ToolEventArgs((int)paramType._ADDED_INPUT_TOOL_NAME);
-                    ActivateToolEvent(te13);
+                    AddInput(System.Convert.ToString(pe.value));
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._ADDED_INPUT_TOOL_NAME));
                     break;
 
                 case (int)paramType._REMOVED_INPUT_TOOL_NAME:
-                    String rName = System.Convert.ToString(pe.value);
-                    RemoveInput(rName);
-                    ToolEventArgs te14 = new ToolEventArgs((int)paramType._REMOVED_INPUT_TOOL_NAME);
-                    ActivateToolEvent(te14);
+                    RemoveInput(System.Convert.ToString(pe.value));
+                    ActivateToolEvent(new ToolEventArgs((int)paramType._REMOVED_INPUT_TOOL_NAME));
                     break;
              }
         }
@@ -920,8 +888,7 @@ namespace VisionToolLibrary5
 
         public override string ToString()
         {
-            String str = String.Empty;
-            return str;
+            return String.Empty;
         }
     }
 }

@@ -482,21 +482,17 @@ namespace VisionToolLibrary5
             {
                 // The mask is indexed [x, y], so it has width rows and height columns.
                 int width,height;
-                System.Drawing.Size sz = _toolRoi.RifSize;
 
-                width = sz.Width;
+                width = _toolRoi.RifSize.Width;
                 height = _toolRoi.RifSize.Height;
-                byte[,] mask;
                 // Shape 0 gives a filled rectangle and shape 1 gives a circle. Any other shape
                 // gives an all-zero mask of the same size.
                 switch(roiShape)
                 {
                     case (0):
-                        mask = this.GetRectangleMask(width,height);
-                        return mask;
+                        return this.GetRectangleMask(width,height);
                     case(1):
-                        mask = this.GetCircleMask(width,height);
-                        return mask;
+                        return this.GetCircleMask(width,height);
                     default:
                         return new byte[width,height];
 
@@ -529,9 +525,8 @@ namespace VisionToolLibrary5
 		{
 			get
 			{
-				string[] flags = {"Input_Adjustable","GetResult_Adjustable","Name_Adjustable","IncludedParams_Adjustable",
+				return new string[] {"Input_Adjustable","GetResult_Adjustable","Name_Adjustable","IncludedParams_Adjustable",
                                 "Roi_Adjustable","External_Roi_Adjustable","NotGate_Adjustable"};
-				return flags;
 			}
 		}
         /// <summary>
@@ -682,8 +677,7 @@ namespace VisionToolLibrary5
 		public virtual void RoiChanged(object sender,ROIEventArgs re)
 		{
             System.Console.WriteLine("roi changed");
-			int eventType = re._eventType;
-			switch(eventType)
+			switch(re._eventType)
 			{
 				// Event 0 reports a geometry change. The cached values and views are synced, and
 				// the tool event is raised only in pre-run mode 1, when the new pose is also saved
@@ -731,8 +725,7 @@ namespace VisionToolLibrary5
 				}
 				case(2):
 				{
-					ToolEventArgs tea = new ToolEventArgs(10,null);
-					ActivateToolEvent(tea);
+					ActivateToolEvent(new ToolEventArgs(10,null));
 					System.Console.WriteLine("Intercettato Focus Event: " + _toolRoi.IsFocused);
 					break;
 				}
@@ -753,8 +746,7 @@ namespace VisionToolLibrary5
 		/// </summary>
 		public virtual void ExternalRoiChanged(object sender,ROIEventArgs re)
 		{
-			int eventType = re._eventType;
-			switch(eventType)
+			switch(re._eventType)
 			{
 				case(0):
 				{

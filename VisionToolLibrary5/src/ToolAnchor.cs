@@ -33,8 +33,7 @@ namespace VisionToolLibrary5
 
             Graphics g = Graphics.FromImage(_backBuffer);
 
-            Brush b = Brushes.White;
-            g.FillRectangle(b,ClientRectangle);
+            g.FillRectangle(Brushes.White,ClientRectangle);
             // Width and height are reduced by 1 because a 1 px pen rectangle covers one extra
             // pixel, and the border would otherwise fall outside on the right and bottom.
             g.DrawRectangle(new Pen(Color.Black, 1.0f),

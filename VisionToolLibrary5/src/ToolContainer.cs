@@ -147,9 +147,8 @@ namespace VisionToolLibrary5
             if (this.InvokeRequired)
             {
 
-                zoomScaleWithDiffResolutionCallBack d = new zoomScaleWithDiffResolutionCallBack(zoomScaleWithDiffResolution);
                 // Invoke blocks the calling thread until the UI thread has run the call.
-                this.Invoke(d, new object[] { valueZoom , scaleResolution});
+                this.Invoke(new zoomScaleWithDiffResolutionCallBack(zoomScaleWithDiffResolution), new object[] { valueZoom , scaleResolution});
             }
             else
             {
@@ -166,8 +165,7 @@ namespace VisionToolLibrary5
             if (this.InvokeRequired)
             {
 
-                SetMaxDimCallBack d = new SetMaxDimCallBack(SetMaxDim);
-                this.Invoke(d, new object[] { width, height });
+                this.Invoke(new SetMaxDimCallBack(SetMaxDim), new object[] { width, height });
             }
             else
             {
@@ -501,8 +499,7 @@ namespace VisionToolLibrary5
                 roi.CopyEvent+= new ROI.ToolCopyEventHandler(roi_ToolCopy);
                 if (!canvas.Children.Contains(roi))
                 {
-                    List<System.Windows.FrameworkElement> toolElements = roi.GetVisuals();
-                    foreach (var item in toolElements)
+                    foreach (var item in roi.GetVisuals())
                     {
                         canvas.Children.Add(item);
                     }
@@ -598,8 +595,7 @@ namespace VisionToolLibrary5
                 // A new delegate for the same method and target compares equal, so this detaches
                 // the handler added in AddTool.
                 roi.ROIShapeChanged -= new ROI.ROIShapeChangedDelegate(roi_ROIShapeChanged);
-                List<System.Windows.FrameworkElement> toolElements = roi.GetVisuals();
-                foreach (var item in toolElements)
+                foreach (var item in roi.GetVisuals())
                 {
                     canvas.Children.Remove(item);
                 }
@@ -611,8 +607,7 @@ namespace VisionToolLibrary5
         {
             // Unlike AddTool and RemoveTool, this requires a non-null roi. Returns true as soon as
             // any one of its visuals is on the canvas.
-            List<System.Windows.FrameworkElement> toolElements = roi.GetVisuals();
-            foreach (var item in toolElements)
+            foreach (var item in roi.GetVisuals())
             {
                 if (canvas.Children.Contains(item))
                 {
@@ -626,8 +621,7 @@ namespace VisionToolLibrary5
         {
             if (this.InvokeRequired)
             {
-                DrawResultsTextCallBack d = new DrawResultsTextCallBack(DrawResultsText);
-                this.Invoke(d, new object[] { success });
+                this.Invoke(new DrawResultsTextCallBack(DrawResultsText), new object[] { success });
             }
             else
             {
@@ -684,8 +678,7 @@ namespace VisionToolLibrary5
         {
             if (this.InvokeRequired)
             {
-                ClearCanvasCallBack d = new ClearCanvasCallBack(ClearCanvas);
-                this.Invoke(d);
+                this.Invoke(new ClearCanvasCallBack(ClearCanvas));
             }
             else
             {
@@ -699,8 +692,7 @@ namespace VisionToolLibrary5
         {
             if (this.InvokeRequired)
             {
-                DrawDiagramCallBack d = new DrawDiagramCallBack(DrawDiagram);
-                this.Invoke(d, new object[] { imageBuffer, startCoordinate, stopCoordinate, text });
+                this.Invoke(new DrawDiagramCallBack(DrawDiagram), new object[] { imageBuffer, startCoordinate, stopCoordinate, text });
             }
             else
             {
@@ -756,8 +748,7 @@ namespace VisionToolLibrary5
             // of 10 gives a rect at (10, 10), 620 by 460. A canvas narrower than twice the margin,
             // including one not yet laid out, gives a negative size, which the Rect constructor
             // rejects by throwing.
-            System.Windows.Rect toolBounds = new System.Windows.Rect(CANVAS_MINIMUM_MARGIN, CANVAS_MINIMUM_MARGIN, (canvas.ActualWidth - 2 * CANVAS_MINIMUM_MARGIN), (canvas.ActualHeight - 2 * CANVAS_MINIMUM_MARGIN));
-            roi.BoundingRect = toolBounds;
+            roi.BoundingRect = new System.Windows.Rect(CANVAS_MINIMUM_MARGIN, CANVAS_MINIMUM_MARGIN, (canvas.ActualWidth - 2 * CANVAS_MINIMUM_MARGIN), (canvas.ActualHeight - 2 * CANVAS_MINIMUM_MARGIN));
         }
 
         protected override void Dispose(bool disposing)
