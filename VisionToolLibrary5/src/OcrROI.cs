@@ -161,14 +161,14 @@ namespace VisionToolLibrary5
                
                 // 1 copies position and angle from the model; 2 redraws the results and reapplies
                 // the style.
-                case 1:
+                case (int)UpdateValues.ROI:
                     //Nuove coordinate del tool
                     this.RifLocation = new Point(model.XRoi, model.YRoi);
                     this.Alpha = (float)model.Angle;
                     break;
 
                 //Risultati
-                case 2:
+                case (int)UpdateValues.RESULTS:
                     this.ResultFrame = ((OcrTool)this.Model).ResultFrame;
                     UpdateToolResults();
                     ApplyStyle();

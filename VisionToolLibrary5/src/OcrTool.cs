@@ -129,14 +129,14 @@ namespace VisionToolLibrary5
                 Console.WriteLine("VALORE DARK/LIGTH: " + _LightDarkCharacterValue);
 
 
-                // Every property setter refreshes all views with the hRoi key, whichever value
+                // Every property setter refreshes all views with the PARAMS code, whichever value
                 // changed. Null slots in _toolParams are skipped, so a partly filled view array is
                 // allowed.
                 foreach (ParamView item in this._toolParams)
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -161,7 +161,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -186,7 +186,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -211,7 +211,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -236,7 +236,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -261,7 +261,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -286,7 +286,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -311,7 +311,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -336,7 +336,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -361,7 +361,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -389,7 +389,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -418,7 +418,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -435,7 +435,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -452,7 +452,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -468,7 +468,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -484,7 +484,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -500,7 +500,7 @@ namespace VisionToolLibrary5
                 {
                     if (item != null)
                     {
-                        item.UpdateValue((int)paramType.hRoi);
+                        item.UpdateValue((int)UpdateValues.PARAMS);
                     }
                 }
             }
@@ -580,27 +580,27 @@ namespace VisionToolLibrary5
                     // string are accepted. Text that is not a whole number throws FormatException
                     // before anything is stored.
                     xRoi = int.Parse(pe.value.ToString());
-                    // For each of the four ROI keys, the ROI view is refreshed with the yRoi key
+                    // For each of the four ROI keys, the ROI view is refreshed with the ROI code
                     // before the update event is raised.
-                    _toolRoi.UpdateValue((int)paramType.yRoi);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     ea = new ToolEventArgs((int)toolEvent.ROI_UPDATE, null);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.yRoi:
                     yRoi = int.Parse(pe.value.ToString());
-                    _toolRoi.UpdateValue((int)paramType.yRoi);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     ea = new ToolEventArgs((int)toolEvent.ROI_UPDATE, null);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.wRoi:
                     wRoi = int.Parse(pe.value.ToString());
-                    _toolRoi.UpdateValue((int)paramType.yRoi);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     ea = new ToolEventArgs((int)toolEvent.ROI_UPDATE, null);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.hRoi:
                     hRoi = int.Parse(pe.value.ToString());
-                    _toolRoi.UpdateValue((int)paramType.yRoi);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     ea = new ToolEventArgs((int)toolEvent.ROI_UPDATE, null);
                     ActivateToolEvent(ea);
                     break;

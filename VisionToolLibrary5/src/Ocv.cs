@@ -110,7 +110,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -124,7 +124,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -138,7 +138,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -191,7 +191,7 @@ namespace VisionToolLibrary5
                   foreach (ParamView paramview in _toolParams)
                   {
                       if (paramview != null)
-                          paramview.UpdateValue(3);
+                          paramview.UpdateValue((int)UpdateValues.PARAMS);
                   }
             }
         }
@@ -203,7 +203,7 @@ namespace VisionToolLibrary5
                   foreach (ParamView paramview in _toolParams)
                   {
                       if (paramview != null)
-                          paramview.UpdateValue(3);
+                          paramview.UpdateValue((int)UpdateValues.PARAMS);
                   }
            }
         }
@@ -222,7 +222,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -239,7 +239,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -256,7 +256,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -271,7 +271,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -285,7 +285,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView paramview in _toolParams)
                 {
                     if (paramview != null)
-                        paramview.UpdateValue(3);
+                        paramview.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }

@@ -358,7 +358,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -374,7 +374,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -390,7 +390,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -406,7 +406,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -422,7 +422,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -438,7 +438,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -454,7 +454,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -484,7 +484,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 
@@ -500,7 +500,7 @@ namespace VisionToolLibrary5
 
                 foreach (ParamView view in _toolParams)
                     if (view != null)
-                        view.UpdateValue(3);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
             }
         }
 

@@ -247,10 +247,10 @@ namespace VisionToolLibrary5
                 return;
             switch (valueType)
             {
-                case 1:
+                case (int)UpdateValues.ROI:
                     SetPose(model.XRoi, model.YRoi, model.WRoi, model.HRoi);
                     break;
-                case 2:
+                case (int)UpdateValues.RESULTS:
                     Visibility = visible ? Visibility.Visible : Visibility.Hidden;
                     UpdateToolResults();
                     ApplyStyle();

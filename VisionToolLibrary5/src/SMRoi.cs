@@ -157,7 +157,7 @@ namespace VisionToolLibrary5
 
             switch (valueType)
             {
-                case 2:
+                case (int)UpdateValues.RESULTS:
                     this.ResultFrame = ((ShapeMatchTool)this.model).ResultFrame;
                     break;
             }

@@ -156,12 +156,12 @@ namespace VisionToolLibrary5
             set 
             {
                 numberOfMatch = value;
-                // Every setter refreshes all non-null views with INT_SCORE, whichever value
+                // Every setter refreshes all non-null views with the PARAMS code, whichever value
                 // changed.
                 foreach (ParamView view in _toolParams)
                 {
                     if (view != null)
-                        view.UpdateValue((int)ParamView.AVAILABLE_PARAM.INT_SCORE);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
    
                 }
             }
@@ -176,7 +176,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView view in _toolParams)
                 {
                     if (view != null)
-                        view.UpdateValue((int)ParamView.AVAILABLE_PARAM.INT_SCORE);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
 
                 }
             }
@@ -190,7 +190,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView view in _toolParams)
                 {
                     if (view != null)
-                        view.UpdateValue((int)ParamView.AVAILABLE_PARAM.INT_SCORE);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
 
                 }
             }
@@ -204,7 +204,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView view in _toolParams)
                 {
                     if (view != null)
-                        view.UpdateValue((int)ParamView.AVAILABLE_PARAM.INT_SCORE);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
 
                 }
             }
@@ -218,7 +218,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView view in _toolParams)
                 {
                     if (view != null)
-                        view.UpdateValue((int)ParamView.AVAILABLE_PARAM.INT_SCORE);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
 
                 }
             }
@@ -247,7 +247,7 @@ namespace VisionToolLibrary5
                 foreach (ParamView view in _toolParams)
                 {
                     if (view != null)
-                        view.UpdateValue((int)ParamView.AVAILABLE_PARAM.INT_SCORE);
+                        view.UpdateValue((int)UpdateValues.PARAMS);
                 }
             }
         }
@@ -299,7 +299,7 @@ namespace VisionToolLibrary5
                     ToolName = (string)pe.value;
                     // The event carries the previous name so listeners can locate the tool by its
                     // old key.
-                    te = new ToolEventArgs((int)ParamView.AVAILABLE_PARAM.INT_SCORE, oldString);
+                    te = new ToolEventArgs((int)toolEvent.TOOL_NAME_CHANGED, oldString);
                     ActivateToolEvent(te);
                     break;
                 //qualMin

@@ -143,7 +143,7 @@ namespace VisionToolLibrary5
                 {
                     if (pw != null)
                     {
-                        pw.UpdateValue(2);
+                        pw.UpdateValue((int)UpdateValues.RESULTS);
                     }
                 }
             }
@@ -183,9 +183,9 @@ namespace VisionToolLibrary5
 					ToolRoi.Visible = value;
 					if (ExternalToolRoi!=null)
 						ExternalToolRoi.Visible = value;
-					_toolRoi.UpdateValue(2);
+					_toolRoi.UpdateValue((int)UpdateValues.RESULTS);
 					if (_externalROI != null)
-						_externalROI.UpdateValue(2);
+						_externalROI.UpdateValue((int)UpdateValues.RESULTS);
 				}
 			}
 		}
@@ -230,7 +230,7 @@ namespace VisionToolLibrary5
                 {
                     if (pw != null)
                     {
-                        pw.UpdateValue(6);
+                        pw.UpdateValue((int)UpdateValues.PRE_RUN_MODE_FLAG);
                     }
                 }
             }
@@ -279,7 +279,7 @@ namespace VisionToolLibrary5
 				{
 					if(pw!=null)
 					{
-						pw.UpdateValue(1);
+						pw.UpdateValue((int)UpdateValues.ROI);
 					}
 				}
 
@@ -384,7 +384,7 @@ namespace VisionToolLibrary5
 				{
 					if(pw!=null)
 					{
-						pw.UpdateValue(1);
+						pw.UpdateValue((int)UpdateValues.ROI);
 					}
 				}
             }
@@ -512,9 +512,9 @@ namespace VisionToolLibrary5
             set
             {
                 _debugView = value;
-                _toolRoi.UpdateValue(2);
+                _toolRoi.UpdateValue((int)UpdateValues.RESULTS);
                 if(_externalROI != null)
-                    _externalROI.UpdateValue(2);
+                    _externalROI.UpdateValue((int)UpdateValues.RESULTS);
             }
         }
 
@@ -609,14 +609,14 @@ namespace VisionToolLibrary5
             {
                 result = value;
                 //Refresh ROI
-                _toolRoi.UpdateValue(2);
+                _toolRoi.UpdateValue((int)UpdateValues.RESULTS);
                 if (_externalROI != null)
-                    _externalROI.UpdateValue(2);
+                    _externalROI.UpdateValue((int)UpdateValues.RESULTS);
                 if (_roiChanged)
                 {
                     // Pending edits made through XRoi or YRoi are pushed here, and the flag is
                     // cleared so they are pushed once.
-                    _toolRoi.UpdateValue(1);
+                    _toolRoi.UpdateValue((int)UpdateValues.ROI);
                     _roiChanged = false;
                 }
                 if (_externalROIChanged)
@@ -693,7 +693,7 @@ namespace VisionToolLibrary5
 					{
 						if(pw!=null)
 						{
-							pw.UpdateValue(1);
+							pw.UpdateValue((int)UpdateValues.ROI);
 						}
 					}
 
@@ -759,7 +759,7 @@ namespace VisionToolLibrary5
 					{
 						if(pw!=null)
 						{
-							pw.UpdateValue(1);
+							pw.UpdateValue((int)UpdateValues.ROI);
 						}
 					}
 
@@ -835,10 +835,10 @@ namespace VisionToolLibrary5
 						ToolRoi.HideAdorners();
 				}
 				//notify the roi of the changes
-				_toolRoi.UpdateValue(2);
+				_toolRoi.UpdateValue((int)UpdateValues.RESULTS);
 				// Both ROIs are redrawn even when the focus value did not change.
 				if (_externalROI != null)
-					_externalROI.UpdateValue(2);
+					_externalROI.UpdateValue((int)UpdateValues.RESULTS);
 			}
 		}
 		public virtual void resetRoi()

@@ -64,9 +64,8 @@ namespace VisionToolLibrary5
     public enum Param_Events { _CHANGE_SELECTED_TOOL_NAME = 3 }
 
     /// <summary>
-    /// Parameter codes of the OCR tool (0..3 are the ROI x, y, width and height, so yRoi doubles
-    /// as the ROI refresh code 1 and hRoi as the parameter refresh code 3) and of the shape match
-    /// tool (from 100, keeping 1 free for its ROI-type event); 50/51 add and remove an input.
+    /// Parameter codes of the OCR tool (0..3 are the ROI x, y, width and height) and of the shape
+    /// match tool (from 100, keeping 1 free for its ROI-type event); 50/51 add and remove an input.
     /// </summary>
     public enum paramType
     {
