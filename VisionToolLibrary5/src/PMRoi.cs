@@ -69,7 +69,7 @@ namespace VisionToolLibrary5
         {
             // The inner ROI is shown only while the ROI is visible and the model is in pre-run
             // mode 1.
-            InternalROI.Visible = this.Visible && model.PreRunMode == 1;
+            InternalROI.Visible = this.Visible && model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN;
 
             matchResults = ((PatternMatch)model).Results;
             contourPoints = ((PatternMatch)model).CONTOUR_POINTS;
@@ -170,7 +170,7 @@ namespace VisionToolLibrary5
 
                     // The dashed rotated axes and the arc are shown only in mode 0 and only when
                     // there is a rotation to show.
-                    if (rotation != 0 && model.PreRunMode == 0)
+                    if (rotation != 0 && model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_RUN)
                     {
                         DoubleCollection dashed = new DoubleCollection(2);
                         dashed.Add(5);
@@ -275,7 +275,7 @@ namespace VisionToolLibrary5
         /// </summary>
         private void SelectLine(object sender, MouseEventArgs mea)
         {
-            if(model.PreRunMode == 1){
+            if(model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN){
                 Polyline poly = (Polyline)sender;
                 Console.WriteLine("LINE SELECTED!!!");
                 if (poly.Style.Equals(_contoursStyle))
@@ -292,7 +292,7 @@ namespace VisionToolLibrary5
 
         private void UnselectLine(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 Polyline poly = (Polyline)sender;
                 Console.WriteLine("LINE UNSELECTED!!!");
@@ -314,7 +314,7 @@ namespace VisionToolLibrary5
         /// </summary>
         private void DeleteLine(object sender, MouseButtonEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 Console.WriteLine("LINE DELETED!!!");
                 Polyline poly = (Polyline)sender;
@@ -339,7 +339,7 @@ namespace VisionToolLibrary5
         private void SplitLine(object sender, MouseButtonEventArgs mea)
         {
             Polyline poly = (Polyline)sender;
-            if (model.PreRunMode == 1 && poly.Style.Equals(_contoursSelectionStyle))
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN && poly.Style.Equals(_contoursSelectionStyle))
             {
                 Console.WriteLine("LINE SPLITTED!!!");
 

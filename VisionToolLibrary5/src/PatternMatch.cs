@@ -641,7 +641,7 @@ namespace VisionToolLibrary5
             set
             {
                 base.ROIVisibleEnabled = value;
-                ToolRoi.Visible = value && PreRunMode == 1;
+                ToolRoi.Visible = value && PreRunMode == (int)ToolRunMode.PreRun;
             }
         }
 

@@ -75,7 +75,7 @@ namespace VisionToolLibrary5
             ApplyStyle();
 
             MouseLeftButtonDown += (s, e) => { Focus(); e.Handled = true; };
-            GotFocus += (s, e) => { if (model == null || model.PreRunMode == 1) ShowAdorners(); RaiseROIEvent((int)EventEnum.FOCUS); ApplyStyle(); };
+            GotFocus += (s, e) => { if (model == null || model.PreRunMode == (int)ROI_PRERUN_MODE.ROI_MODE_PRERUN) ShowAdorners(); RaiseROIEvent((int)EventEnum.FOCUS); ApplyStyle(); };
             LostFocus += (s, e) => { RaiseROIEvent((int)EventEnum.FOCUS_LOST); ApplyStyle(); };
             KeyDown += ROI_KeyDown;
         }

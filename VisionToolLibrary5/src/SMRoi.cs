@@ -168,7 +168,7 @@ namespace VisionToolLibrary5
         {
             // The editable ROI is shown only while the overlay is visible and the tool is in
             // PreRunMode 1.
-            InternalROI.Visible = this.Visible && model.PreRunMode == 1;
+            InternalROI.Visible = this.Visible && model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN;
 
             matchResults = ((ShapeMatchTool)this.Model).Results;
             this.ResultFrame = ((ShapeMatchTool)this.Model).ResultFrame;
@@ -346,7 +346,7 @@ namespace VisionToolLibrary5
                     }
                     // Rotated guides and the arc appear only for a nonzero angle in PreRunMode 0.
                     // In teach mode only the fixed cross is shown.
-                    if (angle != 0 && model.PreRunMode == 0)
+                    if (angle != 0 && model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_RUN)
                     {
                         DoubleCollection dashes = new DoubleCollection(2);
                         dashes.Add(5);
@@ -450,7 +450,7 @@ namespace VisionToolLibrary5
                 // Removed components are only drawn in PreRunMode 1. removedLines is rebuilt on
                 // every redraw, and SplitLine relies on it holding exactly the removed polylines
                 // now on the canvas.
-                if (model.PreRunMode == 1)
+                if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
                 {
                     removedLines = new List<Polyline>();
 
@@ -488,7 +488,7 @@ namespace VisionToolLibrary5
 
         private void GraspingPoint_MouseDown(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 // Capturing the mouse keeps MouseMove and MouseUp arriving at the ellipse even
                 // when the pointer leaves it during a drag.
@@ -503,7 +503,7 @@ namespace VisionToolLibrary5
 
         private void GraspingPoint_MouseUp(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 graspingPointEllipse.Style = _graspingPointStyle;
                 graspingPointEllipse.Cursor = Cursors.Arrow;
@@ -525,7 +525,7 @@ namespace VisionToolLibrary5
 
         private void GraspingPoint_MouseMove(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 if (graspingPointEllipse.IsMouseCaptured)
                 {
@@ -575,7 +575,7 @@ namespace VisionToolLibrary5
 
         private void HandCursor(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 graspingPointEllipse.Style = this._graspingPointSelectionStyle;
                 graspingPointEllipse.Cursor = Cursors.Hand;
@@ -584,7 +584,7 @@ namespace VisionToolLibrary5
 
         private void ArrowCursor(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 graspingPointEllipse.Style = this._graspingPointStyle;
                 graspingPointEllipse.Cursor = Cursors.Arrow;
@@ -593,7 +593,7 @@ namespace VisionToolLibrary5
 
         private void SelectLine(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 Polyline contourSelected = (Polyline)sender;
 
@@ -617,7 +617,7 @@ namespace VisionToolLibrary5
 
         private void UnselectLine(object sender, MouseEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 Polyline contourSelected = (Polyline)sender;
 
@@ -637,7 +637,7 @@ namespace VisionToolLibrary5
 
         private void DeleteLine(object sender, MouseButtonEventArgs mea)
         {
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 Console.WriteLine("LINE DELETED!!!");
 
@@ -673,7 +673,7 @@ namespace VisionToolLibrary5
         {
             Polyline contour = (Polyline)sender;
 
-            if (model.PreRunMode == 1)
+            if (model.PreRunMode == (int)ROI.ROI_PRERUN_MODE.ROI_MODE_PRERUN)
             {
                 if (contour.Style.Equals(_contoursSelectionStyle))
                 {

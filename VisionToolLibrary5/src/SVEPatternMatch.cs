@@ -378,7 +378,7 @@ namespace VisionToolLibrary5
             {
                 // ToolRoi is shown only when visibility is requested and PreRunMode is 1.
                 base.ROIVisibleEnabled = value;
-                if (value && PreRunMode == 1)
+                if (value && PreRunMode == (int)ToolRunMode.PreRun)
                     ToolRoi.Visible = true;
                 else
                     ToolRoi.Visible = false;

@@ -211,7 +211,7 @@ namespace VisionToolLibrary5
                 // Entering pre-run mode 1 puts the ROI back at the pose saved earlier. The
                 // external ROI gets the pose when it exists, because the saved pose then belongs
                 // to it.
-                if(FlagPreRunMode == 1 && originalLocation.X != -1 && originalLocation.Y != -1)
+                if(FlagPreRunMode == (int)ToolRunMode.PreRun && originalLocation.X != -1 && originalLocation.Y != -1)
                 {
                     if (_externalROI != null)
                     {
@@ -698,14 +698,14 @@ namespace VisionToolLibrary5
 					}
 
 					ToolEventArgs tea = new ToolEventArgs(0,0);
-                    if (_externalROI == null && FlagPreRunMode == 1)
+                    if (_externalROI == null && FlagPreRunMode == (int)ToolRunMode.PreRun)
 					{
 						originalLocation = _toolRoi.RifLocation;
 						originalROIAlpha = _toolRoi.Alpha;
 
 					}
 					enableROIAlerts = true;
-					if (FlagPreRunMode == 1)
+					if (FlagPreRunMode == (int)ToolRunMode.PreRun)
 						ActivateToolEvent(tea);
 					break;
                 }
@@ -767,7 +767,7 @@ namespace VisionToolLibrary5
 					// The external pose is saved here without the check for an existing external
 					// ROI that the inner handler uses, since this handler only runs for the
 					// external ROI.
-					if(FlagPreRunMode == 1)
+					if(FlagPreRunMode == (int)ToolRunMode.PreRun)
 					{
 						originalLocation = _externalROI.RifLocation;
 						originalROIAlpha = _externalROI.Alpha;
@@ -775,7 +775,7 @@ namespace VisionToolLibrary5
 					enableExtROIAlerts= true;
 					// This reads the PreRunMode property rather than the field, but the getter
 					// returns FlagPreRunMode, so the check is the same.
-					if (PreRunMode == 1)
+					if (PreRunMode == (int)ToolRunMode.PreRun)
 						ActivateToolEvent(tea);
 					break;
                 }
@@ -831,7 +831,7 @@ namespace VisionToolLibrary5
 					if(_hasFocus == true)
 						ToolRoi.Focus();
 					//if we're in normal mode or we lost focus: set the minimized style
-					if(_hasFocus == false || PreRunMode == 0)
+					if(_hasFocus == false || PreRunMode == (int)ToolRunMode.Reset)
 						ToolRoi.HideAdorners();
 				}
 				//notify the roi of the changes
