@@ -34,14 +34,14 @@ namespace VisionToolLibrary5
                     // limit of two inputs produces no notification.
                     if (AddInput(Convert.ToString(pe.value)))
                     {
-                        tEvent = new ToolEventArgs(50, null);
+                        tEvent = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
                         ActivateToolEvent(tEvent);
                     }
 				    break;
 			    case 1: // delete input
                     if (RemoveInput(Convert.ToString(pe.value)))
                     {
-                        tEvent = new ToolEventArgs(50, null);
+                        tEvent = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
                         ActivateToolEvent(tEvent);
                     }
 				    break;
@@ -54,11 +54,11 @@ namespace VisionToolLibrary5
                     // the renamed tool.
                     string nomePrecedente = ToolName;
 				    ToolName=(string)pe.value;
-                    tEvent = new ToolEventArgs(3, nomePrecedente);
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_NAME_CHANGED, nomePrecedente);
                     ActivateToolEvent(tEvent);
 				    break;
-                case 10:
-                    tEvent = new ToolEventArgs(10, null);
+                case (int)eventType.DELETE_TOOL_CALLED:
+                    tEvent = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tEvent);
                     break;
                     

@@ -313,7 +313,7 @@ namespace VisionToolLibrary5
         {
             switch (re._eventType)
             {
-                case 0:
+                case (int)ROI.EventEnum.GEOMETRY:
                     if (FlagPreRunMode == (int)PreRunModeEnum.PRE_ALL && TIPO_SOGLIA == 0)
                         this.sogliaManuale = 0;
                     break;
@@ -334,70 +334,70 @@ namespace VisionToolLibrary5
                 case 4: // name tool
                     string nomePrecedente = ToolName;
                     ToolName = (string)pe.value;
-                    tEvent = new ToolEventArgs(3, nomePrecedente);
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_NAME_CHANGED, nomePrecedente);
                     ActivateToolEvent(tEvent);
                     break;
                 case 5: // changed PeakMinDist
                     // The Convert calls throw if pe.value cannot be converted, or if it falls
                     // outside the range of the target type, such as short for cases 7 to 13.
                     this.peakMinDist = Convert.ToInt32(pe.value);
-                    tEvent = new ToolEventArgs(2, peakMinDist); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, peakMinDist); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
                 case 6: // changed CoeffPercentile
                     this.coeffPercentile = Convert.ToDouble(pe.value);
-                    tEvent = new ToolEventArgs(2, this.coeffPercentile); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.coeffPercentile); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
                 case 7: // changed minSizeCluster
                     this.minSizeCluster = Convert.ToInt16(pe.value);
-                    tEvent = new ToolEventArgs(2, this.minSizeCluster); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.minSizeCluster); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
                 case 8: // Changed  Dilation_X
                     this.cicliDilation = Convert.ToInt16(pe.value);
-                    tEvent = new ToolEventArgs(2, this.cicliDilation); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.cicliDilation); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
                 case 9: // Changed numIsto
                     this.numIsto = Convert.ToInt16(pe.value);
-                    tEvent = new ToolEventArgs(2, this.numIsto); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.numIsto); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
-                case 10:
-                    tEvent = new ToolEventArgs(10, null);
+                case (int)eventType.DELETE_TOOL_CALLED:
+                    tEvent = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tEvent); //inoltro evento ad argomento param
                     break;
                 case 11://sogliaPerScartoCarattere
                     this.sogliaPerScartoCarattere = Convert.ToInt16(pe.value);
-                    tEvent = new ToolEventArgs(2, this.sogliaPerScartoCarattere); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.sogliaPerScartoCarattere); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
                 case 12://sogliaPerScartoGlobale
                     this.sogliaPerScartoGlobale = Convert.ToInt16(pe.value);
-                    tEvent = new ToolEventArgs(2, this.sogliaPerScartoGlobale); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.sogliaPerScartoGlobale); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
                 case 13://Soglia Manuale
                     this.sogliaManuale = Convert.ToInt16(pe.value);
-                    tEvent = new ToolEventArgs(2, this.sogliaManuale); //tool flal flag
+                    tEvent = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.sogliaManuale); //tool flal flag
                     ActivateToolEvent(tEvent);
                     break;
                 case 14: // NotGate
                     this.NotGate = Convert.ToBoolean(pe.value);
-                    tEvent = new ToolEventArgs(20, null); //tool change
+                    tEvent = new ToolEventArgs((int)toolEvent.NOT_GATE_CHANGED, null); //tool change
                     ActivateToolEvent(tEvent);
                     break;
                 // Here the event is raised even when AddInput or RemoveInput fails, unlike in the
                 // logic tools.
-                case 50:
+                case (int)paramType.AddInputTool:
                     AddInput(Convert.ToString(pe.value));
-                    tEvent = new ToolEventArgs(50, null);
+                    tEvent = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
                     ActivateToolEvent(tEvent);
                     break;
-                case 51:
+                case (int)paramType.RemoveInputTool:
                     RemoveInput(Convert.ToString(pe.value));
-                    tEvent = new ToolEventArgs(50, null);
+                    tEvent = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
                     ActivateToolEvent(tEvent);
                     break;
             }

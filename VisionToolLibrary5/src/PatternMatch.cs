@@ -552,7 +552,7 @@ namespace VisionToolLibrary5
                 case 4: //ToolNameCmd
                     name = ToolName;
                     ToolName = (string)pe.value;
-                    tea = new ToolEventArgs(3, name);
+                    tea = new ToolEventArgs((int)toolEvent.TOOL_NAME_CHANGED, name);
                     ActivateToolEvent(tea);
                     break;
                 case 5: //FThrCmd
@@ -580,8 +580,8 @@ namespace VisionToolLibrary5
                     tea = new ToolEventArgs(9, fCorrelationThr);
                     ActivateToolEvent(tea);
                     break;
-                case 10: //DeleteLastCmd
-                    tea = new ToolEventArgs(10, null);
+                case (int)eventType.DELETE_TOOL_CALLED: //DeleteLastCmd
+                    tea = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tea);
                     break;
                 case 11: //NCounterModeCmd
@@ -616,18 +616,18 @@ namespace VisionToolLibrary5
                     tea = new ToolEventArgs(16, minAngle);
                     ActivateToolEvent(tea);
                     break;
-                case 50: //AddInput
+                case (int)paramType.AddInputTool: //AddInput
                     inputName = Convert.ToString(pe.value);
                     AddInput(inputName);
-                    tea = new ToolEventArgs(50,null);
+                    tea = new ToolEventArgs((int)toolEvent.INPUT_CHANGED,null);
                     ActivateToolEvent(tea);
                     break;
                 // The event uses code 50 here as well, so listeners cannot tell an add from a
                 // remove by the code.
-                case 51: //RemoveInput:
+                case (int)paramType.RemoveInputTool: //RemoveInput:
                     inputName = Convert.ToString(pe.value);
                     RemoveInput(inputName);
-                    tea = new ToolEventArgs(50, null);
+                    tea = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
                     ActivateToolEvent(tea);
                     break;
             }
@@ -657,7 +657,7 @@ namespace VisionToolLibrary5
         {
             switch (re._eventType)
             {
-                case 0: // RoiMoved
+                case (int)ROI.EventEnum.GEOMETRY: // RoiMoved
                     qualitySpeed = 0;
                     break;
                 default:

@@ -682,7 +682,7 @@ namespace VisionToolLibrary5
 				// Event 0 reports a geometry change. The cached values and views are synced, and
 				// the tool event is raised only in pre-run mode 1, when the new pose is also saved
 				// if there is no external ROI.
-				case(0):
+				case (int)ROI.EventEnum.GEOMETRY:
 				{
 					xRoi = _toolRoi.RifLocation.X;
 					yRoi = _toolRoi.RifLocation.Y;
@@ -697,7 +697,7 @@ namespace VisionToolLibrary5
 						}
 					}
 
-					ToolEventArgs tea = new ToolEventArgs(0,0);
+					ToolEventArgs tea = new ToolEventArgs((int)ToolEventEnum.ROI_CHANGED,0);
                     if (_externalROI == null && FlagPreRunMode == (int)ToolRunMode.PreRun)
 					{
 						originalLocation = _toolRoi.RifLocation;
@@ -709,9 +709,9 @@ namespace VisionToolLibrary5
 						ActivateToolEvent(tea);
 					break;
                 }
-				case(1):
+				case (int)ROI.EventEnum.FOCUS:
 				{
-					ToolEventArgs tea = new ToolEventArgs(0,1);
+					ToolEventArgs tea = new ToolEventArgs((int)ToolEventEnum.ROI_CHANGED,1);
 					// The focus event is raised only on the first focus gain. Event 3 clears
 					// _hasFocus so the next gain is reported again.
 					if (!_hasFocus)
@@ -723,16 +723,16 @@ namespace VisionToolLibrary5
 					}
 					break;
 				}
-				case(2):
+				case (int)ROI.EventEnum.DELETE:
 				{
-					ActivateToolEvent(new ToolEventArgs(10,null));
+					ActivateToolEvent(new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED,null));
 					System.Console.WriteLine("Intercettato Focus Event: " + _toolRoi.IsFocused);
 					break;
 				}
-				case(3):
+				case (int)ROI.EventEnum.FOCUS_LOST:
 				{
 					// This ToolEventArgs is never raised; event 3 only resets the focus flag.
-					ToolEventArgs tea = new ToolEventArgs(0,1);
+					ToolEventArgs tea = new ToolEventArgs((int)ToolEventEnum.ROI_CHANGED,1);
 					_hasFocus = false;
 					break;
 				}
@@ -748,7 +748,7 @@ namespace VisionToolLibrary5
 		{
 			switch(re._eventType)
 			{
-				case(0):
+				case (int)ROI.EventEnum.GEOMETRY:
 				{
 					_extXRoi = _externalROI.RifLocation.X;
 					_extYRoi = _externalROI.RifLocation.Y;
@@ -763,7 +763,7 @@ namespace VisionToolLibrary5
 						}
 					}
 
-					ToolEventArgs tea = new ToolEventArgs(0,2);
+					ToolEventArgs tea = new ToolEventArgs((int)ToolEventEnum.ROI_CHANGED,2);
 					// The external pose is saved here without the check for an existing external
 					// ROI that the inner handler uses, since this handler only runs for the
 					// external ROI.
@@ -779,9 +779,9 @@ namespace VisionToolLibrary5
 						ActivateToolEvent(tea);
 					break;
                 }
-				case(1):
+				case (int)ROI.EventEnum.FOCUS:
 				{
-					ToolEventArgs tea = new ToolEventArgs(0,3);
+					ToolEventArgs tea = new ToolEventArgs((int)ToolEventEnum.ROI_CHANGED,3);
 					ActivateToolEvent(tea);
 					break;
 				}
