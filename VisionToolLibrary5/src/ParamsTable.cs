@@ -169,11 +169,11 @@ namespace VisionToolLibrary5
         {
             switch (resolution)
             {
-                case 0:
+                case Constants.HIGH_RES:
                     return "VGA";
-                case 1:
+                case Constants.MED_RES:
                     return "QVGA";
-                case 2:
+                case Constants.LOW_RES:
                     return "QQVGA";
                 default:
                     return "";

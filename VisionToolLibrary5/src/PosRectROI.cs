@@ -310,7 +310,7 @@ namespace VisionToolLibrary5
                     arrowSize = 3;
                     break;
             }
-            if (tipoCalibro == 0)
+            if (tipoCalibro == CaliperType.Int)
             { //calibro interno
                 arr.X1 = calPositions[0].X; arr.Y1 = calPositions[0].Y;
                 arr.X2 = calPositions[1].X; arr.Y2 = calPositions[1].Y;

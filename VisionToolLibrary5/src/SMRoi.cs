@@ -553,18 +553,18 @@ namespace VisionToolLibrary5
             if (newOrigin.Y < 0)
                 newOrigin.Y = 0;
 
-            if (newOrigin.X > 640)
-                newOrigin.X = 640;
-            if (newOrigin.Y > 480)
-                newOrigin.Y = 480;
+            if (newOrigin.X > Constants.CanvasWidth)
+                newOrigin.X = Constants.CanvasWidth;
+            if (newOrigin.Y > Constants.CanvasHeight)
+                newOrigin.Y = Constants.CanvasHeight;
 
             switch (this._adornerType)
             {
-                case 1:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Mid:
                     newOrigin.X = newOrigin.X / 2;
                     newOrigin.Y = newOrigin.Y / 2;
                     break;
-                case 2:
+                case (int)VaoConfig.VaoRoiInnerAdorners.Small:
                     newOrigin.X = newOrigin.X / 4;
                     newOrigin.Y = newOrigin.Y / 4;
                     break;

@@ -110,7 +110,7 @@ namespace VisionToolLibrary5
             ToolRoi = roi;
 
             //add the tool params components to the _toolFrame;
-            for (int n = 0; n < 3; n++)
+            for (int n = 0; n < numberOfViews; n++)
 			{
                 // Exactly three views are installed, so toolParams must hold at least three
                 // entries or this throws IndexOutOfRangeException.

@@ -374,7 +374,7 @@ namespace VisionToolLibrary5
                 // Only 0 and 1 change the bounds; other values are just stored.
                 switch (_backgroundImageLayout)
                 {
-                    case 0:
+                    case VisualTool.VT.ImageLayout.None:
                         _imageBounds[0] = new System.Drawing.Point(0, 0);
                         _imageBounds[1] = new System.Drawing.Point(_backgroundImage.Width, 0);
                         _imageBounds[2] = new System.Drawing.Point(0, _backgroundImage.Height);

@@ -159,7 +159,7 @@ namespace VisionToolLibrary5
 			{
 				case WPFResourceLibrary.Shared.ToolType.Brightness:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Brightness";
 						}
@@ -181,7 +181,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.EdgeCount:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Edge_count";
 						}
@@ -192,7 +192,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.EdgeLocator:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_position";
 						}
@@ -203,7 +203,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.Width:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Width";
 						}
@@ -214,7 +214,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.EdgeTool:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_position";
 						}
@@ -227,7 +227,7 @@ namespace VisionToolLibrary5
 				// one whole name.
 				case WPFResourceLibrary.Shared.ToolType.PatternMatchLocator:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Gmc Pattern Match";
 						}
@@ -238,7 +238,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.PatternMatch:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Gmc Pattern Match";
 						}
@@ -249,7 +249,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.PatternMatchLocSVE:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Pattern Match";
 						}
@@ -260,7 +260,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.PatternMatchSVE:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Pattern Match";
 						}
@@ -272,7 +272,7 @@ namespace VisionToolLibrary5
 				case WPFResourceLibrary.Shared.ToolType.Barcode:
 				case WPFResourceLibrary.Shared.ToolType.BarcodeLocator:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Barcode";
 						}
@@ -284,7 +284,7 @@ namespace VisionToolLibrary5
 				case WPFResourceLibrary.Shared.ToolType.DataMatrix:
 				case WPFResourceLibrary.Shared.ToolType.DataMatrixLocator:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Datamatrix";
 						}
@@ -296,7 +296,7 @@ namespace VisionToolLibrary5
 				case WPFResourceLibrary.Shared.ToolType.QRCode:
 				case WPFResourceLibrary.Shared.ToolType.QRCodeLocator:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_QRCode";
 						}
@@ -307,7 +307,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.OCV:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_Ocv";
 						}
@@ -321,7 +321,7 @@ namespace VisionToolLibrary5
 				// suffix.
 				case WPFResourceLibrary.Shared.ToolType.ShapeMatchLocator:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_ACM_Loc_Std";
 						}
@@ -332,7 +332,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.ShapeMatchCounter:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_ACM_Count_Std";
 						}
@@ -343,7 +343,7 @@ namespace VisionToolLibrary5
 					}
 				case WPFResourceLibrary.Shared.ToolType.ShapeMatchQuality:
 					{
-						if (menuMode == 0)
+						if (menuMode == ToolControlPanelType.STANDARD_MODE_TYPE)
 						{
 							return "Tool_ACM_DF_Std";
 						}
