@@ -116,7 +116,7 @@ namespace BLayout
 							x1++ ;
 						}
 
-						Byte [] reftImg = LoadSVSInspectionFromStream ( ref ispArray );
+						Byte [] inspStream = LoadSVSInspectionFromStream ( ref ispArray );
 
 						// Start the ZIP Process
 
@@ -462,10 +462,10 @@ namespace BLayout
 								}
 
 								//Update Inspection
-								Byte [] reftImg = LoadSVSInspectionFromStream ( ref ispArray );
+								Byte [] inspStream = LoadSVSInspectionFromStream ( ref ispArray );
 
 								//Saving on sensor
-								if ( ! svsConnManager.SaveInspection( slot, reftImg, image.FramePixel ) )
+								if ( ! svsConnManager.SaveInspection( slot, inspStream, image.FramePixel ) )
 								{
 									LogUtilities.PrintLogMessage("Fallito aggiornamento ispezione: " + slot);
 									continue;
@@ -599,10 +599,10 @@ namespace BLayout
 				// Get the new projectname
 				string projectName = sf . FileName ;
 
-				string[] splitFilter = projectName . Split ( '\\' ) ;
+				string[] pathParts = projectName . Split ( '\\' ) ;
 				// Keeps the folder with its trailing backslash, for example "C:\proj\line.ext"
 				// becomes "C:\proj\", so that later saves can join it directly to a bare name.
-				_projectDir = projectName . Remove ( projectName . Length - splitFilter [ splitFilter . Length - 1 ] . Length ) ;
+				_projectDir = projectName . Remove ( projectName . Length - pathParts [ pathParts . Length - 1 ] . Length ) ;
 
 				// FilterIndex is 1-based and the cases follow the order of the model type 0 list.
 				// Shorter lists for other model types only reach the first entries. Entries 2 and
@@ -642,7 +642,7 @@ namespace BLayout
 				}
 
 				// prepare filename without extension
-				projectName = splitFilter [ splitFilter . Length - 1 ];
+				projectName = pathParts [ pathParts . Length - 1 ];
 				string[] spl = projectName . Split ( '.' ) ;
 				// The extension is stripped only when it matches the chosen one, ignoring case on
 				// the file side. "line.a.ext" becomes "line.a", while "line.a" stays as it is.

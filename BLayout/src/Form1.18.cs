@@ -382,13 +382,13 @@ namespace BLayout
             }
             diud.Attributes = System.IO.FileAttributes.Normal;
 
-            DirectoryInfo io = new DirectoryInfo(_diagnDir);
-            if (!io.Exists)
+            DirectoryInfo diagnDirInfo = new DirectoryInfo(_diagnDir);
+            if (!diagnDirInfo.Exists)
             {
-                io.Create();
+                diagnDirInfo.Create();
             }
             // This assignment replaces all attributes rather than adding Hidden.
-            io.Attributes = System.IO.FileAttributes.Hidden;
+            diagnDirInfo.Attributes = System.IO.FileAttributes.Hidden;
 
             DirectoryInfo di2 = new DirectoryInfo(_projectDir);
             if (!di2.Exists)
@@ -429,8 +429,8 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                ManageLoadFromPCCallBack stopCallBack = new ManageLoadFromPCCallBack(ManageLoadFromPC);
-                this.Invoke(stopCallBack, new Object[] { inspectionDocument });
+                ManageLoadFromPCCallBack callBack = new ManageLoadFromPCCallBack(ManageLoadFromPC);
+                this.Invoke(callBack, new Object[] { inspectionDocument });
             }
             else
             {
@@ -454,9 +454,9 @@ namespace BLayout
 
             if (this.InvokeRequired)
             {
-                ManageLoadRescueInspectionCallBack stopCallBack = new ManageLoadRescueInspectionCallBack(ManageLoadRescueInspection);
+                ManageLoadRescueInspectionCallBack callBack = new ManageLoadRescueInspectionCallBack(ManageLoadRescueInspection);
 
-                ret = (byte[])this.Invoke(stopCallBack, new Object[] { inspectionDocument, bsVersion, tempInspection });
+                ret = (byte[])this.Invoke(callBack, new Object[] { inspectionDocument, bsVersion, tempInspection });
             }
             else
             {
@@ -484,8 +484,8 @@ namespace BLayout
 
             if (this.InvokeRequired)
             {
-                ManageLoadCollaudoInspectionCallBack stopCallBack = new ManageLoadCollaudoInspectionCallBack(ManageLoadCollaudoInspection);
-                ret = (byte[])this.Invoke(stopCallBack, new Object[] { inspectionDocument, tempInspection });
+                ManageLoadCollaudoInspectionCallBack callBack = new ManageLoadCollaudoInspectionCallBack(ManageLoadCollaudoInspection);
+                ret = (byte[])this.Invoke(callBack, new Object[] { inspectionDocument, tempInspection });
             }
             else
             {
@@ -516,8 +516,8 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                ManageLoadToolsCallBack stopCallBack = new ManageLoadToolsCallBack(ManageLoadTools);
-                this.Invoke(stopCallBack);
+                ManageLoadToolsCallBack callBack = new ManageLoadToolsCallBack(ManageLoadTools);
+                this.Invoke(callBack);
             }
             else
             {
@@ -875,13 +875,13 @@ namespace BLayout
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string[] dir = openFileDialog.FileNames;
+                string[] fileNames = openFileDialog.FileNames;
 
-                LoadImages(dir);
+                LoadImages(fileNames);
 
                 // The first selected file's full path is stored, and the next dialog gets it as
                 // InitialDirectory.
-                _loadImagesDir = dir[0];
+                _loadImagesDir = fileNames[0];
                 FSUnload.Enabled = true;
             }
         }
@@ -922,16 +922,16 @@ namespace BLayout
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string[] dir = openFileDialog.FileNames;
+                string[] fileNames = openFileDialog.FileNames;
 
-                foreach (String nome in dir)
+                foreach (String nome in fileNames)
                 {
                     // This splits on path separators to get the bare file name. For example,
                     // "C:\img\RefImage.bmp" gives "RefImage.bmp".
-                    String[] fileDir = nome.Split(new String[] { "/", "//", @"\", "'" }, StringSplitOptions.None);
+                    String[] pathParts = nome.Split(new String[] { "/", "//", @"\", "'" }, StringSplitOptions.None);
                     // The check is case-insensitive, and one matching file rejects the whole
                     // selection without loading anything.
-                    if (fileDir[fileDir.Length - 1].ToUpper().Equals("CURIMAGE.BMP") || fileDir[fileDir.Length - 1].ToUpper().Equals("REFIMAGE.BMP"))
+                    if (pathParts[pathParts.Length - 1].ToUpper().Equals("CURIMAGE.BMP") || pathParts[pathParts.Length - 1].ToUpper().Equals("REFIMAGE.BMP"))
                     {
                         DisplayMessage(2, workerWindow_message38);
 
@@ -939,9 +939,9 @@ namespace BLayout
                     }
                 }
 
-                LoadImages(dir);
+                LoadImages(fileNames);
 
-                _loadImagesDir = dir[0];
+                _loadImagesDir = fileNames[0];
                 stepsPanel1.SetStepEnabled(1, true);
 
                 return true;

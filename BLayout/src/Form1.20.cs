@@ -546,7 +546,7 @@ namespace BLayout
                 // reading InnerText then throws.
                 XmlElement type = (XmlElement)_xmlDoc.GetElementsByTagName("ModelType").Item(0);
                 string currentBytestreamVersion = Versions.GetBytestreamVersionFromFwVersion(_fwVersion);
-                string file_fwVersion = Versions.GetBytestreamVersionFromFwVersion(((XmlElement)_xmlDoc.GetElementsByTagName("FwVersion").Item(0)).InnerText);
+                string fileBytestreamVersion = Versions.GetBytestreamVersionFromFwVersion(((XmlElement)_xmlDoc.GetElementsByTagName("FwVersion").Item(0)).InnerText);
 
                 // Settings are refused unless the file's model type equals the connected sensor's,
                 // and both the sensor and the file must be at bytestream version 4.0 or later.
@@ -556,7 +556,7 @@ namespace BLayout
 				    return;
 			    }
                 else if (InspVersion.CompareVersions(currentBytestreamVersion, "4.0") < 0
-                    || InspVersion.CompareVersions(file_fwVersion, "4.0") < 0)
+                    || InspVersion.CompareVersions(fileBytestreamVersion, "4.0") < 0)
                 {
 				    DisplayMessage(2, questionWindowUploadSettings_message3, true);
 				    return;
@@ -729,15 +729,15 @@ namespace BLayout
             System.Threading.Thread.Sleep(100);
             // Codes 8 and 9 here are UploadOnSensor's own. Both the Ok and the Length result
             // strings fail with 8, and each is sent only when its flag is enabled.
-            int resultString = Convert.ToInt32(((XmlElement)_xmlDoc.GetElementsByTagName("Ok").Item(0)).InnerText);
-            if (_okResStringEnabled && !svsConnManager.SetOkResString(resultString))
+            int settingValue = Convert.ToInt32(((XmlElement)_xmlDoc.GetElementsByTagName("Ok").Item(0)).InnerText);
+            if (_okResStringEnabled && !svsConnManager.SetOkResString(settingValue))
             {
                 returnVal = 8;
                 return returnVal;
             }
             // set string for retro-campatibility with OK/LENGHT mode
-            resultString = Convert.ToInt32(((XmlElement)_xmlDoc.GetElementsByTagName("Length").Item(0)).InnerText);
-            if (_lenghtResStringEnabled && !svsConnManager.SetLenghtResString(resultString))
+            settingValue = Convert.ToInt32(((XmlElement)_xmlDoc.GetElementsByTagName("Length").Item(0)).InnerText);
+            if (_lenghtResStringEnabled && !svsConnManager.SetLenghtResString(settingValue))
             {
                 returnVal = 8;
                 return returnVal;
@@ -874,22 +874,22 @@ namespace BLayout
                     return returnVal;
                 }
                 // COMM TYPE
-                resultString = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("Communication").Item(0)).InnerText);
-                if (!svsConnManager.SetSerialCommunication(resultString))
+                settingValue = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("Communication").Item(0)).InnerText);
+                if (!svsConnManager.SetSerialCommunication(settingValue))
                 {
                     returnVal = 10;
                     return returnVal;
                 }
                 // BAUD RATE
-                resultString = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("BaudRate").Item(0)).InnerText);
-                if (!svsConnManager.SetBaudRate(resultString))
+                settingValue = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("BaudRate").Item(0)).InnerText);
+                if (!svsConnManager.SetBaudRate(settingValue))
                 {
                     returnVal = 10;
                     return returnVal;
                 }
                 // DATA BITS
-                resultString = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("DataBits").Item(0)).InnerText);
-                if (!svsConnManager.SetDataBits(resultString))
+                settingValue = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("DataBits").Item(0)).InnerText);
+                if (!svsConnManager.SetDataBits(settingValue))
                 {
                     returnVal = 10;
                     return returnVal;
@@ -902,8 +902,8 @@ namespace BLayout
                     return returnVal;
                 }
                 // STOP BITS
-                resultString = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("StopBits").Item(0)).InnerText);
-                if (!svsConnManager.SetStopBits(resultString))
+                settingValue = Convert.ToInt32(((XmlElement)settingsElem.GetElementsByTagName("StopBits").Item(0)).InnerText);
+                if (!svsConnManager.SetStopBits(settingValue))
                 {
                     returnVal = 10;
                     return returnVal;

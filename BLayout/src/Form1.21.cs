@@ -30,30 +30,30 @@ namespace BLayout
             dlgSaveFileAs.InitialDirectory = Form1._settingsDir;
             string sFilter = "BVS Settings Files (*.dno)|*.dno";
             dlgSaveFileAs.Title = "Save BVS Settings";
-            string fileExtTxt = "";
+            string modelSuffix = "";
             if (_modelType == 0) 
             {
-                fileExtTxt = "Standard";
+                modelSuffix = "Standard";
             }
             else if (_modelType == 1)
             {
-                fileExtTxt = "Advanced";
+                modelSuffix = "Advanced";
             }
             else if (_modelType == 2)
             {
-                fileExtTxt = "Identification";
+                modelSuffix = "Identification";
             }
             else if (_modelType == 255)
             {
-                fileExtTxt = "Universal";
+                modelSuffix = "Universal";
             }
             else {
-                fileExtTxt = "Unknown";
+                modelSuffix = "Unknown";
             }
 
             // Default file name, for example "Cam1_Advanced" for a model type 1 sensor named Cam1.
             // The filter adds the .dno extension.
-            dlgSaveFileAs.FileName = _currentSVSName + "_" + fileExtTxt;
+            dlgSaveFileAs.FileName = _currentSVSName + "_" + modelSuffix;
             dlgSaveFileAs.Filter = sFilter;
             // The default inspection name is filled in even if the dialog is then cancelled.
             if (toolStripNameTextBox.TextLength == 0) toolStripNameTextBox.Text = _defaultInspName;
@@ -380,9 +380,9 @@ namespace BLayout
             {
                 case 0:
                 // Adds to whatever text the worker window is currently showing.
-                string Msg = this.workerWindow.Message + "\n" + workerWindow_message0 + "\n\n";
-                Msg += workerWindow_message90;
-                DisplayMessage(3, Msg, true);
+                string message = this.workerWindow.Message + "\n" + workerWindow_message0 + "\n\n";
+                message += workerWindow_message90;
+                DisplayMessage(3, message, true);
                 break;
                     
                 default:
@@ -406,7 +406,7 @@ namespace BLayout
             System.Console.WriteLine("Inside DownloadAllInspections");
 
             // 0 means success
-            int Success = 0;
+            int result = 0;
             int percentage = 0;
             Object[] insps = this.svsConnManager.GetInspStatus(); 
             // Every branch below overwrites this default.
@@ -451,7 +451,7 @@ namespace BLayout
                         // Any nonzero result is shown as a failure by RunWorkerCompleted. After
                         // the break, the remaining slots are never attempted and no further
                         // progress is reported.
-                        Success = 3;
+                        result = 3;
                         // if one saving is NOT okay, notify the loop to get out!
                         break;
                     }
@@ -464,8 +464,7 @@ namespace BLayout
 
             }
 
-            //return whether you've had any 'Success'
-            return Success;
+            return result;
         }
 
         private static string ToFileNamePart(string name)
