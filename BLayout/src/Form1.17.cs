@@ -390,7 +390,7 @@ namespace BLayout
 						if ( Convert . ToInt32 ( slotStatus [ slot ] ) == 49 || Convert . ToInt32 ( slotStatus [ slot ] ) == 0x01 )
 						{
 							//Get Inspection Name
-							string insName = svsConnManager.GetInspName( Convert .ToInt32( slot ));
+							string insName = svsConnManager.GetInspName( slot );
 							Console . WriteLine ( "Nome ISPE: " + insName ) ;
 							if( !insName.ToUpper().Equals("ERROR") )
 							{

@@ -1274,7 +1274,7 @@ namespace BLayout
             // The screenshot is taken before the dialog opens, so the dialog is not in it. It
             // copies the screen area under the form's bounds, including any window covering them.
             Bitmap printscreen = new Bitmap(Size.Width, Size.Height);
-            Graphics graphics = Graphics.FromImage(printscreen as Image);
+            Graphics graphics = Graphics.FromImage(printscreen);
             graphics.CopyFromScreen(Location, new Point(0, 0), Size);
             graphics.Dispose();
 

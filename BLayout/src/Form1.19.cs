@@ -926,7 +926,7 @@ namespace BLayout
             // The inspection's pre-run mode is saved here and switched to the default pre-run
             // setting. The conversion and the refresh below run under the default, and the saved
             // value is restored as the last step of this method.
-            _curInspection.PreRunMode = (int)InspManagerDLL.DefaultSettings.PRE_RUN;
+            _curInspection.PreRunMode = InspManagerDLL.DefaultSettings.PRE_RUN;
 
             // Before the version conversion, every non-logical tool's ROI, its internal and
             // external ROIs, and its menu entry are removed from toolContainer1. Logical tools

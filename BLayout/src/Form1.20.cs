@@ -124,7 +124,7 @@ namespace BLayout
         private void AdjustHelpFile(){
             if (splitter221.ControlPanel is ControlPanel)
             {
-                string helpp = ((ControlPanel)splitter221.ControlPanel).GetHelpFile();
+                string helpp = splitter221.ControlPanel.GetHelpFile();
                 if (!helpp.Equals(""))
                 {
                     _curHelpUri = "file://" + helpPath + "/" + helpp + ".html";
@@ -314,21 +314,21 @@ namespace BLayout
             // steps are skipped.
             if(!FW_114 && !svsConnManager.SetDHCPStatus("OFF", null)){
                 commandResult = 1;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             worker.ReportProgress(10);
 
             if (!svsConnManager.SetIPAddress("172.27.101.208", "255.255.0.0", null)){
                 commandResult = 2;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             worker.ReportProgress(20);
 
             if (!svsConnManager.SetSensorName("BVS-E")){
                 commandResult = 3;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             worker.ReportProgress(30);
@@ -336,14 +336,14 @@ namespace BLayout
             int pulse = 10; //default
             if (!svsConnManager.SetDigitalIOPulses(pulse, null)){
                 commandResult = 4;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             worker.ReportProgress(40);
 
             if (!FW_114 && !svsConnManager.SetInspSelMode("BASIC", null)){
                 commandResult = 5;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             worker.ReportProgress(50);
@@ -357,7 +357,7 @@ namespace BLayout
                     speed = "TURBO";
                 if (!svsConnManager.SetClockMode(speed)){
                     commandResult = 6;
-                    e.Result = Convert.ToInt32(commandResult);
+                    e.Result = commandResult;
                     return;
                 }
             }
@@ -368,7 +368,7 @@ namespace BLayout
             if (_serialPar.Communication != 2 && FW_140){
                 if (!svsConnManager.SetSerialCommunication(0)){
                     commandResult = 1000;
-                    e.Result = Convert.ToInt32(commandResult);
+                    e.Result = commandResult;
                     return;
                 }
             }
@@ -378,7 +378,7 @@ namespace BLayout
             if (FW_140){
                 if (!svsConnManager.SetTeachButton(0)){
                     commandResult = 1000;
-                    e.Result = Convert.ToInt32(commandResult);
+                    e.Result = commandResult;
                     return;
                 }
             }
@@ -388,13 +388,13 @@ namespace BLayout
             if (_okResStringEnabled && !svsConnManager.SetOkResString(1))
             {
                 commandResult = 1001;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             if (_lenghtResStringEnabled && !svsConnManager.SetLenghtResString(1))
             {
                 commandResult = 1002;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             worker.ReportProgress(75);
@@ -402,7 +402,7 @@ namespace BLayout
             if (FW_130 && !svsConnManager.SetTriggerString("TRIGGER"))
             {
                 commandResult = 1003;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
 
@@ -417,13 +417,13 @@ namespace BLayout
                 if (!svsConnManager.SetStartString(startString))
                 { 
                     commandResult = 1004;
-                    e.Result = Convert.ToInt32(commandResult);
+                    e.Result = commandResult;
                     return;
                 }
                 if (!svsConnManager.SetStopString(stopString))
                 {
                     commandResult = 1005;
-                    e.Result = Convert.ToInt32(commandResult);
+                    e.Result = commandResult;
                     return;
                 }
             }
@@ -434,7 +434,7 @@ namespace BLayout
             // delete all slots: delete slot 1,0 - means all - 
             if(!FW_114 && !svsConnManager.DeleteSlot(1, 0, null)){
                 commandResult = 7;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }            
             worker.ReportProgress(90); 
@@ -466,12 +466,12 @@ namespace BLayout
             int res = RestoreInspection(ref inspection, modelName, bsType, null);
             if(res != 0){
                 commandResult = 7 + res;
-                e.Result = Convert.ToInt32(commandResult);
+                e.Result = commandResult;
                 return;
             }
             worker.ReportProgress(100);
 
-            e.Result = Convert.ToInt32(commandResult);
+            e.Result = commandResult;
             // Cancellation is checked only after every step has finished. A cancel request (from
             // the timer tick) therefore does not stop the steps, but it marks the run as
             // cancelled.

@@ -443,7 +443,7 @@ namespace BLayout
                 // and check whether there is an insp stored in it
                 if (System.Convert.ToInt32(insps[i]) == 1 || System.Convert.ToInt32(insps[i]) == 49)
                 {
-                    string inspName = this.svsConnManager.GetInspName(System.Convert.ToInt32(i));
+                    string inspName = this.svsConnManager.GetInspName(i);
                     // okay, let's try to dump the file from the 
                     // slot number i
                     if (!DumpInspection(i, saveFolder + "\\SLOT_" + (i + 1).ToString() + "_" + ToFileNamePart(inspName) + ext))

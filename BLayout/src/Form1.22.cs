@@ -47,7 +47,7 @@ namespace BLayout
             if (tool != null )
             {
 
-             if(!SVSToolFactory.IsLocator(((LogicalTool)tool).ToolType))
+             if(!SVSToolFactory.IsLocator(tool.ToolType))
               {
                 cloneCollection.Store(new ToolCloneElement(tool, _curInspection.InspectionVersion.ToString()));
                 // The source tool's position is the base for paste offsets; each paste moves it a
@@ -58,7 +58,7 @@ namespace BLayout
               { 
                 // Locators are never stored; copying one clears any clone held before, so a later
                 // paste has nothing from the earlier copy.
-                if (SVSToolFactory.IsLocator(((LogicalTool)tool).ToolType))
+                if (SVSToolFactory.IsLocator(tool.ToolType))
                 {
                     cloneCollection.Reset();
                     DisplayMessage(3, workerWindow_message73);
@@ -117,7 +117,7 @@ namespace BLayout
             // The name and offset must be set before AddTool, which receives the tool already
             // renamed and moved.
             string toolName = GetToolName(clonedTool);
-            PerformPreToolAdditionSteps(ref toolName, ((LogicalTool)clonedTool).ToolType);
+            PerformPreToolAdditionSteps(ref toolName, clonedTool.ToolType);
             ((LogicalTool)clonedTool).ToolName = _curToolName;
             IncrementLastPastedToolPosition(clonedTool);
             ResetCorrespondingLogicalToolPosition(clonedTool);
@@ -145,12 +145,12 @@ namespace BLayout
         {
             // A name for the tool type takes priority; the tool's own name is used only when the
             // type yields null.
-            string toolName = ToolName.GetToolName(((LogicalTool)tool).ToolType);
+            string toolName = ToolName.GetToolName(tool.ToolType);
             if (toolName != null)
             {
                 return toolName;
             }
-            return ((LogicalTool)tool).ToolName;
+            return tool.ToolName;
         }
         private void PerformPreToolAdditionSteps(ref string toolName, ToolType toolType)
         {
