@@ -273,8 +273,7 @@ namespace BLayout
                     }
                     else
                     {
-                        Image tempImage = Image.FromStream(s);
-                        images.Add(tempImage);
+                        images.Add(Image.FromStream(s));
                     }
 
                     // Progress grows by 8 per entry, whatever the entry's size. For example, 12
@@ -674,8 +673,7 @@ namespace BLayout
                 if (_curInspection.HasLocator)
                 {
                     // When HasLocator is true, the locator is taken to be the tool at index 0.
-                    ToolType locatorTool = (_curInspection.GetToolAt(0) as LogicalTool).ToolType;
-                    stepsPanel1.SetLocatorComboBoxIndex(locatorTool);
+                    stepsPanel1.SetLocatorComboBoxIndex((_curInspection.GetToolAt(0) as LogicalTool).ToolType);
                     stepsPanel1.LocatorBoxEnabled = false;
                 }
                 else
@@ -697,8 +695,7 @@ namespace BLayout
                 if (_curInspection.LogicalTool != null)
                 {
                     // Reset the combobox item for geometric tools
-                    ToolType logicTool = _curInspection.LogicalTool.ToolType;
-                    logicalToolContainer.SetLogicalToolComboBoxIndex(logicTool);
+                    logicalToolContainer.SetLogicalToolComboBoxIndex(_curInspection.LogicalTool.ToolType);
                 }
                 else
                 {

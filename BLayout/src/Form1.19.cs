@@ -68,8 +68,6 @@ namespace BLayout
 
         void console_UserEvent(object sender, UserEventArgs se)
         {
-            string msg;
-            string ackMsg;
             int action = se._action;
 
             switch (action)
@@ -77,9 +75,7 @@ namespace BLayout
                 // Only REQUEST_EXECUTING is handled. The command is sent to the sensor and its
                 // reply is added to the console before the handler returns.
                 case (int)ConsolePanel.Actions.REQUEST_EXECUTING:
-                    msg = (string)se._value;
-                    ackMsg = svsConnManager.SendMessage(msg);
-                    console.AddAnswer(ackMsg);
+                    console.AddAnswer(svsConnManager.SendMessage((string)se._value));
                     break;
             }
         }
@@ -439,9 +435,7 @@ namespace BLayout
 
                         if (_refImage != null)
                         {
-                            string[] refName = { _curRefImageName };
-
-                            LoadImages(refName);
+                            LoadImages(new[] { _curRefImageName });
 
                             if (_step != (int)VisionProStatus.STEP_INSPECTION)
                                 ChangeStep((int)VisionProStatus.STEP_INSPECTION);
@@ -1061,8 +1055,7 @@ namespace BLayout
                 // save that follows sends the converted inspection.
                 case 0:   // YES SAVE
 
-                    String newVersion = InspManagerDLL.Versions.GetBytestreamVersionFromFwVersion(_fwVersion);
-                    ConvertInspectionAndRefreshView(newVersion);
+                    ConvertInspectionAndRefreshView(InspManagerDLL.Versions.GetBytestreamVersionFromFwVersion(_fwVersion));
 
                     DoSaveOnSvS();
 
@@ -1135,8 +1128,7 @@ namespace BLayout
             if (svsConnManager.IsConnected)
                 svsConnManager.DisconnectFromSVS();
 
-            String fatalMessage = "WARNING: Unhandled Exception occurred in SVS2 GUI!! PROGRAM ABORTED.";
-            DisplayMessage((int)MsgType.FATAL, fatalMessage);
+            DisplayMessage((int)MsgType.FATAL, "WARNING: Unhandled Exception occurred in SVS2 GUI!! PROGRAM ABORTED.");
 
             // This blocks the UI thread for 3000 ms before the application exits.
             Thread.Sleep(3000);

@@ -411,8 +411,7 @@ namespace BLayout
                 // For model types 2 and 255 the start string is the single STX control character
                 // and the stop string is CR followed by LF.
                 string startString = '\u0002'.ToString();
-                char endChar = '\n';
-                string stopString = '\r'.ToString() + endChar;
+                string stopString = "\r\n";
 
                 if (!svsConnManager.SetStartString(startString))
                 { 
@@ -460,10 +459,9 @@ namespace BLayout
                     modelName = _OR_collaudoInsp;
                     break;
             }
-            string bsType = Versions.GetBytestreamVersionFromFwVersion(_fwVersion);
             // A non-zero res is shifted by 7 so it does not overlap codes 1–7 from the earlier
             // steps.
-            int res = RestoreInspection(ref inspection, modelName, bsType, null);
+            int res = RestoreInspection(ref inspection, modelName, Versions.GetBytestreamVersionFromFwVersion(_fwVersion), null);
             if(res != 0){
                 commandResult = 7 + res;
                 e.Result = commandResult;
@@ -618,7 +616,7 @@ namespace BLayout
                 return;
 	        }
 		    int result = (int)e.Result;
-		    string msg, msg2;
+		    string msg;
 		    // Any non-zero code from UploadOnSensor shows the same failure message. Only success
 		    // reboots the sensor and disconnects.
 		    switch (result){
@@ -631,8 +629,7 @@ namespace BLayout
 				    DisconnectFromSVS(true);
 			    break;
 			    default:
-				    msg2 = workerWindow.Message + "\n" + workerWindow_message88b;
-				    DisplayMessage(2, msg2, true);
+				    DisplayMessage(2, workerWindow.Message + "\n" + workerWindow_message88b, true);
 			    break;
 		    }
 	    }

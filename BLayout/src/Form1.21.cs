@@ -222,8 +222,7 @@ namespace BLayout
                     // Parity is read from _serialPar, while the other serial values come from
                     // sensorSettingsWindow.SERIAL_PARAM. Convert.ToByte throws OverflowException
                     // for values outside 0 to 255.
-                    string parityAsStr = ParamsTable.GetParityAsString(Convert.ToByte(_serialPar.ParityType));
-                    XmlText parityTypeTextValue = xmlDoc.CreateTextNode(parityAsStr);
+                    XmlText parityTypeTextValue = xmlDoc.CreateTextNode(ParamsTable.GetParityAsString(Convert.ToByte(_serialPar.ParityType)));
                     nodeParityType.AppendChild(parityTypeTextValue);
 
                     // stopbits
@@ -375,8 +374,7 @@ namespace BLayout
 
             // Unboxes the int returned by DownloadAllInspections, where 0 is success and 3 means a
             // slot failed to save.
-            int result = (int)e.Result;
-            switch (result)
+            switch ((int)e.Result)
             {
                 case 0:
                 // Adds to whatever text the worker window is currently showing.
@@ -386,8 +384,7 @@ namespace BLayout
                 break;
                     
                 default:
-                string errMsg = this.workerWindow.Message + "\n" + workerWindow_message90b;
-                DisplayMessage(2, errMsg, true);
+                DisplayMessage(2, this.workerWindow.Message + "\n" + workerWindow_message90b, true);
                 break;
             }
         }
