@@ -520,7 +520,7 @@ namespace BLayout
 				_tempInspection.LoadSVSInspectionFromStream( inspectionStream );
 				// PreRunMode is set to 1 before the conversion and before the stream is produced.
 				// The stream is written in the same version it was converted to.
-				_tempInspection.PreRunMode = 1;
+				_tempInspection.PreRunMode = InspManagerDLL.DefaultSettings.PRE_RUN;
 				_tempInspection.ConvertVersion( ver );
 				
 				//Return the new inspection's byte stream
@@ -538,7 +538,7 @@ namespace BLayout
 			if ( saveOnPcWorker . IsBusy )
 			{
 				// Impedisci quindi un nuovo salvataggio
-				DisplayMessage(2, workerWindow_message32);
+				DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
 				
 				string message = "Save inspection on PC: saveOnPcWorker is Busy. " ;
 				LogUtilities . PrintLogMessage ( message ) ;
@@ -550,7 +550,7 @@ namespace BLayout
 				//Nel caso di salvataggio dell'ispezione su PC blocco l'accesso ai form di menu
 				menuStrip1 . Enabled = false ;
 				toolStrip1 . Enabled = false ;
-				stepsPanel1 . SetStepEnabled ( 1 , false ) ;
+				stepsPanel1 . SetStepEnabled ( CONFIGURE_STEP , false ) ;
 			}
 
 			// Bring up the savefile dialog so they can choose where to save the file.
@@ -612,14 +612,14 @@ namespace BLayout
 					case 1 :
 						_inspSavingExtension = _15Extension;
 						// check + conversion
-						if ( InspVersion . CompareVersions ( _curInspection . InspectionVersion . ToString ( ) , "5.0" ) != 0 )
-						{ ConvertInspectionAndRefreshView ( "5.0" ) ; }
+						if ( InspVersion . CompareVersions ( _curInspection . InspectionVersion . ToString ( ) , VersionStrings . VSTR_5_0 ) != 0 )
+						{ ConvertInspectionAndRefreshView ( VersionStrings . VSTR_5_0 ) ; }
 						break;
 					case 2 :
 						_inspSavingExtension = _13Extension;
 						// check + conversion
-						if ( InspVersion . CompareVersions ( _curInspection . InspectionVersion . ToString ( ) , "4.0" ) != 0 )
-						{ ConvertInspectionAndRefreshView ( "4.0" ) ; }
+						if ( InspVersion . CompareVersions ( _curInspection . InspectionVersion . ToString ( ) , VersionStrings . VSTR_4_0 ) != 0 )
+						{ ConvertInspectionAndRefreshView ( VersionStrings . VSTR_4_0 ) ; }
 						break;
 					case 3 :
 						_inspSavingExtension = _13Extension;
@@ -703,7 +703,7 @@ namespace BLayout
 				//Consentiti NUOVAMENTE gli accessi alla toolbar
 				menuStrip1 . Enabled = true ;
 				toolStrip1 . Enabled = true ;
-				stepsPanel1 . SetStepEnabled ( 1 , true ) ;
+				stepsPanel1 . SetStepEnabled ( CONFIGURE_STEP , true ) ;
 				//cancel button
 				_bl = false;
 			}
@@ -740,13 +740,13 @@ namespace BLayout
 				// PreRunMode is 1 only while the XML is built, and the previous value is restored
 				// right after. Results are then refreshed, and the ROI is hidden when on step 1.
 				int _prm = _curInspection . PreRunMode;
-				_curInspection . PreRunMode = 1 ;
+				_curInspection . PreRunMode = InspManagerDLL . DefaultSettings . PRE_RUN ;
 
 				_retValue = _curInspection . GetSVSInspectionAsXmlDocument ( ) ;
 
 				_curInspection . PreRunMode = _prm ;
 				UpdateInspectionResults ( ) ;
-				if ( _step == 1 )
+				if ( _step == CONFIGURE_STEP )
 					SetROIVisible ( false ) ;
 			}
 			return _retValue;
@@ -913,14 +913,14 @@ namespace BLayout
 			FileStream ProjectFile = File . Open ( _projectDir + projectName + "." + _inspSavingExtension , FileMode . Create , FileAccess . ReadWrite ) ;
 
 			int _prm = _curInspection . PreRunMode;
-			_curInspection . PreRunMode = 1 ;
+			_curInspection . PreRunMode = InspManagerDLL . DefaultSettings . PRE_RUN ;
 
 			XmlDocument xDoc = _curInspection . GetSVSInspectionAsXmlDocument ( ) ;
 
 			_curInspection . PreRunMode = _prm ;
 			UpdateInspectionResults ( ) ;
 
-			if ( _step == 1 )
+			if ( _step == CONFIGURE_STEP )
 				SetROIVisible ( false ) ;
 
 			ZipOutputStream ProjectFileStream = new ZipOutputStream ( ProjectFile ) ;

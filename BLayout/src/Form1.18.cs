@@ -53,7 +53,7 @@ namespace BLayout
             menuStrip1.Enabled = true;
             toolStrip1.Enabled = true;
 
-            stepsPanel1.SetStepEnabled(1, true);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
 
             // If an error occurs
             if (e.Error != null)
@@ -79,22 +79,22 @@ namespace BLayout
             {
                 case 0:
                     infoMessage = workerWindow.Message + "\n" + workerWindow_message0;
-                    DisplayMessage(3, infoMessage, true);
+                    DisplayMessage((int)DisplayType.WORKER, infoMessage, true);
                     break;
 
                 case 1:
                     errorMessage = workerWindow.Message + "\n" + workerWindow_message44;
-                    DisplayMessage(2, errorMessage, true);
+                    DisplayMessage((int)DisplayType.ERROR, errorMessage, true);
                     break;
 
                 case 2:
                     errorMessage = workerWindow.Message + "\n" + workerWindow_message45;
-                    DisplayMessage(2, errorMessage, true);
+                    DisplayMessage((int)DisplayType.ERROR, errorMessage, true);
                     break;
 
                 default:
                     errorMessage = workerWindow.Message + "\n" + workerWindow_message45;
-                    DisplayMessage(2, errorMessage, true);
+                    DisplayMessage((int)DisplayType.ERROR, errorMessage, true);
                     break;
             }
 
@@ -110,23 +110,23 @@ namespace BLayout
                     obj.AllowedModes = this._curInspection.OUTPUTMODES;
                 }
 
-                if (_state != 0)
+                if (_state != OFFLINE_STATE)
                 {
                     // If the sensor cannot take the loaded inspection, the state resets to 0 and
                     // the resolution is cleared. The step change and the button setup below are
                     // then skipped.
                     if (!SynchronizeSensorWithInspection())
                     {
-                        DisplayMessage(2, workerWindow_message58);
+                        DisplayMessage((int)DisplayType.ERROR, workerWindow_message58);
 
-                        ResetState(0);
+                        ResetState(STATE_INIT);
                         _currentResolution = 0;
                         return;
                     }
                 }
 
                 // A refused step change leaves all of the button setup below undone.
-                if (!ChangeStep(2))
+                if (!ChangeStep((int)ApplicationStep.ToolsSetting))
                 {
                     return;
                 }
@@ -139,7 +139,7 @@ namespace BLayout
                 if (RESCUE_FW)
                 {
                     stepsPanel1.TaskBoxEnabled = false;
-                    stepsPanel1.SetStepEnabled(3, false);
+                    stepsPanel1.SetStepEnabled(RUN_STEP, false);
 
                     newToolStripButton.Enabled = false;
                     newToolStripMenuItem.Enabled = false;
@@ -152,7 +152,7 @@ namespace BLayout
                     modelToolStripSplit.Enabled = true;
                     stepsPanel1.TestButtonEnabled = true;
                     stepsPanel1.SettingsButtonEnabled = true;
-                    stepsPanel1.SetStepEnabled(3, true);
+                    stepsPanel1.SetStepEnabled(RUN_STEP, true);
                     
                     if (RunEnabled())
                         stepsPanel1.StartButtonEnabled = true;
@@ -169,7 +169,7 @@ namespace BLayout
             }
             else
             {
-                ResetState(0);
+                ResetState(STATE_INIT);
             }
         }
 
@@ -183,7 +183,7 @@ namespace BLayout
             String filePath = (String)e.Argument;
 
             workerWindowMessage = workerWindow_message47 + " " + filePath + " ..";
-            DisplayMessage(3, workerWindowMessage, false);
+            DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
 
             e.Result = LoadInspectionFromPC(filePath, worker);       
         }
@@ -462,7 +462,7 @@ namespace BLayout
                 tempInspection.LoadSVSInspectionFromXmlDocument(inspectionDocument);
 
                 // In loading a rescue inspection from file, set the editing inspection as PREVIEW
-                tempInspection.PreRunMode = 1;
+                tempInspection.PreRunMode = InspManagerDLL.DefaultSettings.PRE_RUN;
                 // Serialization comes after PreRunMode is set, so the stream sent to the sensor
                 // carries the preview mode.
                 ret = tempInspection.GetSVSInspectionAsStream(bsVersion);
@@ -491,7 +491,7 @@ namespace BLayout
                 tempInspection.LoadSVSInspectionFromXmlDocument(inspectionDocument);
 
                 // In loading a rescue inspection from file, set the editing inspection as PREVIEW
-                tempInspection.PreRunMode = 1;
+                tempInspection.PreRunMode = InspManagerDLL.DefaultSettings.PRE_RUN;
                 // Unlike the rescue path, this stream's version is derived from the connected
                 // sensor's firmware.
                 ret = tempInspection.GetSVSInspectionAsStream(Versions.GetBytestreamVersionFromFwVersion(this._fwVersion));
@@ -737,7 +737,7 @@ namespace BLayout
                 }
                 else
                 {
-                    stepsPanel1.TaskBoxIndex = 0;
+                    stepsPanel1.TaskBoxIndex = TASK_NEW;
 
                     this.modelSelection = new ModelWindowPRO(_currentModelType, culture, this);
                     ((ModelWindowPRO)modelSelection).UserEvent += new ModelWindowPRO.UserEventHandler(modelSelection_UserEvent);
@@ -790,7 +790,7 @@ namespace BLayout
                 {
                     // Task 0 without a chosen model opens the model window first. Every other task
                     // starts directly.
-                    if (this._newTaskPending == 0 && !this.modelSelected)
+                    if (this._newTaskPending == TASK_NEW && !this.modelSelected)
                     {
                         this.modelSelection = new ModelWindowPRO(_currentModelType, culture, this);
                         ((ModelWindowPRO)modelSelection).UserEvent += new ModelWindowPRO.UserEventHandler(modelSelection_UserEvent);
@@ -811,10 +811,10 @@ namespace BLayout
             menuStrip1.Enabled = true;
             toolStrip1.Enabled = true;
 
-            stepsPanel1.SetStepEnabled(1, true);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
 
             workerWindowMessage = workerWindow.Message + "\n  " + workerWindow_message0;
-            DisplayMessage(3, workerWindowMessage, true);
+            DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, true);
 
             // Close comes last, after the buttons are re-enabled and the message is shown.
             if (IsClosing)
@@ -831,7 +831,7 @@ namespace BLayout
             String filePath = (String)e.Argument;
 
             workerWindowMessage = workerWindow_message53 + filePath + " ..";
-            DisplayMessage(3, workerWindowMessage, false);
+            DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
 
             // _saveFilmStrip decides whether the film strip images are written with the package.
             if (_saveFilmStrip)
@@ -908,7 +908,7 @@ namespace BLayout
         /// </summary>
         private bool LoadImagesIntoFilmStrip()
         {
-            stepsPanel1.SetStepEnabled(1, false);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, false);
 
             OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
             openFileDialog.InitialDirectory = _loadImagesDir;
@@ -930,7 +930,7 @@ namespace BLayout
                     // selection without loading anything.
                     if (pathParts[pathParts.Length - 1].ToUpper().Equals("CURIMAGE.BMP") || pathParts[pathParts.Length - 1].ToUpper().Equals("REFIMAGE.BMP"))
                     {
-                        DisplayMessage(2, workerWindow_message38);
+                        DisplayMessage((int)DisplayType.ERROR, workerWindow_message38);
 
                         return false;
                     }
@@ -939,12 +939,12 @@ namespace BLayout
                 LoadImages(fileNames);
 
                 _loadImagesDir = fileNames[0];
-                stepsPanel1.SetStepEnabled(1, true);
+                stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
 
                 return true;
             }
 
-            stepsPanel1.SetStepEnabled(1, true);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
             return false;
         }
 
@@ -965,7 +965,7 @@ namespace BLayout
             menuStrip1.Enabled = false;
             toolStrip1.Enabled = false;
 
-            stepsPanel1.SetStepEnabled(1, false);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, false);
 
             if (this._curInspection != null && this._refImage != null && !this._savedOnPC)
             {
@@ -977,9 +977,9 @@ namespace BLayout
             else
             {
                 // The task box index matches the task number passed to StartNewTask.
-                stepsPanel1.TaskBoxIndex = 1;
+                stepsPanel1.TaskBoxIndex = TASK_PC;
 
-                StartNewTask(1);
+                StartNewTask(TASK_PC);
             }
         }
 
@@ -1010,7 +1010,7 @@ namespace BLayout
             menuStrip1.Enabled = false;
             toolStrip1.Enabled = false;
 
-            stepsPanel1.SetStepEnabled(1, false);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, false);
 
             try
             {
@@ -1023,7 +1023,7 @@ namespace BLayout
                 }
                 else
                 {
-                    this.stepsPanel1.TaskBoxIndex = 2;
+                    this.stepsPanel1.TaskBoxIndex = TASK_SVS;
 
                     // The settings window opens modeless, so the menus are re-enabled by a later
                     // handler, not here. If the window cannot be set up, the pending task and the
@@ -1037,14 +1037,14 @@ namespace BLayout
                     else
                     {
                         // Go back to Previous Task
-                        this._newTaskPending = -1;
+                        this._newTaskPending = NEW_TASK_NONE;
                         this.stepsPanel1.TaskBoxIndex = this._currentTask;
 
                         // In any case, enable the right buttons
                         menuStrip1.Enabled = true;
                         toolStrip1.Enabled = true;
 
-                        stepsPanel1.SetStepEnabled(1, true);
+                        stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
                     }
                 }
             }
@@ -1112,7 +1112,7 @@ namespace BLayout
             }
 
             if (!success)
-                this.DisplayMessage(2, this.workerWindow_message30);
+                this.DisplayMessage((int)DisplayType.ERROR, this.workerWindow_message30);
         }
 
         private void vSMOPMToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1154,7 +1154,7 @@ namespace BLayout
             }
 
             if (!success)
-                this.DisplayMessage(2, this.workerWindow_message30);
+                this.DisplayMessage((int)DisplayType.ERROR, this.workerWindow_message30);
         }
 
         /// <summary>
@@ -1192,7 +1192,7 @@ namespace BLayout
             }
 
             if (!success)
-                this.DisplayMessage(2, this.workerWindow_message30);
+                this.DisplayMessage((int)DisplayType.ERROR, this.workerWindow_message30);
         }
 
         /// <summary>
@@ -1223,7 +1223,7 @@ namespace BLayout
             }
 
             if (!success)
-                this.DisplayMessage(2, this.workerWindow_message30);
+                this.DisplayMessage((int)DisplayType.ERROR, this.workerWindow_message30);
         }
 
         #endregion
@@ -1301,7 +1301,7 @@ namespace BLayout
                 LogUtilities.PrintLogMessage("Switch to image panel");
 
                 // Reselecting is skipped when _activePanel is already 0.
-                if (this._activePanel != 0)
+                if (this._activePanel != (int)PanelIndexes.IMG)
                     SetButtonSelected(ipButton, toolContainer1);
 
                 SetEnableOutputs(this._outputsPanelEnabled);
@@ -1316,9 +1316,9 @@ namespace BLayout
                 LogUtilities.PrintLogMessage("Switch to outputs setup panel");
 
                 // From step 1, the outputs panel opens only if the move to step 2 succeeds.
-                if (this._step == 1)
+                if (this._step == CONFIGURE_STEP)
                 {
-                    if (!ChangeStep(2))
+                    if (!ChangeStep((int)ApplicationStep.ToolsSetting))
                     {
                         return;
                     }
