@@ -37,7 +37,7 @@ namespace BLayout
             if (_statisticsPanelEnabled)
             {
                 LogUtilities.PrintLogMessage("Switch to statistics panel");
-                if (ChangeStep(3))
+                if (ChangeStep(RUN_STEP))
                 {
                     diagnosticPanel.SetGraphicEnabled(false);
                     InitDiagnosticView();
@@ -1014,7 +1014,7 @@ namespace BLayout
             // and leaves them locked while the window is open.
             menuStrip1.Enabled = false;
             toolStrip1.Enabled = false;
-            stepsPanel1.SetStepEnabled(1, false);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, false);
 
             if (initSettingsWindow())
             {
@@ -1040,7 +1040,7 @@ namespace BLayout
             {
                 menuStrip1.Enabled = true;
                 toolStrip1.Enabled = true;
-                stepsPanel1.SetStepEnabled(1, true);
+                stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace BLayout
             {
                 // The inspection is converted to the firmware's bytestream version first, so the
                 // save that follows sends the converted inspection.
-                case 0:   // YES SAVE
+                case (int)UserAction.YESOPTION:   // YES SAVE
 
                     ConvertInspectionAndRefreshView(InspManagerDLL.Versions.GetBytestreamVersionFromFwVersion(_fwVersion));
 
@@ -1064,7 +1064,7 @@ namespace BLayout
 
                 // Declining, or any other close, skips the save and frees the pending diagnostic
                 // run.
-                case 1:   // NO SAVE
+                case (int)UserAction.NOOPTION:   // NO SAVE
 
                     diagnosticPending = false;
                     diagnosticPanel.RunButtonEnabled = true;

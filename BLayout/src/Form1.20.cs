@@ -139,7 +139,7 @@ namespace BLayout
 		    if(panel != null){
 			    // The view buttons appear only for panels with more than one view, and only in
 			    // menu mode 1.
-			    if (panel.HasMultipleView() && _menuMode == 1){
+			    if (panel.HasMultipleView() && _menuMode == (int)MENU.ADVANCED){
 				    splitter221.ButtonsVisible = true;
 			    }else{
 				    splitter221.ButtonsVisible = false;
@@ -172,17 +172,17 @@ namespace BLayout
         private void ManageRequestForReset(object sender, UserEventArgs se){
             questionWindow.Close();
             switch(se._action){
-			    case 0:
+			    case (int)UserAction.YESOPTION:
                 // RunWorkerAsync throws InvalidOperationException on a worker that is still busy,
                 // so a second request is turned away with a message.
                 if(resetWorker.IsBusy){
-                    DisplayMessage(2, workerWindow_message32);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
                     LogUtilities.PrintLogMessage("ResetWorker busy.");
                     return;
                 }
 
                 workerWindowMessage = workerWindow_message76;
-                DisplayMessage(3, workerWindowMessage, false);
+                DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
 
                 // 200000 ms gives the reset 200 s; if it has not finished by then, resetTimer_Tick
                 // requests cancellation.
@@ -211,7 +211,7 @@ namespace BLayout
                 workerWindow.CloseButtonEnabled = true;
             if (e.Cancelled || e.Error != null)
             {
-                DisplayMessage(2, workerWindow_message20, false);
+                DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                 return;
             }            
             // Every return path in resetWorker_DoWork sets e.Result, so this cast never sees null
@@ -249,12 +249,12 @@ namespace BLayout
                     // just been changed.
                     if (_autoReboot)
                     {
-                        DisplayMessage(3, workerWindow_message75b, false);
+                        DisplayMessage((int)DisplayType.WORKER, workerWindow_message75b, false);
                         svsConnManager.Reboot();                    
                     }
                     else
                     {
-                        DisplayMessage(3, workerWindow_message75, false);
+                        DisplayMessage((int)DisplayType.WORKER, workerWindow_message75, false);
                     }
                     
                     System.Threading.Thread.Sleep(100);
@@ -262,33 +262,33 @@ namespace BLayout
                     
                     break;
                 case 1:
-                    DisplayMessage(2, workerWindow_message20, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                     break;
                 case 2:
-                    DisplayMessage(2, workerWindow_message20, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                     break;
                 case 3:
-                    DisplayMessage(2, workerWindow_message20, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                     break;
                 case 4:
-                    DisplayMessage(2, workerWindow_message20, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                     break;
                 case 5:
-                    DisplayMessage(2, workerWindow_message20, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                     break;
                 case 6:
-                    DisplayMessage(2, workerWindow_message20, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                     break;
                 case 7:
-                    DisplayMessage(2, workerWindow_message20, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow_message20, false);
                     break;
                 case 8:
                     workerWindowMessage = workerWindow.Message + workerWindow_message71 + modelName;
-                    DisplayMessage(2, workerWindowMessage, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                     break;
                 case 9:
                     workerWindowMessage = workerWindow.Message + workerWindow_message72 + modelName;
-                    DisplayMessage(2, workerWindowMessage, false);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                     break;
             }
         }  
@@ -376,7 +376,7 @@ namespace BLayout
 
 
             if (FW_140){
-                if (!svsConnManager.SetTeachButton(0)){
+                if (!svsConnManager.SetTeachButton((int)TeachBtnCodes.DISABLE)){
                     commandResult = 1000;
                     e.Result = commandResult;
                     return;
@@ -480,18 +480,18 @@ namespace BLayout
 
         private void resetTimer_Tick(object sender, EventArgs e){
             resetWorker.CancelAsync();
-            DisplayMessage(2, workerWindow_message20);
+            DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
         }
 
         private bool RunEnabled()
         {
             // A trigger mode above 2 is allowed only when none of FW_113, FW_114 or FW_12 is set.
             // At most one locator is allowed, and the model type must match the sensor.
-            return (_state != 0
+            return (_state != OFFLINE_STATE
                 && _currentModelType == _modelType
                 && !Versions.IsRescueMode(_fwVersion)
                 && _nLocators < 2
-                && (_currentTriggerMode <= 2 || (!FW_113 && !FW_114 && !FW_12))
+                && (_currentTriggerMode <= (int)TRIGGER_MODE.NEG_EDGE || (!FW_113 && !FW_114 && !FW_12))
                 && ACM_teach_ok
                 );
         }
@@ -500,12 +500,12 @@ namespace BLayout
         {
             // Unlike RunEnabled, rescue mode is not checked here; saving also needs a reference
             // image and a current inspection.
-            return (_state != 0
+            return (_state != OFFLINE_STATE
                 && _currentModelType == _modelType
                 && _nLocators < 2
                 && _refImage != null
                 && _curInspection != null
-                && (_currentTriggerMode <= 2 || (!FW_113 && !FW_114 && !FW_12))
+                && (_currentTriggerMode <= (int)TRIGGER_MODE.NEG_EDGE || (!FW_113 && !FW_114 && !FW_12))
                 && ACM_teach_ok
                 );
         }
@@ -550,13 +550,13 @@ namespace BLayout
                 // and both the sensor and the file must be at bytestream version 4.0 or later.
                 if (Convert.ToInt32(type.InnerText) != _modelType)
                 {
-				    DisplayMessage(2, questionWindowUploadSettings_message2, true);
+				    DisplayMessage((int)DisplayType.ERROR, questionWindowUploadSettings_message2, true);
 				    return;
 			    }
-                else if (InspVersion.CompareVersions(currentBytestreamVersion, "4.0") < 0
-                    || InspVersion.CompareVersions(fileBytestreamVersion, "4.0") < 0)
+                else if (InspVersion.CompareVersions(currentBytestreamVersion, VersionStrings.VSTR_4_0) < 0
+                    || InspVersion.CompareVersions(fileBytestreamVersion, VersionStrings.VSTR_4_0) < 0)
                 {
-				    DisplayMessage(2, questionWindowUploadSettings_message3, true);
+				    DisplayMessage((int)DisplayType.ERROR, questionWindowUploadSettings_message3, true);
 				    return;
                 }
 
@@ -576,13 +576,13 @@ namespace BLayout
                     // An upload is refused while a factory reset is still running.
                     if (resetWorker.IsBusy)
                     {
-                        DisplayMessage(2, workerWindow_message32);
+                        DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
                         LogUtilities.PrintLogMessage("ResetWorker busy.");
                         return;
                     }
 
                     workerWindowMessage = workerWindow_message87;
-                    DisplayMessage(3, workerWindowMessage, false);
+                    DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
 
                     // Reuses the reset timer with a 30 s interval.
                     resetTimer.Interval = 30000;
@@ -606,7 +606,7 @@ namespace BLayout
             // back on every outcome. Errors and cancellations return without a message.
             menuStrip1.Enabled = true;
             toolStrip1.Enabled = true;
-            stepsPanel1.SetStepEnabled(1, true);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
 
 	        if (e.Error != null)
 	        {
@@ -623,13 +623,13 @@ namespace BLayout
 			    case 0:
 				    msg = workerWindow.Message + "\n" + workerWindow_message0 + "\n\n";
 				    msg += workerWindow_message88;
-				    DisplayMessage(3, msg, true);
+				    DisplayMessage((int)DisplayType.WORKER, msg, true);
 				    svsConnManager.Reboot();
 				    System.Threading.Thread.Sleep(100);
 				    DisconnectFromSVS(true);
 			    break;
 			    default:
-				    DisplayMessage(2, workerWindow.Message + "\n" + workerWindow_message88b, true);
+				    DisplayMessage((int)DisplayType.ERROR, workerWindow.Message + "\n" + workerWindow_message88b, true);
 			    break;
 		    }
 	    }

@@ -283,7 +283,7 @@ namespace BLayout
                 xmlDoc.Save(dlgSaveFileAs.FileName);
                 // This is reached only if Save succeeds. A Save exception leaves the click handler
                 // without a message.
-                DisplayMessage(3, this.workerWindow_message86, true);
+                DisplayMessage((int)DisplayType.WORKER, this.workerWindow_message86, true);
             }
         }
 
@@ -300,13 +300,13 @@ namespace BLayout
                 // running, so a second request only shows a message.
                 if (downloadAllInspectionsWorker.IsBusy)
                 {
-                    this.DisplayMessage(2, workerWindow_message32);
+                    this.DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
                     LogUtilities.PrintLogMessage("uploadOnSensorWorker busy.");
                 }
                 else
                 {
                     workerWindowMessage = workerWindow_message89;
-                    DisplayMessage(3, workerWindowMessage, false);
+                    DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
                     // The timer is stopped in RunWorkerCompleted, whatever the outcome.
                     resetTimer.Interval = 30000; //s30
                     resetTimer.Start();
@@ -329,13 +329,13 @@ namespace BLayout
 
                 if (downloadAllInspectionsWorker.IsBusy)
                 {
-                    this.DisplayMessage(2, workerWindow_message32);
+                    this.DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
                     LogUtilities.PrintLogMessage("uploadOnSensorWorker busy.");
                 }
                 else
                 {
                     workerWindowMessage = workerWindow_message89;
-                    DisplayMessage(3, workerWindowMessage, false);
+                    DisplayMessage((int)DisplayType.WORKER, workerWindowMessage, false);
                     resetTimer.Interval = 30000; //s30
                     resetTimer.Start();
                     downloadAllInspectionsWorker.RunWorkerAsync(selectedFolder);
@@ -359,7 +359,7 @@ namespace BLayout
             resetTimer.Stop();
             this.menuStrip1.Enabled = true;
             this.toolStrip1.Enabled = true;
-            this.stepsPanel1.SetStepEnabled(1, true);
+            this.stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
 
             // An exception or a cancellation ends here without any message.
             if (e.Error != null)
@@ -380,11 +380,11 @@ namespace BLayout
                 // Adds to whatever text the worker window is currently showing.
                 string message = this.workerWindow.Message + "\n" + workerWindow_message0 + "\n\n";
                 message += workerWindow_message90;
-                DisplayMessage(3, message, true);
+                DisplayMessage((int)DisplayType.WORKER, message, true);
                 break;
                     
                 default:
-                DisplayMessage(2, this.workerWindow.Message + "\n" + workerWindow_message90b, true);
+                DisplayMessage((int)DisplayType.ERROR, this.workerWindow.Message + "\n" + workerWindow_message90b, true);
                 break;
             }
         }

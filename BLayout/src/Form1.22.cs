@@ -61,7 +61,7 @@ namespace BLayout
                 if (SVSToolFactory.IsLocator(tool.ToolType))
                 {
                     cloneCollection.Reset();
-                    DisplayMessage(3, workerWindow_message73);
+                    DisplayMessage((int)DisplayType.WORKER, workerWindow_message73);
                 }
               }
             }                      

@@ -63,14 +63,14 @@ namespace BLayout
                 _curToolFocused = tool;
                 if (tool is Tool)
                     ((Tool)tool).HasFocus = true;
-                AdjustControlPanel(tool.GetView(0));
+                AdjustControlPanel(tool.GetView((int)CtrlViewType.GUI));
                 AdjustHelpFile();
                 return;
             }
 
             switch (re.valueType)
             {
-                case 3:
+                case (int)eventType.TOOL_NAME_CHANGED:
                     // The image menu entry and the job tree show the name.
                     if (tool is Tool)
                     {
@@ -80,7 +80,7 @@ namespace BLayout
                     jobExplorer.UpdateView();
                     break;
 
-                case 10:
+                case (int)eventType.DELETE_TOOL_CALLED:
                     RemoveToolFromInspection(tool);
                     break;
 
@@ -150,7 +150,7 @@ namespace BLayout
                 if (_curToolFocused is Tool)
                     ((Tool)_curToolFocused).HasFocus = true;
                 if (_curToolFocused != null)
-                    AdjustControlPanel(_curToolFocused.GetView(0));
+                    AdjustControlPanel(_curToolFocused.GetView((int)CtrlViewType.GUI));
                 else
                     splitter221.ControlPanel = null;
             }
@@ -181,19 +181,19 @@ namespace BLayout
                         diagnosticPending = false;
                         diagnosticPanel.RunButtonEnabled = true;
                     }
-                    _newTaskPending = -1;
+                    _newTaskPending = NEW_TASK_NONE;
                     stepsPanel1.TaskBoxIndex = _currentTask;
                     menuStrip1.Enabled = true;
                     toolStrip1.Enabled = true;
-                    stepsPanel1.SetStepEnabled(1, true);
+                    stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
                     return;
 
                 case WorkRequested.TEACHBTN:
                     int teach = (int)se._value;
                     if (svsConnManager.SetTeachButton(teach))
-                        DisplayMessage(3, teach == (int)TeachBtnCodes.ENABLE ? workerWindow_message67 : workerWindow_message66);
+                        DisplayMessage((int)DisplayType.WORKER, teach == (int)TeachBtnCodes.ENABLE ? workerWindow_message67 : workerWindow_message66);
                     else
-                        DisplayMessage(2, workerWindow_message55);
+                        DisplayMessage((int)DisplayType.ERROR, workerWindow_message55);
                     return;
 
                 case WorkRequested.OPEN_INSPECTION:
@@ -249,14 +249,14 @@ namespace BLayout
 
             if (settingsWorker.IsBusy)
             {
-                DisplayMessage(2, workerWindow_message32);
+                DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
                 LogUtilities.PrintLogMessage("SettingsWorker busy. \nWork request: " + SensorSettingsWindow.GetWork(job)
                     + " \nPrevious work: " + SensorSettingsWindow.GetWork(settingsWorkerWork));
                 return;
             }
             menuStrip1.Enabled = false;
             toolStrip1.Enabled = false;
-            stepsPanel1.SetStepEnabled(1, false);
+            stepsPanel1.SetStepEnabled(CONFIGURE_STEP, false);
             settingsWorker.RunWorkerAsync(job);
         }
 
