@@ -55,10 +55,10 @@ namespace BLayout
 				AdjustControlPanel(refImageSetupPanel);
 				stepsPanel1.RefImageButtonEnabled = false;
 				AdjustHelpFile();
-				// A non-empty filmstrip makes the new inspection be dropped through ResetState.
+				// When no images are loaded, the new inspection is dropped through ResetState.
 				// ResetState does not touch the saved flags, so they stay true after the return.
-				bool isListEmpty = LoadImagesIntoFilmStrip();
-				if (!isListEmpty)
+				bool imagesLoaded = LoadImagesIntoFilmStrip();
+				if (!imagesLoaded)
 				{
 					// since we are speaking about new inspection this should not happen
 					// added to avoid default parameters error

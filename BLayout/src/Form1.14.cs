@@ -90,18 +90,18 @@ namespace BLayout
                     // Set on the worker thread, but the completion handler relies on it to pick
                     // its branch. Every new case must set it here.
                     commandWorkerWork = 0;
-                    bool bn = false;
+                    bool ipSet = false;
                     Console.WriteLine("CommandWorker SETIPADDRESS: " + newIP);
-                    bn = svsConnManager.SetIPAddress(newIP, newMask, worker);
-                    bool bn1 = true;
+                    ipSet = svsConnManager.SetIPAddress(newIP, newMask, worker);
+                    bool nameSet = true;
                     // The name is sent only when it differs from the one read by
-                    // initSettingsWindow. bn1 stays true when it is unchanged, so an unchanged
+                    // initSettingsWindow. nameSet stays true when it is unchanged, so an unchanged
                     // name never counts as a failure.
                     if (!newName.Equals(_currentSVSName))
-                        bn1 = svsConnManager.SetSensorName(newName);
+                        nameSet = svsConnManager.SetSensorName(newName);
                     // Convert.ToInt32 of a bool gives 1 or 0. 1 only when both the address and the
                     // name commands succeeded.
-                    e.Result = Convert.ToInt32(bn && bn1);
+                    e.Result = Convert.ToInt32(ipSet && nameSet);
                     break;
                 default:
                     break;

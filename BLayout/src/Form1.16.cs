@@ -33,32 +33,32 @@ namespace BLayout
                     this.settingsWorkerWork = PelraLor.WorkRequested.Running;
                     if (this._dhcpStatus == 0)
                     {
-                        bool flag3 = true;
+                        bool dhcpOffOk = true;
                         // On FW_114 the DHCP-off command is not sent; the static address is
                         // written directly.
                         if (!this.FW_114)
                         {
-                            flag3 = this.svsConnManager.SetDHCPStatus("OFF", worker);
+                            dhcpOffOk = this.svsConnManager.SetDHCPStatus("OFF", worker);
                         }
-                        bool flag4 = this.svsConnManager.SetIPAddress(this.newIP, this.newMask, worker);
-                        bool flag5 = true;
+                        bool ipSetOk = this.svsConnManager.SetIPAddress(this.newIP, this.newMask, worker);
+                        bool nameSetOk = true;
                         // The name is sent only when it changed; an unchanged name counts as
                         // success.
                         if (!this.newName.Equals(this._currentSVSName))
                         {
-                            flag5 = this.svsConnManager.SetSensorName(this.newName);
+                            nameSetOk = this.svsConnManager.SetSensorName(this.newName);
                         }
-                        e.Result = Convert.ToInt32(flag3 && flag4 && flag5);
+                        e.Result = Convert.ToInt32(dhcpOffOk && ipSetOk && nameSetOk);
                     }
                     else
                     {
-                        bool flag6 = this.svsConnManager.SetDHCPStatus("ON", worker);
-                        bool flag7 = true;
+                        bool dhcpOnOk = this.svsConnManager.SetDHCPStatus("ON", worker);
+                        bool nameSetOk = true;
                         if (!this.newName.Equals(this._currentSVSName))
                         {
-                            flag7 = this.svsConnManager.SetSensorName(this.newName);
+                            nameSetOk = this.svsConnManager.SetSensorName(this.newName);
                         }
-                        e.Result = Convert.ToInt32(flag6 && flag7);
+                        e.Result = Convert.ToInt32(dhcpOnOk && nameSetOk);
                     }
                     // Reboots only on FW_140 and not on rescue firmware. _autoReboot is set only
                     // when the reboot call itself succeeded.
@@ -92,17 +92,17 @@ namespace BLayout
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.Download);
                     this.settingsWorkerWork = PelraLor.WorkRequested.UploadInspection;
                     this.ManageSaveInspection();
-                    bool flag = false;
-                    bool flag2 = false;
+                    bool inspectionSaved = false;
+                    bool madeCurrent = false;
                     // The inspection is written first and then made current. _curSVSInspId moves
                     // only when making it current succeeded.
-                    flag = this.svsConnManager.SaveInspection(this._savingSlot, this.stream, worker, this._refImageFrame.FramePixel);
-                    flag2 = this.svsConnManager.SetCurrentScriptIP(this._savingSlot);
-                    if (flag2)
+                    inspectionSaved = this.svsConnManager.SaveInspection(this._savingSlot, this.stream, worker, this._refImageFrame.FramePixel);
+                    madeCurrent = this.svsConnManager.SetCurrentScriptIP(this._savingSlot);
+                    if (madeCurrent)
                     {
                         this._curSVSInspId = this._savingSlot;
                     }
-                    e.Result = Convert.ToInt32(flag && flag2);
+                    e.Result = Convert.ToInt32(inspectionSaved && madeCurrent);
                     break;
 
                 case PelraLor.WorkRequested.FirmwareUpdate:
@@ -119,7 +119,7 @@ namespace BLayout
                     }
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.General);
                     this.settingsWorkerWork = PelraLor.WorkRequested.FirmwareUpdate;
-                    int num2 = 0;
+                    int resultCode = 0;
                     this.workerWindowMessage = this.settingsLabel_message8;
                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                     // The routine code picks which memory steps run around the flash. 0 and 4 run
@@ -127,7 +127,7 @@ namespace BLayout
                     // inspections and memory slots, then flashes rescue firmware. 3 erases and
                     // flashes rescue firmware. 5 erases inspections and memory slots. Any other
                     // code aborts with 2.
-                    int num3 = Versions.CalculateFirmwareUpdateRoutine(this.sensorSettingsWindow.NEW_FW, this._fwVersion);
+                    int updateRoutine = Versions.CalculateFirmwareUpdateRoutine(this.sensorSettingsWindow.NEW_FW, this._fwVersion);
                     try
                     {
                         this.workerWindowMessage = "\n" + this.settingsLabel_message3;
@@ -135,10 +135,10 @@ namespace BLayout
                         // The backup always runs before any erase, so the sensor memory is on disk
                         // before it is wiped. A nonzero result skips every later step, including
                         // the flash.
-                        num2 = this.BackupSensorMemory(worker);
-                        if (num2 == 0)
+                        resultCode = this.BackupSensorMemory(worker);
+                        if (resultCode == 0)
                         {
-                            switch (num3)
+                            switch (updateRoutine)
                             {
                                 case 0:
                                 case 4:
@@ -149,11 +149,11 @@ namespace BLayout
                                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                                     if (this.svsConnManager.DeleteSlot(1, 0, worker))
                                     {
-                                        num2 = 0;
+                                        resultCode = 0;
                                     }
                                     else
                                     {
-                                        num2 = 4;
+                                        resultCode = 4;
                                     }
                                     break;
 
@@ -162,24 +162,24 @@ namespace BLayout
                                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                                     if (this.svsConnManager.DeleteSlot(1, 0, worker))
                                     {
-                                        num2 = 0;
+                                        resultCode = 0;
                                     }
                                     else
                                     {
-                                        num2 = 4;
+                                        resultCode = 4;
                                     }
-                                    if (num2 == 0)
+                                    if (resultCode == 0)
                                     {
                                         if (this.svsConnManager.EraseMemorySlots(worker))
                                         {
-                                            num2 = 0;
+                                            resultCode = 0;
                                         }
                                         else
                                         {
-                                            num2 = 4;
+                                            resultCode = 4;
                                         }
                                     }
-                                    if (num2 == 0)
+                                    if (resultCode == 0)
                                     {
                                         this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21b;
                                         this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
@@ -188,11 +188,11 @@ namespace BLayout
                                         {
                                             // -2 means no rescue firmware file was chosen, so
                                             // nothing is flashed.
-                                            num2 = -2;
+                                            resultCode = -2;
                                         }
                                         else
                                         {
-                                            num2 = this.UpdateRescueFirmware(rescueFirmwareFile, worker, e);
+                                            resultCode = this.UpdateRescueFirmware(rescueFirmwareFile, worker, e);
                                         }
                                     }
                                     break;
@@ -202,22 +202,22 @@ namespace BLayout
                                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                                     if (this.svsConnManager.DeleteSlot(1, 0, worker))
                                     {
-                                        num2 = 0;
+                                        resultCode = 0;
                                     }
                                     else
                                     {
-                                        num2 = 4;
+                                        resultCode = 4;
                                     }
                                     this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21b;
                                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
-                                    string str2 = this.sensorSettingsWindow.RescueFirmwareFile;
-                                    if (str2.Equals(string.Empty))
+                                    string rescueFile = this.sensorSettingsWindow.RescueFirmwareFile;
+                                    if (rescueFile.Equals(string.Empty))
                                     {
-                                        num2 = -2;
+                                        resultCode = -2;
                                     }
                                     else
                                     {
-                                        num2 = this.UpdateRescueFirmware(str2, worker, e);
+                                        resultCode = this.UpdateRescueFirmware(rescueFile, worker, e);
                                     }
                                     break;
 
@@ -228,35 +228,35 @@ namespace BLayout
                                     {
                                         if (this.svsConnManager.EraseMemorySlots(worker))
                                         {
-                                            num2 = 0;
+                                            resultCode = 0;
                                         }
                                         else
                                         {
-                                            num2 = 4;
+                                            resultCode = 4;
                                         }
                                     }
                                     else
                                     {
-                                        num2 = 4;
+                                        resultCode = 4;
                                     }
                                     break;
 
                                 default:
-                                    num2 = 2;
+                                    resultCode = 2;
                                     break;
                             }
                         }
                         // The main firmware is written only when the backup and every pre-flash
                         // step returned 0.
-                        if (num2 == 0)
+                        if (resultCode == 0)
                         {
                             this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21;
                             this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                             string newFw = this.sensorSettingsWindow.FirmwareFile;
-                            num2 = this.UpdateFirmware(newFw, worker, e);
-                            if (num2 == 0)
+                            resultCode = this.UpdateFirmware(newFw, worker, e);
+                            if (resultCode == 0)
                             {
-                                switch (num3)
+                                switch (updateRoutine)
                                 {
                                     case 1:
                                         this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.settingsLabel_message9;
@@ -270,11 +270,11 @@ namespace BLayout
                                         switch (num5)
                                         {
                                             case 1:
-                                                num2 = 6;
+                                                resultCode = 6;
                                                 break;
 
                                             case 2:
-                                                num2 = 7;
+                                                resultCode = 7;
                                                 break;
                                         }
                                         this.eraseInspectionPerformed = true;
@@ -294,9 +294,9 @@ namespace BLayout
                     catch (Exception exception)
                     {
                         LogUtilities.PrintLogMessage(exception);
-                        num2 = 8;
+                        resultCode = 8;
                     }
-                    e.Result = num2;
+                    e.Result = resultCode;
                     break;
                 }
                 case PelraLor.WorkRequested.LoadInspection:
@@ -304,11 +304,11 @@ namespace BLayout
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.Download);
                     this.settingsWorkerWork = PelraLor.WorkRequested.LoadInspection;
                     worker.ReportProgress(10);
-                    int num7 = 1;
+                    int result = 1;
                     this._loadResult = null;
                     if (!this.svsConnManager.LoadInspection(out this._loadResult, this._savingSlot, worker))
                     {
-                        num7 = 0;
+                        result = 0;
                         e.Result = 0;
                         return;
                     }
@@ -326,11 +326,11 @@ namespace BLayout
                         int inspIdx = 8;
                         ByteStreamUtilities.ReadInt32LI(ref inspStrLen, ref this._loadResult, ref inspIdx);
                         inspStrLen += 8;
-                        int num10 = this._loadResult.Length - inspStrLen;
+                        int imageByteCount = this._loadResult.Length - inspStrLen;
                         int index = 0;
                         // The leftover byte count picks the resolution index: 76800 (320x240)
                         // gives 1, 19200 (160x120) gives 2, and any other size gives 0.
-                        switch (num10)
+                        switch (imageByteCount)
                         {
                             case 0x12c00:
                                 index = 1;
@@ -347,13 +347,13 @@ namespace BLayout
                         this.AdjustResolution(index);
                         // The frame buffer is sized to the leftover byte count from the first
                         // download, so every image is read at that resolution.
-                        this._imageFrame.FramePixel = new byte[num10];
+                        this._imageFrame.FramePixel = new byte[imageByteCount];
                         this._loading = true;
                         for (int i = 0; i < this._imagesToLoad; i++)
                         {
                             if (!this.svsConnManager.LoadImages(ref this._imageFrame, i, worker))
                             {
-                                num7 = 0;
+                                result = 0;
                                 e.Result = 0;
                                 return;
                             }
@@ -362,7 +362,7 @@ namespace BLayout
                             string bitmapFile = _downLoadImagesDir + @"/image" + i + ".bmp";
                             if (BitmapUtilities.FrameToBmpFile(this._imageFrame, bitmapFile) == 1)
                             {
-                                num7 = 0;
+                                result = 0;
                                 e.Result = 0;
                                 return;
                             }
@@ -374,7 +374,7 @@ namespace BLayout
                         this._loading = false;
                         worker.ReportProgress(90);
                     }
-                    e.Result = num7;
+                    e.Result = result;
                     worker.ReportProgress(100);
                     break;
                 }
@@ -382,9 +382,9 @@ namespace BLayout
                 {
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.ProcessSetup);
                     this.settingsWorkerWork = PelraLor.WorkRequested.SaveParameters;
-                    bool flag10 = this.svsConnManager.SetDigitalIOPulses(this._digIODuration, worker);
-                    bool flag11 = this.svsConnManager.SetInspSelMode(this._inspSelProt, worker);
-                    e.Result = Convert.ToInt32(flag10 && flag11);
+                    bool pulsesSet = this.svsConnManager.SetDigitalIOPulses(this._digIODuration, worker);
+                    bool selModeSet = this.svsConnManager.SetInspSelMode(this._inspSelProt, worker);
+                    e.Result = Convert.ToInt32(pulsesSet && selModeSet);
                     break;
                 }
                 case PelraLor.WorkRequested.SavingDigitalIOAndClock:
@@ -392,9 +392,9 @@ namespace BLayout
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.ProcessSetup);
                     this.settingsWorkerWork = PelraLor.WorkRequested.SavingDigitalIOAndClock;
                     worker.ReportProgress(10);
-                    bool flag12 = this.svsConnManager.SetClockMode(this._clockMode);
+                    bool clockSet = this.svsConnManager.SetClockMode(this._clockMode);
                     worker.ReportProgress(70);
-                    e.Result = Convert.ToInt32(flag12);
+                    e.Result = Convert.ToInt32(clockSet);
                     Thread.Sleep(100);
                     if ((this.FW_140 && this.svsConnManager.Reboot()))
                     {
@@ -407,24 +407,24 @@ namespace BLayout
                 {
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.ProcessSetup);
                     this.settingsWorkerWork = PelraLor.WorkRequested.SavingParametersAll;
-                    bool flag13 = this.svsConnManager.SetDigitalIOPulses(this._digIODuration, worker);
+                    bool pulsesSet = this.svsConnManager.SetDigitalIOPulses(this._digIODuration, worker);
                     worker.ReportProgress(20);
-                    bool flag14 = this.svsConnManager.SetInspSelMode(this._inspSelProt, worker);
+                    bool selModeSet = this.svsConnManager.SetInspSelMode(this._inspSelProt, worker);
                     worker.ReportProgress(40);
-                    bool flag15 = this.svsConnManager.SetClockMode(this._clockMode);
+                    bool clockSet = this.svsConnManager.SetClockMode(this._clockMode);
                     worker.ReportProgress(60);
                     // 0 means all three settings were applied. 1 means the clock was set but I/O
                     // pulses or selection mode failed. 2 means only the clock failed. 3 means the
                     // clock and at least one other setting failed.
-                    if (((flag13 && flag14) && flag15))
+                    if (((pulsesSet && selModeSet) && clockSet))
                     {
                         e.Result = 0;
                     }
-                    else if (flag15)
+                    else if (clockSet)
                     {
                         e.Result = 1;
                     }
-                    else if ((flag13 && flag14))
+                    else if ((pulsesSet && selModeSet))
                     {
                         e.Result = 2;
                     }
@@ -480,28 +480,28 @@ namespace BLayout
                 case PelraLor.WorkRequested.SerialParam:
                 {
                     this.settingsWorkerWork = PelraLor.WorkRequested.SerialParam;
-                    int num16 = 0;
+                    int errorCode = 0;
                     worker.ReportProgress(10);
                     // Each failing step writes its own code, so when several fail the result is
                     // the code of the last one that failed.
                     if (!this.svsConnManager.SetBaudRate(this._serialPar.BaudRate))
                     {
-                        num16 = 1;
+                        errorCode = 1;
                     }
                     worker.ReportProgress(20);
                     if (!this.svsConnManager.SetDataBits(this._serialPar.DataBits))
                     {
-                        num16 = 2;
+                        errorCode = 2;
                     }
                     worker.ReportProgress(30);
                     if (!this.svsConnManager.SetParity(ParamsTable.GetParityAsString(Convert.ToByte(this._serialPar.ParityType))))
                     {
-                        num16 = 3;
+                        errorCode = 3;
                     }
                     worker.ReportProgress(40);
                     if (!this.svsConnManager.SetStopBits(this._serialPar.StopBits))
                     {
-                        num16 = 4;
+                        errorCode = 4;
                     }
                     worker.ReportProgress(50);
                     // Communication mode 2 is never sent, and the mode is sent only on FW_140.
@@ -509,7 +509,7 @@ namespace BLayout
                     {
                         if (!this.svsConnManager.SetSerialCommunication(this._serialPar.Communication))
                         {
-                            num16 = 5;
+                            errorCode = 5;
                         }
                     }
                     worker.ReportProgress(60);
@@ -517,34 +517,34 @@ namespace BLayout
                     // always sent, even when empty.
                     if ((this._triggerString.Length > 0) && !this.svsConnManager.SetTriggerString(this._triggerString))
                     {
-                        num16 = 11;
+                        errorCode = 11;
                     }
                     worker.ReportProgress(70);
                     if (!this.svsConnManager.SetStartString(this._headerString))
                     {
-                        num16 = 12;
+                        errorCode = 12;
                     }
                     worker.ReportProgress(80);
                     if ((this._terminatorString.Length > 0) && !this.svsConnManager.SetStopString(this._terminatorString))
                     {
-                        num16 = 13;
+                        errorCode = 13;
                     }
                     worker.ReportProgress(90);
-                    e.Result = num16;
+                    e.Result = errorCode;
                     worker.ReportProgress(100);
                     break;
                 }
                 case PelraLor.WorkRequested.SaveStringsParam:
                 {
                     this.settingsWorkerWork = PelraLor.WorkRequested.SaveStringsParam;
-                    int num17 = 0;
+                    int errorCode = 0;
                     worker.ReportProgress(5);
                     if ((this._triggerString.Length > 0) && !this.svsConnManager.SetTriggerString(this._triggerString))
                     {
-                        num17 = 1;
+                        errorCode = 1;
                     }
                     worker.ReportProgress(50);
-                    e.Result = num17;
+                    e.Result = errorCode;
                     worker.ReportProgress(100);
                     break;
                 }
@@ -647,7 +647,7 @@ namespace BLayout
 
         private int RestoreSensorMemory(BackgroundWorker bw)
         {
-            int num = -1;
+            int result = -1;
             // Returns -2 when the restore folder is missing, -3 when any slot failed, and 0
             // otherwise.
             DirectoryInfo info = new DirectoryInfo(_restoreDir);
@@ -656,17 +656,17 @@ namespace BLayout
                 bw.ReportProgress(0);
                 int slot = 0;
                 bw.ReportProgress(20);
-                int num3 = 20;
-                num = 0;
-                foreach (FileInfo info2 in info.GetFiles())
+                int progress = 20;
+                result = 0;
+                foreach (FileInfo file in info.GetFiles())
                 {
                     // Backup files are named "SLOT_<n><ext>" with ext starting at '.', so
                     // "SLOT_3.bvs3" splits into three parts and gives slot 3. A name of any other
                     // shape takes the previous slot plus one.
-                    string[] strArray = info2.Name.Split(new char[] { '_', '.' });
-                    if (strArray.Length == 3)
+                    string[] nameParts = file.Name.Split(new char[] { '_', '.' });
+                    if (nameParts.Length == 3)
                     {
-                        slot = Convert.ToInt32(strArray[1]);
+                        slot = Convert.ToInt32(nameParts[1]);
                     }
                     else
                     {
@@ -674,25 +674,25 @@ namespace BLayout
                     }
                     // A failed slot sets -3 but the loop goes on, so the other slots are still
                     // restored.
-                    if (!this.RestoreInspection(slot, info.FullName + "\\" + info2.Name))
+                    if (!this.RestoreInspection(slot, info.FullName + "\\" + file.Name))
                     {
-                        num = -3;
+                        result = -3;
                     }
-                    num3 += info.GetFiles().Length / 60;
-                    bw.ReportProgress(num3);
+                    progress += info.GetFiles().Length / 60;
+                    bw.ReportProgress(progress);
                 }
             }
             else
             {
-                num = -2;
+                result = -2;
             }
             bw.ReportProgress(100);
-            return num;
+            return result;
         }
 
         private bool RestoreInspection(int slot, string inspectionPath)
         {
-            bool flag = true;
+            bool saved = true;
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -701,24 +701,24 @@ namespace BLayout
                 doc.XmlResolver = null;
                 BitmapUtilities.SVSFrame imageFrame = new BitmapUtilities.SVSFrame();
                 this._tempInspection = new SVSInspection();
-                ZipInputStream stream = new ZipInputStream(File.OpenRead(inspectionPath));
-                for (ZipEntry entry = stream.GetNextEntry(); entry != null; entry = stream.GetNextEntry())
+                ZipInputStream zipStream = new ZipInputStream(File.OpenRead(inspectionPath));
+                for (ZipEntry entry = zipStream.GetNextEntry(); entry != null; entry = zipStream.GetNextEntry())
                 {
-                    string[] strArray = entry.Name.Split(new char[] { '.' });
+                    string[] nameParts = entry.Name.Split(new char[] { '.' });
                     string fileName = Path.GetFileName(entry.Name);
-                    if (strArray[strArray.Length - 1].Equals("xml"))
+                    if (nameParts[nameParts.Length - 1].Equals("xml"))
                     {
                         // Only entries with a file name are loaded; a directory entry ending in
                         // "xml" has an empty name.
                         if (fileName != string.Empty)
                         {
-                            doc.Load(stream);
+                            doc.Load(zipStream);
                             this.LoadSVSInspectionFromXmlDocument(ref doc);
                         }
                     }
-                    else if (strArray[0].Equals("RefImage"))
+                    else if (nameParts[0].Equals("RefImage"))
                     {
-                        Image image = Image.FromStream(stream);
+                        Image image = Image.FromStream(zipStream);
                         GC.Collect();
                         Thread.Sleep(100);
                         // The image goes through a temporary file because the frame is built from
@@ -726,8 +726,8 @@ namespace BLayout
                         image.Save(_tempImgPath);
                         // Pixel count at one byte per pixel: 76800 is 320x240, 19200 is 160x120,
                         // and anything else is treated as 640x480.
-                        int num = image.Width * image.Height;
-                        switch (num)
+                        int pixelCount = image.Width * image.Height;
+                        switch (pixelCount)
                         {
                             case 0x12c00:
                                 imageFrame.FrameWidth = 320;
@@ -744,9 +744,9 @@ namespace BLayout
                                 imageFrame.FrameHeight = 480;
                                 break;
                         }
-                        imageFrame.SizeImg = num;
+                        imageFrame.SizeImg = pixelCount;
                         imageFrame.FrameBPP = 1;
-                        imageFrame.FramePixel = new byte[num];
+                        imageFrame.FramePixel = new byte[pixelCount];
                         imageFrame = BitmapUtilities.FileBmpToFrame(_tempImgPath);
                     }
                 }
@@ -756,15 +756,15 @@ namespace BLayout
                 if (!this.svsConnManager.SaveInspection(slot, buffer, imageFrame.FramePixel))
                 {
                     LogUtilities.PrintLogMessage("Fallito salvataggio ispezione: " + slot);
-                    flag = false;
+                    saved = false;
                 }
             }
             catch (Exception exception)
             {
                 LogUtilities.PrintLogMessage(exception);
-                flag = false;
+                saved = false;
             }
-            return flag;
+            return saved;
         }
 
         private void LoadSVSInspectionFromXmlDocument(ref XmlDocument doc)
@@ -803,7 +803,7 @@ namespace BLayout
         /// </summary>
         private int BackupSensorMemory(BackgroundWorker bw)
         {
-            int num = -1;
+            int result = -1;
             try
             {
                 if (!this.svsConnManager.IsConnected)
@@ -834,20 +834,20 @@ namespace BLayout
                 else
                 {
                     LogUtilities.PrintLogMessage("BackupSensorMemory ABORTED: unrecognized Inspection version");
-                    num = 2;
+                    result = 2;
                 }
                 bw.ReportProgress(30);
                 if (!searchPattern.Equals(string.Empty))
                 {
-                    string str2 = DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second;
-                    DirectoryInfo info = new DirectoryInfo(_backupDir + "_" + str2);
+                    string timeStamp = DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second;
+                    DirectoryInfo info = new DirectoryInfo(_backupDir + "_" + timeStamp);
                     // The folder name uses the current hour, minute and second, without zero
                     // padding, e.g. "_14.5.9". If that folder exists, the loop retries until the
                     // clock reaches a second whose folder is free.
                     while (info.Exists)
                     {
-                        str2 = DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second;
-                        info = new DirectoryInfo(_backupDir + "_" + str2);
+                        timeStamp = DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second;
+                        info = new DirectoryInfo(_backupDir + "_" + timeStamp);
                     }
                     info.Create();
                     // _restoreDir keeps the stamped folder of this backup, so a later restore
@@ -855,9 +855,9 @@ namespace BLayout
                     _backupDir = info.FullName;
                     _restoreDir = _backupDir;
                     bw.ReportProgress(40);
-                    int num3 = 40;
+                    int progress = 40;
                     object[] inspStatus = this.svsConnManager.GetInspStatus();
-                    num = 0;
+                    result = 0;
                     for (int i = 0; i < inspStatus.Length; i++)
                     {
                         // A slot counts as in use when its status is the number 1 or the character
@@ -868,14 +868,14 @@ namespace BLayout
                             // back into a slot number.
                             if (!this.DumpInspection(i, _backupDir + @"\SLOT_" + i + searchPattern))
                             {
-                                num = 3;
+                                result = 3;
                                 // The first failed dump stops the backup with 3, and the slots
                                 // after it are not written.
                                 break;
                             }
                         }
-                        num3 += 2;
-                        bw.ReportProgress(num3);
+                        progress += 2;
+                        bw.ReportProgress(progress);
                     }
                 }
                 // _backupDir goes back to the base path, so the next backup stamps a fresh folder
@@ -885,9 +885,9 @@ namespace BLayout
             catch (Exception exception)
             {
                 LogUtilities.PrintLogMessage("BackupSensorMemory exception: " + exception.Message);
-                num = 4;
+                result = 4;
             }
-            return num;
+            return result;
         }
     }
 }
