@@ -50,13 +50,13 @@ namespace BLayout
                     }
 
                     InspImgSavingParams imgSavingParams = _curInspection.ImageSavingMode;
-                    switch (((LogicalImgSaving)imgSavingParams).Mode)
+                    switch (imgSavingParams.Mode)
                     {
                         case IMG_SAVING_MODES.NO_SAVING:
-                            ((LogicalTool)imgSavingParams).IntResult = 0;
+                            imgSavingParams.IntResult = 0;
                             break;
                         case IMG_SAVING_MODES.SAVING_ALWAYS_ON:
-                            ((LogicalTool)imgSavingParams).IntResult = 1;
+                            imgSavingParams.IntResult = 1;
                             break;
                         // Only the first locator in the pool is checked. With no locator,
                         // IntResult keeps its previous value.
@@ -68,11 +68,11 @@ namespace BLayout
                                 {
                                     if (tool.Result && tool.Connected)
                                     {
-                                        ((LogicalTool)imgSavingParams).IntResult = 1;
+                                        imgSavingParams.IntResult = 1;
                                     }
                                     else
                                     {
-                                        ((LogicalTool)imgSavingParams).IntResult = 0;
+                                        imgSavingParams.IntResult = 0;
                                     }
 
                                     break;
@@ -83,11 +83,11 @@ namespace BLayout
                             //controlla tutti i tool
                             if (result)
                             {
-                                ((LogicalTool)imgSavingParams).IntResult = 1;
+                                imgSavingParams.IntResult = 1;
                             }
                             else
                             {
-                                ((LogicalTool)imgSavingParams).IntResult = 0;
+                                imgSavingParams.IntResult = 0;
                             }
 
                             break;
@@ -95,11 +95,11 @@ namespace BLayout
                             //controlla tutti i tool
                             if (result)
                             {
-                                ((LogicalTool)imgSavingParams).IntResult = 0;
+                                imgSavingParams.IntResult = 0;
                             }
                             else
                             {
-                                ((LogicalTool)imgSavingParams).IntResult = 1;
+                                imgSavingParams.IntResult = 1;
                             }
                             break;
                         case IMG_SAVING_MODES.SAVING_TOOL_POSITION:
@@ -111,11 +111,11 @@ namespace BLayout
                             // counts as not OK.
                             if (tool1.Result && tool1.Connected)
                             {
-                                ((LogicalTool)imgSavingParams).IntResult = 1;
+                                imgSavingParams.IntResult = 1;
                             }
                             else
                             {
-                                ((LogicalTool)imgSavingParams).IntResult = 0;
+                                imgSavingParams.IntResult = 0;
                             }
                             break;
                     }
@@ -154,7 +154,7 @@ namespace BLayout
             // entries.
             for (int k = 1; k <= 4; k++)
             {
-                switch (((LogicalOutput)localInspectionOutputParams[k - 1]).Mode)
+                switch (localInspectionOutputParams[k - 1].Mode)
                 {
                     // These modes ignore the tool results; their level is set by ActivationLogic
                     // alone.
@@ -163,38 +163,38 @@ namespace BLayout
                     case OUTPUT_MODES.SIGNAL_BUSY:
                     case OUTPUT_MODES.SIGNAL_ERROR:
                     case OUTPUT_MODES.SIGNAL_STROBE:
-                        if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                        if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                         {
-                            ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                            localInspectionOutputParams[k - 1].IntResult = 0;
                         }
                         else
                         {
-                            ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                            localInspectionOutputParams[k - 1].IntResult = 1;
                         }
                         break;
                     case OUTPUT_MODES.SIGNAL_CHANGE_WITH_INSPECTION:
                         // The new level is derived from the level left by the previous run, so
                         // this output carries state from one inspection to the next.
-                        if (((LogicalTool)localInspectionOutputParams[k - 1]).IntResult == 0)
+                        if (localInspectionOutputParams[k - 1].IntResult == 0)
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
                         }
                         else
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
                         }
                         break;
@@ -208,24 +208,24 @@ namespace BLayout
                             {
                                 if (tool.Result && tool.Connected)
                                 {
-                                    if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                                    if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                                     {
-                                        ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                        localInspectionOutputParams[k - 1].IntResult = 1;
                                     }
                                     else
                                     {
-                                        ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                        localInspectionOutputParams[k - 1].IntResult = 0;
                                     }
                                 }
                                 else
                                 {
-                                    if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                                    if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                                     {
-                                        ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                        localInspectionOutputParams[k - 1].IntResult = 0;
                                     }
                                     else
                                     {
-                                        ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                        localInspectionOutputParams[k - 1].IntResult = 1;
                                     }
                                 }
 
@@ -237,24 +237,24 @@ namespace BLayout
                         //controlla tutti i tool
                         if (result)
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
                         }
                         else
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
                         }
 
@@ -266,24 +266,24 @@ namespace BLayout
                         //controlla tutti i tool
                         if (result)
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
                         }
                         else
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
 
                         }
@@ -297,24 +297,24 @@ namespace BLayout
                         LogicalTool tool1 = (LogicalTool)_curInspection.GetToolAt(toolPos);
                         if (tool1.Result && tool1.Connected)
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
                         }
                         else
                         {
-                            if (((LogicalOutput)localInspectionOutputParams[k - 1]).ActivationLogic == 0)
+                            if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 0;
+                                localInspectionOutputParams[k - 1].IntResult = 0;
                             }
                             else
                             {
-                                ((LogicalTool)localInspectionOutputParams[k - 1]).IntResult = 1;
+                                localInspectionOutputParams[k - 1].IntResult = 1;
                             }
 
                         }
@@ -602,7 +602,7 @@ namespace BLayout
             }
             UpdateImgSaving();
             //PRO
-            if (_curInspection.PreRunMode == 0 && ((LogicalTool)_curInspection.ImageSavingMode).IntResult == 1)
+            if (_curInspection.PreRunMode == 0 && _curInspection.ImageSavingMode.IntResult == 1)
             {
                 try
                 {

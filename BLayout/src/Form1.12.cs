@@ -45,7 +45,7 @@ namespace BLayout
 			_curInspection.InspectionName = _defaultInspName;
 			SynchronizeForm1WithInspection();
 
-            splitter221.JobPanel = (JobExplorer)jobExplorer;
+            splitter221.JobPanel = jobExplorer;
 
 			helpToolStripButton.Enabled = true;
 
@@ -118,29 +118,29 @@ namespace BLayout
 						// branches index up to 3, so InspectionOutputParams needs at least four
 						// entries.
 						logicalToolContainer.AddTool(_curInspection.InspectionOutputParams[0]);
-						((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
-						((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolName = ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolType.ToString() + RuleOutputs.MAJOR_1); // name for listview
+						_curInspection.InspectionOutputParams[0].ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
+						_curInspection.InspectionOutputParams[0].ToolName = ToolName.GetToolName(_curInspection.InspectionOutputParams[0].ToolType.ToString() + RuleOutputs.MAJOR_1); // name for listview
 						logicalToolContainer.AddTool(_curInspection.InspectionOutputParams[1]);
-						((LogicalTool)_curInspection.InspectionOutputParams[1]).ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
-						((LogicalTool)_curInspection.InspectionOutputParams[1]).ToolName = ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[1]).ToolType.ToString() + RuleOutputs.MAJOR_2); // name for listview
+						_curInspection.InspectionOutputParams[1].ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
+						_curInspection.InspectionOutputParams[1].ToolName = ToolName.GetToolName(_curInspection.InspectionOutputParams[1].ToolType.ToString() + RuleOutputs.MAJOR_2); // name for listview
 						logicalToolContainer.AddTool(_curInspection.InspectionOutputParams[3]);
-						((LogicalTool)_curInspection.InspectionOutputParams[3]).ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
-						((LogicalTool)_curInspection.InspectionOutputParams[3]).ToolName = ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[3]).ToolType.ToString() + RuleOutputs.MAJOR_4); // name for listview
+						_curInspection.InspectionOutputParams[3].ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
+						_curInspection.InspectionOutputParams[3].ToolName = ToolName.GetToolName(_curInspection.InspectionOutputParams[3].ToolType.ToString() + RuleOutputs.MAJOR_4); // name for listview
 					}
 					else
 					{
 						logicalToolContainer.AddTool(_curInspection.InspectionOutputParams[0]);
-						((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
-						((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolName = ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolType.ToString() + RuleOutputs.MAJOR_1); // name for listview
+						_curInspection.InspectionOutputParams[0].ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
+						_curInspection.InspectionOutputParams[0].ToolName = ToolName.GetToolName(_curInspection.InspectionOutputParams[0].ToolType.ToString() + RuleOutputs.MAJOR_1); // name for listview
 						logicalToolContainer.AddTool(_curInspection.InspectionOutputParams[1]);
-						((LogicalTool)_curInspection.InspectionOutputParams[1]).ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
-						((LogicalTool)_curInspection.InspectionOutputParams[1]).ToolName = ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[1]).ToolType.ToString() + RuleOutputs.MAJOR_2); // name for listview
+						_curInspection.InspectionOutputParams[1].ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
+						_curInspection.InspectionOutputParams[1].ToolName = ToolName.GetToolName(_curInspection.InspectionOutputParams[1].ToolType.ToString() + RuleOutputs.MAJOR_2); // name for listview
 						logicalToolContainer.AddTool(_curInspection.InspectionOutputParams[2]);
-						((LogicalTool)_curInspection.InspectionOutputParams[2]).ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
-						((LogicalTool)_curInspection.InspectionOutputParams[2]).ToolName = ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[2]).ToolType.ToString() + RuleOutputs.MAJOR_3); // name for listview
+						_curInspection.InspectionOutputParams[2].ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
+						_curInspection.InspectionOutputParams[2].ToolName = ToolName.GetToolName(_curInspection.InspectionOutputParams[2].ToolType.ToString() + RuleOutputs.MAJOR_3); // name for listview
 						logicalToolContainer.AddTool(_curInspection.InspectionOutputParams[3]);
-						((LogicalTool)_curInspection.InspectionOutputParams[3]).ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
-                        ((LogicalTool)_curInspection.InspectionOutputParams[3]).ToolName = ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[3]).ToolType.ToString() + RuleOutputs.MAJOR_4); // name for listview
+						_curInspection.InspectionOutputParams[3].ToolEvent += new LogicalTool.ToolEventHandler(paramOut_ToolEvent);
+                        _curInspection.InspectionOutputParams[3].ToolName = ToolName.GetToolName(_curInspection.InspectionOutputParams[3].ToolType.ToString() + RuleOutputs.MAJOR_4); // name for listview
 					}
 				}
 
@@ -190,13 +190,13 @@ namespace BLayout
 						// holds only while all output params share that ToolType. The MAJOR_3
 						// branch can fire only for non-PRODUCTION models, because only they
 						// subscribe output 2.
-						if (((LogicalTool)(InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolType.ToString() + RuleOutputs.MAJOR_1)))
+						if (((InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(_curInspection.InspectionOutputParams[0].ToolType.ToString() + RuleOutputs.MAJOR_1)))
 							outputsPane.SelectOutput(outputsPane.INSP_OUT_1);
-						else if (((LogicalTool)(InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolType.ToString() + RuleOutputs.MAJOR_2)))
+						else if (((InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(_curInspection.InspectionOutputParams[0].ToolType.ToString() + RuleOutputs.MAJOR_2)))
 							outputsPane.SelectOutput(outputsPane.INSP_OUT_2);
-						else if (((LogicalTool)(InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolType.ToString() + RuleOutputs.MAJOR_3)))
+						else if (((InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(_curInspection.InspectionOutputParams[0].ToolType.ToString() + RuleOutputs.MAJOR_3)))
 							outputsPane.SelectOutput(outputsPane.INSP_OUT_3);
-						else if (((LogicalTool)(InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(((LogicalTool)_curInspection.InspectionOutputParams[0]).ToolType.ToString() + RuleOutputs.MAJOR_4)))
+						else if (((InspOutputParams)sender).ToolName.Equals(ToolName.GetToolName(_curInspection.InspectionOutputParams[0].ToolType.ToString() + RuleOutputs.MAJOR_4)))
 							outputsPane.SelectOutput(outputsPane.INSP_OUT_4);
 					}
 					else if (sender is InspImgSavingParams)

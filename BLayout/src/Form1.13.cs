@@ -78,7 +78,7 @@ namespace BLayout
                     // CancelAsync above only requests cancellation. If connectionWorker is still
                     // running here, RunWorkerAsync throws InvalidOperationException, the catch
                     // logs it and the method returns false.
-                    this.connectionWorker.RunWorkerAsync((object)(int)W_Connection.Disconnection);
+                    this.connectionWorker.RunWorkerAsync((int)W_Connection.Disconnection);
 
                 }
 
@@ -139,7 +139,7 @@ namespace BLayout
                     }
 
                     this.DisplayMessage((int)Msg.LONG_MESSAGE, this.workerWindowMessage);
-                    this.connectionWorker.RunWorkerAsync((object)(int)W_Connection.Disconnection);
+                    this.connectionWorker.RunWorkerAsync((int)W_Connection.Disconnection);
                 }
 
                 return true;
@@ -424,7 +424,7 @@ namespace BLayout
                                         frameRateString = frameRateString.Substring(0, 4);
                                     }
 
-                                    status_frameRate_message = " " + Convert.ToString(frameRateString) + " fps";
+                                    status_frameRate_message = " " + frameRateString + " fps";
                                     this.UpdateStatus(frameRateLabel, status_frameRate + status_frameRate_message);
                                     this.UpdateStatus(frameNbrLabel, "FRAME N: " + absoluteFrameCounter);
                                 }
@@ -1112,7 +1112,7 @@ namespace BLayout
                         stepsPanel1.AdvancedMode = false;
                         if (this.splitter221.ControlPanel is ControlPanel)
                         {
-                            this.AdjustControlPanel((ControlPanel)this.splitter221.ControlPanel);
+                            this.AdjustControlPanel(this.splitter221.ControlPanel);
                         }
                         break;
                     }
@@ -1122,7 +1122,7 @@ namespace BLayout
 
                         if (this.splitter221.ControlPanel is ControlPanel)
                         {
-                            this.AdjustControlPanel((ControlPanel)this.splitter221.ControlPanel);
+                            this.AdjustControlPanel(this.splitter221.ControlPanel);
                         }
 
                         break;

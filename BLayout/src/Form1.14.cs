@@ -291,7 +291,7 @@ namespace BLayout
                     _svsInspStatus = new object[tempArr.Length, 4];
                     for (int i = 0; i < tempArr.Length; i++)
                     {
-                        object[] row = new object[] { ((int)i).ToString(), "", tempArr[i] };
+                        object[] row = new object[] { i.ToString(), "", tempArr[i] };
                         // A row's name is only looked up when its status is 1 or 49. Other rows
                         // keep an empty name.
                         if ((Convert.ToInt32(tempArr[i])) == 1 || (Convert.ToInt32(tempArr[i])) == 49)
@@ -301,7 +301,7 @@ namespace BLayout
                             if (_fwVersion.Equals("0.0.3B"))
                                 row[1] = "Inspection_" + (i + 1);
                             else
-                                row[1] = svsConnManager.GetInspName((Convert.ToInt32(i)));
+                                row[1] = svsConnManager.GetInspName(i);
                         }
                         _svsInspStatus[i, 0] = (row[0]);
                         _svsInspStatus[i, 1] = (row[1]);

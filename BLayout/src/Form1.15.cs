@@ -150,7 +150,7 @@ namespace BLayout
 
                         // 1: OK, 49: OK + Fault (riconosciuta come ok).
                         if (Convert.ToInt32(svsInsp[i]) == 1 || Convert.ToInt32(svsInsp[i]) == 49)
-                           arr[1] = svsConnManager.GetInspName(Convert.ToInt32(i));
+                           arr[1] = svsConnManager.GetInspName(i);
 
                         _svsInspStatus[i, (int)ColIdxInspStatus.ID] = arr[(int)ColIdxInspStatus.ID];
                         _svsInspStatus[i, (int)ColIdxInspStatus.NAME] = arr[(int)ColIdxInspStatus.NAME];
