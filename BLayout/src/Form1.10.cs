@@ -38,7 +38,7 @@ namespace BLayout
                 case (int)UserAction.FORWARD:
                 
                     int newStepForw = Convert.ToInt32(evt._value);
-                    if (newStepForw == 3)
+                    if (newStepForw == (int)ApplicationStep.InspectionSetting)
                     {
                         // NS is set only when moving forward into step 3. ChangeStep's step-3
                         // branch reads _step3ButtonClicked to pick the panel, and here NS makes it
@@ -59,7 +59,7 @@ namespace BLayout
                     {
                         menuStrip1.Enabled = false;
                         toolStrip1.Enabled = false;
-                        stepsPanel1.SetStepEnabled(1, false);
+                        stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, false);
                     }
                     // The save prompt appears only for an inspection that has a reference image
                     // and is not saved on the PC. Each open type wires its own handler, so the
@@ -72,15 +72,15 @@ namespace BLayout
                         questionWindow.Message = questionWindow_message2;
                         switch ((int)evt._value)
                         {
-                            case 0: //new
+                            case TASK_NEW: //new
                                 questionWindow.UserEvent += new QuestionWindowVariableDim.UserEventHandler(ManageRequestForSavingOnNewInspection);
                                 break;
 
-                            case 1: //openpc
+                            case TASK_PC: //openpc
                                 questionWindow.UserEvent += new QuestionWindowVariableDim.UserEventHandler(ManageRequestForSavingOnOpenFromPC);
                                 break;
 
-                            case 2: //opensensor
+                            case TASK_SVS: //opensensor
                                 questionWindow.UserEvent += new QuestionWindowVariableDim.UserEventHandler(ManageRequestForSavingOnOpenFromSVS);
                                 break;
                         }
@@ -101,11 +101,11 @@ namespace BLayout
                             {
                                 // When the settings window cannot be initialised, the pending task
                                 // is cancelled and the task box returns to the current task.
-                                _newTaskPending = -1;
+                                _newTaskPending = NEW_TASK_NONE;
                                 stepsPanel1.TaskBoxIndex = _currentTask;
                                 menuStrip1.Enabled = true;
                                 toolStrip1.Enabled = true;
-                                stepsPanel1.SetStepEnabled(1, true);
+                                stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
                             }
                         }
                         else
@@ -130,12 +130,12 @@ namespace BLayout
                     // _state is set to offline before ChangeStep(1) because step 1 picks its panel
                     // from _state. State 0 gives refImageSetupPanel, and any other state gives the
                     // live panel.
-                    _state = 0;
+                    _state = OFFLINE_STATE;
                     if (!simCommManager.IsConnected)
                     {
                         ConnectToSVSSimulator();
                     }
-                    ChangeStep(1);
+                    ChangeStep((int)ApplicationStep.ReferenceImage);
                     
                     // The sensor is not disconnected while a connection attempt is still in
                     // progress.
@@ -172,8 +172,8 @@ namespace BLayout
 
                     // ChangeStep(1) runs before _state becomes 1, so step 1 picks its panel from
                     // the previous state. The discovery branch below then replaces that panel.
-                    ChangeStep(1);
-                    _state = 1;
+                    ChangeStep((int)ApplicationStep.ReferenceImage);
+                    _state = CONVIS_STATE;
                     if (!simCommManager.IsConnected)
                     {
                         ConnectToSVSSimulator();
@@ -268,9 +268,9 @@ namespace BLayout
                     {
                         SetButtonSelected(ipButton, toolContainer1);
                     }
-                    if (_step != 2)
+                    if (_step != (int)ApplicationStep.ToolsSetting)
                     {
-                        if (!ChangeStep(2))
+                        if (!ChangeStep((int)ApplicationStep.ToolsSetting))
                         {
                             return;
                         }
@@ -301,13 +301,13 @@ namespace BLayout
                     // When step 2 is current and the tools view is already active, this falls to
                     // ChangeStep(2). That call returns true at once because the step does not
                     // change.
-                    if ((_step == 2) && (_activePanel != (int)FormView.INSPECTIONTOOLS))
+                    if ((_step == (int)ApplicationStep.ToolsSetting) && (_activePanel != (int)FormView.INSPECTIONTOOLS))
                         {
                             SetButtonSelected(ipButton, toolContainer1);
                         }
                     else
                     {
-                        if (!ChangeStep(2))
+                        if (!ChangeStep((int)ApplicationStep.ToolsSetting))
                         {
                             return;
                         }
@@ -343,12 +343,12 @@ namespace BLayout
                     // The result of ChangeStep(3) is ignored. If the preconditions refuse the
                     // change, _step and the panel's selected step are still set to 3 below, so run
                     // mode opens anyway.
-                    ChangeStep(3);
+                    ChangeStep((int)ApplicationStep.InspectionSetting);
                     Teaching = false;
-                    if (_step != 3)
+                    if (_step != (int)ApplicationStep.InspectionSetting)
                     {
-                        stepsPanel1.StepSelected = 3;
-                        _step = 3;
+                        stepsPanel1.StepSelected = (int)ApplicationStep.InspectionSetting;
+                        _step = (int)ApplicationStep.InspectionSetting;
                     }
 
                     if ((_curInspection != null))
@@ -377,7 +377,7 @@ namespace BLayout
                 case (int)UserAction.DIAGNOSTIC:
                     _step3ButtonClicked = (int)StepsPanel.Step3ButtonClicked.DIG;
                     // Unlike run mode, diagnostic mode stops here when step 3 is refused.
-                    if (!ChangeStep(3))
+                    if (!ChangeStep((int)ApplicationStep.InspectionSetting))
                     {
                         return;
                     }
@@ -410,7 +410,7 @@ namespace BLayout
                     // it so that it doesn't replace the outputs pane with the focused tool's view.
                     // It is cleared again before the handler ends.
                     oButtonPressed = true;
-                    ChangeStep(2);
+                    ChangeStep((int)ApplicationStep.ToolsSetting);
                     AdjustControlPanel(outputsPane);
                     AdjustHelpFile();
 
@@ -497,20 +497,20 @@ namespace BLayout
                     // Step 2 is enabled and selected in the panel before ChangeStep(2). Because
                     // the reference image was just set, the only precondition left to refuse the
                     // change is a missing inspection.
-                    if (!stepsPanel1.StepEnabled(2))
+                    if (!stepsPanel1.StepEnabled((int)ApplicationStep.ToolsSetting))
                     {
-                        stepsPanel1.SetStepEnabled(2, true);
+                        stepsPanel1.SetStepEnabled((int)ApplicationStep.ToolsSetting, true);
                     }
 
-                    if (stepsPanel1.StepSelected != 2)
+                    if (stepsPanel1.StepSelected != (int)ApplicationStep.ToolsSetting)
                     {
-                        stepsPanel1.StepSelected = 2;
+                        stepsPanel1.StepSelected = (int)ApplicationStep.ToolsSetting;
                     }
 
                     // The reference is stored in the filmstrip before step 2 is entered.
                     filmStripContainer1.FilmStrip.StoreReferenceImage();
                    
-                    if (!ChangeStep(2))
+                    if (!ChangeStep((int)ApplicationStep.ToolsSetting))
                     {
                         return;
                     }
@@ -524,7 +524,7 @@ namespace BLayout
                     AdjustControlPanel(runSettingsPanelAdv);
                     // _step3ButtonClicked is normally -1 here, so ChangeStep's step-3 switch takes
                     // the default branch. The settings panel set just above stays in place.
-                    ChangeStep(3);
+                    ChangeStep((int)ApplicationStep.InspectionSetting);
                     if ((_curInspection != null))
                     {
                         FSLoadImage.Enabled = true;
@@ -567,7 +567,7 @@ namespace BLayout
             switch (act)
             {
                 case (int)UserAction.YESOPTION:
-                    if (_state == 2) //Save Online
+                    if (_state == STATE_DIAGNOSTIC) //Save Online
                     {
                         // diagnosticPending is raised before the save starts.
                         diagnosticPending = true;
@@ -578,7 +578,7 @@ namespace BLayout
 
                 case (int)UserAction.NOOPTION:
 
-                    if (_state == 2) //Save Online
+                    if (_state == STATE_DIAGNOSTIC) //Save Online
                     {
                         // When the answer is no, diagnostics start without saving. The full
                         // diagnosticWorker runs when graphics are enabled, and the fast one
@@ -747,9 +747,9 @@ namespace BLayout
             int res = -1;
             switch (curStep)
             {
-                case 1:
+                case (int)ApplicationStep.ReferenceImage:
 
-                    if (newStep == 2)
+                    if (newStep == (int)ApplicationStep.ToolsSetting)
                     {
                         if ((_curInspection != null) && (_refImage != null))
                         {
@@ -775,8 +775,8 @@ namespace BLayout
                         }
                     }
                     break;
-                case 2:
-                    if (newStep == 1)
+                case (int)ApplicationStep.ToolsSetting:
+                    if (newStep == (int)ApplicationStep.ReferenceImage)
                     {
                         res = 0;
                     }
@@ -792,7 +792,7 @@ namespace BLayout
                         }
                     }
                     break;
-                case 3:
+                case (int)ApplicationStep.InspectionSetting:
                     res = 0;
                     break;
                 default:
@@ -852,11 +852,11 @@ namespace BLayout
                     //if it's necessary to change the index of the current item in a given container, or if some
                     //functionalities need to be enabled/disabled with respect to the adopted step
 
-                    case 1:
+                    case (int)ApplicationStep.ReferenceImage:
 
                         LogUtilities.PrintLogMessage("CHANGE STEP: 1");
 
-                        _step = 1;
+                        _step = (int)ApplicationStep.ReferenceImage;
                         Teaching = false;
                         if (_live)
                         {
@@ -871,13 +871,13 @@ namespace BLayout
                             stepsPanel1.StartButtonEnabled = true;
                         }
 
-                        stepsPanel1.StepSelected = 1;
+                        stepsPanel1.StepSelected = (int)ApplicationStep.ReferenceImage;
 
                         splitter221.ButtonsVisible = false;
 
                         if (_curInspection != null)
                         {
-                            _curInspection.PreRunMode = 1;
+                            _curInspection.PreRunMode = (int)Inspection.PRERUN_MODE.PRERUN;
                             SetROIVisible(false);
                             if ((_curToolFocused != null) && (_curToolFocused is Tool))
                             {
@@ -890,7 +890,7 @@ namespace BLayout
                             // during the image pre-processing, speeding up inspection
                             if ((_modelType == 0) || (_currentModelType == 0) || (_modelType == 2) || (_currentModelType == 2))
                             {
-                                livePanel2.ResolutionIndex = 0;
+                                livePanel2.ResolutionIndex = (int)RESOLUTION.FULL;
                                 livePanel2.ResolutionIndexEnabled = false;
                             }
                             else
@@ -939,7 +939,7 @@ namespace BLayout
 
                         // State 0 is offline and shows the reference setup panel. Every other
                         // state shows the live panel.
-                        if (_state != 0) //Online
+                        if (_state != OFFLINE_STATE) //Online
                         {
                             AdjustControlPanel(livePanel2);
                         }
@@ -963,18 +963,18 @@ namespace BLayout
 
                         break;
 
-                    case 2:
+                    case (int)ApplicationStep.ToolsSetting:
 
                         LogUtilities.PrintLogMessage("CHANGE STEP: 2");
 
-                        _step = 2;
+                        _step = (int)ApplicationStep.ToolsSetting;
                         // Without a sensor connection, steps 2 and 3 force the offline state and
                         // toggles.
                         if (!svsConnManager.IsConnected)
                         {
                             stepsPanel1.OffLineChecked = true;
                             stepsPanel1.OnLineChecked = false;
-                            _state = 0;
+                            _state = OFFLINE_STATE;
                         }
                         if (_live)
                         {
@@ -989,14 +989,14 @@ namespace BLayout
                             stepsPanel1.StartButtonEnabled = true;
                         }
 
-                        if (!stepsPanel1.StepEnabled(2))
+                        if (!stepsPanel1.StepEnabled((int)ApplicationStep.ToolsSetting))
                         {
-                            stepsPanel1.SetStepEnabled(2, true);
+                            stepsPanel1.SetStepEnabled((int)ApplicationStep.ToolsSetting, true);
                         }
 
-                        if (stepsPanel1.StepSelected != 2)
+                        if (stepsPanel1.StepSelected != (int)ApplicationStep.ToolsSetting)
                         {
-                            stepsPanel1.StepSelected = 2;
+                            stepsPanel1.StepSelected = (int)ApplicationStep.ToolsSetting;
                         }
 
                         // Teaching is true only in step 2. Steps 1 and 3 and run mode clear it.
@@ -1004,7 +1004,7 @@ namespace BLayout
 
                         if (_curInspection != null)
                         {
-                            _curInspection.PreRunMode = 1;
+                            _curInspection.PreRunMode = (int)Inspection.PRERUN_MODE.PRERUN;
                         }
 
                         filmStripContainer1.FilmStrip.Oscurated = true;
@@ -1122,7 +1122,7 @@ namespace BLayout
                         break;
 
 
-                    case 3:
+                    case (int)ApplicationStep.InspectionSetting:
 
                         LogUtilities.PrintLogMessage("CHANGE STEP: 3");
 
@@ -1130,7 +1130,7 @@ namespace BLayout
                         {
                             stepsPanel1.OffLineChecked = true;
                             stepsPanel1.OnLineChecked = false;
-                            _state = 0;
+                            _state = OFFLINE_STATE;
                         }
                         if (_live)
                         {
@@ -1145,11 +1145,11 @@ namespace BLayout
                             stepsPanel1.StartButtonEnabled = true;
                         }
 
-                        if (stepsPanel1.StepSelected != 3)
+                        if (stepsPanel1.StepSelected != (int)ApplicationStep.InspectionSetting)
                         {
-                            stepsPanel1.StepSelected = 3;
+                            stepsPanel1.StepSelected = (int)ApplicationStep.InspectionSetting;
                         }
-                        _curInspection.PreRunMode = 0;
+                        _curInspection.PreRunMode = (int)Inspection.PRERUN_MODE.NOPRERUN;
                         if (_curInspection != null)
                         {
                             SetROIVisible(true);
@@ -1165,7 +1165,7 @@ namespace BLayout
 
                             //here is adjusted the panel view in according to which logical tool
                             //has been selected.  
-                            if ((_step == 1) && (_curInspection.InspectionToolsPool.Count != 0) && simCommManager.IsConnected) // needed to see the results in step 3 after the modification in step 1
+                            if ((_step == (int)ApplicationStep.ReferenceImage) && (_curInspection.InspectionToolsPool.Count != 0) && simCommManager.IsConnected) // needed to see the results in step 3 after the modification in step 1
                             {
                                 UpdateInspectionResults();
                             }
@@ -1191,7 +1191,7 @@ namespace BLayout
                         // _step is assigned only after the panel choice and the refresh above,
                         // because both read the previous step. Moving this line earlier would make
                         // the step-1 refresh never run.
-                        _step = 3;
+                        _step = (int)ApplicationStep.InspectionSetting;
                         Teaching = false;
 
                         filmStripContainer1.FilmStrip.Oscurated = false;
@@ -1240,7 +1240,7 @@ namespace BLayout
 
                         // In state 2 the save-image button is left as it was. It is only ever
                         // enabled here.
-                        if (_state != 2)
+                        if (_state != STATE_DIAGNOSTIC)
                         {
                             saveImageButton.Enabled = true;
                         }
@@ -1280,8 +1280,8 @@ namespace BLayout
             {
                 switch (state)
                 {
-                    case 0: //offline
-                        _state = 0;
+                    case OFFLINE_STATE: //offline
+                        _state = OFFLINE_STATE;
                         if (!simCommManager.IsConnected)
                         {
                             ConnectToSVSSimulator();
@@ -1291,8 +1291,8 @@ namespace BLayout
                             DisconnectFromSVS();
                         }
                         break;
-                    case 1: //simulator
-                        _state = 1;
+                    case CONVIS_STATE: //simulator
+                        _state = CONVIS_STATE;
                         if (!simCommManager.IsConnected)
                         {
                             ConnectToSVSSimulator();

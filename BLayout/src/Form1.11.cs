@@ -132,7 +132,7 @@ namespace BLayout
         private void UpdateOutputs()
         {
 
-            if (_state == 2)
+            if (_state == STATE_DIAGNOSTIC)
             {
                 return;
             }
@@ -368,7 +368,7 @@ namespace BLayout
             if (Teaching == true)
             {
                 // PreRunMode is set before serializing so that the bytestream carries it.
-                _curInspection.PreRunMode = 1;
+                _curInspection.PreRunMode = (int)Inspection.PRERUN_MODE.PRERUN;
 
                 byte[] inspBS = _curInspection.GetSVSInspectionAsStream(Versions.GetBytestreamVersion(_simVersion));
 
@@ -397,7 +397,7 @@ namespace BLayout
                 // otherwise the simulator reuses the one it already has.
                 if (ToolModified)
                 {
-                    _curInspection.PreRunMode = 1;
+                    _curInspection.PreRunMode = (int)Inspection.PRERUN_MODE.PRERUN;
 
                     byte[] inspBS = _curInspection.GetSVSInspectionAsStream(Versions.GetBytestreamVersion(_simVersion));
 
@@ -412,7 +412,7 @@ namespace BLayout
                 }
                 // PreRunMode 0 marks this as an execute run. The checks after the result is loaded
                 // rely on it to skip drawing and saving after a teach.
-                _curInspection.PreRunMode = 0;
+                _curInspection.PreRunMode = (int)Inspection.PRERUN_MODE.NOPRERUN;
 
                 // Execute uses the live image frame, while teaching uses the reference frame.
                 if (simCommManager.Execute(_imageFrame.FramePixel) == false)
@@ -595,14 +595,14 @@ namespace BLayout
             // LoadInspectionResultFromStream has filled in the new results.
             UpdateOutputs();
             // Result text is drawn only for execute runs of model type 0.
-            if (_curInspection.PreRunMode == 0 && _curInspection.ModelType == 0)
+            if (_curInspection.PreRunMode == (int)Inspection.PRERUN_MODE.NOPRERUN && _curInspection.ModelType == 0)
             {
                 //PRO
                 this.toolContainer1.DrawResultsText(_curInspection.CurExecutionResult);
             }
             UpdateImgSaving();
             //PRO
-            if (_curInspection.PreRunMode == 0 && _curInspection.ImageSavingMode.IntResult == 1)
+            if (_curInspection.PreRunMode == (int)Inspection.PRERUN_MODE.NOPRERUN && _curInspection.ImageSavingMode.IntResult == 1)
             {
                 try
                 {
@@ -688,20 +688,20 @@ namespace BLayout
         /// </summary>
         private void StartNewTask(int newTask)
         {
-            ResetState(1);
+            ResetState(ALL_TASKS);
             _currentTask = newTask;
             switch (newTask)
             {
                 case TASK_NEW: //New inspection
-                    stepsPanel1.TaskBoxIndex = 0;
+                    stepsPanel1.TaskBoxIndex = TASK_NEW;
                     NewInspection();
                     break;
                 case TASK_PC: //Open from PC
-                    stepsPanel1.TaskBoxIndex = 1;
+                    stepsPanel1.TaskBoxIndex = TASK_PC;
                     OpenFromPC();
                     break;
                 case TASK_SVS://OpenFormSVS
-                    stepsPanel1.TaskBoxIndex = 2;
+                    stepsPanel1.TaskBoxIndex = TASK_SVS;
                     OpenFromSVS();
                     break;
             }
@@ -716,7 +716,7 @@ namespace BLayout
            
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     if(IsClosing || IsHandshakingWithSensor)
                     {
                         PreSavingOnPC();
@@ -738,7 +738,7 @@ namespace BLayout
                             break;
                     }
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
 
                     // A negative _newTaskPending means no task is waiting.
                     if (_newTaskPending >= 0)
@@ -775,11 +775,11 @@ namespace BLayout
         {
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     //Yes
                     PreSavingOnPC();
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
                     //No
                     break;
                 case 2:
@@ -799,7 +799,7 @@ namespace BLayout
             bool oldFirstImg;
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     //Yes
                     _newTaskPending = TASK_NEW;
                     old_resolution = _currentResolution;
@@ -814,11 +814,11 @@ namespace BLayout
                         _currentResolution = old_resolution;
                         livePanel2.ResolutionIndex = _currentResolution;
                         _firstImg = oldFirstImg;
-                        _newTaskPending = -1;
+                        _newTaskPending = NEW_TASK_NONE;
                         stepsPanel1.TaskBoxIndex = _currentTask;
                     }
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
                     //No
                     _currentResolution = newResolution;
                     _firstImg = true;
@@ -834,7 +834,7 @@ namespace BLayout
                     break;
                 case 2:
                     //Cancel
-                    _newTaskPending = -1;
+                    _newTaskPending = NEW_TASK_NONE;
                     stepsPanel1.TaskBoxIndex = _currentTask;
                     // Cancel puts the resolution selector back to the resolution in use.
                     livePanel2.ResolutionIndex = _currentResolution;
@@ -851,28 +851,28 @@ namespace BLayout
             questionWindow.Close();
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     //Yes
                     _newTaskPending = 3;
                     if (PreSavingOnPC() == false)
                     {
-                        _newTaskPending = -1;
+                        _newTaskPending = NEW_TASK_NONE;
                         stepsPanel1.TaskBoxIndex = _currentTask;
                         this.DisconnectFromSVS();
                     }
                     else
                     {
-                        _currentResolution = 0;
+                        _currentResolution = (int)RESOLUTION.FULL;
                         if (_hwVersion < 2)
                         {
                             outputsPane.OUT4ENABLED = false;
                         }
                     }
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
                     //No
-                    ResetState(1);
-                    _currentResolution = 0;
+                    ResetState(ALL_TASKS);
+                    _currentResolution = (int)RESOLUTION.FULL;
                     if (_hwVersion < 2)
                     {
                         outputsPane.OUT4ENABLED = false;
@@ -880,7 +880,7 @@ namespace BLayout
                     break;
                 case 2:
                     //Cancel
-                    _newTaskPending = -1;
+                    _newTaskPending = NEW_TASK_NONE;
                     stepsPanel1.TaskBoxIndex = _currentTask;
                     this.DisconnectFromSVS();
                     break;
@@ -897,7 +897,7 @@ namespace BLayout
             questionWindow.Close();
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     //Yes
                     if (PreSavingOnPC() == false)
                     {
@@ -908,7 +908,7 @@ namespace BLayout
                         ManageConnectionHandshake();
                     }
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
                     //No
                     ManageConnectionHandshake();
                     break;
@@ -928,16 +928,16 @@ namespace BLayout
             questionWindow.Close();
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     //Yes
                     _newTaskPending = TASK_NEW;
                     if (PreSavingOnPC() == false)
                     {
-                        _newTaskPending = -1;
+                        _newTaskPending = NEW_TASK_NONE;
                         stepsPanel1.TaskBoxIndex = _currentTask;
                     }
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
                     //No
                     if (IsClosing == false)
                     {
@@ -961,7 +961,7 @@ namespace BLayout
                     break;
                 case 2:
                     //Cancel
-                    _newTaskPending = -1;
+                    _newTaskPending = NEW_TASK_NONE;
                     stepsPanel1.TaskBoxIndex = _currentTask;
                     break;
             }
@@ -976,20 +976,20 @@ namespace BLayout
             questionWindow.Close();
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     //Yes
                     _newTaskPending = TASK_PC;
                     if (PreSavingOnPC() == false)
                     {
-                        _newTaskPending = -1;
+                        _newTaskPending = NEW_TASK_NONE;
                         // Ripristina stato solo in caso di task_changed = false
                         stepsPanel1.TaskBoxIndex = _currentTask;
                         menuStrip1.Enabled = true;
                         toolStrip1.Enabled = true;
-                        stepsPanel1.SetStepEnabled(1, true);
+                        stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
                     }
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
                     //No
                     if (IsClosing == false)
                     {
@@ -1002,12 +1002,12 @@ namespace BLayout
                     break;
                 case 2:
                     //Cancel
-                    _newTaskPending = -1;
+                    _newTaskPending = NEW_TASK_NONE;
                     // Ripristina stato solo in caso di task_changed = false
                     stepsPanel1.TaskBoxIndex = _currentTask;
                     menuStrip1.Enabled = true;
                     toolStrip1.Enabled = true;
-                    stepsPanel1.SetStepEnabled(1, true);
+                    stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
 
                     break;
             }
@@ -1023,17 +1023,17 @@ namespace BLayout
             questionWindow.Close();
             switch (se._action)
             {
-                case 0:
+                case (int)UserAction.YESOPTION:
                     //Yes
                     _newTaskPending = TASK_SVS;
                     if (PreSavingOnPC() == false)
                     {
-                        _newTaskPending = -1;
+                        _newTaskPending = NEW_TASK_NONE;
                         // Ripristina stato solo in caso di task_changed = false
                         stepsPanel1.TaskBoxIndex = _currentTask;
                         menuStrip1.Enabled = true;
                         toolStrip1.Enabled = true;
-                        stepsPanel1.SetStepEnabled(1, true);
+                        stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
                     }
                     else
                     {
@@ -1047,15 +1047,15 @@ namespace BLayout
                         }
                         else
                         {
-                            _newTaskPending = -1;
+                            _newTaskPending = NEW_TASK_NONE;
                             stepsPanel1.TaskBoxIndex = _currentTask;
                             menuStrip1.Enabled = true;
                             toolStrip1.Enabled = true;
-                            stepsPanel1.SetStepEnabled(1, true);
+                            stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
                         }
                     }
                     break;
-                case 1:
+                case (int)UserAction.NOOPTION:
                     //No
                     if (IsClosing == false)
                     {
@@ -1069,11 +1069,11 @@ namespace BLayout
                         }
                         else
                         {
-                            _newTaskPending = -1;
+                            _newTaskPending = NEW_TASK_NONE;
                             stepsPanel1.TaskBoxIndex = _currentTask;
                             menuStrip1.Enabled = true;
                             toolStrip1.Enabled = true;
-                            stepsPanel1.SetStepEnabled(1, true);
+                            stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
                         }
                     }
                     else
@@ -1083,12 +1083,12 @@ namespace BLayout
                     break;
                 case 2:
                     //Cancel
-                    _newTaskPending = -1;
+                    _newTaskPending = NEW_TASK_NONE;
                     // Ripristina stato solo in caso di task_changed = false
                     stepsPanel1.TaskBoxIndex = _currentTask;
                     menuStrip1.Enabled = true;
                     toolStrip1.Enabled = true;
-                    stepsPanel1.SetStepEnabled(1, true);
+                    stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
 
                     break;
             }

@@ -242,9 +242,9 @@ namespace BLayout
             
             // The first added tool unlocks step 3, the output button, and the outputs and
             // statistics panels. Each check skips setting a state that is already on.
-            if (!stepsPanel1.StepEnabled(3))
+            if (!stepsPanel1.StepEnabled((int)ApplicationStep.InspectionSetting))
             {
-                stepsPanel1.SetStepEnabled(3, true);
+                stepsPanel1.SetStepEnabled((int)ApplicationStep.InspectionSetting, true);
             }
 
             if (!stepsPanel1.OutputButtonEnabled)
@@ -293,7 +293,7 @@ namespace BLayout
         private void toolContainer2_UserEvent(object sender, VisionToolLibrary5.UserEventArgs se, MouseEventArgs mouseArgs)
         {
             // A drop is ignored unless the form can switch to step 2.
-            if (!ChangeStep(2))
+            if (!ChangeStep((int)ApplicationStep.ToolsSetting))
                 return;
 
             // se._value carries the tool type as a string. Unknown strings give UNDEFINED and are
@@ -341,13 +341,13 @@ namespace BLayout
             // Resolution index 0, 1, 2 maps to scale 1, 2, 4; any other index uses 1.
             switch (_currentResolution)
             {
-                case 0:
+                case (int)RESOLUTION.FULL:
                     scale = 1;
                     break;
-                case 1:
+                case (int)RESOLUTION.HALF:
                     scale = 2;
                     break;
-                case 2:
+                case (int)RESOLUTION.QUARTER:
                     scale = 4;
                     break;
                 default:
@@ -384,11 +384,11 @@ namespace BLayout
                 // clear all except in step 2.
                 switch (action)
                 {
-                    case 0://scroll requested
+                    case (int)VisionToolLibrary5.UserEventArgs.Events.BUFFER_CHANGED://scroll requested
                         // Navigation buttons are refreshed only when _state is not 2 and live view
                         // is off. Both toolbar and strip buttons mirror the strip's shift
                         // availability.
-                        if(_state != 2)
+                        if(_state != STATE_DIAGNOSTIC)
                         {
                             if (!svsConnManager.IsLiveEnabled)
                             {
@@ -396,7 +396,7 @@ namespace BLayout
                                 FSDownToolStripButton.Enabled = this.filmStripContainer1.FilmStrip.ShiftFEnabled;
                                 this.filmStripContainer1.ButtonBackEnabled = this.filmStripContainer1.FilmStrip.ShiftBEnabled;
                                 this.filmStripContainer1.ButtonFwEnabled = this.filmStripContainer1.FilmStrip.ShiftFEnabled;
-                                if (_step == 1)
+                                if (_step == (int)ApplicationStep.ReferenceImage)
                                 {
                                     if (this.filmStripContainer1.FilmStrip.IsEmpty)
                                     {
@@ -417,10 +417,10 @@ namespace BLayout
                         
                         break;
 
-                    case 1://change image
+                    case (int)VisionToolLibrary5.UserEventArgs.Events.SELECT://change image
                         Image img = (Image)evt._value;
                         this.SetImage(img);
-                        if (_step == 1)
+                        if (_step == (int)ApplicationStep.ReferenceImage)
                         {
                             if (_curInspection != null)
                             {
@@ -448,10 +448,10 @@ namespace BLayout
                             this.zoomOutToolStripButton.Enabled = true;                          
                         }
                         break;
-                    case 2://add image
+                    case (int)VisionToolLibrary5.UserEventArgs.Events.USER_SELECT://add image
                         img = (Image)evt._value;
                         this.SetImage(img);
-                        if (_step == 1)
+                        if (_step == (int)ApplicationStep.ReferenceImage)
                         {
                             if (_curInspection != null)
                             {
@@ -484,7 +484,7 @@ namespace BLayout
                     case 4:
                         break;
 
-                    case 5://clear all
+                    case (int)VisionToolLibrary5.UserEventArgs.Events.EMPTY://clear all
                         SetImage(null);
                         this.toolContainer1.Invalidate();
                         this.FSUnload.Enabled = false;
@@ -496,7 +496,7 @@ namespace BLayout
 
                         // In step 1 with no reference image yet, the next image loaded is treated
                         // as the first one again.
-                        if (_step == 1 && _refImage == null)
+                        if (_step == (int)ApplicationStep.ReferenceImage && _refImage == null)
                         {
                             _firstImg = true;
                         }
@@ -504,9 +504,9 @@ namespace BLayout
 
                         
 
-                    case 6://clear all from app and reset img
+                    case (int)VisionToolLibrary5.UserEventArgs.Events.BUFFER_SIZE_CHANGED://clear all from app and reset img
                         // In step 2 the current image is kept.
-                        if (_step != 2)
+                        if (_step != (int)ApplicationStep.ToolsSetting)
                         {
                             SetImage(null);
                             this.toolContainer1.Invalidate();
@@ -516,7 +516,7 @@ namespace BLayout
                             this.zoomInToolStripButton.Enabled = false;
                             this._zoomCounter = 0;
                             this._zoomValue = 1.0f;
-                            if (_step == 1 && _refImage == null)
+                            if (_step == (int)ApplicationStep.ReferenceImage && _refImage == null)
                             {
                                 _firstImg = true;
                             }
@@ -566,16 +566,16 @@ namespace BLayout
 
                     // Creating a reference image enables step 2 and selects it. If ChangeStep(2)
                     // refuses, the handler returns with the reference already created.
-                    if (!stepsPanel1.StepEnabled(2))
+                    if (!stepsPanel1.StepEnabled((int)ApplicationStep.ToolsSetting))
                     {
-                        stepsPanel1.SetStepEnabled(2, true);
+                        stepsPanel1.SetStepEnabled((int)ApplicationStep.ToolsSetting, true);
                     }
                     
-                    if (stepsPanel1.StepSelected != 2)
+                    if (stepsPanel1.StepSelected != (int)ApplicationStep.ToolsSetting)
                     {
-                        stepsPanel1.StepSelected = 2;
+                        stepsPanel1.StepSelected = (int)ApplicationStep.ToolsSetting;
                     }
-                    if(!ChangeStep(2)) 
+                    if(!ChangeStep((int)ApplicationStep.ToolsSetting)) 
                         return;
                     break;
 
