@@ -394,7 +394,7 @@ namespace BLayout
 			_curToolName = "";
 			_toolCounter = 0;
 			_curToolFocused = null;
-			_currentTask = -1;
+			_currentTask = (int)TASK.NONE;
 
 			if (_refImage != null)
 			{
@@ -532,7 +532,7 @@ namespace BLayout
 			_curToolName = "";
 			_toolCounter = 0;
 			_curToolFocused = null;
-			_currentTask = -1;
+			_currentTask = (int)TASK.NONE;
 
 			if (_refImage != null)
 			{

@@ -46,7 +46,7 @@ namespace BLayout
                     // Cancellation only sets CancellationPending, and the workers stop when they
                     // check it. _state 2 also triggers a cancel even when diagnosticWorker is
                     // idle.
-                    if (this._state == 2 || this.diagnosticWorker.IsBusy)
+                    if (this._state == STATE_DIAGNOSTIC || this.diagnosticWorker.IsBusy)
                     {
                         string t = "Disconnect From SVS: diagnosticWorker is Busy. ";
                         LogUtilities.PrintLogMessage(t);
@@ -100,7 +100,7 @@ namespace BLayout
             {
                 if (this.svsConnManager.IsConnected)
                 {
-                    if (this._state == 2 || this.diagnosticWorker.IsBusy)
+                    if (this._state == STATE_DIAGNOSTIC || this.diagnosticWorker.IsBusy)
                     {
                         string t = "Disconnect From SVS: diagnosticWorker is Busy. ";
                         LogUtilities.PrintLogMessage(t);
@@ -178,7 +178,7 @@ namespace BLayout
                 diagnosticPanel.RunButtonEnabled = true;
             }
 
-            if (_state == 2)
+            if (_state == STATE_DIAGNOSTIC)
             {
                 if (diagnosticWorker.IsBusy)
                 {
@@ -227,7 +227,7 @@ namespace BLayout
             }
 
             // _state is reset to 0 before runPanel2 reads it below.
-            this._state = 0;
+            this._state = OFFLINE_STATE;
 
             this.status_sensor_message = " BVS [" + this.svsName + " - " + this._currentSVSIP + "]";
             this.UpdateStatus(this.fwVersionLabel, this.status_sensor_disconnect + this.status_sensor_message);
@@ -237,7 +237,7 @@ namespace BLayout
             if (this.sensorSettingsWindow != null && this.sensorSettingsWindow.Visible)
             {
                 this.sensorSettingsWindow.Dispose();
-                this._newTaskPending = -1;
+                this._newTaskPending = NEW_TASK_NONE;
                 this.menuStrip1.Enabled = true;
                 this.toolStrip1.Enabled = true;
                 this.stepsPanel1.SetStepEnabled((int)STEP.PARAM_SETUP, true);
@@ -253,7 +253,7 @@ namespace BLayout
             if (this.vsmSettingsWindow != null && this.vsmSettingsWindow.Visible)
             {
                 this.vsmSettingsWindow.Dispose();
-                this._newTaskPending = -1;
+                this._newTaskPending = NEW_TASK_NONE;
                 this.menuStrip1.Enabled = true;
                 this.toolStrip1.Enabled = true;
                 this.stepsPanel1.SetStepEnabled((int)STEP.PARAM_SETUP, true);

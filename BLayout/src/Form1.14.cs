@@ -18,7 +18,7 @@ namespace BLayout
         {
             switch (commandWorkerWork)
             {
-                case 0:
+                case (int)W_Commands.CHANGEIP:
                     break;
                 default:
                     break;
@@ -31,7 +31,7 @@ namespace BLayout
                 switch (commandWorkerWork)
                 {
                     //caso settaggio IP
-                    case 0:
+                    case (int)W_Commands.CHANGEIP:
 
                         // Clear the pending values so a later run cannot send them again by
                         // mistake.
@@ -46,13 +46,13 @@ namespace BLayout
                 switch (commandWorkerWork)
                 {
                     //caso settaggio IP
-                    case 0:
+                    case (int)W_Commands.CHANGEIP:
                         // Same clearing as on cancel. An exception here also covers newName being
                         // null, since the Equals call in DoWork would throw.
                         newIP = newMask = newName = "";
                         break;
                     case 1:
-                        DisplayMessage(2, workerWindow_message20);
+                        DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
                         break;
                     default:
                         break;
@@ -63,12 +63,12 @@ namespace BLayout
                 switch (commandWorkerWork)
                 {
                     //caso settaggio IP
-                    case 0:
+                    case (int)W_Commands.CHANGEIP:
                         if (((int)(e.Result)) == 1)
-                            DisplayMessage(3, workerWindow_message18);
+                            DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message18);
                         else
                         {
-                            DisplayMessage(2, workerWindow_message17);
+                            DisplayMessage((int)DisplayType.ERROR, workerWindow_message17);
                         }
                         break;
                     default:
@@ -86,10 +86,10 @@ namespace BLayout
             switch (index)
             {
                 //caso settaggio IP
-                case 0:
+                case (int)W_Commands.CHANGEIP:
                     // Set on the worker thread, but the completion handler relies on it to pick
                     // its branch. Every new case must set it here.
-                    commandWorkerWork = 0;
+                    commandWorkerWork = (int)W_Commands.CHANGEIP;
                     bool ipSet = false;
                     Console.WriteLine("CommandWorker SETIPADDRESS: " + newIP);
                     ipSet = svsConnManager.SetIPAddress(newIP, newMask, worker);
@@ -214,7 +214,7 @@ namespace BLayout
                     // non-rescue firmware.
                     if ((_dhcpStatus == 0) && (!tempIPAdd.Equals(_currentSVSIP)))
                         if ((_debugMODE == 1) && (!RESCUE_FW))
-                            DisplayMessage(3, "ERRORE: gli IP non coincidono!");
+                            DisplayMessage(MessageWindow.INFO_MESSAGE, "ERRORE: gli IP non coincidono!");
                     sensorSettingsWindow.DELETE_ENABLED = true;
                     if (_modelType == (int)VisionSensorModelType.Inspector || _modelType == (int)VisionSensorModelType.Unknown)
                     {

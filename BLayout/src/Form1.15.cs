@@ -78,7 +78,7 @@ namespace BLayout
          settingsTimer.Stop();
          menuStrip1.Enabled = true;
          toolStrip1.Enabled = true;
-         stepsPanel1.SetStepEnabled(1, true);
+         stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
          sensorSettingsWindow.SetButtonsEnabled(true);
 
 
@@ -94,7 +94,7 @@ namespace BLayout
             // On error, the window is closed and the pending network values are cleared whatever
             // the job was.
             sensorSettingsWindow.Close();
-            DisplayMessage(2, workerWindow_message20);
+            DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
             newIP = newName = newMask = "";
          }
          else
@@ -109,9 +109,9 @@ namespace BLayout
                   if ((int)e.Result == 1)
                   {
                      if (!_autoReboot)
-                         DisplayMessage(3, workerWindow_message18);
+                         DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message18);
                      else
-                         DisplayMessage(3, workerWindow_message18bis);
+                         DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message18bis);
                                      
                      // There is a short pause after the message and before the disconnect, which
                      // blocks the UI thread.
@@ -123,7 +123,7 @@ namespace BLayout
                   }
                   else
                   {
-                     DisplayMessage(2, workerWindow_message17);
+                     DisplayMessage((int)DisplayType.ERROR, workerWindow_message17);
 
                   }
 
@@ -182,12 +182,12 @@ namespace BLayout
                      Thread.Sleep(1000);
                      sensorSettingsWindow.UpdateProgress(0, SensorSettingsWindow.ProgressType.INSP);
 
-                     DisplayMessage(3, workerWindow_message19);
+                     DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message19);
                      
 
                   }
                   else
-                     DisplayMessage(2, workerWindow_message20);
+                     DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
 
                   break;
 
@@ -201,10 +201,10 @@ namespace BLayout
                      // The window is closed only on success. On failure it stays open next to the
                      // error message.
                      sensorSettingsWindow.Close();
-                     DisplayMessage(3, workerWindow_message56);
+                     DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message56);
                   }
                   else
-                     DisplayMessage(2, workerWindow_message20);
+                     DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
 
                   break;
 
@@ -216,10 +216,10 @@ namespace BLayout
                      sensorSettingsWindow.UpdateProgress(100, SensorSettingsWindow.ProgressType.INSP);
                      Thread.Sleep(1000);
                      sensorSettingsWindow.Close();
-                     DisplayMessage(3, workerWindow_message57);
+                     DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message57);
                   }
                   else
-                     DisplayMessage(2, workerWindow_message20);
+                     DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
 
                   break;
 
@@ -260,7 +260,7 @@ namespace BLayout
                         {
                             if (diagnosticWorker.IsBusy)
                             {
-                                DisplayMessage(2, workerWindow_message32);
+                                DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
                                 LogUtilities.PrintLogMessage("Save inspection on SVS: diagnosticWorker is Busy. ");
                                 // Returning here leaves the settings window open and skips the
                                 // reset of settingsWorkerWork at the end of the handler.
@@ -281,7 +281,7 @@ namespace BLayout
                         {
                             if (fastDiagnosticWorker.IsBusy)
                             {
-                                DisplayMessage(2, workerWindow_message32);
+                                DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
                                 LogUtilities.PrintLogMessage("Save inspection on SVS: fastDiagnosticWorker is Busy. ");
                                 return;
                             }
@@ -298,7 +298,7 @@ namespace BLayout
                      sensorSettingsWindow.Close();
                   }
                   else
-                     DisplayMessage(2, workerWindow_message20);
+                     DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
 
                   break;
 
@@ -339,56 +339,56 @@ namespace BLayout
            
                              }
 
-                             DisplayMessage(3, workerWindowMessage, false);
+                             DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
                              break;
 
                         case 1://CommandConstants.ERROR1:
                              workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message49 + workerWindow_message49a;
            
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
 
                         case 2://CommandConstants.ERROR2:
                              workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message49 + workerWindow_message49b;
            
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
 
                         case 3://COMMUNICATION_ERROR:
                              workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message49 + workerWindow_message49c;
            
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
   
                         case 4://CommandConstants.ERROR4:
                              workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message48 + "\n";
            
                           
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
 
                         case 5://CommandConstants.ERROR5:
                              workerWindowMessage = workerWindow.Message + workerWindow_message51;
            
                          
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
                         case 6://ERROR6
                              workerWindowMessage = workerWindow.Message + workerWindow_message71 + _rescueInsp;
                          
 
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
                          case 7://ERROR7
                              workerWindowMessage = workerWindow.Message + workerWindow_message72 + _rescueInsp;
 
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
          
                           case -2:
                               workerWindowMessage = workerWindow.Message + workerWindow_message75;
                             
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
                      }
 
@@ -504,13 +504,13 @@ namespace BLayout
                         // HIGH_RES.
                         if (!SynchronizeSensorWithInspection())
                         {
-                           DisplayMessage(2, workerWindow_message58);
+                           DisplayMessage((int)DisplayType.ERROR, workerWindow_message58);
                            ResetState(STATE_INIT);
                            _currentResolution = Constants.HIGH_RES;
                            return;
                         }
 
-                        if (!ChangeStep(2))
+                        if (!ChangeStep((int)ApplicationStep.ToolsSetting))
                         {
                            return;
                         }
@@ -568,7 +568,7 @@ namespace BLayout
                         Console.WriteLine("ERRORE IN CARICAMENTO ISPE: " + ex.Message);
                         ResetState();
                         string errorText = workerWindow_message45;
-                        DisplayMessage(2, errorText);
+                        DisplayMessage((int)DisplayType.ERROR, errorText);
                      }
 
                      System.Threading.Thread.Sleep(1000);
@@ -576,7 +576,7 @@ namespace BLayout
                   }
                   else
                   {
-                     DisplayMessage(2, workerWindow_message20);
+                     DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
                   }
                   break;
 
@@ -587,13 +587,13 @@ namespace BLayout
                   // reset.
                   if (res == 1)
                   {
-                      DisplayMessage(3,workerWindow_message70);
+                      DisplayMessage(MessageWindow.INFO_MESSAGE,workerWindow_message70);
                       sensorSettingsWindow.UpdateProgress(100, SensorSettingsWindow.ProgressType.DIAG);
                       Thread.Sleep(1000);
                       sensorSettingsWindow.UpdateProgress(0, SensorSettingsWindow.ProgressType.DIAG);
                   }
                   else
-                     DisplayMessage(2, workerWindow_message20);
+                     DisplayMessage((int)DisplayType.ERROR, workerWindow_message20);
 				     
 				     break;
 
@@ -607,9 +607,9 @@ namespace BLayout
                      if (res == 1)
                      {
                         if (!_autoReboot)
-                           DisplayMessage(3, workerWindow_message60);
+                           DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message60);
                         else
-                           DisplayMessage(3, workerWindow_message60b);
+                           DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message60b);
 
                         Thread.Sleep(100);
                         // A successful switch disconnects, and the window closes in either case.
@@ -617,7 +617,7 @@ namespace BLayout
                      }
                      else
                      {
-                        DisplayMessage(2, workerWindow_message17);
+                        DisplayMessage((int)DisplayType.ERROR, workerWindow_message17);
                      }
 
                      sensorSettingsWindow.Close();
@@ -637,9 +637,9 @@ namespace BLayout
                         case 0:
                         {
                            if (!_autoReboot)
-                                DisplayMessage(3, workerWindow_message70 + "\n\n" + workerWindow_message60);
+                                DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message70 + "\n\n" + workerWindow_message60);
                            else
-                                DisplayMessage(3, workerWindow_message70 + "\n\n" + workerWindow_message60b);
+                                DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindow_message70 + "\n\n" + workerWindow_message60b);
 
                            Thread.Sleep(1000);
                            DisconnectFromSVS(true);
@@ -650,9 +650,9 @@ namespace BLayout
                         case 1:
                         {
                            if (!_autoReboot)
-                              DisplayMessage(2, workerWindow_message20 + "\n\n" + workerWindow_message60);
+                              DisplayMessage((int)DisplayType.ERROR, workerWindow_message20 + "\n\n" + workerWindow_message60);
                            else
-                              DisplayMessage(2, workerWindow_message20 + "\n\n" + workerWindow_message60b);
+                              DisplayMessage((int)DisplayType.ERROR, workerWindow_message20 + "\n\n" + workerWindow_message60b);
 
                            Thread.Sleep(1000);
                            DisconnectFromSVS(true);
@@ -662,14 +662,14 @@ namespace BLayout
 
                         case 2:
                         {
-                           DisplayMessage(2, workerWindow_message70 + "\n\n" + workerWindow_message17);
+                           DisplayMessage((int)DisplayType.ERROR, workerWindow_message70 + "\n\n" + workerWindow_message17);
                            Thread.Sleep(100);
                            break;
                         }
 
                         case 3:
                         {
-                           DisplayMessage(2, workerWindow_message20 + "\n\n" + workerWindow_message17);
+                           DisplayMessage((int)DisplayType.ERROR, workerWindow_message20 + "\n\n" + workerWindow_message17);
                            Thread.Sleep(100);
                            break;
                         }
@@ -707,26 +707,26 @@ namespace BLayout
 
                                 }
 
-                                DisplayMessage(3, workerWindowMessage, false);
+                                DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
                                 break;
 
                             case 1://CommandConstants.ERROR1:
                                 workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message49 + workerWindow_message49a;
 
-                                DisplayMessage(2, workerWindowMessage, false);
+                                DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                                 break;
 
                             case 2://CommandConstants.ERROR2:
                                 workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message49 + workerWindow_message49b;
 
-                                DisplayMessage(2, workerWindowMessage, false);
+                                DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                                 break;
 
 
                             case -2:
                                 workerWindowMessage = workerWindow.Message + workerWindow_message75;
 
-                                DisplayMessage(2, workerWindowMessage, false);
+                                DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                                 break;
                         }
                         Console.WriteLine("Chiamo la DisconnectFromSVS");
@@ -756,7 +756,7 @@ namespace BLayout
 
                              }
 
-                             DisplayMessage(3, workerWindowMessage, false);
+                             DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
                              break;
 
 
@@ -764,20 +764,20 @@ namespace BLayout
                          case 1://CommandConstants.ERROR1:
                              workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message49 + workerWindow_message49a;
 
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
 
                          case 2://CommandConstants.ERROR2:
                              workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message49 + workerWindow_message49b;
 
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
 
 
                          case -2:
                              workerWindowMessage = workerWindow.Message + workerWindow_message75;
 
-                             DisplayMessage(2, workerWindowMessage, false);
+                             DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                              break;
                      }
                      Console.WriteLine("Chiamo la DisconnectFromSVS");
@@ -792,12 +792,12 @@ namespace BLayout
                      if ((int)e.Result == 0)
                      {
                          workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message82;
-                         DisplayMessage(3, workerWindowMessage, false);
+                         DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);
                      }
                      else
                      {
                          workerWindowMessage = workerWindow.Message + "\n\n" + workerWindow_message83;
-                         DisplayMessage(2, workerWindowMessage, false);
+                         DisplayMessage((int)DisplayType.ERROR, workerWindowMessage, false);
                      }
                      break;
                  

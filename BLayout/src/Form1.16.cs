@@ -333,15 +333,15 @@ namespace BLayout
                         switch (imageByteCount)
                         {
                             case 0x12c00:
-                                index = 1;
+                                index = Constants.MED_RES;
                                 break;
 
                             case 0x4b00:
-                                index = 2;
+                                index = Constants.LOW_RES;
                                 break;
 
                             default:
-                                index = 0;
+                                index = Constants.HIGH_RES;
                                 break;
                         }
                         this.AdjustResolution(index);
@@ -579,15 +579,15 @@ namespace BLayout
                 // pixel widths, so a lower resolution is drawn at the same screen size.
                 switch (this._currentResolution)
                 {
-                    case 0:
+                    case (int)RESOLUTION.FULL:
                         multiRes = 1f;
                         break;
 
-                    case 1:
+                    case (int)RESOLUTION.HALF:
                         multiRes = 2f;
                         break;
 
-                    case 2:
+                    case (int)RESOLUTION.QUARTER:
                         multiRes = 4f;
                         break;
                 }
@@ -611,15 +611,15 @@ namespace BLayout
                 float multiRes = 1f;
                 switch (this._currentResolution)
                 {
-                    case 0:
+                    case (int)RESOLUTION.FULL:
                         multiRes = 1f;
                         break;
 
-                    case 1:
+                    case (int)RESOLUTION.HALF:
                         multiRes = 2f;
                         break;
 
-                    case 2:
+                    case (int)RESOLUTION.QUARTER:
                         multiRes = 4f;
                         break;
                 }
