@@ -219,8 +219,7 @@ namespace BLayout
                             if (discoveryWorker.IsBusy)
                             {
                                 DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
-                                String msg = "Steps Panel - on line selection: discoveryWorker is Busy. ";
-                                LogUtilities.PrintLogMessage(msg);
+                                LogUtilities.PrintLogMessage("Steps Panel - on line selection: discoveryWorker is Busy. ");
                                 
                                 return;
                             }
@@ -589,8 +588,7 @@ namespace BLayout
                             if (diagnosticWorker.IsBusy)
                             {
                                 DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
-                                String msg = "Question Window - save on SVS: diagnosticWorker is Busy. ";
-                                LogUtilities.PrintLogMessage(msg);
+                                LogUtilities.PrintLogMessage("Question Window - save on SVS: diagnosticWorker is Busy. ");
                                 return;
                             }
                             Console.WriteLine("diagnosticWorker.RunWorkerAsync");
@@ -601,8 +599,7 @@ namespace BLayout
                             if (fastDiagnosticWorker.IsBusy)
                             {
                                 DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
-                                String msg = "Question Window - save on SVS: fastDiagnosticWorker is Busy. ";
-                                LogUtilities.PrintLogMessage(msg);
+                                LogUtilities.PrintLogMessage("Question Window - save on SVS: fastDiagnosticWorker is Busy. ");
                                 return;
                             }
                             fastDiagnosticWorker.RunWorkerAsync();
@@ -621,15 +618,13 @@ namespace BLayout
         /// <param name="se"></param>
         private void connectionWindow_UserEvent(object sender, UserEventArgs se)
         {
-            int act = se._action;
-            switch (act)
+            switch (se._action)
             {
                 case (int)UserAction.ACTIVATE_DISCOVERY:
                     if (discoveryWorker.IsBusy)
                     {
                         DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
-                        String msg = "Connection Window - activate discovery: discoveryWorker is Busy. ";
-                        LogUtilities.PrintLogMessage(msg);
+                        LogUtilities.PrintLogMessage("Connection Window - activate discovery: discoveryWorker is Busy. ");
 
                         return;
                     }
@@ -692,8 +687,7 @@ namespace BLayout
                         // other discovery paths.
                         DisplayMessage((int)DisplayType.ERROR, workerWindow_message59);
 
-                        String msg = "StartUp Window - activate discovery: discoveryWorker is Busy. ";
-                        LogUtilities.PrintLogMessage(msg);
+                        LogUtilities.PrintLogMessage("StartUp Window - activate discovery: discoveryWorker is Busy. ");
 
                         return;
                     }
@@ -713,8 +707,7 @@ namespace BLayout
                     break;
                 case (int)UserAction.OK:
                     stepsPanel1.OnLineChecked = true;
-                    String IPString = Convert.ToString(se._value);
-                    ConnectToSVS(IPString);
+                    ConnectToSVS(Convert.ToString(se._value));
                     break;
                 case (int)UserAction.SETUP_ON_FILE:
                     stepsPanel1.OffLineChecked = true;
@@ -819,8 +812,7 @@ namespace BLayout
             // blocks and gets the same bool result.
             if (this.InvokeRequired)
             {
-                ManageChangeStepCallBack del = new ManageChangeStepCallBack(ChangeStep);
-                return (bool)this.Invoke(del, new object[] { step });
+                return (bool)this.Invoke(new ManageChangeStepCallBack(ChangeStep), new object[] { step });
             }
 
             Bitmap refImage;
@@ -1025,8 +1017,7 @@ namespace BLayout
                                 toolContainer1.BackgroundImage = (System.Drawing.Image)_refImage.Clone();
                                 _curImage = (System.Drawing.Image)_refImage.Clone();
                                 AdjustZoomResolution();
-                                int toolCount = _curInspection.InspectionToolsPool.Count;
-                                if (toolCount > 0)
+                                if (_curInspection.InspectionToolsPool.Count > 0)
                                 {
                                     SetROIVisible(true);
                                     // When the focused item is not a Tool, focus falls back to the
@@ -1343,8 +1334,7 @@ namespace BLayout
             // been updated.
             if (this.InvokeRequired)
             {
-                UpdateOutputPanelAdvCallBack del = new UpdateOutputPanelAdvCallBack(UpdateOutputPanelAdv);
-                this.Invoke(del, new object[] { ethernetStringResult, serialStringResult });
+                this.Invoke(new UpdateOutputPanelAdvCallBack(UpdateOutputPanelAdv), new object[] { ethernetStringResult, serialStringResult });
                 return;
             }
 

@@ -34,8 +34,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                UpdateImgSavingCallBack d = new UpdateImgSavingCallBack(UpdateImgSaving);
-                this.Invoke(d);
+                this.Invoke(new UpdateImgSavingCallBack(UpdateImgSaving));
             }
             else
             {
@@ -345,8 +344,7 @@ namespace BLayout
                 return false;
             }
 
-            int count = _curInspection.InspectionToolsPool.Count;
-            if (count == 0)
+            if (_curInspection.InspectionToolsPool.Count == 0)
             {
                 return false;
             }
@@ -438,8 +436,7 @@ namespace BLayout
                 string resString1 = "";
                 string resString2 = "";
 
-                bool bResString = simCommManager.GetResultString(out resString);
-                if (bResString)
+                if (simCommManager.GetResultString(out resString))
                 {
                     // Only the text before the first null character is used; anything the
                     // simulator sends after it is dropped.

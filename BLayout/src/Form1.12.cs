@@ -254,8 +254,7 @@ namespace BLayout
 				openFromPCWorker.ProgressChanged += new ProgressChangedEventHandler(openFromPCWorker_ProgressChanged);
 				openFromPCWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(openFromPCWorker_RunWorkerCompleted);
 
-				string log = "Open From PC: openFromPCWorker is Busy. ";
-				LogUtilities.PrintLogMessage(log); 
+				LogUtilities.PrintLogMessage("Open From PC: openFromPCWorker is Busy. "); 
 				return;
 			}
 
@@ -299,9 +298,8 @@ namespace BLayout
             if (settingsWorker.IsBusy)
             {
 				DisplayMessage((int)DisplayType.ERROR, workerWindow_message32); // SVS is busy
-				string log = "SettingsWorker busy. \nWork request: OPEN INSPECTION \nPrevious work: "
-					+ SensorSettingsWindow.GetWork(settingsWorkerWork);
-				LogUtilities.PrintLogMessage(log);
+				LogUtilities.PrintLogMessage("SettingsWorker busy. \nWork request: OPEN INSPECTION \nPrevious work: "
+					+ SensorSettingsWindow.GetWork(settingsWorkerWork));
 				return;
             }
 			// Assigned before the connection check, so with no connection the method returns
@@ -649,8 +647,7 @@ namespace BLayout
 				if (simConnectionWorker.IsBusy)
 				{
 					DisplayMessage((int)DisplayType.ERROR, workerWindow_message32); // SVS is busy
-					string log = "Connect To SVS Simulator: simConnectionWorker is Busy. ";
-					LogUtilities.PrintLogMessage(log);
+					LogUtilities.PrintLogMessage("Connect To SVS Simulator: simConnectionWorker is Busy. ");
 					return false;
 				}
 
@@ -680,8 +677,7 @@ namespace BLayout
 					if (simConnectionWorker.IsBusy)
 					{
 						DisplayMessage((int)DisplayType.ERROR, workerWindow_message32); // SVS is busy
-						string log = "Disconnect From SVS Simulator: simConnectionWorker is Busy. ";
-						LogUtilities.PrintLogMessage(log);
+						LogUtilities.PrintLogMessage("Disconnect From SVS Simulator: simConnectionWorker is Busy. ");
 						return false;
 					}
 					// start disconnection attempt. System waits for connection succesful/aborted
@@ -717,8 +713,7 @@ namespace BLayout
 				// if the connectionWorker is busy a Cancelation is still pending
 				if (connectionWorker.IsBusy)
 				{
-					string log = "Connect To SVS: connectionWorker is Busy. ";
-					LogUtilities.PrintLogMessage(log);
+					LogUtilities.PrintLogMessage("Connect To SVS: connectionWorker is Busy. ");
 
                     // try to cancel the process in case ...
                     connectionWorker.CancelAsync();

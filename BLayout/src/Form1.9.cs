@@ -374,15 +374,13 @@ namespace BLayout
             // UI thread and waits for it to finish.
             if (this.InvokeRequired)
             {
-                ManageFSUpdatesCallBack CallBack = new ManageFSUpdatesCallBack(ManageFSUpdates);
-                this.Invoke(CallBack, new object[] { evt });
+                this.Invoke(new ManageFSUpdatesCallBack(ManageFSUpdates), new object[] { evt });
             }
             else
             {
-                int action = evt._action;
                 // Actions: 0 scroll, 1 change image, 2 add image, 3 and 4 nothing, 5 clear all, 6
                 // clear all except in step 2.
-                switch (action)
+                switch (evt._action)
                 {
                     case (int)VisionToolLibrary5.UserEventArgs.Events.BUFFER_CHANGED://scroll requested
                         // Navigation buttons are refreshed only when _state is not 2 and live view
@@ -539,8 +537,7 @@ namespace BLayout
         /// </summary>
         private void refImageSetupPanel_UserEvent(object sender, VisionToolLibrary5.UserEventArgs se)
         {
-            int action = se._action;
-            switch (action)
+            switch (se._action)
             {
                 case 1:
                     LoadImagesIntoFilmStrip();
