@@ -48,22 +48,19 @@ namespace BLayout
                     // idle.
                     if (this._state == STATE_DIAGNOSTIC || this.diagnosticWorker.IsBusy)
                     {
-                        string t = "Disconnect From SVS: diagnosticWorker is Busy. ";
-                        LogUtilities.PrintLogMessage(t);
+                        LogUtilities.PrintLogMessage("Disconnect From SVS: diagnosticWorker is Busy. ");
                         this.diagnosticWorker.CancelAsync();
                     }
 
                     if (this.settingsWorker.IsBusy)
                     {
-                        string t = "Disconnect From SVS: SettingsWorker busy. \nPrevious work: " + SensorSettingsWindow.GetWork(this.settingsWorkerWork);
-                        LogUtilities.PrintLogMessage(t);
+                        LogUtilities.PrintLogMessage("Disconnect From SVS: SettingsWorker busy. \nPrevious work: " + SensorSettingsWindow.GetWork(this.settingsWorkerWork));
                         this.settingsWorker.CancelAsync();
                     }
 
                     if (this.connectionWorker.IsBusy)
                     {
-                        string s = "Disconnect From SVS: connectionWorker is Busy. ";
-                        LogUtilities.PrintLogMessage(s);
+                        LogUtilities.PrintLogMessage("Disconnect From SVS: connectionWorker is Busy. ");
                         this.connectionWorker.CancelAsync();
                     }
 
@@ -102,22 +99,19 @@ namespace BLayout
                 {
                     if (this._state == STATE_DIAGNOSTIC || this.diagnosticWorker.IsBusy)
                     {
-                        string t = "Disconnect From SVS: diagnosticWorker is Busy. ";
-                        LogUtilities.PrintLogMessage(t);
+                        LogUtilities.PrintLogMessage("Disconnect From SVS: diagnosticWorker is Busy. ");
                         this.diagnosticWorker.CancelAsync();
                     }
 
                     if (this.settingsWorker.IsBusy)
                     {
-                        string t = "Disconnect From SVS: SettingsWorker busy. \nPrevious work: " + SensorSettingsWindow.GetWork(this.settingsWorkerWork);
-                        LogUtilities.PrintLogMessage(t);
+                        LogUtilities.PrintLogMessage("Disconnect From SVS: SettingsWorker busy. \nPrevious work: " + SensorSettingsWindow.GetWork(this.settingsWorkerWork));
                         this.settingsWorker.CancelAsync();
                     }
 
                     if (this.connectionWorker.IsBusy)
                     {
-                        string t = "DisconnectFromSVS: connectionWorker is Busy. ";
-                        LogUtilities.PrintLogMessage(t);
+                        LogUtilities.PrintLogMessage("DisconnectFromSVS: connectionWorker is Busy. ");
                         this.connectionWorker.CancelAsync();
                     }
 
@@ -158,8 +152,7 @@ namespace BLayout
             // Invoke is synchronous, so a background caller waits until the UI reset is done.
             if (this.InvokeRequired)
             {
-                UpdateAfterCrashCallBack d = new UpdateAfterCrashCallBack(UpdateAfterCrash);
-                this.Invoke(d);
+                this.Invoke(new UpdateAfterCrashCallBack(UpdateAfterCrash));
                 return;
             }
 
@@ -245,8 +238,7 @@ namespace BLayout
 
             if (this.settingsWorker.IsBusy)
             {
-                string t = "Update After Crash: SettingsWorker busy. \nPrevious work: " + SensorSettingsWindow.GetWork(this.settingsWorkerWork);
-                LogUtilities.PrintLogMessage(t);
+                LogUtilities.PrintLogMessage("Update After Crash: SettingsWorker busy. \nPrevious work: " + SensorSettingsWindow.GetWork(this.settingsWorkerWork));
                 this.settingsWorker.CancelAsync();
             }
 
@@ -376,8 +368,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                UpdateStatuscallBack d = new UpdateStatuscallBack(UpdateStatus);
-                this.Invoke(d, new object[2] { label, statusMessage });
+                this.Invoke(new UpdateStatuscallBack(UpdateStatus), new object[2] { label, statusMessage });
                 return;
             }
 
@@ -461,8 +452,7 @@ namespace BLayout
                         Thread.Sleep(500);
                         if (this.svsConnManager.IsConnected)
                         {
-                            string temp = this.workerWindow_message25;
-                            this.DisplayMessage((int)Msg.SHORT_MESSAGE, temp);
+                            this.DisplayMessage((int)Msg.SHORT_MESSAGE, this.workerWindow_message25);
                             LogUtilities.PrintLogMessage("Scattato timer di acquisizione immagini: fermato live");
 
                         }
@@ -553,8 +543,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                SetCursorCallBack d = new SetCursorCallBack(SetCursor);
-                this.Invoke(d, new object[] { cursor });
+                this.Invoke(new SetCursorCallBack(SetCursor), new object[] { cursor });
                 return;
             }
 
@@ -614,8 +603,7 @@ namespace BLayout
             // Marshalled to the UI thread because the film strip and labels are WinForms controls.
             if (this.InvokeRequired)
             {
-                LoadImagesCallBack d = new LoadImagesCallBack(LoadImages);
-                this.Invoke(d, new object[] { images });
+                this.Invoke(new LoadImagesCallBack(LoadImages), new object[] { images });
                 return;
             }
 
@@ -735,8 +723,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                ManageResolutionCallBack d = new ManageResolutionCallBack(ManageResolution);
-                this.Invoke(d, new object[] { img });
+                this.Invoke(new ManageResolutionCallBack(ManageResolution), new object[] { img });
                 return;
             }
 
@@ -893,8 +880,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                SetImageCallBack d = new SetImageCallBack(SetImage);
-                this.Invoke(d, new object[] { image });
+                this.Invoke(new SetImageCallBack(SetImage), new object[] { image });
                 return;
             }
 
@@ -960,9 +946,7 @@ namespace BLayout
             {
                 // With no image, the start screen is shown at full size, 640x480 with zoom factor
                 // 1.
-                Image img = BLayout.Properties.Resources.OBRAVIK_IMG_Startcreen_EVRAFEN_E_Universal;
-
-                this.toolContainer1.BackgroundImage = (Image)img.Clone();
+                this.toolContainer1.BackgroundImage = (Image)BLayout.Properties.Resources.OBRAVIK_IMG_Startcreen_EVRAFEN_E_Universal.Clone();
                 this.toolContainer1.BackgroundimageLayout = VisionToolLibrary5.VisualTool.VT.ImageLayout.None;
                 this.toolContainer1.SetMaxDim(640, 480);
                 this.toolContainer1.zoomScaleWithDiffResolution(this._zoomValue, 1f);
@@ -1021,14 +1005,12 @@ namespace BLayout
             {
                 if (this.diagnosticWorker.IsBusy)
                 {
-                    string t = "Close Form1: diagnosticWorker is Busy. ";
-                    LogUtilities.PrintLogMessage(t);
+                    LogUtilities.PrintLogMessage("Close Form1: diagnosticWorker is Busy. ");
                     this.diagnosticWorker.CancelAsync();
                 }
                 if (this.fastDiagnosticWorker.IsBusy)
                 {
-                    string t = "Close Form1: fastDiagnosticWorker is Busy. ";
-                    LogUtilities.PrintLogMessage(t);
+                    LogUtilities.PrintLogMessage("Close Form1: fastDiagnosticWorker is Busy. ");
                     this.fastDiagnosticWorker.CancelAsync();
                 }            
 
@@ -1137,17 +1119,14 @@ namespace BLayout
                     // With a locator, tool 0 is the locator. Its type selects the locator combo
                     // box, which is then locked. The loop below also passes tool 0 to the tool
                     // combo box.
-                    ToolType t = ((LogicalTool)this._curInspection.GetToolAt(0)).ToolType;
-                    stepsPanel1.SetLocatorComboBoxIndex(t);
+                    stepsPanel1.SetLocatorComboBoxIndex(((LogicalTool)this._curInspection.GetToolAt(0)).ToolType);
                     stepsPanel1.LocatorBoxEnabled = false;
                 }
 
 
                 for (int i = 0; i < (this._curInspection.InspectionToolsPool.Count); i++)
                 {
-                    ToolType t = ((LogicalTool)this._curInspection.GetToolAt(i)).ToolType;
-
-                    stepsPanel1.SetToolComboBoxIndex(t);
+                    stepsPanel1.SetToolComboBoxIndex(((LogicalTool)this._curInspection.GetToolAt(i)).ToolType);
                 }
 
             }
@@ -1246,8 +1225,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                ManageSaveInspectionCallBack d = new ManageSaveInspectionCallBack(ManageSaveInspection);
-                this.Invoke(d);
+                this.Invoke(new ManageSaveInspectionCallBack(ManageSaveInspection));
                 return;
             }
 
@@ -1287,8 +1265,7 @@ namespace BLayout
                             {
 
                                 this.DisplayMessage((int)Msg.SHORT_MESSAGE, this.workerWindow_message32);
-                                string temp = "Ip Worker Window User Event: commandWorker is Busy. ";
-                                LogUtilities.PrintLogMessage(temp);
+                                LogUtilities.PrintLogMessage("Ip Worker Window User Event: commandWorker is Busy. ");
                             }
                             else
                             {
@@ -1304,9 +1281,7 @@ namespace BLayout
                                 // give "A&B&C&SENSORNAME&D".
                                 string[] values = this._currentDiscoveryData.Split('&');
 
-                                string toSend = values[0] + "&" + newIP + "&" + newMask + "&SENSORNAME&" + newName;
-
-                                this._currentDiscoveryData = toSend;
+                                this._currentDiscoveryData = values[0] + "&" + newIP + "&" + newMask + "&SENSORNAME&" + newName;
 
                                 this._discoveryCommand = SVSDiscoveryManager.DISCOVERY_COMMANDS.CHANGEIPCONFIG;
 
@@ -1320,8 +1295,7 @@ namespace BLayout
                             }
                             else
                             {
-                                string temp = "";
-                                LogUtilities.PrintLogMessage(temp);
+                                LogUtilities.PrintLogMessage("");
                             }
                         }
 
@@ -1337,9 +1311,7 @@ namespace BLayout
                 case (int)UserEvents.ROTATE:
                     {
                         // The event value is a string placed in front of message 69.
-                        string rotatedIP = ((string)se._value) + this.workerWindow_message69;
-
-                        this.DisplayMessage((int)Msg.LONG_MESSAGE, rotatedIP, false);
+                        this.DisplayMessage((int)Msg.LONG_MESSAGE, ((string)se._value) + this.workerWindow_message69, false);
 
                         break;
                     }
@@ -1359,8 +1331,7 @@ namespace BLayout
                         // there.
                         this._currentSVSMask = this.noSensorFoundWindow.Mask;
 
-                        string tempIP = this.noSensorFoundWindow.IP;
-                        this.ConnectToSVS(tempIP);
+                        this.ConnectToSVS(this.noSensorFoundWindow.IP);
                         break;
                     }
                 case (int)UserEvents.CLOSE:

@@ -82,8 +82,7 @@ namespace BLayout
         private void commandWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker worker = sender as BackgroundWorker;
-            int index = (int)(e.Argument);
-            switch (index)
+            switch ((int)e.Argument)
             {
                 //caso settaggio IP
                 case (int)W_Commands.CHANGEIP:
@@ -235,8 +234,7 @@ namespace BLayout
                             sensorSettingsWindow.INSPECTION_SELECTION_PROTOCOL = PelraLor.Protocol.Teach;
                     }
 
-                    int bootloaderType = svsConnManager.GetBootLoaderType();
-                    switch (bootloaderType)
+                    switch (svsConnManager.GetBootLoaderType())
                     {
                         case (int)PelraLor.BootLoaderType.Neiry:
 

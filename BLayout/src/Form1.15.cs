@@ -306,11 +306,9 @@ namespace BLayout
                      LogUtilities.PrintLogMessage("Firmware Updated");
                      sensorSettingsWindow.Close();
 
-                     int res1 = (int)e.Result;
-
                      // Codes 0 to 7 and -2 each build their own text. Any other code shows
                      // nothing, but the disconnect below still runs.
-                     switch (res1)
+                     switch ((int)e.Result)
                      {
                          case 0://CommandConstants.OK:
                              Console.WriteLine("UPDATE OK");
@@ -567,8 +565,7 @@ namespace BLayout
 
                         Console.WriteLine("ERRORE IN CARICAMENTO ISPE: " + ex.Message);
                         ResetState();
-                        string errorText = workerWindow_message45;
-                        DisplayMessage((int)DisplayType.ERROR, errorText);
+                        DisplayMessage((int)DisplayType.ERROR, workerWindow_message45);
                      }
 
                      System.Threading.Thread.Sleep(1000);
@@ -626,13 +623,11 @@ namespace BLayout
               case WorkRequested.SWITCHONHIGH:
                      sensorSettingsWindow.UpdateProgress(100, SensorSettingsWindow.ProgressType.DIAG);
                         
-                     int switchResult = (int)e.Result;
-
                      // The switch text is paired with the erase text as follows. 0 is erase ok and
                      // switch ok, 1 is erase failed and switch ok, 2 is erase ok and switch
                      // failed, and 3 is both failed. Only codes 0 and 1 disconnect and close the
                      // window.
-                     switch (switchResult)
+                     switch ((int)e.Result)
                      {
                         case 0:
                         {
@@ -685,11 +680,9 @@ namespace BLayout
                         LogUtilities.PrintLogMessage("Rescue Firmware Updated");
                         sensorSettingsWindow.Close();
 
-                        int res1 = (int)e.Result;
-
                         // Only codes 0, 1, 2 and -2 produce a message. As in the UPDATEFW
                         // branch, FW_140 (the sensor reboots itself) picks message23ter.
-                        switch (res1)
+                        switch ((int)e.Result)
                         {
                             case 0://CommandConstants.OK:
                                 Console.WriteLine("UPDATE OK");
@@ -737,8 +730,7 @@ namespace BLayout
                   case PelraLor.WorkRequested.UPDATEFW_BOOT:
                      LogUtilities.PrintLogMessage("Boot Firmware Updated");
                      sensorSettingsWindow.Close();
-                     int res2 = (int)e.Result;
-                     switch (res2)
+                     switch ((int)e.Result)
                      {
                          case 0://CommandConstants.OK:
                              Console.WriteLine("UPDATE OK");

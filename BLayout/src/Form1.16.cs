@@ -266,8 +266,7 @@ namespace BLayout
                                         // the new firmware, not the old one. A restore result of 1
                                         // maps to 6 and 2 maps to 7; any other result leaves the
                                         // code at 0.
-                                        int num5 = this.RestoreInspection(ref inspection, _rescueInsp, Versions.GetBytestreamVersionFromFwVersion(this.sensorSettingsWindow.NEW_FW), worker);
-                                        switch (num5)
+                                        switch (this.RestoreInspection(ref inspection, _rescueInsp, Versions.GetBytestreamVersionFromFwVersion(this.sensorSettingsWindow.NEW_FW), worker))
                                         {
                                             case 1:
                                                 resultCode = 6;
@@ -445,14 +444,12 @@ namespace BLayout
                 {
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.General);
                     this.settingsWorkerWork = PelraLor.WorkRequested.RescueFirmware;
-                    int num12 = 0;
                     this.workerWindowMessage = this.settingsLabel_message3;
                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                     this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21;
                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                     string rescueFirmwareFile = this.sensorSettingsWindow.RescueFirmwareFile;
-                    num12 = this.UpdateRescueFirmware(rescueFirmwareFile, worker, e);
-                    e.Result = num12;
+                    e.Result = this.UpdateRescueFirmware(rescueFirmwareFile, worker, e);
                     if ((this.FW_140 && this.svsConnManager.Reboot()))
                     {
                         this._autoReboot = true;
@@ -463,14 +460,12 @@ namespace BLayout
                 {
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.General);
                     this.settingsWorkerWork = PelraLor.WorkRequested.BootFirmware;
-                    int num14 = 0;
                     this.workerWindowMessage = this.settingsLabel_message3;
                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                     this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21;
                     this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
                     string bootFirmwareFile = this.sensorSettingsWindow.BootFirmwareFile;
-                    num14 = this.UpdateBootFirmware(bootFirmwareFile, worker, e);
-                    e.Result = num14;
+                    e.Result = this.UpdateBootFirmware(bootFirmwareFile, worker, e);
                     if ((this.FW_140 && this.svsConnManager.Reboot()))
                     {
                         this._autoReboot = true;
@@ -752,8 +747,7 @@ namespace BLayout
                 }
                 // The inspection is converted to the bytestream version of the firmware now on the
                 // sensor before it is written.
-                byte[] buffer = this.GetSVSInspectionAsStream();
-                if (!this.svsConnManager.SaveInspection(slot, buffer, imageFrame.FramePixel))
+                if (!this.svsConnManager.SaveInspection(slot, this.GetSVSInspectionAsStream(), imageFrame.FramePixel))
                 {
                     LogUtilities.PrintLogMessage("Fallito salvataggio ispezione: " + slot);
                     saved = false;
@@ -773,9 +767,7 @@ namespace BLayout
             // thread with Invoke, which blocks until it finishes.
             if (this.InvokeRequired)
             {
-                LoadSVSInspectionFromXmlDocumentCallBack method = new LoadSVSInspectionFromXmlDocumentCallBack(this.LoadSVSInspectionFromXmlDocument);
-                object[] args = new object[] { doc };
-                base.Invoke(method, args);
+                base.Invoke(new LoadSVSInspectionFromXmlDocumentCallBack(this.LoadSVSInspectionFromXmlDocument), new object[] { doc });
             }
             else
             {
@@ -789,11 +781,9 @@ namespace BLayout
             // call.
             if (this.InvokeRequired)
             {
-                GetSVSInspectionAsStreamCallBack method = new GetSVSInspectionAsStreamCallBack(this.GetSVSInspectionAsStream);
-                return (byte[])base.Invoke(method);
+                return (byte[])base.Invoke(new GetSVSInspectionAsStreamCallBack(this.GetSVSInspectionAsStream));
             }
-            string bytestreamVersionFromFwVersion = Versions.GetBytestreamVersionFromFwVersion(this._fwVersion);
-            this._tempInspection.ConvertVersion(bytestreamVersionFromFwVersion);
+            this._tempInspection.ConvertVersion(Versions.GetBytestreamVersionFromFwVersion(this._fwVersion));
             return this._tempInspection.GetSVSInspectionAsStream(this._tempInspection.InspectionVersion.ToString());
         }
 
