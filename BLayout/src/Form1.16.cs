@@ -71,7 +71,7 @@ namespace BLayout
                 case PelraLor.WorkRequested.DownloadInspection:
                     this.sensorSettingsWindow.UpdateProgress(0, PelraLor.SensorSettingsWindow.ProgressType.Download);
                     this.settingsWorkerWork = PelraLor.WorkRequested.DownloadInspection;
-                    e.Result = Convert.ToInt32(this.svsConnManager.SetCurrentScriptIP(this._savingSlot, worker));
+                    e.Result = Convert.ToInt32(this.svsConnManager.SetCurrentScriptID(this._savingSlot, worker));
                     break;
 
                 case PelraLor.WorkRequested.Delete1Slot:
@@ -97,7 +97,7 @@ namespace BLayout
                     // The inspection is written first and then made current. _curSVSInspId moves
                     // only when making it current succeeded.
                     inspectionSaved = this.svsConnManager.SaveInspection(this._savingSlot, this.stream, worker, this._refImageFrame.FramePixel);
-                    madeCurrent = this.svsConnManager.SetCurrentScriptIP(this._savingSlot);
+                    madeCurrent = this.svsConnManager.SetCurrentScriptID(this._savingSlot);
                     if (madeCurrent)
                     {
                         this._curSVSInspId = this._savingSlot;

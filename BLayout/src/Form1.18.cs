@@ -633,7 +633,7 @@ namespace BLayout
                 }
 
                 // Set current inspection
-                if (!svsConnManager.SetCurrentScriptIP(0))
+                if (!svsConnManager.SetCurrentScriptID(0))
                 {
                     LogUtilities.PrintLogMessage("Restore default inspection: error changing current inspection, after saving rescue inspection");
                     ret = 2;

@@ -602,15 +602,15 @@ namespace BLayout
                 }
 
                 //Setta l'ispezione corrent nel sensore
-                if (svsConnManager.SetCurrentScriptIP(_savingSlot) == false)
+                if (svsConnManager.SetCurrentScriptID(_savingSlot) == false)
                 {
                     e.Result = (int)OperationResult.Failure;
-                    LogUtilities.PrintLogMessage("BW DIAGNOSTICA (statistiche): ERRORE in SetCurrentScriptIP. ");
+                    LogUtilities.PrintLogMessage("BW DIAGNOSTICA (statistiche): ERRORE in SetCurrentScriptID. ");
                     return;
                 }
                 else
                 {
-                    LogUtilities.PrintLogMessage("BW DIAGNOSTICA (statistiche) - SetCurrentScriptIP: correct! ");
+                    LogUtilities.PrintLogMessage("BW DIAGNOSTICA (statistiche) - SetCurrentScriptID: correct! ");
                 }
 
                 //Setta lo stato di run al sensore

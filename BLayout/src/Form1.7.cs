@@ -285,13 +285,13 @@ namespace BLayout
         }
         // Selects the job slot and switches the sensor to run mode before polling. If either
         // fails, the run ends with Result 0.
-        if (!svsConnManager.SetCurrentScriptIP(_savingSlot))
+        if (!svsConnManager.SetCurrentScriptID(_savingSlot))
         {
           e.Result = 0;
-          LogUtilities.PrintLogMessage("BW DIAGNOSTICA (grafica): ERRORE in SetCurrentScriptIP. ");
+          LogUtilities.PrintLogMessage("BW DIAGNOSTICA (grafica): ERRORE in SetCurrentScriptID. ");
           return;
         }
-        LogUtilities.PrintLogMessage("BW DIAGNOSTICA (grafica) - SetCurrentScriptIP: correct! ");
+        LogUtilities.PrintLogMessage("BW DIAGNOSTICA (grafica) - SetCurrentScriptID: correct! ");
         if (!svsConnManager.SetRunStatus())
         {
           e.Result = 0;

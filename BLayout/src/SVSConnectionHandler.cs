@@ -4038,7 +4038,7 @@ namespace BLayout
         /// the fallback to SETCURRENTSCRIPTID. Both exchanges happen under one lock, so no other
         /// command can come between them.
         /// </summary>
-        public bool SetCurrentScriptIP(int scriptID)
+        public bool SetCurrentScriptID(int scriptID)
         {
             LogUtilities.PrintLogMessage("Change current inspection: " + scriptID);
             bool outcome = false;
@@ -4110,7 +4110,7 @@ namespace BLayout
         /// <summary>
         /// Same as the overload without a worker, plus progress reports. bw must not be null.
         /// </summary>
-        public bool SetCurrentScriptIP(int scriptID, BackgroundWorker bw)
+        public bool SetCurrentScriptID(int scriptID, BackgroundWorker bw)
         {
             LogUtilities.PrintLogMessage("Change current inspection: " + scriptID);
             bool outcome = false;

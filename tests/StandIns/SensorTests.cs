@@ -209,7 +209,7 @@ namespace Tests.StandIns
             Connect();
             SVSInspection insp = Inspection();
             Assert.True(_handler.SaveInspection(4, insp.GetSVSInspectionAsStream("5.0"), StandInProcess.Worker(), new byte[76800]));
-            Assert.True(_handler.SetCurrentScriptIP(4));
+            Assert.True(_handler.SetCurrentScriptID(4));
             Assert.True(_handler.SetRunStatus());
             BitmapUtilities.SVSFrame frame = new BitmapUtilities.SVSFrame { FrameWidth = 320, FrameHeight = 240, FrameBPP = 1, SizeImg = 76800, FramePixel = new byte[76800] };
             byte[] results;
