@@ -15,12 +15,12 @@ namespace PelraLor
 	/// NONE is set to -1 so that it falls outside the range of real requests.
 	/// </summary>
 	public enum WorkRequested {CHANGE_IP, CHANGE_INSPECTION, DELETE_SELECTED_SLOT , DELETE_ALL_SLOT, SAVE_INSPECTION,UPDATE_FIRMWARE,OPEN_INSPECTION, SELECTION_PROTOCOL, SPEED, SPEED_AND_PROTOCOL,UPDATE_RESCUE_FIRMWARE, SERIAL_CONFIGURATION, COMMUNICATION_CONFIGURATION, UPDATE_BOOT_FIRMWARE, TEACHBTN ,NONE = -1,
-		// The same jobs under the names the settings worker stores (Form1.16.cs) ...
+		// The same jobs under the names the settings worker stores (Form1.SettingsWorkerJobs.cs) ...
 		Running = CHANGE_IP, DownloadInspection = CHANGE_INSPECTION, Delete1Slot = DELETE_SELECTED_SLOT, EraseInspectionMemory = DELETE_ALL_SLOT,
 		UploadInspection = SAVE_INSPECTION, FirmwareUpdate = UPDATE_FIRMWARE, LoadInspection = OPEN_INSPECTION, SaveParameters = SELECTION_PROTOCOL,
 		SavingDigitalIOAndClock = SPEED, SavingParametersAll = SPEED_AND_PROTOCOL, RescueFirmware = UPDATE_RESCUE_FIRMWARE,
 		SerialParam = SERIAL_CONFIGURATION, SaveStringsParam = COMMUNICATION_CONFIGURATION, BootFirmware = UPDATE_BOOT_FIRMWARE,
-		// ... and under the names its completion handler switches on (Form1.15.cs).
+		// ... and under the names its completion handler switches on (Form1.SettingsWorkerResults.cs).
 		SAVE_NETWORK_SETTINGS = CHANGE_IP, REQSTATUS = CHANGE_INSPECTION, REQUESTSAVE = DELETE_SELECTED_SLOT, REQUESTLOADINSPECTION = DELETE_ALL_SLOT,
 		SAVEINSPECTIONONSVS = SAVE_INSPECTION, UPDATEFW = UPDATE_FIRMWARE, REQUESTLOAD = OPEN_INSPECTION, ERASE_INSPECTION = SELECTION_PROTOCOL,
 		SWITCHONLOW = SPEED, SWITCHONHIGH = SPEED_AND_PROTOCOL, UPDATEFW_RESCUE = UPDATE_RESCUE_FIRMWARE,

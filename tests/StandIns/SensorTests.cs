@@ -163,7 +163,7 @@ namespace Tests.StandIns
             Assert.Equal(3, _handler.UpdateFirmware2(image.Length, Convert.ToInt64(crc32.Value) ^ 1, image, StandInProcess.Worker()));
         }
 
-        /// <summary>The factory-reset worker's sequence (Form1.20.cs) after other values were set.</summary>
+        /// <summary>The factory-reset worker's sequence (Form1.ResetAndUpload.cs) after other values were set.</summary>
         [Fact]
         public void FactoryResetSequenceLeavesTheDefaults()
         {
@@ -202,7 +202,7 @@ namespace Tests.StandIns
             Assert.All(_handler.GetInspStatus(), s => Assert.Equal(48, s));
         }
 
-        /// <summary>Run start as Form1.7.cs does it, then results until one arrives.</summary>
+        /// <summary>Run start as Form1.DiagnosticRun.cs does it, then results until one arrives.</summary>
         [Fact]
         public void RunResultsArriveAndInspManagerReadsThem()
         {
@@ -227,7 +227,7 @@ namespace Tests.StandIns
             Assert.Equal(1, insp.InspectionOutputParams[1].IntResult);
             Assert.Equal(_frame.FramePixel[640 * 2 + 4], frame.FramePixel[320 + 2]);
 
-            // Statistics mode (Form1.4.cs): the fast block of the next part.
+            // Statistics mode (Form1.CultureAndFastDiagnostic.cs): the fast block of the next part.
             do
                 outcome = _handler.GetFastDiagnosticResult(out results, out answer);
             while (outcome == 1);

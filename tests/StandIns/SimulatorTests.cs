@@ -31,7 +31,7 @@ namespace Tests.StandIns
             }
         }
 
-        /// <summary>Teach on the reference frame, then execute on another, as Form1.11.cs does.</summary>
+        /// <summary>Teach on the reference frame, then execute on another, as Form1.ResultsAndSavePrompts.cs does.</summary>
         [Fact]
         public void ExecutedFrameGivesAResultBlockInspManagerReads()
         {

@@ -163,7 +163,7 @@ namespace BLayout
 
         /// <summary>
         /// The sensor settings window asks for a job: _action is its WorkRequested and _value what
-        /// the user entered (SensorSettingsWindow.6.cs). The values go to the fields the settings
+        /// the user entered (SensorSettingsWindow.Handlers.cs). The values go to the fields the settings
         /// worker reads, then the worker runs the job and its completion handler re-enables the
         /// menus. Opening a slot starts the open-from-sensor task; the teach button is set at once;
         /// NONE (the window closed before its job) takes back what opening it did.

@@ -37,7 +37,7 @@ namespace PelraLor
 			GENERAL,
 			SERIAL,
 			COMMUNICATION,
-			// The same bars under the names Form1 uses: Form1.15.cs, Form1.16.cs, Form1.17.cs and Form1.14.cs.
+			// The same bars under the names Form1 uses: Form1.SettingsWorkerResults.cs, Form1.SettingsWorkerJobs.cs, Form1.SaveAndFirmware.cs and Form1.SettingsWindowSetup.cs.
 			NET = NETWORK, INSP = MEMORY, FW = FIRMWARE, DIAG = GENERAL, ERASE = SERIAL,
 			Settings = NETWORK, Download = MEMORY, General = FIRMWARE, ProcessSetup = GENERAL,
 			UPDATE = FIRMWARE, currentJob = MEMORY, loadJob = MEMORY, saveJob = MEMORY
