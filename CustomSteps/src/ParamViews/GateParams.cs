@@ -29,7 +29,7 @@ namespace CustomSteps
             inputs.ItemCheck += inputs_ItemCheck;
             // Code -2: no event of its own; like the rows, it is enabled in pre-run mode only.
             AddRow("Inputs", -2, null, inputs);
-            Button("Delete", (int)eventType.DELETE_TOOL_CALLED, null);
+            Button("Delete", (int)LogicalToolAction.ToolDeleted, null);
         }
 
         protected override void UpdateInputsView()
@@ -51,7 +51,7 @@ namespace CustomSteps
             if (_updatingInputs)
                 return;
             string name = (string)inputs.Items[e.Index];
-            ActivateParamEvent(new ParamEventArgs(e.NewValue == CheckState.Checked ? 0 : 1, name));
+            ActivateParamEvent(new ParamEventArgs(e.NewValue == CheckState.Checked ? (int)LogicalToolAction.InputAdded : (int)LogicalToolAction.InputRemoved, name));
             // The box shows what the gate did: it refuses an input past its maximum.
             if (_model != null)
             {
