@@ -285,6 +285,7 @@ namespace BLayout
 				toolStrip1.Enabled = true;
 				stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
                 ResetState();
+                return;
 			}
             _savedOnPC = true;
             _savedOnSensor = false;
