@@ -511,6 +511,7 @@ namespace BLayout
                             {
                                 SVSsimulator = Process.Start(startInfo);
                                 SVSsimulator.Exited += new EventHandler(SVSsimulator_Exited);
+                                SVSsimulator.EnableRaisingEvents = true;
                             }
                             catch (Exception error)
                             {

@@ -545,6 +545,7 @@ namespace BLayout
             {
                 SVSsimulator = Process.Start(simulatorStartInfo);
                 SVSsimulator.Exited += new EventHandler(SVSsimulator_Exited);
+                SVSsimulator.EnableRaisingEvents = true;
             }
             catch (Exception ex)
             {
