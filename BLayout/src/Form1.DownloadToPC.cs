@@ -361,9 +361,11 @@ namespace BLayout
             this.toolStrip1.Enabled = true;
             this.stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
 
-            // An exception or a cancellation ends here without any message.
+            // A cancellation ends here without any message.
             if (e.Error != null)
             {
+                LogUtilities.PrintLogMessage(e.Error.Message);
+                DisplayMessage((int)DisplayType.ERROR, this.workerWindow.Message + "\n" + workerWindow_message90b, true);
                 return;
             }
 
