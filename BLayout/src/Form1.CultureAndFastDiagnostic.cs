@@ -537,7 +537,7 @@ namespace BLayout
 			}
 
 			//Disabilita il locator se presente
-			if (_curInspection.HasLocator)
+			if (_curInspection != null && _curInspection.HasLocator)
 			{
 				stepsPanel1.LocatorBoxEnabled = false;
 			}
@@ -703,10 +703,10 @@ namespace BLayout
             catch (Exception ex)
             {
                 // Exceptions are logged and not rethrown, so the completed handler never sees
-                // e.Error from this method. e.Result keeps whatever value was assigned before the
-                // throw.
+                // e.Error from this method. e.Result is set to Failure.
                 LogUtilities.PrintLogMessage("ECCEZIONE BW DIAGNOSTICA (statistiche)");
                 LogUtilities.PrintLogMessage(ex);
+                e.Result = (int)OperationResult.Failure;
             }
 		}
 		#endregion

@@ -241,7 +241,7 @@ namespace BLayout
       if (!stepsPanel1.StepEnabled(1)) stepsPanel1.SetStepEnabled(1, true);
       if (!stepsPanel1.StepEnabled(2)) stepsPanel1.SetStepEnabled(2, true);
       // Jobs with a locator keep the locator box disabled after the run.
-      if (_curInspection.HasLocator) stepsPanel1.LocatorBoxEnabled = false;
+      if (_curInspection != null && _curInspection.HasLocator) stepsPanel1.LocatorBoxEnabled = false;
       diagnosticPanel.RunButtonEnabled = true;
 
       // The order of these tests matters: reading e.Result throws when Error is set or the run was
