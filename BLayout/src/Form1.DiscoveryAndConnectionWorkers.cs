@@ -139,7 +139,7 @@ namespace BLayout
 				workerWindow.CloseButtonEnabled = true;
 
 			//Verifica se la cerca è stato completato con successo
-			bool resultCompleted = (bool)e.Result;
+			bool resultCompleted = e.Error == null && (bool)e.Result;
 			//recupera i sensori trovati	
 			System.Collections.ArrayList foundSensors = null;
 			// If the search did not complete, foundSensors stays null and the no-sensor branch
