@@ -454,6 +454,7 @@ namespace BLayout
       {
         LogUtilities.PrintLogMessage("ECCEZIONE BW DIAGNOSTICA (grafica)");
         LogUtilities.PrintLogMessage(exc);
+        throw;
       }
     }/* diagnosticWorker_DoWork() */
 
