@@ -673,7 +673,7 @@ namespace BLayout {
                     }
                     // FW_114 sensors are not sent trigger settings, which are kept only in the
                     // inspection. The same applies to delay and duration below.
-                    if (!FW_114) {
+                    if (!FW_114 && _curInspection != null) {
                         string triggerMode = ParamsTable.GetTriggerModeAsString(_curInspection.InspectionTriggerParams.TriggerMode);
                         string triggerPolarity = ParamsTable.GetTriggerPolarityAsString(_curInspection.InspectionTriggerParams.TriggerPolarity);
                         svsConnManager.SetTriggerMode(triggerMode, triggerPolarity);

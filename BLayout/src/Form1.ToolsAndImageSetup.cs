@@ -667,9 +667,9 @@ namespace BLayout
                         stepsPanel1.StartButtonEnabled = RunEnabled();
                         _curInspection.InspectionTriggerParams = triggerParams;
                     }
-                    // The sensor is updated only when FW_114 is false. Mode and polarity are sent
-                    // as strings converted from the stored byte values.
-                    if (!FW_114)
+                    // The sensor is updated only when FW_114 is false and an inspection is loaded. Mode
+                    // and polarity are sent as strings converted from the stored byte values.
+                    if (!FW_114 && _curInspection != null)
                     {
                         string mode, polarity;
 
