@@ -246,7 +246,7 @@ namespace ObbeVan
             }
             else if (e.KeyChar == '\x08')
             {
-                if (richTextBox1.SelectionStart < _minPosition)
+                if (richTextBox1.SelectionStart <= _minPosition)
                 {
                     richTextBox1.Rtf = _fUpperText + _end;
                     e.Handled = true;
@@ -280,7 +280,7 @@ namespace ObbeVan
             
             if (e.KeyData == Keys.Delete)
             {
-                if (richTextBox1.SelectionStart < _minPosition)
+                if (richTextBox1.SelectionStart <= _minPosition)
                 {
                     richTextBox1.Rtf = _fUpperText + _end;
                     e.Handled = true;
