@@ -38,6 +38,10 @@ namespace Tests
 
                 explorer.Model = null;
                 Assert.Equal("No Inspection loaded", tree.Nodes[0].Text);
+
+                // The inspection it showed before no longer reaches the explorer.
+                inspection.ConvertVersion("5.0");
+                Assert.Equal("No Inspection loaded", tree.Nodes[0].Text);
             }
         }
     }

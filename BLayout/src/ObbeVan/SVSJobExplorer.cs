@@ -77,10 +77,13 @@ namespace ObbeVan
             {
                 return inspectionModel;
             }
-            // The handler is subscribed on every non-null assignment and never removed. Assigning
-            // the same model twice makes each event run twice.
+            // The handler is removed from the previous model before it is subscribed to the new
+            // one, so each event runs once.
             set
             {
+                if (inspectionModel != null)
+                    inspectionModel.InspectionEvent -=
+                        new SVSInspection.InspectionEventHandler(inspectionModel_InspectionEvent);
                 inspectionModel = value;
                 if (inspectionModel != null)
                 {
