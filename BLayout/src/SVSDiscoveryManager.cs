@@ -90,7 +90,7 @@ namespace BLayout
                             ipSeparate[2] = "255";
                             ipSeparate[3] = "255";
                         }
-                        address = ipSeparate[0] + "." + ipSeparate[1] + "." + ipSeparate[2] + "." + ipSeparate[3];
+                        address = GetDirectedBroadcast(ip, ipSeparate[0] + "." + ipSeparate[1] + "." + ipSeparate[2] + "." + ipSeparate[3]);
 
                         // Each interface gets its own send socket so the datagram leaves through
                         // that network; the socket is closed before the next address is tried.
@@ -132,7 +132,7 @@ namespace BLayout
                             ipSeparate[2] = "255";
                             ipSeparate[3] = "255";
                         }
-                        address = ipSeparate[0] + "." + ipSeparate[1] + "." + ipSeparate[2] + "." + ipSeparate[3];
+                        address = GetDirectedBroadcast(ip, ipSeparate[0] + "." + ipSeparate[1] + "." + ipSeparate[2] + "." + ipSeparate[3]);
 
                         sEp = new IPEndPoint(IPAddress.Parse(address), DISCOVERY_PORT_SEND);
                         sSocket = new Socket(ip.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
@@ -291,6 +291,25 @@ namespace BLayout
             }
 
             return ips.ToArray();
+        }
+
+        /// <summary>
+        /// The directed broadcast address of the interface that holds ip, from its subnet mask;
+        /// classAddress, the guess from the first octet, when the mask is not known.
+        /// </summary>
+        private static string GetDirectedBroadcast(IPAddress ip, string classAddress)
+        {
+            foreach (NetworkInterface netInterface in NetworkInterface.GetAllNetworkInterfaces())
+                foreach (UnicastIPAddressInformation addr in netInterface.GetIPProperties().UnicastAddresses)
+                    if (addr.Address.Equals(ip) && addr.IPv4Mask != null && !addr.IPv4Mask.Equals(IPAddress.Any))
+                    {
+                        byte[] ipBytes = ip.GetAddressBytes();
+                        byte[] maskBytes = addr.IPv4Mask.GetAddressBytes();
+                        for (int i = 0; i < ipBytes.Length && i < maskBytes.Length; i++)
+                            ipBytes[i] = (byte)(ipBytes[i] | ~maskBytes[i]);
+                        return new IPAddress(ipBytes).ToString();
+                    }
+            return classAddress;
         }
 
         public enum DISCOVERY_COMMANDS
