@@ -18,8 +18,8 @@ namespace BLayout
         int svsIPPort = 2045;
 
         /// <summary>
-        /// Declared but never read by this class; reply sizes come from each request buffer's
-        /// length instead.
+        /// Reply buffer size for the version request; other reply sizes come from each request
+        /// buffer's length.
         /// </summary>
         const int BUFFDIM = 1050;
 
@@ -129,7 +129,7 @@ namespace BLayout
 
 			// Abort is used because the alive loop has no stop flag and would otherwise keep
 			// running.
-			if (aliveRunning) 
+			if (aliveRunning && aliveThread != null && aliveThread != System.Threading.Thread.CurrentThread) 
 				aliveThread.Abort();
 			aliveRunning=false;
 		}
@@ -187,15 +187,18 @@ namespace BLayout
 
             try
             {
-                // Reply capacity is only 8 bytes, so after "ACK&" at most 4 version characters
-                // fit; trailing zero padding stays inside fields[1].
-                byte[] msgBuff = new byte[VERSIONCMD.Length + 1]; 
+                // The reply is read into a BUFFDIM-byte buffer and trailing zero padding is
+                // removed before splitting.
+                byte[] msgBuff = new byte[BUFFDIM]; 
                 ClearMessageBuffer(ref msgBuff);
 
                 byte[] token = Encoding.ASCII.GetBytes(VERSIONCMD + '&'); 
-                token.CopyTo(msgBuff, 0);
-                SendSynchMessage(ref msgBuff);
-                string strRsp = Encoding.ASCII.GetString(msgBuff);
+                lock (socketMonitor)
+                {
+                    socket.Send(token);
+                    socket.Receive(msgBuff);
+                }
+                string strRsp = Encoding.ASCII.GetString(msgBuff).TrimEnd('\0');
 
                 string[] fields = strRsp.Split('&');
                 // Exactly two fields are required; a version string that itself contains '&' is
