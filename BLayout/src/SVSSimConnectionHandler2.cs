@@ -187,6 +187,7 @@ namespace BLayout
                     // never leaves a thread running.
                     aliveThreadEnabled = true;
                     aliveThread = new System.Threading.Thread(new System.Threading.ThreadStart(ManageAliveMessages));
+                    aliveThread.IsBackground = true;
                     aliveThread.Start();
                 }
             }
@@ -416,7 +417,7 @@ namespace BLayout
                     //do not modify this! fallisce a causa di lock
                     Send(msgBuff);
 
-                    Read(ref resultStream);
+                    int dimRead = ReadInt(ref resultStream);
 
                     string strRsp = Encoding.ASCII.GetString(resultStream);
 
@@ -435,17 +436,17 @@ namespace BLayout
                             throw new InvalidDataException("Invalid result stream size: " + resStreamSize);
                         int dataPortion = 0; // dataPortion to copy taken from first read
                         // quella che segue è un'estensione del numero di dati letto
-                        if (resStreamSize > resultStream.Length - (fields[0].Length + 1))
+                        if (resStreamSize > dimRead - dataStart)
                         {
                             // allora serve leggere ulteriori dati
-                            dataPortion = (resultStream.Length - (fields[0].Length + 1));
+                            dataPortion = (dimRead - dataStart);
                             //qui si riallocano solo i dati effettivamente ancora da leggere
                             tot2Copy = resStreamSize - dataPortion;
                             byte[] app = ReadRemaining(tot2Copy);
 
                             byte[] finalRes = new byte[resStreamSize];
                             int k = 0;
-                            for (int i = dataStart; i < resultStream.Length; i++)
+                            for (int i = dataStart; i < dimRead; i++)
                             {
                                 finalRes[k++] = resultStream[i];
                             }
@@ -503,7 +504,7 @@ namespace BLayout
                     //do not modify this! causes failure because of lock
                     Send(msgBuff);
 
-                    Read(ref resultStream);
+                    int dimRead = ReadInt(ref resultStream);
 
                     string strRsp = Encoding.UTF8.GetString(resultStream);
 
@@ -526,17 +527,17 @@ namespace BLayout
                             throw new InvalidDataException("Invalid result string size: " + resStreamSize);
                         Console.WriteLine("DIM RES: " + resStreamSize);
                         // quella che segue è un'estensione del numero di dati letto
-                        if (resStreamSize > resultStream.Length - (fields[0].Length + 1 + fields[1].Length + 1))
+                        if (resStreamSize > dimRead - (fields[0].Length + 1 + fields[1].Length + 1))
                         {
                             // allora serve leggere ulteriori dati
-                            int dataPortion = (resultStream.Length - (fields[0].Length + 1 + fields[1].Length + 1));
+                            int dataPortion = (dimRead - (fields[0].Length + 1 + fields[1].Length + 1));
                             //qui si riallocano solo i dati effettivamente ancora da leggere
                             tot2Copy = resStreamSize - dataPortion;
                             byte[] app = ReadRemaining(tot2Copy);
 
                             byte[] finalRes = new byte[resStreamSize];
                             int k = 0;
-                            for (int i = index; i < resultStream.Length; i++)
+                            for (int i = index; i < dimRead; i++)
                             {
                                 finalRes[k++] = resultStream[i];
                             }
@@ -551,9 +552,8 @@ namespace BLayout
                             for (int i = index; i < resultStream.Length; i++)
                                 resultStream[i - index] = resultStream[i];
 
-                            // The decode covers the whole buffer, so the text includes the
-                            // trailing zero padding; only the long path trims to resStreamSize.
-                            resultString = Encoding.UTF8.GetString(resultStream);
+                            // The decode covers only the first resStreamSize bytes of the buffer.
+                            resultString = Encoding.UTF8.GetString(resultStream, 0, resStreamSize);
                         }
                         // Leftover bytes would be read as the reply to the next command; they are
                         // only logged here, not drained.

@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using BLayout;
 using InspManagerDLL;
@@ -73,6 +76,40 @@ namespace Tests.StandIns
                 Assert.False(simulator.Execute(new byte[1000]));
                 Assert.True(simulator.Disconnect());
             }
+        }
+
+        /// <summary>A result reply that reaches the PC in two pieces is read whole.</summary>
+        [Fact]
+        public void ResultInTwoPiecesIsReadWhole()
+        {
+            byte[] block = Enumerable.Range(0, 112).Select(i => (byte)i).ToArray();
+            int index = 0;
+            ByteStreamUtilities.WriteInt32LI(block.Length, ref block, ref index);
+            byte[] reply = Encoding.ASCII.GetBytes("ACK&").Concat(block).ToArray();
+            TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            listener.Start();
+            Thread simulatorHost = new Thread(() =>
+            {
+                using (Socket client = listener.AcceptSocket())
+                {
+                    byte[] request = new byte[64];
+                    client.Receive(request);
+                    client.Send(Encoding.ASCII.GetBytes("ACK&"));
+                    client.Receive(request);
+                    client.Send(reply, 54, SocketFlags.None);
+                    Thread.Sleep(200);
+                    client.Send(reply, 54, reply.Length - 54, SocketFlags.None);
+                }
+            });
+            simulatorHost.Start();
+            SVSSimConnectionHandler2 simulator = new SVSSimConnectionHandler2();
+            Assert.True(simulator.Connect());
+            byte[] results;
+            Assert.True(simulator.GetResult(out results));
+            Assert.Equal(block, results.Take(block.Length));
+            simulatorHost.Join();
+            listener.Stop();
         }
 
         [Fact]
