@@ -250,10 +250,10 @@ namespace BLayout
                 extensionKey = Registry.ClassesRoot.OpenSubKey(ValidExtension(Extension), true);
                 if (extensionKey != null)
                 {
-                    // Deletes the value whose name equals Id. When the extension key is missing,
-                    // the loop below throws on null and the empty catch skips straight to the
-                    // second phase.
-                    extensionKey.DeleteValue(Id);
+                    // Deletes the "BVS15.conVisProject" marker value. When the extension key is
+                    // missing, the loop below throws on null and the empty catch skips straight to
+                    // the second phase.
+                    extensionKey.DeleteValue("BVS15.conVisProject");
                 }
 
                 // The first remaining named value becomes the new default value
@@ -282,14 +282,14 @@ namespace BLayout
             try
             {
                 int nbrFound = 0;
-                // Scans every root class key for a value named Id. The ProgID tree is removed only
+                // Scans every root class key for a value holding Id. The ProgID tree is removed only
                 // when none is found, so other extensions that still point to it keep working.
                 foreach (string subKeyName in Registry.ClassesRoot.GetSubKeyNames())
                 {
                     RegistryKey subKey = Registry.ClassesRoot.OpenSubKey(subKeyName);
                     foreach (string value in subKey.GetValueNames())
                     {
-                        if (value.Equals(Id))
+                        if (Id.Equals(subKey.GetValue(value)))
                         {
                             nbrFound++;
                         }
