@@ -57,6 +57,7 @@ namespace VisionToolLibrary5
                 else
                 {
                     result.Visibility = Visibility.Visible;
+                    canvas.Visibility = Visibility.Visible;
                 }
             }
             else

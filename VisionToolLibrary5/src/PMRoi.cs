@@ -99,6 +99,7 @@ namespace VisionToolLibrary5
                 else
                 {
                     //Debug view is on
+                    canvas.Visibility = System.Windows.Visibility.Visible;
                     result.Visibility = System.Windows.Visibility.Visible;
                 }
             }

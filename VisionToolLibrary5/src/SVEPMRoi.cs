@@ -65,7 +65,10 @@ namespace VisionToolLibrary5
                     }
                 }
                 else
+                {
+                    canvas.Visibility = Visibility.Visible;
                     result.Visibility = Visibility.Visible;
+                }
             }
             else
                 result.Visibility = Visibility.Collapsed;
