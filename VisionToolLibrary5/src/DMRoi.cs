@@ -44,7 +44,7 @@ namespace VisionToolLibrary5
             if (this.Visible == true)
             {
                 // Outside debug view the results show only while the tool has focus. In debug view
-                // they are always shown, but the canvas visibility is left as it was.
+                // they are always shown, together with the canvas.
                 if (this.model.DebugView == false)
                 {
                     if (this.model.HasFocus)
@@ -60,6 +60,7 @@ namespace VisionToolLibrary5
                 }
                 else
                 {
+                    cnv.Visibility = System.Windows.Visibility.Visible;
                     result.Visibility = System.Windows.Visibility.Visible;                   
                 }
             }
