@@ -226,6 +226,7 @@ namespace VisionToolLibrary5.LogicalToolsPanel
                 if (TryMoveElement(deltaX, deltaY))
                 {
                     this.BringIntoView();
+                    this.SetToolPosition();
                     if (GotMoved != null)
                     {
                         GotMoved(this);
