@@ -230,7 +230,7 @@ namespace VisionToolLibrary5
                     calPositions = ((Calibre)model).Positions;
                     tipoCalibro = (CaliperType)((Calibre)model).TIPO_CALIBRO;
                     // DrawWidthToolResult reads indexes 0 and 1, so it needs two points.
-                    if ((calPositions != null) && (calPositions.Length > 0))
+                    if ((calPositions != null) && (calPositions.Length > 1))
                     {
                         DrawWidthToolResult();
 
