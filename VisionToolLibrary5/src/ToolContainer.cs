@@ -60,7 +60,7 @@ namespace VisionToolLibrary5
         {
             add
             {
-                _toolCopyFired += new ToolCopyEventHandler(value);
+                _toolCopyFired += value;
             }
             remove
             {
@@ -72,7 +72,7 @@ namespace VisionToolLibrary5
         {
             add
             {
-                _toolPasteFired += new ToolPasteEventHandler(value);
+                _toolPasteFired += value;
             }
             remove
             {
@@ -321,7 +321,7 @@ namespace VisionToolLibrary5
             {
                 // The control owns the image it is given. Setting a new value disposes the old
                 // one, so callers must not keep using an image once it has been replaced.
-                if ((_backgroundImage != null))
+                if ((_backgroundImage != null) && (_backgroundImage != value))
                 {
                     _backgroundImage.Dispose();
                 }
@@ -595,6 +595,7 @@ namespace VisionToolLibrary5
                 // A new delegate for the same method and target compares equal, so this detaches
                 // the handler added in AddTool.
                 roi.ROIShapeChanged -= new ROI.ROIShapeChangedDelegate(roi_ROIShapeChanged);
+                roi.CopyEvent -= new ROI.ToolCopyEventHandler(roi_ToolCopy);
                 foreach (var item in roi.GetVisuals())
                 {
                     canvas.Children.Remove(item);
