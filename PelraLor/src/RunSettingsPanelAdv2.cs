@@ -44,14 +44,16 @@ namespace PelraLor
             get { return inspectionModel; }
             set
             {
+                if (inspectionModel != null)
+                    inspectionModel.InspectionEvent -= new SYMENIAInspection.InspectionEventHandler(inspectionModel_InspectionEvent);
                 inspectionModel = value;
                 // A null model leaves the tree showing whatever the previous model put there.
                 if(inspectionModel != null)
                 {
                     UpdateTreeView();
                     
-                    // Each assignment of a non-null model adds another subscription. Handlers
-                    // already attached to an earlier model stay attached.
+                    // Each assignment of a non-null model adds one subscription. The handler
+                    // attached to the previous model is removed first.
                     inspectionModel.InspectionEvent += new SYMENIAInspection.InspectionEventHandler(inspectionModel_InspectionEvent);
                 }
             }
@@ -124,6 +126,9 @@ namespace PelraLor
             TreeNode CurrentNode;
 
             CurrentNode = e.Node;
+
+            if (this.inspectionModel == null)
+                return;
 
             // Setting Checked on each child re-raises AfterCheck for that child; the child is at
             // level 1, so it takes the per-tool branch below and writes its own flag back to the
@@ -268,6 +273,10 @@ namespace PelraLor
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && inspectionModel != null)
+            {
+                inspectionModel.InspectionEvent -= new SYMENIAInspection.InspectionEventHandler(inspectionModel_InspectionEvent);
             }
             base.Dispose(disposing);
         }
