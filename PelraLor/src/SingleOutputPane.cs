@@ -70,8 +70,8 @@ namespace PelraLor
                     string name = (string)row.Cells[0].Value;
                     bool isSelected = false;
                     // Mode labels are upper-cased in UpdateCulture and UpdateInputsView, so
-                    // upper-casing the row text lets either form match. The PART_* modes set no
-                    // tick here.
+                    // upper-casing the row text lets either form match. The PART_* modes match
+                    // the same way.
                     switch (((LogicalOutput)Model).Mode)
                     {
                         case OUTPUT_MODES.DISABLED:
@@ -81,10 +81,13 @@ namespace PelraLor
                             if (outputMode_toggle.Equals(name.ToUpper())) isSelected = true;
                             break;
                         case OUTPUT_MODES.PART_DETECTION:
+                            if (outputMode_partDetect.Equals(name.ToUpper())) isSelected = true;
                             break;
                         case OUTPUT_MODES.PART_PASS:
+                            if (outputMode_partPass.Equals(name.ToUpper())) isSelected = true;
                             break;
                         case OUTPUT_MODES.PART_FAIL:
+                            if (outputMode_partFail.Equals(name.ToUpper())) isSelected = true;
                             break;
                         case OUTPUT_MODES.SYSTEM_STATUS_INFO:
                             if (outputMode_busyReady.Equals(name.ToUpper())) isSelected = true;

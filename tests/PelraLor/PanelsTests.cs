@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using InspManagerDLL;
 using PelraLor;
@@ -118,6 +119,11 @@ namespace Tests
                 Application.DoEvents();
                 SingleOutputPane output = WinFormsHelpers.Find<SingleOutputPane>(pane, p => p.Visible);
                 DataGridView grid = WinFormsHelpers.Find<DataGridView>(output, g => true);
+                // A part mode keeps its row ticked when the pane refreshes from the output.
+                inspection.InspectionOutputParams[1].Mode = OUTPUT_MODES.PART_PASS;
+                output.UpdateParams();
+                Assert.Equal(new[] { 3 }, grid.Rows.Cast<DataGridViewRow>().Where(r => (bool)r.Cells[1].Value).Select(r => r.Index));
+
                 DataGridViewRow toggle = null;
                 foreach (DataGridViewRow row in grid.Rows)
                     if ((string)row.Cells[0].Value == "TOGGLE") toggle = row;
