@@ -118,7 +118,7 @@ namespace BLayout
             // renamed and moved.
             string toolName = GetToolName(clonedTool);
             PerformPreToolAdditionSteps(ref toolName, clonedTool.ToolType);
-            ((LogicalTool)clonedTool).ToolName = _curToolName;
+            clonedTool.ToolName = _curToolName;
             IncrementLastPastedToolPosition(clonedTool);
             ResetCorrespondingLogicalToolPosition(clonedTool);
         }

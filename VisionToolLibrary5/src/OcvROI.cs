@@ -150,9 +150,8 @@ namespace VisionToolLibrary5
             if (model == null)
                 return;
 
-            // This clears the shared frame before any case runs. The frame is the same object the
-            // model holds, so a ROI update also leaves the model's result empty. It throws if
-            // resultFrame has not been set yet.
+            // This clears the view's own copy of the frame before any case runs. ToolFrame is a
+            // struct, so the model's frame is untouched, and the RESULTS case reads it back.
             resultFrame.pixels = null;
             resultFrame.X = 0;
             resultFrame.Y = 0;
