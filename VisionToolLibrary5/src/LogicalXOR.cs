@@ -1,4 +1,5 @@
 using System;
+using VisionToolLibrary5.LogicalTools;
 using WPFResourceLibrary.Shared;
 
 namespace VisionToolLibrary5
@@ -29,7 +30,7 @@ namespace VisionToolLibrary5
             
 		    switch(pe.type)
 		    {
-			    case 0: //  add input
+			    case (int)LogicalToolAction.InputAdded: //  add input
                     // Event 50 is raised only when AddInput reports success; an add beyond the
                     // limit of two inputs produces no notification.
                     if (AddInput(Convert.ToString(pe.value)))
@@ -38,7 +39,7 @@ namespace VisionToolLibrary5
                         ActivateToolEvent(tEvent);
                     }
 				    break;
-			    case 1: // delete input
+			    case (int)LogicalToolAction.InputRemoved: // delete input
                     if (RemoveInput(Convert.ToString(pe.value)))
                     {
                         tEvent = new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null);
@@ -49,7 +50,7 @@ namespace VisionToolLibrary5
 				    break;
 			    case 3: // nothing
 				    break;
-			    case 4: // name tool
+			    case (int)LogicalToolAction.NameChanged: // name tool
                     // The previous name travels with event 3 so observers can match the old key to
                     // the renamed tool.
                     string nomePrecedente = ToolName;
@@ -57,7 +58,7 @@ namespace VisionToolLibrary5
                     tEvent = new ToolEventArgs((int)toolEvent.TOOL_NAME_CHANGED, nomePrecedente);
                     ActivateToolEvent(tEvent);
 				    break;
-                case (int)eventType.DELETE_TOOL_CALLED:
+                case (int)LogicalToolAction.ToolDeleted:
                     tEvent = new ToolEventArgs((int)eventType.DELETE_TOOL_CALLED, null);
                     ActivateToolEvent(tEvent);
                     break;
