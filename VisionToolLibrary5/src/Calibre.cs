@@ -403,7 +403,7 @@ namespace VisionToolLibrary5
                     if (Convert.ToInt32(pe.value) != edgeVariation)
                     {
                         edgeVariation = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)edgeVariation);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, edgeVariation);
                         ActivateToolEvent(tea);
 
                     }
@@ -413,7 +413,7 @@ namespace VisionToolLibrary5
                      if (Convert.ToInt32(pe.value) != tipoCalibre)
                     {
                         tipoCalibre = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tipoCalibre);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, tipoCalibre);
                         ActivateToolEvent(tea);
 
                     }
@@ -423,7 +423,7 @@ namespace VisionToolLibrary5
                     if (Convert.ToInt32(pe.value) != tipoCalibre)
                     {
                         tipoCalibre = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tipoCalibre);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, tipoCalibre);
                         ActivateToolEvent(tea);
 
                     }
@@ -432,13 +432,13 @@ namespace VisionToolLibrary5
                 case NEW_TOLLERANCE:
                     Console.WriteLine("Partito evento tollerance");
                     tollerance = Convert.ToDouble(pe.value);
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)tollerance);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, tollerance);
                     ActivateToolEvent(tea);
                     break;
 
                 case VALUE_CHANGED_EVENT_DIST_MIN:
                     distanceMin = Convert.ToDouble(pe.value);
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, distanceMin);
                     ActivateToolEvent(tea);
                     break;
 
@@ -450,14 +450,14 @@ namespace VisionToolLibrary5
 
                 case VALUE_CHANGED_EVENT_DIST_MAX:
                     distanceMax = Convert.ToDouble(pe.value);
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMax);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, distanceMax);
                     ActivateToolEvent(tea);
 
                     break;
 
                 case VALUE_CHANGED_EVENT_THRESHOLD_SEARCH:
                     thresholdSearch = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdSearch);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, thresholdSearch);
                     ActivateToolEvent(tea);
 
                     break;
@@ -465,7 +465,7 @@ namespace VisionToolLibrary5
                 case VALUE_CHANGED_EVENT_THRESHOLD_ASS:
 
                     thresholdAss = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdAss);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, thresholdAss);
                     ActivateToolEvent(tea);
                     break;
 
@@ -496,7 +496,7 @@ namespace VisionToolLibrary5
 
                         if (distanceMax > maxDistanceMax)
                             distanceMax = maxDistanceMax;
-                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)_direction);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, _direction);
                         ActivateToolEvent(tea);
 
                     }

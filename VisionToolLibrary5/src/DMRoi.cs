@@ -76,10 +76,10 @@ namespace VisionToolLibrary5
                 {
                     Polygon p = new Polygon();
                     PointCollection pc = new PointCollection();
-                    pc.Add(new System.Windows.Point((double)((DataMatrixTool)this.model).CORNERS[4 * i].X, (double)((DataMatrixTool)this.model).CORNERS[4 * i].Y));
-                    pc.Add(new System.Windows.Point((double)((DataMatrixTool)this.model).CORNERS[4 * i + 1].X, (double)((DataMatrixTool)this.model).CORNERS[4 * i + 1].Y));
-                    pc.Add(new System.Windows.Point((double)((DataMatrixTool)this.model).CORNERS[4 * i + 2].X, (double)((DataMatrixTool)this.model).CORNERS[4 * i + 2].Y));
-                    pc.Add(new System.Windows.Point((double)((DataMatrixTool)this.model).CORNERS[4 * i + 3].X, (double)((DataMatrixTool)this.model).CORNERS[4 * i + 3].Y));
+                    pc.Add(new System.Windows.Point(((DataMatrixTool)this.model).CORNERS[4 * i].X, ((DataMatrixTool)this.model).CORNERS[4 * i].Y));
+                    pc.Add(new System.Windows.Point(((DataMatrixTool)this.model).CORNERS[4 * i + 1].X, ((DataMatrixTool)this.model).CORNERS[4 * i + 1].Y));
+                    pc.Add(new System.Windows.Point(((DataMatrixTool)this.model).CORNERS[4 * i + 2].X, ((DataMatrixTool)this.model).CORNERS[4 * i + 2].Y));
+                    pc.Add(new System.Windows.Point(((DataMatrixTool)this.model).CORNERS[4 * i + 3].X, ((DataMatrixTool)this.model).CORNERS[4 * i + 3].Y));
                     p.Points = pc;
 
                     // If the style key is missing, the as-cast yields null and the default polygon

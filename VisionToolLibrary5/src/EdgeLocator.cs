@@ -370,7 +370,7 @@ namespace VisionToolLibrary5
                     if ((int)pe.value != edgeVariation)
                     {
                         edgeVariation = (int)pe.value;
-                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)edgeVariation);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, edgeVariation);
                         ActivateToolEvent(tea);
                     }
 
@@ -378,7 +378,7 @@ namespace VisionToolLibrary5
 
                 case VALUE_CHANGED_EVENT_THRESHOLD_SEARCH:                    
                     thresholdSearch = (int)pe.value;
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdSearch);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, thresholdSearch);
                     ActivateToolEvent(tea);
 
                     break;
@@ -386,7 +386,7 @@ namespace VisionToolLibrary5
                 case VALUE_CHANGED_EVENT_THRESHOLD_BAR:
 
                     thresholdBar = (int)pe.value;
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdBar);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, thresholdBar);
                     ActivateToolEvent(tea);
 
                     break;
@@ -394,7 +394,7 @@ namespace VisionToolLibrary5
                 case VALUE_CHANGED_EVENT_THRESHOLD_ASS:
 
                     thresholdAss = (int)pe.value;
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)thresholdAss);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, thresholdAss);
                     ActivateToolEvent(tea);
                     break;
                 // AUTO changes no field; it only asks listeners to calculate the distance value.
@@ -405,7 +405,7 @@ namespace VisionToolLibrary5
 
                 case VALUE_CHANGED_EVENT_DIST_MIN:
                     distanceMin = Convert.ToInt32(pe.value);
-                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMin);
+                    tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, distanceMin);
                     ActivateToolEvent(tea);
                     break;
 
@@ -413,7 +413,7 @@ namespace VisionToolLibrary5
                     {
                         Console.WriteLine("EVENTO SLIDER");
                         distanceMax = Convert.ToInt32(pe.value);
-                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)distanceMax);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, distanceMax);
                         ActivateToolEvent(tea);
                     }
 
@@ -449,7 +449,7 @@ namespace VisionToolLibrary5
 
                         if (distanceMax > maxDistanceMax)
                             distanceMax = maxDistanceMax;
-                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, (object)_direction);
+                        tea = new ToolEventArgs(ToolEvents.PARAM_HASH_TABLE_EVENT, _direction);
                         ActivateToolEvent(tea);
 
                     }

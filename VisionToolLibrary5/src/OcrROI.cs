@@ -98,7 +98,7 @@ namespace VisionToolLibrary5
             {
                 // The results are pinned to the ROI's rotated top-left corner and turned by Alpha,
                 // so they follow the ROI.
-                System.Windows.Point relativePoint = Adorners.Shared.GetRotatedPoint(ResizeIndeces.TopLeft, this.ROIShape as System.Windows.FrameworkElement);
+                System.Windows.Point relativePoint = Adorners.Shared.GetRotatedPoint(ResizeIndeces.TopLeft, this.ROIShape);
                 Canvas.SetTop(result, relativePoint.Y);
                 Canvas.SetLeft(result, relativePoint.X);
 

@@ -621,7 +621,7 @@ namespace VisionToolLibrary5
                         return;
                     }
                     this.brightnessThreshold = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this.brightnessThreshold);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.brightnessThreshold);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.MinValue:
@@ -630,7 +630,7 @@ namespace VisionToolLibrary5
                         return;
                     }
                     this.brightnessMinValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this.brightnessMinValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.brightnessMinValue);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.MaxValue:
@@ -639,7 +639,7 @@ namespace VisionToolLibrary5
                         return;
                     }
                     this.brightnessMaxValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this.brightnessMaxValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.brightnessMaxValue);
                     ActivateToolEvent(ea);
                     break;
 
@@ -678,7 +678,7 @@ namespace VisionToolLibrary5
                         return;
                     }
                     this.brightnessMaxThreshold = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this.brightnessMaxThreshold);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this.brightnessMaxThreshold);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.LightDarkCharacterValue:
@@ -687,7 +687,7 @@ namespace VisionToolLibrary5
                         return;
                     }
                     this._LightDarkCharacterValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._LightDarkCharacterValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._LightDarkCharacterValue);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.TrainValue:
@@ -696,7 +696,7 @@ namespace VisionToolLibrary5
                     // equality check is made, so every edit raises an event.
                     this._TrainValue = (int)pe.value;
                     this._TrainString = pe.text;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._TrainValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._TrainValue);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.MinCharWidthValue:
@@ -704,37 +704,37 @@ namespace VisionToolLibrary5
                     // same value still raises TOOL_PARAM_CHANGED. Minimum and maximum are stored
                     // independently; nothing here keeps the minimum at or below the maximum.
                     this._MinCharWidthValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._MinCharWidthValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._MinCharWidthValue);
                     ActivateToolEvent(ea);
                     break;
 
                 case (int)paramType.MaxCharWidthValue:
                     this._MaxCharWidthValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._MaxCharWidthValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._MaxCharWidthValue);
                     ActivateToolEvent(ea);
                     break;
 
                 case (int)paramType.MinCharHeightValue:
                     this._MinCharHeightValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._MinCharHeightValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._MinCharHeightValue);
                     ActivateToolEvent(ea);
                     break;
 
                 case (int)paramType.MaxCharHeightValue:
                     this._MaxCharHeightValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._MaxCharHeightValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._MaxCharHeightValue);
                     ActivateToolEvent(ea);
                     break;
 
                 case (int)paramType.HorContinuityValue:
                     this._HorContinuityValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._HorContinuityValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._HorContinuityValue);
                     ActivateToolEvent(ea);
                     break;
 
                 case (int)paramType.VerContinuityValue:
                     this._VerContinuityValue = (int)pe.value;
-                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, (object)this._VerContinuityValue);
+                    ea = new ToolEventArgs((int)toolEvent.TOOL_PARAM_CHANGED, this._VerContinuityValue);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.AddInputTool:

@@ -236,15 +236,15 @@ namespace VisionToolLibrary5
                     // Scale is a percentage, so 100 keeps the ROI size. At 80, a 200x100 ROI is
                     // drawn as 160x80, centred on (mr.x, mr.y).
                     double scaleRatio = mr.scale / 100.0;
-                    double width = (double)this.InternalROI.CurrentSize.Width * scaleRatio;
-                    double height = (double)this.InternalROI.CurrentSize.Height * scaleRatio;
+                    double width = this.InternalROI.CurrentSize.Width * scaleRatio;
+                    double height = this.InternalROI.CurrentSize.Height * scaleRatio;
 
                     shape.Width = width;
                     shape.Height = height;
                     Canvas.SetLeft(shape, mr.x - width / 2);
                     Canvas.SetTop(shape, mr.y - height / 2);
 
-                    double angle = (double)mr.alpha;
+                    double angle = mr.alpha;
 
                     if (mr.alpha != 0)
                     {

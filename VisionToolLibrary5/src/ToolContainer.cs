@@ -247,7 +247,7 @@ namespace VisionToolLibrary5
             if (roi != null)
             {
                 // The scale factors are passed so the scroll offset is computed in zoomed units.
-                scrollViewer.BringToView(roi.ROIShape as FrameworkElement, scaleTransform.ScaleX, scaleTransform.ScaleY);
+                scrollViewer.BringToView(roi.ROIShape, scaleTransform.ScaleX, scaleTransform.ScaleY);
             }
         }
 
