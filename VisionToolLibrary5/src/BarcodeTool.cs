@@ -522,9 +522,8 @@ namespace VisionToolLibrary5
         /// <param name="pe"></param>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
 		{
-			int type = pe.type;
 			//deal with the spin control events
-			switch(type)
+			switch(pe.type)
 			{
 				case (0):
 					// The value is parsed as an Int32 string; text that is not a number throws

@@ -328,8 +328,7 @@ namespace VisionToolLibrary5
 
                 // Adding and removing an input both raise the same TOOL_INPUT_CHANGED event.
                 case (int)Tool.ParamViewType.TOOL_INPUT:
-                    string ti = Convert.ToString(pe.value);
-                    AddInput(ti);
+                    AddInput(Convert.ToString(pe.value));
 
                     tea = new ToolEventArgs((int)Tool.ToolEventEnum.TOOL_INPUT_CHANGED, null);
                     this.ActivateToolEvent(tea);
@@ -337,8 +336,7 @@ namespace VisionToolLibrary5
                     break;
 
                 case (int)Tool.ParamViewType.TOOL_INPUT_REMOVE:
-                    ti = Convert.ToString(pe.value);
-                    RemoveInput(ti);
+                    RemoveInput(Convert.ToString(pe.value));
 
                     tea = new ToolEventArgs((int)Tool.ToolEventEnum.TOOL_INPUT_CHANGED, null);
                     this.ActivateToolEvent(tea);

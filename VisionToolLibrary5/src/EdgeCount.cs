@@ -391,14 +391,12 @@ namespace VisionToolLibrary5
                     ActivateToolEvent(tee);
                     break;
                 case 50:
-                    temp = Convert.ToString(pe.value);
-                    AddInput(temp);
+                    AddInput(Convert.ToString(pe.value));
                     tee = new ToolEventArgs((int)eventType.INPUT_TOOL_ADDED, null);
                     ActivateToolEvent(tee);
                     break;
                 case 51:
-                    temp = Convert.ToString(pe.value);
-                    RemoveInput(temp);
+                    RemoveInput(Convert.ToString(pe.value));
                     tee = new ToolEventArgs((int)eventType.INPUT_TOOL_REMOVED, null);
                     ActivateToolEvent(tee);
                     break;

@@ -460,8 +460,7 @@ namespace VisionToolLibrary5
                 // connections.
                 case ADD_INPUT:
 
-                    temp = Convert.ToString(pe.value);
-                    AddInput(temp);
+                    AddInput(Convert.ToString(pe.value));
 
                     tea = new ToolEventArgs(ToolEvents.PORTS, null);
                     ActivateToolEvent(tea);

@@ -569,11 +569,10 @@ namespace VisionToolLibrary5
         /// </summary>
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
-            int key = pe.type;
             ToolEventArgs ea;
             string oldName;
             int val;
-            switch (key)
+            switch (pe.type)
             {
                 case (int)paramType.xRoi:
                     // ROI values come through ToString and int.Parse, so both an int and a numeric
