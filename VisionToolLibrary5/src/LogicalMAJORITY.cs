@@ -74,7 +74,7 @@ namespace VisionToolLibrary5
 
                     UpdateLevelAndConnected();
 
-                    this.ActivateToolEvent(new ToolEventArgs(50, null));
+                    this.ActivateToolEvent(new ToolEventArgs((int)toolEvent.INPUT_CHANGED, null));
                     break;
 
                 case (int)LogicalToolAction.NameChanged:

@@ -710,9 +710,9 @@ namespace VisionToolLibrary5
                     // when startCoordinate is not below stopCoordinate.
                     Line vertical = new Line();
                     vertical.X1 = j;
-                    vertical.Y1 = 480;
+                    vertical.Y1 = CANVAS_HEIGHT;
                     vertical.X2 = j;
-                    vertical.Y2 = 480 - imageBuffer[i];
+                    vertical.Y2 = CANVAS_HEIGHT - imageBuffer[i];
                     vertical.Style = System.Windows.Application.Current.Resources["DiagramLineStyle"] as System.Windows.Style;
                     canvas.Children.Add(vertical);
                     j = j + 1;
@@ -724,7 +724,7 @@ namespace VisionToolLibrary5
                 // 225 is 480 minus 255, the height of the largest byte value, so this line marks
                 // the top of the scale.
                 horizontal.Y1 = 225;
-                horizontal.X2 = 640;
+                horizontal.X2 = CANVAS_WIDTH;
                 horizontal.Y2 = 225;
                 horizontal.Style = System.Windows.Application.Current.Resources["DiagramLineStyle"] as System.Windows.Style;
                 canvas.Children.Add(horizontal);
