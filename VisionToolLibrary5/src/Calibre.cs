@@ -386,15 +386,15 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
             ToolEventArgs tea;
-            String temp;
+            String oldName;
 
             switch (pe.type)
             {
                 case EDIT_EVENT_TOOL_NAME:
                     {
-                        temp = ToolName;
+                        oldName = ToolName;
                         ToolName = (string)pe.value;
-                        tea = new ToolEventArgs(ToolEvents.TOOLNAME, temp);
+                        tea = new ToolEventArgs(ToolEvents.TOOLNAME, oldName);
                         ActivateToolEvent(tea);
                         break;
                     }

@@ -226,9 +226,9 @@ namespace VisionToolLibrary5
                 case 4:
                     // The old name is sent as the event payload, because the tool already carries
                     // the new one when listeners run.
-                    string temp = this.ToolName;
+                    string oldName = this.ToolName;
 					ToolName = (string)pe.value;
-					te = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, temp);
+					te = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
                     ActivateToolEvent(te);
                     break;
 

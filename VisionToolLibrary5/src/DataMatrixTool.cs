@@ -468,7 +468,7 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
             ToolEventArgs tee;
-            String temp;
+            String oldName;
             switch (pe.type)
             {
                 case 0:
@@ -498,11 +498,11 @@ namespace VisionToolLibrary5
                     ActivateToolEvent(tee);
                     break;
                 case 4:
-                    temp = ToolName;
+                    oldName = ToolName;
                     // The cast throws if the value is not a string. The old name is read first so
                     // that listeners can match the rename.
                     this.ToolName = (string)pe.value;
-                    tee = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, temp);
+                    tee = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
                     ActivateToolEvent(tee);
                     break;
                 case 5:

@@ -326,15 +326,15 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
             ToolEventArgs tee;
-            String temp;
+            String oldName;
             int newDirection;
             
             switch (pe.type)
             {
                 case 4:
-                    temp = ToolName;
+                    oldName = ToolName;
                     this.ToolName = (string)pe.value;
-                    tee = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, temp);
+                    tee = new ToolEventArgs((int)eventType.TOOL_NAME_CHANGED, oldName);
                     ActivateToolEvent(tee);
                     break;
                 case 5:

@@ -349,7 +349,7 @@ namespace VisionToolLibrary5
         public override void ParamChanged(object sebder, ParamEventArgs pe)
         {
             ToolEventArgs tea;
-            String temp;
+            String oldName;
 
             switch (pe.type)
             {
@@ -357,9 +357,9 @@ namespace VisionToolLibrary5
                     {
                         // The old name is passed in the event so listeners can find the tool under
                         // its previous name.
-                        temp = ToolName;
+                        oldName = ToolName;
                         ToolName = (string)pe.value;
-                        tea = new ToolEventArgs(ToolEvents.TOOLNAME, temp);
+                        tea = new ToolEventArgs(ToolEvents.TOOLNAME, oldName);
                         ActivateToolEvent(tea);
                         break;
                     }

@@ -70,9 +70,9 @@ namespace VisionToolLibrary5
         public override bool AddInput(string inputName)
         {
             // The extra lookup below runs only when the base refuses the name.
-            bool flag = base.AddInput(inputName);
+            bool accepted = base.AddInput(inputName);
 
-            if (!flag)
+            if (!accepted)
             {
                 //Verifico la modalita del tool in entrata;
                 //Controllo dei duplicati
@@ -93,22 +93,22 @@ namespace VisionToolLibrary5
                 if (!duplicateFlag)
                 {
                     //cerco se c'e un elemento uguale dentro la allowed modes
-                    LogicalTool tempLog = null;
+                    LogicalTool matchedMode = null;
 
                     foreach (LogicalTool logTool1 in this.allowedModes)
                     {
                         if (inputName.Equals(logTool1.ToolName))
                         {
-                            tempLog = logTool1;
-                            flag = true;
+                            matchedMode = logTool1;
+                            accepted = true;
                             break;
                         }
                     }
 
                     // Raised only when a match was found and a handler is subscribed.
-                    if (flag && ModeChanged != null)
+                    if (accepted && ModeChanged != null)
                     {
-                        ModeChanged(this,tempLog, LogicalToolAction.InputAdded);
+                        ModeChanged(this,matchedMode, LogicalToolAction.InputAdded);
                     }
 
                 }
@@ -116,7 +116,7 @@ namespace VisionToolLibrary5
             }
 
 
-            return flag;
+            return accepted;
         }
 
         public override bool RemoveInput(string inputName)

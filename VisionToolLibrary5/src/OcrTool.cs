@@ -571,7 +571,7 @@ namespace VisionToolLibrary5
         {
             ToolEventArgs ea;
             string oldName;
-            int val;
+            int newType;
             switch (pe.type)
             {
                 case (int)paramType.xRoi:
@@ -645,13 +645,13 @@ namespace VisionToolLibrary5
                 case (int)paramType.roiType:
                     // The event fires only when the ROI type really changes, and it carries the
                     // new type number.
-                    val = (int)pe.value;
-                    if (val == this._toolRoi.Type)
+                    newType = (int)pe.value;
+                    if (newType == this._toolRoi.Type)
                     {
                         return;
                     }
-                    this._toolRoi.Type = val;
-                    ea = new ToolEventArgs((int)toolEvent.ROI_CHANGED, val);
+                    this._toolRoi.Type = newType;
+                    ea = new ToolEventArgs((int)toolEvent.ROI_CHANGED, newType);
                     ActivateToolEvent(ea);
                     break;
                 case (int)paramType.getResult:

@@ -214,20 +214,20 @@ namespace VisionToolLibrary5
             set
             {
                 results = value;
-                int tmp = 0;
+                int lowestScore = 0;
                 if (results.Length > 0)
                 {
-                    tmp = 100;
+                    lowestScore = 100;
                     foreach (MatchResult match in results)
                     {
-                        if (match.score < tmp)
+                        if (match.score < lowestScore)
                         {
-                            tmp = match.score;
+                            lowestScore = match.score;
                         }
                     }
                 }
 
-                SCORE = tmp;
+                SCORE = lowestScore;
             }
         }
 

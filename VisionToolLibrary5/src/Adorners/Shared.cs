@@ -376,13 +376,13 @@ namespace VisionToolLibrary5.Adorners
             /// </summary>
             public static RotateTransform GetRotateTransform(UIElement element, bool setDefaultRotateTransform) 
             {                
-                TransformGroup temp = element.RenderTransform as TransformGroup;
+                TransformGroup group = element.RenderTransform as TransformGroup;
                 RotateTransform rotateTransform = null;
-                if (temp != null)
+                if (group != null)
                 {
-                    for (int i = 0; i < temp.Children.Count; i++)
+                    for (int i = 0; i < group.Children.Count; i++)
                     {
-                        rotateTransform = temp.Children[i] as RotateTransform;
+                        rotateTransform = group.Children[i] as RotateTransform;
                         if (rotateTransform != null)
                         {
                             break;
@@ -411,23 +411,23 @@ namespace VisionToolLibrary5.Adorners
             /// </summary>
             public static void SetRotateTransfrom(UIElement element, RotateTransform rotateTransform) 
             {
-                TransformGroup temp = element.RenderTransform as TransformGroup;
+                TransformGroup group = element.RenderTransform as TransformGroup;
 
                 //create a new Transform Group if no transform group is already assigned to this
-                if (temp == null)
+                if (group == null)
                 {
-                    temp = new TransformGroup();
+                    group = new TransformGroup();
                     // Any non-group RenderTransform already set is discarded here.
-                    element.RenderTransform = temp;
+                    element.RenderTransform = group;
                 }
 
                 bool found = false;
 
-                for (int i = 0; i < temp.Children.Count; i++)
+                for (int i = 0; i < group.Children.Count; i++)
                 {
-                    if (temp.Children[i] is RotateTransform)
+                    if (group.Children[i] is RotateTransform)
                     {
-                        temp.Children[i] = rotateTransform;
+                        group.Children[i] = rotateTransform;
                         found = true;
                         break;
                     }
@@ -435,7 +435,7 @@ namespace VisionToolLibrary5.Adorners
 
                 if (!found)
                 {
-                    temp.Children.Add(rotateTransform);
+                    group.Children.Add(rotateTransform);
                 }
             }
 
