@@ -381,7 +381,7 @@ namespace VisionToolLibrary5
                     // An event is raised only when the direction really changes.
                     if (newDirection != _direction)
                     {
-                        _direction = Convert.ToInt32(pe.value); ;
+                        _direction = Convert.ToInt32(pe.value);
                         tee = new ToolEventArgs((int)eventType.RESULT_PARAMETERLIST_CHANGED, _direction);
                         ActivateToolEvent(tee);
                     }

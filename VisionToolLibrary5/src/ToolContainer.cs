@@ -730,7 +730,7 @@ namespace VisionToolLibrary5
                 canvas.Children.Add(horizontal);
                 //Set Text
                 TextBlock tbText = new TextBlock();
-                tbText.Text = text; ;
+                tbText.Text = text;
                 // Fixed position and size, not scaled by a resolution factor as in
                 // DrawResultsText.
                 Canvas.SetLeft(tbText, 430);

@@ -131,7 +131,6 @@ namespace VisionToolLibrary5.Adorners
 
 		protected override Size ArrangeOverride(Size finalSize)
 		{
-			var desiredRect = new Rect(AdornedElement.DesiredSize);
 			// The thumb is sized to the adorner's whole arranged area so it covers the shape.
 			visualElement.Width = finalSize.Width;
 			visualElement.Height = finalSize.Height;
