@@ -328,7 +328,7 @@ namespace VisionToolLibrary5.LogicalToolsPanel
             {
                 // The event id 0 and payload 1 are what the tool's listeners take as a request to
                 // activate this tool's control panel.
-                _tool.ActivateToolEvent(new ToolEventArgs((int)eventType.TOOL_AND_ROI_CHANGED, 1));
+                _tool.ActivateToolEvent(new ToolEventArgs(0, 1));
             }
            
         }
