@@ -531,11 +531,11 @@ namespace CustomSteps
             base.UpdateResult();
 
             /*********gestion du score******************************************************************/
-            int scorenew = Convert.ToInt32(((VisionToolLibrary5.SVEPatternMatch)_model).SCORE);
+            int score = Convert.ToInt32(((VisionToolLibrary5.SVEPatternMatch)_model).SCORE);
 
             // The score bar's range is 0..100, so any higher score is drawn as full.
-            if (scorenew <= progressEx2.Maximum)
-                progressEx2.Value = scorenew;
+            if (score <= progressEx2.Maximum)
+                progressEx2.Value = score;
             else
                 progressEx2.Value = progressEx2.Maximum;
 
@@ -600,9 +600,9 @@ namespace CustomSteps
             // The slider holds the inverse of QUAL_MIN on a 0..1000 scale, so QUAL_MIN 850 shows
             // as 150, which the tooltip reads as 15%. Only the top is clamped, at the slider
             // Maximum of 1000.
-            int val = 1000 - ((VisionToolLibrary5.SVEPatternMatch)_model).QUAL_MIN;
-            if (val <= colorSlider1.Maximum)
-                colorSlider1.Value = val;
+            int sliderValue = 1000 - ((VisionToolLibrary5.SVEPatternMatch)_model).QUAL_MIN;
+            if (sliderValue <= colorSlider1.Maximum)
+                colorSlider1.Value = sliderValue;
             else
                 colorSlider1.Value = colorSlider1.Maximum;
             // When N_COUNTER_MODE is 0 the count limits do not apply, so the whole group is
@@ -614,10 +614,10 @@ namespace CustomSteps
             else
                 groupBox2.Visible = true;
             colorSlider5.Value = ((VisionToolLibrary5.SVEPatternMatch)_model).MIN_COUNT;
-            int val2 = ((VisionToolLibrary5.SVEPatternMatch)_model).MAX_COUNT;
+            int maxCount = ((VisionToolLibrary5.SVEPatternMatch)_model).MAX_COUNT;
             // The Max slider is clamped to its own Maximum before it is set.
-            if (val2 <= colorSlider4.Maximum)
-                colorSlider4.Value = val2;
+            if (maxCount <= colorSlider4.Maximum)
+                colorSlider4.Value = maxCount;
             else
                 colorSlider4.Value = colorSlider4.Maximum;
 
@@ -760,8 +760,7 @@ namespace CustomSteps
         {
             // This reverses the inversion made in UpdateParams, so a slider at 150 sends 850 back
             // to the step.
-            int val = 1000 - colorSlider1.Value;
-            ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.QUALMIN, val));
+            ActivateParamEvent(new VisionToolLibrary5.ParamEventArgs((int)AVAILABLE_PARAM.QUALMIN, 1000 - colorSlider1.Value));
         }
 
         private void colorSlider3_MouseUp(object sender, MouseEventArgs e)
