@@ -82,18 +82,18 @@ namespace CustomSteps
 
             // The threshold and max count are clamped only at the top. Distance is clamped at both
             // ends. Min count goes to its slider unclamped.
-            int _MATCH_THRESHOLD = ((ShapeMatchTool)_model).MATCH_THRESHOLD;
-            if (_MATCH_THRESHOLD > colorSlider1.Maximum)
-                _MATCH_THRESHOLD = colorSlider1.Maximum;
-            colorSlider1.Value = _MATCH_THRESHOLD;
+            int matchThreshold = ((ShapeMatchTool)_model).MATCH_THRESHOLD;
+            if (matchThreshold > colorSlider1.Maximum)
+                matchThreshold = colorSlider1.Maximum;
+            colorSlider1.Value = matchThreshold;
 
             colorSlider5.Value = ((ShapeMatchTool)_model).MIN_COUNT;            
             // Count Limits
-            int _MAX_COUNT = ((ShapeMatchTool)_model).MAX_COUNT;
+            int maxCount = ((ShapeMatchTool)_model).MAX_COUNT;
             
-            if (_MAX_COUNT > colorSlider4.Maximum)
-                _MAX_COUNT = colorSlider4.Maximum;
-            colorSlider4.Value = _MAX_COUNT;       
+            if (maxCount > colorSlider4.Maximum)
+                maxCount = colorSlider4.Maximum;
+            colorSlider4.Value = maxCount;       
 
             int min_obj_distance = ((ShapeMatchTool)_model).MIN_OBJ_DISTANCE;
             if (min_obj_distance < colorSlider2.Minimum)
