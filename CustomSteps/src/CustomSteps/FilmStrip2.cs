@@ -517,10 +517,9 @@ namespace CustomSteps
           }
         if (_pictureArray[_selectedPictureBoxIndex].BackgroundImage != null && _pictureArray[_selectedPictureBoxIndex].BackgroundImage != _backgroundImage && !_oscurated)
           {
-          Image selectedImage = _pictureArray[_selectedPictureBoxIndex].BackgroundImage;
           // SELECT passes the buffer's own image instance, unlike USER_SELECT, which passes a
           // clone.
-          ActivateUserEvent(new UserEventArgs((int)UserEventArgs.EventSource.FILMSTRIP, (int)UserEventArgs.Events.SELECT, selectedImage));
+          ActivateUserEvent(new UserEventArgs((int)UserEventArgs.EventSource.FILMSTRIP, (int)UserEventArgs.Events.SELECT, _pictureArray[_selectedPictureBoxIndex].BackgroundImage));
           }
 
         /////////FILM STRIP STATUS/////////
@@ -654,15 +653,15 @@ namespace CustomSteps
       {
       get
         {
-        Image[] tmp = new Image[_imageCounter];
+        Image[] images = new Image[_imageCounter];
         for (int i = 0; i < _imageCounter; i++)
           {
           if (_imageBuffer[i] != null)
             {
-            tmp[i] = (System.Drawing.Image)_imageBuffer[i].Clone();
+            images[i] = (System.Drawing.Image)_imageBuffer[i].Clone();
             }
           }
-        return tmp;
+        return images;
         }
       }
 
