@@ -193,25 +193,25 @@ namespace CustomSteps
         //Button event management
 
 
-        private void ManageConnectionStepEvent(StepEventArgs _event)
+        private void ManageConnectionStepEvent(StepEventArgs args)
         {
-            switch (_event._evtType)
+            switch (args._evtType)
             {
                
                 case (int)StepEvent.e_TaskBoxChanged:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_TaskBoxChanged, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_TaskBoxChanged, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_OnLineChanged:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_OnLineChanged, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_OnLineChanged, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_OffLineChanged:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_OffLineChanged, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_OffLineChanged, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_RefImageSetupClick:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ImgSetupClick, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ImgSetupClick, args._evtValue));
                     break;
             }
         }//end ManageConnectionStepEvent
@@ -221,49 +221,49 @@ namespace CustomSteps
         /// edit. Both configuration views raise step number 2, so events from either view arrive
         /// here no matter which one is in front. Other event types are ignored.
         /// </summary>
-        private void ManageConfigurationStepEvent(StepEventArgs _event)
+        private void ManageConfigurationStepEvent(StepEventArgs args)
         {
-            switch (_event._evtType)
+            switch (args._evtType)
             {
 
                 case (int)StepEvent.e_ToolChanged:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ToolChanged, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ToolChanged, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_ToolComboBoxChanged:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ToolComboBoxChanged, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ToolComboBoxChanged, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_ToolEditClick:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ToolEditClick, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_ToolEditClick, args._evtValue));
                     break;
 
             }
         }//end ManageConfigurationStepEvent
 
-        private void ManageExecutionStepEvent(StepEventArgs _event)
+        private void ManageExecutionStepEvent(StepEventArgs args)
         {
-            switch (_event._evtType)
+            switch (args._evtType)
             {
                
 
                 case (int)StepEvent.e_OutputsClick:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_OutputClick, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_OutputClick, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_TestClick:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_TestClick, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_TestClick, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_SettingsClick:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_SettingsClick, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_SettingsClick, args._evtValue));
                     break;
 
                 case (int)StepEvent.e_StartClick:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_StartClick, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_StartClick, args._evtValue));
                     break;
                 case (int)StepEvent.e_RefLocatorChanged:
-                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_RefLocatorChanged, _event._evtValue));
+                    this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_RefLocatorChanged, args._evtValue));
                     break;
             }
         }//end ManageExecutionStepEvent
@@ -383,28 +383,28 @@ namespace CustomSteps
 
         }//end Set Enabled
 
-        public void SetStepEnabled(int step, bool _enabled)
+        public void SetStepEnabled(int step, bool enabled)
         {
             switch (step)
             {
                 case 1:
-                    connectionStep1.StepEnabled = _enabled;
-                    _step1Enabled = _enabled;
+                    connectionStep1.StepEnabled = enabled;
+                    _step1Enabled = enabled;
                     break;
                 case 2:
-                    configurationStep1.StepEnabled = _enabled;
-                    _step2Enabled = _enabled;
+                    configurationStep1.StepEnabled = enabled;
+                    _step2Enabled = enabled;
                     //qui è come se stessimo simulando lo step2 perchè
                     //in base a come è impostato il flow utente uno degli due configurationStep
                     //è tenuto fuori dalla gestione
-                    configurationStep2.StepEnabled = _enabled;
+                    configurationStep2.StepEnabled = enabled;
                     // Both configuration views share one saved flag, so SetEnabled(true) restores
                     // them together. StepEnabled(2) reads whichever view AdvancedMode shows.
-                    _step2Enabled = _enabled;
+                    _step2Enabled = enabled;
                     break;
                 case 3:
-                    executionStep1.StepEnabled = _enabled;
-                    _step3Enabled = _enabled;
+                    executionStep1.StepEnabled = enabled;
+                    _step3Enabled = enabled;
                     break;
             }
 
