@@ -89,9 +89,9 @@ namespace CustomSteps
             // front. Numbers outside 1 to 3 return false.
             switch (step)
             {
-                case 1: return connectionStep1.Focus();
-                case 2: return configurationStep2.Focus();
-                case 3: return executionStep1.Focus();
+                case (int)StepSelect.e_Step1: return connectionStep1.Focus();
+                case (int)StepSelect.e_Step2: return configurationStep2.Focus();
+                case (int)StepSelect.e_Step3: return executionStep1.Focus();
                 default: return false;
 
             }
@@ -121,7 +121,7 @@ namespace CustomSteps
                 switch (stepNumber)
                 {
 
-                    case 1:
+                    case (int)StepSelect.e_Step1:
 
                         // Unlike SelectStep, a click does not check whether the target step is
                         // enabled. The step control that raised the click is relied on to block it
@@ -136,7 +136,7 @@ namespace CustomSteps
                         this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_StepClick, stepNumber));
 
                         break;
-                    case 2:
+                    case (int)StepSelect.e_Step2:
                         connectionStep1.StepSelected = false;
                         configurationStep1.StepSelected = true;
                         // Both configuration views are selected together, so the one brought to
@@ -148,7 +148,7 @@ namespace CustomSteps
                         this.ActivateUserEvent(new UserEventArgs((int)UserEventSource.es_StepUsed, (int)UserStep.eu_StepClick, stepNumber));
                         break;
 
-                    case 3:
+                    case (int)StepSelect.e_Step3:
                         connectionStep1.StepSelected = false;
                         configurationStep1.StepSelected = false;
                         configurationStep2.StepSelected = false;
@@ -170,15 +170,15 @@ namespace CustomSteps
             switch (stepNumber)
             {
 
-                case 1:
+                case (int)StepSelect.e_Step1:
                     ManageConnectionStepEvent(step);
                     break;
 
-                case 2:
+                case (int)StepSelect.e_Step2:
                     ManageConfigurationStepEvent(step);
                     break;
 
-                case 3:
+                case (int)StepSelect.e_Step3:
                     ManageExecutionStepEvent(step);
                     break;
 
@@ -277,7 +277,7 @@ namespace CustomSteps
         {
             switch (step)
             {
-                case 1:
+                case (int)StepSelect.e_Step1:
                     // Selecting a step in code is ignored while its control is disabled, and
                     // _stepSelected stays unchanged. Step 2 checks only configurationStep1, so the
                     // simple view's enabled state decides for both views.
@@ -290,7 +290,7 @@ namespace CustomSteps
                     executionStep1.StepSelected = false;
                     break;
 
-                case 2:
+                case (int)StepSelect.e_Step2:
                     if (!configurationStep1.Enabled) return;
 
                     connectionStep1.StepSelected = false;
@@ -300,7 +300,7 @@ namespace CustomSteps
                     executionStep1.StepSelected = false;
                     break;
 
-                case 3:
+                case (int)StepSelect.e_Step3:
                     if (!executionStep1.Enabled) return;
 
                     connectionStep1.StepSelected = false;
@@ -343,16 +343,16 @@ namespace CustomSteps
                 switch (_stepSelected)
                 {
 
-                    case 1:
+                    case (int)StepSelect.e_Step1:
                         connectionStep1.StepSelected = true;
                         break;
 
-                    case 2:
+                    case (int)StepSelect.e_Step2:
                         configurationStep1.StepSelected = true;
                         configurationStep2.StepSelected = true;
                         break;
 
-                    case 3:
+                    case (int)StepSelect.e_Step3:
                         executionStep1.StepSelected = true;
                         break;
                 }
@@ -387,11 +387,11 @@ namespace CustomSteps
         {
             switch (step)
             {
-                case 1:
+                case (int)StepSelect.e_Step1:
                     connectionStep1.StepEnabled = enabled;
                     _step1Enabled = enabled;
                     break;
-                case 2:
+                case (int)StepSelect.e_Step2:
                     configurationStep1.StepEnabled = enabled;
                     _step2Enabled = enabled;
                     //qui è come se stessimo simulando lo step2 perchè
@@ -402,7 +402,7 @@ namespace CustomSteps
                     // them together. StepEnabled(2) reads whichever view AdvancedMode shows.
                     _step2Enabled = enabled;
                     break;
-                case 3:
+                case (int)StepSelect.e_Step3:
                     executionStep1.StepEnabled = enabled;
                     _step3Enabled = enabled;
                     break;
@@ -452,15 +452,15 @@ namespace CustomSteps
         {
             switch (step)
             {
-                case 1: return connectionStep1.StepEnabled;
-                case 2:
+                case (int)StepSelect.e_Step1: return connectionStep1.StepEnabled;
+                case (int)StepSelect.e_Step2:
                     // Reports the configuration view that is in front. The two views are normally
                     // kept equal by SetStepEnabled and SetEnabled.
                     if (_advancedMode)
                         return configurationStep2.StepEnabled;
                     else
                         return configurationStep1.StepEnabled;
-                case 3: return executionStep1.StepEnabled;
+                case (int)StepSelect.e_Step3: return executionStep1.StepEnabled;
                 default: return false;
             }
 
