@@ -1138,12 +1138,11 @@ namespace CustomSteps
             get { return this.label1.Text; }
             set
             {
-                String s = value;
                 // Longer strings are ignored and the old text stays. An empty string is accepted,
-                // and a null value throws at s.Length.
-                if (s.Length <= 1)
+                // and a null value throws at value.Length.
+                if (value.Length <= 1)
                 {
-                    this.label1.Text = s;
+                    this.label1.Text = value;
                 }
             }
         }
