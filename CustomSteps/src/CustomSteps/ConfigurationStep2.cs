@@ -1163,54 +1163,54 @@ namespace CustomSteps
             {
                 imageComboBox3.Enabled = value;
 
-                ImageComboBox.ImageComboBoxItem[] tempLocatorCollection;
+                ImageComboBox.ImageComboBoxItem[] locatorCollection;
                 switch (_modelType)
                 {
 
                     case (int)VisionProToolsMainForm.ModelType.BASIC:
-                        tempLocatorCollection = locatorItemCollectionBasic;
+                        locatorCollection = locatorItemCollectionBasic;
                         break;
 
                     case (int)VisionProToolsMainForm.ModelType.ADVANCED:
-                        tempLocatorCollection = locatorItemCollectionAdv;
+                        locatorCollection = locatorItemCollectionAdv;
                         break;
 
                     case (int)VisionProToolsMainForm.ModelType.ID:
-                        tempLocatorCollection = locatorItemCollectionId;
+                        locatorCollection = locatorItemCollectionId;
                         break;
                     case (int)VisionProToolsMainForm.ModelType.SVS1:
-                        tempLocatorCollection = locatorItemCollectionSVS1;
+                        locatorCollection = locatorItemCollectionSVS1;
                         break;
 
                     case (int)VisionProToolsMainForm.ModelType.DMX:
-                        tempLocatorCollection = locatorItemCollectionDmx;
+                        locatorCollection = locatorItemCollectionDmx;
                         break;
 
                     case (int)VisionProToolsMainForm.ModelType.PROFESSIONAL:
-                        tempLocatorCollection = locatorItemCollectionPro;
+                        locatorCollection = locatorItemCollectionPro;
                         switch (_menuType)
                         {
                             case (int)VisionProToolsMainForm.menuSystemType.MENU_ALRILIX:
                             case (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400:
-                                tempLocatorCollection = locatorItemCollectionPro;
+                                locatorCollection = locatorItemCollectionPro;
                                 break;
                             case (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400_4:
-                                tempLocatorCollection = locatorItemCollectionPro_15;
+                                locatorCollection = locatorItemCollectionPro_15;
                                 break;
                             default:
-                                tempLocatorCollection = locatorItemCollectionPro;
+                                locatorCollection = locatorItemCollectionPro;
                                 break;
                         }
 
                         break;
                     default:
-                        tempLocatorCollection = locatorItemCollectionBasic;
+                        locatorCollection = locatorItemCollectionBasic;
                         break;
                 }
-                if (!value && (imageComboBox3.SelectedIndex == tempLocatorCollection.Length - 1))
+                if (!value && (imageComboBox3.SelectedIndex == locatorCollection.Length - 1))
                 {
                     imageComboBox3.Items.Clear();
-                    imageComboBox3.Items.AddRange(tempLocatorCollection);
+                    imageComboBox3.Items.AddRange(locatorCollection);
                     imageComboBox3.Text = "";
                 }
             }
@@ -1308,45 +1308,45 @@ namespace CustomSteps
             // Refills the list, then selects the NONE entry through SetLocatorComboBoxIndex. That
             // call sets _updatingLocatorSelection first, so no step event follows.
             imageComboBox3.Items.Clear();
-            ImageComboBox.ImageComboBoxItem[] tempLocatorCollection;
+            ImageComboBox.ImageComboBoxItem[] locatorCollection;
             switch (_modelType)
             {
                 case (int)VisionProToolsMainForm.ModelType.BASIC:
-                    tempLocatorCollection = locatorItemCollectionBasic;
+                    locatorCollection = locatorItemCollectionBasic;
                     break;
                 case (int)VisionProToolsMainForm.ModelType.ADVANCED:
-                    tempLocatorCollection = locatorItemCollectionAdv;
+                    locatorCollection = locatorItemCollectionAdv;
                     break;
                 case (int)VisionProToolsMainForm.ModelType.ID:
-                    tempLocatorCollection = locatorItemCollectionId;
+                    locatorCollection = locatorItemCollectionId;
                     break;
                 case (int)VisionProToolsMainForm.ModelType.SVS1:
-                    tempLocatorCollection = locatorItemCollectionSVS1;
+                    locatorCollection = locatorItemCollectionSVS1;
                     break;
                 case (int)VisionProToolsMainForm.ModelType.DMX:
-                    tempLocatorCollection = locatorItemCollectionDmx;
+                    locatorCollection = locatorItemCollectionDmx;
                     break;
                 case (int)VisionProToolsMainForm.ModelType.PROFESSIONAL:
                     switch (_menuType)
                     {
                         case (int)VisionProToolsMainForm.menuSystemType.MENU_ALRILIX:
                         case (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400:
-                            tempLocatorCollection = locatorItemCollectionPro;
+                            locatorCollection = locatorItemCollectionPro;
                             break;
                         case (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400_4:
-                            tempLocatorCollection = locatorItemCollectionPro_15;
+                            locatorCollection = locatorItemCollectionPro_15;
                             break;
                         default:
-                            tempLocatorCollection = locatorItemCollectionPro;
+                            locatorCollection = locatorItemCollectionPro;
                             break;
                     }                    
                     break;                
                 default:
-                    tempLocatorCollection = locatorItemCollectionBasic;
+                    locatorCollection = locatorItemCollectionBasic;
                     break;
             }
 
-            imageComboBox3.Items.AddRange(tempLocatorCollection);
+            imageComboBox3.Items.AddRange(locatorCollection);
             SetLocatorComboBoxIndex(ToolType.Unknown);
         }
 
@@ -1856,34 +1856,34 @@ namespace CustomSteps
             switch (type)
             {
                 case ToolType.Unknown:
-                    ImageComboBox.ImageComboBoxItem[] tempLocatorCollection = null;
+                    ImageComboBox.ImageComboBoxItem[] locatorCollection = null;
                     switch (_modelType)
                     {
                         case (int)VisionProToolsMainForm.ModelType.BASIC:
-                            tempLocatorCollection = locatorItemCollectionBasic;
+                            locatorCollection = locatorItemCollectionBasic;
                             break;
                         case (int)VisionProToolsMainForm.ModelType.ADVANCED:
-                            tempLocatorCollection = locatorItemCollectionAdv;
+                            locatorCollection = locatorItemCollectionAdv;
                             break;
                         case (int)VisionProToolsMainForm.ModelType.ID:
-                            tempLocatorCollection = locatorItemCollectionId;
+                            locatorCollection = locatorItemCollectionId;
                             break;
                         case (int)VisionProToolsMainForm.ModelType.SVS1:
-                            tempLocatorCollection = locatorItemCollectionSVS1;
+                            locatorCollection = locatorItemCollectionSVS1;
                             break;
                         case (int)VisionProToolsMainForm.ModelType.DMX:
-                            tempLocatorCollection = locatorItemCollectionDmx;
+                            locatorCollection = locatorItemCollectionDmx;
                             break;
                         case (int)VisionProToolsMainForm.ModelType.PROFESSIONAL:
                             if (_menuType == (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400_4)
-                                tempLocatorCollection = locatorItemCollectionPro_15;
+                                locatorCollection = locatorItemCollectionPro_15;
                             else
-                                tempLocatorCollection = locatorItemCollectionPro;
+                                locatorCollection = locatorItemCollectionPro;
                             break;
                     }
                     // Unknown selects the NONE entry, the last one in every locator list. For DMX
                     // that is 3 - 1 = 2; for PROFESSIONAL with CPU400_4 it is 8 - 1 = 7.
-                    index = tempLocatorCollection.Length - 1;
+                    index = locatorCollection.Length - 1;
                     break;
 
                 case ToolType.Orc:
