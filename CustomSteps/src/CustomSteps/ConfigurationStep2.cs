@@ -2099,11 +2099,11 @@ namespace CustomSteps
             {
                 // Same key rule as the tool box: the selected item's string with all spaces
                 // removed.
-                string[] locatorList = imageComboBox3.SelectedItem.ToString().Trim().Split(' ');
+                string[] tokenList = imageComboBox3.SelectedItem.ToString().Trim().Split(' ');
                 string resourceKey = "";
 
-                for (int i = 0; i < locatorList.Length; ++i)
-                    resourceKey += locatorList[i];
+                for (int i = 0; i < tokenList.Length; ++i)
+                    resourceKey += tokenList[i];
 
                 string locatorName = rm.GetString(resourceKey, culture);
 
