@@ -665,10 +665,9 @@ namespace CustomSteps
 
                 }
 
-                string toolName = rm.GetString(resourceKey, culture);
                 // ResourceManager.GetString returns null for a missing key, so the tool name sent
                 // to the host can be null.
-                ActivateStepEvent(new StepEventArgs((int)VisionProToolsMainForm.STEPS.step2Id, (int)CustomSteps.StepEvent.e_ToolComboBoxChanged, toolName));
+                ActivateStepEvent(new StepEventArgs((int)VisionProToolsMainForm.STEPS.step2Id, (int)CustomSteps.StepEvent.e_ToolComboBoxChanged, rm.GetString(resourceKey, culture)));
                 // After the event the text is reset. If that drops the selection to -1, this
                 // handler runs again, takes the first branch and raises nothing.
                 imageComboBox2.ResetText();
