@@ -123,10 +123,6 @@ namespace PelraLor
         /// </summary>
         private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            TreeNode CurrentNode;
-
-            CurrentNode = e.Node;
-
             if (this.inspectionModel == null)
                 return;
 
@@ -135,9 +131,9 @@ namespace PelraLor
             // tool.
             if (e.Node.Tag as string == "TOOL")
             {
-                foreach (TreeNode tnode in CurrentNode.Nodes)
+                foreach (TreeNode tnode in e.Node.Nodes)
                 {
-                    tnode.Checked = CurrentNode.Checked;
+                    tnode.Checked = e.Node.Checked;
                 }
             }
             else if(e.Node.Level == 0)
@@ -178,7 +174,7 @@ namespace PelraLor
                     // Tools are matched by display name, so a child node writes to every tool
                     // whose ToolName equals its parent's text, and to none if the name is not
                     // found.
-                    if (tool.ToolName.Equals(CurrentNode.Parent.Text))
+                    if (tool.ToolName.Equals(e.Node.Parent.Text))
                     {
                         if (Array.IndexOf<string>(tool.AdjustableFlags, e.Node.Tag as string) >= 0)
                         {
