@@ -131,9 +131,9 @@ namespace PelraLor
             // tool.
             if (e.Node.Tag as string == "TOOL")
             {
-                foreach (TreeNode tnode in e.Node.Nodes)
+                foreach (TreeNode childNode in e.Node.Nodes)
                 {
-                    tnode.Checked = e.Node.Checked;
+                    childNode.Checked = e.Node.Checked;
                 }
             }
             else if(e.Node.Level == 0)
@@ -242,19 +242,19 @@ namespace PelraLor
                     {
                         TreeNode node = new TreeNode(tool.ToolName);
                         node.Tag = "TOOL";
-                        bool hasChildren = false;
+                        bool anyFlagSet = false;
                         foreach (string flag in tool.AdjustableFlags)
                         {
                             TreeNode childNode = new TreeNode(rm.GetString(flag, culture));
                             childNode.Tag = flag;
                             childNode.Checked = tool.GetAdjustableFlag(flag);
                             if(childNode.Checked)
-                                hasChildren = true;
+                                anyFlagSet = true;
                             node.Nodes.Add(childNode);
                         }
                         // The tool node shows as checked when at least one of its flags is set. A
                         // tool with no flags gets an unchecked node with no children.
-                        node.Checked = hasChildren;
+                        node.Checked = anyFlagSet;
                         treeView1.Nodes.Add(node);
                     }
                 }
