@@ -204,32 +204,32 @@ namespace PelraLor
                 treeView1.Nodes.Clear();
                 // Flag display names come from a separate resource set. When a flag has no entry
                 // for the culture, GetString returns null and the node is shown with no text.
-                ResourceManager rm = new ResourceManager("PelraLor.Labels.AdjustableFlagsNames.culture", this.GetType().Assembly);
+                ResourceManager flagNames = new ResourceManager("PelraLor.Labels.AdjustableFlagsNames.culture", this.GetType().Assembly);
 
                 foreach (string flag in inspectionModel.AdjustableFlags)
                 {
-                    TreeNode node = new TreeNode(rm.GetString(flag, culture));
+                    TreeNode node = new TreeNode(flagNames.GetString(flag, culture));
                     node.Checked = inspectionModel.GetAdjustableFlag(flag);
                     node.Tag = flag;
                     treeView1.Nodes.Add(node);
                 }
                 foreach (string flag in inspectionModel.InspectionCmosParams.AdjustableFlags)
                 {
-                    TreeNode node = new TreeNode(rm.GetString(flag, culture));
+                    TreeNode node = new TreeNode(flagNames.GetString(flag, culture));
                     node.Checked = inspectionModel.InspectionCmosParams.GetAdjustableFlag(flag);
                     node.Tag = flag;
                     treeView1.Nodes.Add(node);
                 }
                 foreach (string flag in inspectionModel.InspectionTriggerParams.AdjustableFlags)
                 {
-                    TreeNode node = new TreeNode(rm.GetString(flag, culture));
+                    TreeNode node = new TreeNode(flagNames.GetString(flag, culture));
                     node.Checked = inspectionModel.InspectionTriggerParams.GetAdjustableFlag(flag);
                     node.Tag = flag;
                     treeView1.Nodes.Add(node);
                 }
                 foreach (string flag in inspectionModel.InspectionIlluminatorParams.AdjustableFlags)
                 {
-                    TreeNode node = new TreeNode(rm.GetString(flag, culture));
+                    TreeNode node = new TreeNode(flagNames.GetString(flag, culture));
                     node.Checked = inspectionModel.InspectionIlluminatorParams.GetAdjustableFlag(flag);
                     node.Tag = flag;
                     treeView1.Nodes.Add(node);
@@ -245,7 +245,7 @@ namespace PelraLor
                         bool anyFlagSet = false;
                         foreach (string flag in tool.AdjustableFlags)
                         {
-                            TreeNode childNode = new TreeNode(rm.GetString(flag, culture));
+                            TreeNode childNode = new TreeNode(flagNames.GetString(flag, culture));
                             childNode.Tag = flag;
                             childNode.Checked = tool.GetAdjustableFlag(flag);
                             if(childNode.Checked)
