@@ -758,12 +758,12 @@ namespace PelraLor
                     // factor of 0.7. The control holds value / 0.7, rounded, then clamped to the
                     // control's Minimum and Maximum. For example, 7 becomes 10 and 14 becomes 20.
                     // Convert.ToInt32 on a float rounds half to even.
-                    int _val = Convert.ToInt32(value / 0.7f);
-                    if (_val < Convert.ToInt32(pulseNumericUpDown.Minimum))
-                        _val = Convert.ToInt32(pulseNumericUpDown.Minimum);
-                    else if (_val > Convert.ToInt32(pulseNumericUpDown.Maximum))
-                        _val = Convert.ToInt32(pulseNumericUpDown.Maximum);
-                    this.pulseNumericUpDown.Value = Convert.ToDecimal(_val);
+                    int controlValue = Convert.ToInt32(value / 0.7f);
+                    if (controlValue < Convert.ToInt32(pulseNumericUpDown.Minimum))
+                        controlValue = Convert.ToInt32(pulseNumericUpDown.Minimum);
+                    else if (controlValue > Convert.ToInt32(pulseNumericUpDown.Maximum))
+                        controlValue = Convert.ToInt32(pulseNumericUpDown.Maximum);
+                    this.pulseNumericUpDown.Value = Convert.ToDecimal(controlValue);
 
                 }
 
@@ -781,8 +781,7 @@ namespace PelraLor
                     // For example, 10 gives 7. A round trip can shift by one unit. For example, 2
                     // is stored as 3 and read back as 2.1, which rounds to 2, while 1 is stored as
                     // 1 and read back as 0.7, which rounds to 1.
-                    int value = Convert.ToInt32(Math.Round(Convert.ToDouble(pulseNumericUpDown.Value) * 0.7f));
-                    return value;
+                    return Convert.ToInt32(Math.Round(Convert.ToDouble(pulseNumericUpDown.Value) * 0.7f));
                 }
             }
         }
