@@ -750,7 +750,7 @@ namespace PelraLor
                         this.pulseNumericUpDown.Value = this.pulseNumericUpDown.Minimum;
                     else if (value > pulseNumericUpDown.Maximum)
                         this.pulseNumericUpDown.Value = this.pulseNumericUpDown.Maximum;
-                    else this.pulseNumericUpDown.Value = (decimal)value;
+                    else this.pulseNumericUpDown.Value = value;
                 }
                 else
                 {
