@@ -13,7 +13,7 @@ namespace PelraLor
 
 		private delegate void SetRowsCallBack(object[,] rows, int rowslen);
 
-		private delegate void UpdateNetworkSettingsCallBack(int value);
+		private delegate void UpdateNetworkSettingsCallBack(int setting);
 
 		/// <summary>
 		/// One callback serves every progress bar; progressType picks which section receives the

@@ -254,14 +254,14 @@ namespace PelraLor
 		#region Display updates
 
 		/// <summary>0 IP, 1 mask, 2 name, 3 MAC and 4 DHCP go to the current configuration; 5 S_IP and 6 S_MASK to the desired one.</summary>
-		private void UpdateNetworkSettings(int value)
+		private void UpdateNetworkSettings(int setting)
 		{
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new UpdateNetworkSettingsCallBack(UpdateNetworkSettings), new object[] { value });
+				this.Invoke(new UpdateNetworkSettingsCallBack(UpdateNetworkSettings), new object[] { setting });
 				return;
 			}
-			switch (value)
+			switch (setting)
 			{
 				case 0: SetAddressBoxes(ip, textBox18, textBox17, textBox16, textBox15); break;
 				case 1: SetAddressBoxes(mask, textBox14, textBox13, textBox2, textBox1); break;
