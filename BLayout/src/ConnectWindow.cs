@@ -41,8 +41,7 @@ namespace BLayout
             // Invoke runs the update synchronously on the thread that owns the form.
             if (this.InvokeRequired)
             {
-                UpdateCultureCallBack d = new UpdateCultureCallBack(UpdateCulture);
-                this.Invoke(d);
+                this.Invoke(new UpdateCultureCallBack(UpdateCulture));
             }
             else
             {
@@ -61,8 +60,7 @@ namespace BLayout
         {
             if (skinRadioButton2.InvokeRequired)
             {
-                UpdateLabelCallBack d = new UpdateLabelCallBack(UpdateLabel);
-                this.Invoke(d);
+                this.Invoke(new UpdateLabelCallBack(UpdateLabel));
             }
             else
             {

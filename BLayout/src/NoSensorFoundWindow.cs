@@ -91,8 +91,7 @@ namespace BLayout
             // UI thread.
             if (InvokeRequired)
             {
-                UpdateLabelCallBack cb = new UpdateLabelCallBack(UpdateLabel);
-                this.Invoke(cb);
+                this.Invoke(new UpdateLabelCallBack(UpdateLabel));
                 return;
             }
             // Only a value with exactly four dot-separated parts is applied. An empty string
@@ -125,8 +124,7 @@ namespace BLayout
             
             if (InvokeRequired)
             {
-                UpdateCultureCallback cb = new UpdateCultureCallback(UpdateCulture);
-                this.Invoke(cb);
+                this.Invoke(new UpdateCultureCallback(UpdateCulture));
                 return;
             }
             

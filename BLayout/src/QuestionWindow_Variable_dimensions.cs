@@ -104,10 +104,9 @@ namespace BLayout
             // runs directly.
             if (this.InvokeRequired)
             {
-                UpdateCultureCallBack caller = new UpdateCultureCallBack(UpdateCulture);
                 // Invoke blocks until the UI thread has applied the update, so new captions are in
                 // place when the caller continues.
-                this.Invoke(caller);
+                this.Invoke(new UpdateCultureCallBack(UpdateCulture));
                 return;
             }
             ResourceManager _Manager = new ResourceManager("BLayout.Labels.QuestionWindow.culture",
@@ -162,8 +161,7 @@ namespace BLayout
         {
             if (this.label1.InvokeRequired)
             {
-                UpdateLabelCallBack caller = new UpdateLabelCallBack(this.UpdateLabel);
-                this.Invoke(caller);
+                this.Invoke(new UpdateLabelCallBack(this.UpdateLabel));
                 return;
             }
 

@@ -104,8 +104,7 @@ namespace ObbeVan
             if (this.InvokeRequired)
             {
                 // It's on a different thread, so use Invoke.
-                AddAnswerCallBack d = new AddAnswerCallBack(AddAnswer);
-                this.Invoke(d, new object[] { text });
+                this.Invoke(new AddAnswerCallBack(AddAnswer), new object[] { text });
             }
             else
             {

@@ -112,8 +112,7 @@ namespace ObbeVan
             // thread.
             if (this.InvokeRequired)
             {
-                UpdateCultureCallBack call_back = new UpdateCultureCallBack(UpdateCulture);
-                this.Invoke(call_back);
+                this.Invoke(new UpdateCultureCallBack(UpdateCulture));
                 return;
             }
 
@@ -207,8 +206,7 @@ namespace ObbeVan
         {
             if (treeView1.InvokeRequired)
             {
-                UpdateResultCallBack call_back = new UpdateResultCallBack(UpdateResult);
-                this.Invoke(call_back);
+                this.Invoke(new UpdateResultCallBack(UpdateResult));
                 return;
             }
 
@@ -360,8 +358,7 @@ namespace ObbeVan
         {
             if (treeView1.InvokeRequired)
             {
-                UpdateFastResultCallBack call_back = new UpdateFastResultCallBack(UpdateFastResult);
-                this.Invoke(call_back);
+                this.Invoke(new UpdateFastResultCallBack(UpdateFastResult));
                 return;
             }
 
@@ -522,8 +519,7 @@ namespace ObbeVan
         {
             if (treeView1.InvokeRequired)
             {
-                UpdateViewCallBack call_back = new UpdateViewCallBack(UpdateView);
-                this.Invoke(call_back);
+                this.Invoke(new UpdateViewCallBack(UpdateView));
                 return;
             }
 
