@@ -243,8 +243,7 @@ namespace ObbeVan
             // Inspection Tools
             if (toolsNode != null)
             {
-                ArrayList alTools = inspectionModel.InspectionToolsPool;
-                foreach (SVSInspectionElement ielem in alTools)
+                foreach (SVSInspectionElement ielem in inspectionModel.InspectionToolsPool)
                 {
                     if (SVSToolFactory.IsLogicalTool(ielem.ToolType) == false)
                     {
@@ -275,8 +274,7 @@ namespace ObbeVan
                                         tn.Nodes.Clear();
                                         for (cnt = 1; cnt < s_elem.Length; cnt++)
                                         {
-                                            TreeNode tnew = new TreeNode(s_elem[cnt], 100, 100);
-                                            tn.Nodes.Add(tnew);
+                                            tn.Nodes.Add(new TreeNode(s_elem[cnt], 100, 100));
                                         }
                                     }
                                     else
@@ -310,8 +308,7 @@ namespace ObbeVan
             // Logical Tools
             if (logicalToolsNode != null)
             {
-                ArrayList alTools = inspectionModel.InspectionToolsPool;
-                foreach (SVSInspectionElement ielem in alTools)
+                foreach (SVSInspectionElement ielem in inspectionModel.InspectionToolsPool)
                 {
                     if (SVSToolFactory.IsLogicalTool(ielem.ToolType) == true)
                     {
@@ -391,8 +388,7 @@ namespace ObbeVan
             // Inspection Tools
             if (toolsNode != null)
             {
-                ArrayList alTools = inspectionModel.InspectionToolsPool;
-                foreach (SVSInspectionElement ielem in alTools)
+                foreach (SVSInspectionElement ielem in inspectionModel.InspectionToolsPool)
                 {
                     if (SVSToolFactory.IsLogicalTool(ielem.ToolType) == false)
                     {
@@ -415,8 +411,7 @@ namespace ObbeVan
                                     tn.Nodes.Clear();
                                     for (int cnt = 1; cnt < s_elem.Length; cnt++)
                                     {
-                                        TreeNode tnew = new TreeNode(s_elem[cnt], 100, 100);
-                                        tn.Nodes.Add(tnew);
+                                        tn.Nodes.Add(new TreeNode(s_elem[cnt], 100, 100));
                                     }
                                 }
 
@@ -424,8 +419,7 @@ namespace ObbeVan
                                 // so that "changed" records whether a repaint is needed.
                                 if (ielem.Result == true)
                                 {
-                                    Color c = tn.ForeColor;
-                                    if (!c.Equals(Color.Green))
+                                    if (!tn.ForeColor.Equals(Color.Green))
                                     {
                                         changed = true;
                                         tn.ForeColor = Color.Green;
@@ -434,8 +428,7 @@ namespace ObbeVan
 
                                 else
                                 {
-                                    Color c = tn.ForeColor;
-                                    if (!c.Equals(Color.Red))
+                                    if (!tn.ForeColor.Equals(Color.Red))
                                     {
                                         changed = true;
                                         tn.ForeColor = Color.Red;
@@ -451,8 +444,7 @@ namespace ObbeVan
             // Logical Tools
             if (logicalToolsNode != null)
             {
-                ArrayList alTools = inspectionModel.InspectionToolsPool;
-                foreach (SVSInspectionElement ielem in alTools)
+                foreach (SVSInspectionElement ielem in inspectionModel.InspectionToolsPool)
                 {
                     if (SVSToolFactory.IsLogicalTool(ielem.ToolType) == true)
                     {
@@ -471,14 +463,12 @@ namespace ObbeVan
                                     tn.Nodes.Clear();
                                     for (int cnt = 1; cnt < s_elem.Length; cnt++)
                                     {
-                                        TreeNode tnew = new TreeNode(s_elem[cnt], 100, 100);
-                                        tn.Nodes.Add(tnew);
+                                        tn.Nodes.Add(new TreeNode(s_elem[cnt], 100, 100));
                                     }
                                 }
                                 if (ielem.Result == true)
                                 {
-                                    Color c = tn.ForeColor;
-                                    if (!c.Equals(Color.Green))
+                                    if (!tn.ForeColor.Equals(Color.Green))
                                     {
                                         changed = true;
                                         tn.ForeColor = Color.Green;
@@ -538,13 +528,11 @@ namespace ObbeVan
 		    rootNode = new TreeNode(inspectionModel.InspectionName,2,2);
 			
 			// Version
-			string version_node_text = versionNodeName + ": " + inspectionModel.InspectionVersion.ToString();
-			versionNode = new TreeNode(version_node_text,3,3);
+			versionNode = new TreeNode(versionNodeName + ": " + inspectionModel.InspectionVersion.ToString(),3,3);
 			rootNode.Nodes.Add(versionNode);
 
 			// Model Type
-			string model_node_text = modelTypeNodeName + ": " + ParamsTable.GetModelType(Convert.ToByte(inspectionModel.ModelType), culture);
-			modelTypeNode = new TreeNode(model_node_text,3,3);
+			modelTypeNode = new TreeNode(modelTypeNodeName + ": " + ParamsTable.GetModelType(Convert.ToByte(inspectionModel.ModelType), culture),3,3);
 			rootNode.Nodes.Add(modelTypeNode);
 
             // Camera Node
@@ -620,8 +608,7 @@ namespace ObbeVan
                         TreeNode t = new TreeNode(tool_array[0], res, res);
                         for (cnt = 1; cnt < tool_array.Length; cnt++)
                         {
-                            TreeNode tnew = new TreeNode(tool_array[cnt], 100, 100);
-                            t.Nodes.Add(tnew);
+                            t.Nodes.Add(new TreeNode(tool_array[cnt], 100, 100));
                         }
                         if (ielem.Result == true)
                             t.ForeColor = Color.Green;
@@ -649,8 +636,7 @@ namespace ObbeVan
                             TreeNode t = new TreeNode(tool_array[0], res, res);
                             for (cnt = 1; cnt < tool_array.Length; cnt++)
                             {
-                                TreeNode tnew = new TreeNode(tool_array[cnt], 100, 100);
-                                t.Nodes.Add(tnew);
+                                t.Nodes.Add(new TreeNode(tool_array[cnt], 100, 100));
                             }
                             if (ielem.Result == true)
                                 t.ForeColor = Color.Green;
