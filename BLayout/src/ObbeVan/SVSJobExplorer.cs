@@ -229,13 +229,13 @@ namespace ObbeVan
                     else
                         tn.ForeColor = Color.Red;
 
-                    string[] s = inspectionModel.InspectionOutputParams[i++].ToStringArray(culture);
+                    string[] outputLines = inspectionModel.InspectionOutputParams[i++].ToStringArray(culture);
 
                     System.Collections.IEnumerator outEnumerator = tn.Nodes.GetEnumerator();
                     int cnt = 0;
                     while (outEnumerator.MoveNext())
                     {
-                        ((TreeNode)outEnumerator.Current).Text = s[cnt++];
+                        ((TreeNode)outEnumerator.Current).Text = outputLines[cnt++];
                     }
                 }
             }
@@ -374,13 +374,13 @@ namespace ObbeVan
                     else
                         tn.ForeColor = Color.Red;
 
-                    string[] s = inspectionModel.InspectionOutputParams[i++].ToStringArray(culture);
+                    string[] outputLines = inspectionModel.InspectionOutputParams[i++].ToStringArray(culture);
 
                     System.Collections.IEnumerator outEnumerator = tn.Nodes.GetEnumerator();
                     int cnt = 0;
                     while (outEnumerator.MoveNext())
                     {
-                        ((TreeNode)outEnumerator.Current).Text = s[cnt++];
+                        ((TreeNode)outEnumerator.Current).Text = outputLines[cnt++];
                     }
                 }
             }
@@ -537,29 +537,29 @@ namespace ObbeVan
 
             // Camera Node
             cmosNode = new TreeNode(cmosNodeName, 3, 3);
-            string[] s = inspectionModel.InspectionCmosParams.ToStringArray(culture);
+            string[] cmosLines = inspectionModel.InspectionCmosParams.ToStringArray(culture);
             int cnt;
-            for (cnt = 0; cnt < s.Length; cnt++)
+            for (cnt = 0; cnt < cmosLines.Length; cnt++)
             {
-                cmosNode.Nodes.Add(new TreeNode(s[cnt], 100, 100));
+                cmosNode.Nodes.Add(new TreeNode(cmosLines[cnt], 100, 100));
             }
             rootNode.Nodes.Add(cmosNode);
 
             // Trigger Node
             triggerNode = new TreeNode(triggerNodeName, 3, 3);
-            string[] str = inspectionModel.InspectionTriggerParams.ToStringArray(culture);
-            for (cnt = 0; cnt < str.Length; cnt++)
+            string[] triggerLines = inspectionModel.InspectionTriggerParams.ToStringArray(culture);
+            for (cnt = 0; cnt < triggerLines.Length; cnt++)
             {
-                triggerNode.Nodes.Add(new TreeNode(str[cnt], 100, 100));
+                triggerNode.Nodes.Add(new TreeNode(triggerLines[cnt], 100, 100));
             }
             rootNode.Nodes.Add(triggerNode);
             
             // Illuminators Node
             illNode = new TreeNode(illNodeName, 3, 3);
-            string[] st = inspectionModel.InspectionIlluminatorParams.ToStringArray(culture);
-            for (cnt = 0; cnt < st.Length; cnt++)
+            string[] illLines = inspectionModel.InspectionIlluminatorParams.ToStringArray(culture);
+            for (cnt = 0; cnt < illLines.Length; cnt++)
             {
-                illNode.Nodes.Add(new TreeNode(st[cnt], 100, 100));
+                illNode.Nodes.Add(new TreeNode(illLines[cnt], 100, 100));
             }
             rootNode.Nodes.Add(illNode);
 
@@ -604,8 +604,8 @@ namespace ObbeVan
                     // therefore never find them by name.
                     if (tool_array.Length != 0)
                     {
-                        int res = GetTreeViewIcon(ielem.ToolType);
-                        TreeNode t = new TreeNode(tool_array[0], res, res);
+                        int icon = GetTreeViewIcon(ielem.ToolType);
+                        TreeNode t = new TreeNode(tool_array[0], icon, icon);
                         for (cnt = 1; cnt < tool_array.Length; cnt++)
                         {
                             t.Nodes.Add(new TreeNode(tool_array[cnt], 100, 100));
@@ -632,8 +632,8 @@ namespace ObbeVan
                         string[] tool_array = ielem.ToStringArray(culture);
                         if (tool_array.Length != 0)
                         {
-                            int res = GetTreeViewIcon(ielem.ToolType);
-                            TreeNode t = new TreeNode(tool_array[0], res, res);
+                            int icon = GetTreeViewIcon(ielem.ToolType);
+                            TreeNode t = new TreeNode(tool_array[0], icon, icon);
                             for (cnt = 1; cnt < tool_array.Length; cnt++)
                             {
                                 t.Nodes.Add(new TreeNode(tool_array[cnt], 100, 100));
