@@ -1524,7 +1524,7 @@ namespace BLayout
             int outcome = -1;
             _results = new byte[1024];
             _answer = "";
-            int result = 0;
+            int lastByte = 0;
             if (this._connectedToSVS)
             {
                 try
@@ -1541,11 +1541,11 @@ namespace BLayout
                         this._streamWriter.Write("GETINSPRESULT" + "\0");
                         this._streamWriter.Flush();
 
-                        result = this._socketStream.ReadByte();
-                        while (result > 0)
+                        lastByte = this._socketStream.ReadByte();
+                        while (lastByte > 0)
                         {
-                            _answer += Convert.ToChar(result);
-                            result = this._socketStream.ReadByte();
+                            _answer += Convert.ToChar(lastByte);
+                            lastByte = this._socketStream.ReadByte();
                         }
                         string[] cut = _answer.Split(new char[] { '&', '\n' });
                         _answer = cut[0];
@@ -1567,9 +1567,9 @@ namespace BLayout
                              
                             offset = 0;
                             // The image follows the results block with no separator of its own.
-                            int length2 = (int)_imageFrame.SizeImg;
-                            int maxlength2 = length2;
-                            while (offset != length2)
+                            int imageLength = (int)_imageFrame.SizeImg;
+                            int maxlength2 = imageLength;
+                            while (offset != imageLength)
                             {
                                 int read = this._socketStream.Read(_imageFrame.FramePixel, offset, maxlength2 - offset);
                                 if (read <= 0)
@@ -1608,7 +1608,7 @@ namespace BLayout
                 catch (Exception e)
                 {
                     LogUtilities.PrintLogMessage(e);
-                    LogUtilities.PrintLogMessage("GetGraphicResult - Last byte read: " + result);
+                    LogUtilities.PrintLogMessage("GetGraphicResult - Last byte read: " + lastByte);
                     outcome = -1;
                     this.ForceDisconnection();
                 }
@@ -1624,7 +1624,7 @@ namespace BLayout
         {
             int outcome = -1;
             _answer = "";
-            int result = 0;
+            int lastByte = 0;
             if (this._connectedToSVS)
             {
                 try
@@ -1640,11 +1640,11 @@ namespace BLayout
                         this._streamWriter.Write("GETSTRINGRESULTS" + "\0");
                         this._streamWriter.Flush();
 
-                        result = this._socketStream.ReadByte();
-                        while (result > 0)
+                        lastByte = this._socketStream.ReadByte();
+                        while (lastByte > 0)
                         {
-                            _answer += Convert.ToChar(result);
-                            result = this._socketStream.ReadByte();
+                            _answer += Convert.ToChar(lastByte);
+                            lastByte = this._socketStream.ReadByte();
                         }
 
                         if (watchDog != null)
@@ -1659,7 +1659,7 @@ namespace BLayout
                 catch (Exception e)
                 {
                     LogUtilities.PrintLogMessage(e);
-                    LogUtilities.PrintLogMessage("GetGraphicResult - Last byte read: " + result);
+                    LogUtilities.PrintLogMessage("GetGraphicResult - Last byte read: " + lastByte);
                     outcome = -1;
                     this.ForceDisconnection();
                 }
@@ -1676,7 +1676,7 @@ namespace BLayout
             int outcome = -1;
             _results = new byte[1024];
             _answer = "";
-            int result = 0;
+            int lastByte = 0;
             if (this._connectedToSVS)
             {
                 try
@@ -1696,24 +1696,24 @@ namespace BLayout
                         this._streamWriter.Write("GETINSPDIA" + "\0");
                         this._streamWriter.Flush();
 
-                        result = this._socketStream.ReadByte();
-                        while (result > 0)
+                        lastByte = this._socketStream.ReadByte();
+                        while (lastByte > 0)
                         {
-                            _answer += Convert.ToChar(result);
-                            result = this._socketStream.ReadByte();
+                            _answer += Convert.ToChar(lastByte);
+                            lastByte = this._socketStream.ReadByte();
                         }
                         LogUtilities.PrintLogMessage("GETINSPDIA answer: " + _answer);
                         string[] cut = _answer.Split(new char[] { '&', '\n' });
                         _answer = cut[0];
                         if (_answer.ToUpper().Equals("OK"))
                         {
-                            int supCheck = this._socketStream.ReadByte();
+                            int firstLengthByte = this._socketStream.ReadByte();
                             // On end of stream the interrupted flag is raised. The following reads
                             // still run, and the outcome set here is overwritten by the path
                             // below.
-                            if (supCheck != -1)
+                            if (firstLengthByte != -1)
                             {
-                                lenghtStream[0] = (byte)supCheck;
+                                lenghtStream[0] = (byte)firstLengthByte;
                             }
                             else
                             {
@@ -1757,7 +1757,7 @@ namespace BLayout
                 catch (Exception e)
                 {
                     LogUtilities.PrintLogMessage(e);
-                    LogUtilities.PrintLogMessage("GetFastDiagnosticResult - Last byte read: " + result);
+                    LogUtilities.PrintLogMessage("GetFastDiagnosticResult - Last byte read: " + lastByte);
                     outcome = -1;
                     this.ForceDisconnection();
                 }
@@ -1852,10 +1852,10 @@ namespace BLayout
                         // Convert.ToChar throw.
                         while (countTOK < 2)
                         {
-                            int res = this._socketStream.ReadByte();
-                            char s = Convert.ToChar(res);
-                            if (s.Equals('&')) countTOK++;
-                            answer += Convert.ToChar(res);
+                            int nextByte = this._socketStream.ReadByte();
+                            char nextChar = Convert.ToChar(nextByte);
+                            if (nextChar.Equals('&')) countTOK++;
+                            answer += Convert.ToChar(nextByte);
                         }
                         LogUtilities.PrintLogMessage("GETINSP answer: " + answer);
 
@@ -1931,10 +1931,10 @@ namespace BLayout
                         int countTOK = 0;
                         while (countTOK < 2)
                         {
-                            int res = this._socketStream.ReadByte();
-                            char s = Convert.ToChar(res);
-                            if (s.Equals('&')) countTOK++;
-                            answer += Convert.ToChar(res);
+                            int nextByte = this._socketStream.ReadByte();
+                            char nextChar = Convert.ToChar(nextByte);
+                            if (nextChar.Equals('&')) countTOK++;
+                            answer += Convert.ToChar(nextByte);
                         }
                         LogUtilities.PrintLogMessage("GETINSP answer: " + answer);
 
@@ -2010,7 +2010,7 @@ namespace BLayout
                         }
                         // Progress climbs from 21 for block 16 to 100 for block 95, one step per
                         // block.
-                        int t = 20;
+                        int progress = 20;
                         for (int i = 16; i < 96; i++)
                         {
                             if (!watchDog.Enabled)
@@ -2022,10 +2022,10 @@ namespace BLayout
                             LogUtilities.PrintLogMessage("Invio comando: ERASEFLASHBLOCK&" + i + "\0");
                             this._streamWriter.Write("ERASEFLASHBLOCK&" + i + "\0");
                             this._streamWriter.Flush();
-                            t++;
+                            progress++;
                             if (bw != null)
                             {
-                                bw.ReportProgress(t);
+                                bw.ReportProgress(progress);
                             }
                             answer = this.ReadServerAnswer();
                             LogUtilities.PrintLogMessage("ERASEFLASHBLOCK answer: " + answer);
@@ -3283,15 +3283,15 @@ namespace BLayout
                     {
                         // A start or stop string that itself contains '-' would be cut at that
                         // dash.
-                        string[] cut2 = cut[1].Split(new char[] { '-' });
-                        if (cut2.Length < 2)
+                        string[] startStop = cut[1].Split(new char[] { '-' });
+                        if (startStop.Length < 2)
                         {
                             result = false;
                         }
                         else
                         {
-                            start = cut2[0];
-                            stop = cut2[1];
+                            start = startStop[0];
+                            stop = startStop[1];
                             result = true;
                         }
                     }
@@ -4405,7 +4405,7 @@ namespace BLayout
                   {
                       // Pause before the next command, kept between each pair of steps.
                       Thread.Sleep(500);
-                      string answer2 = "";
+                      string slotAnswer = "";
                       lock (socketMonitor)
                       {                          
                           if (!this.watchDog.Enabled)
@@ -4416,19 +4416,19 @@ namespace BLayout
                           LogUtilities.PrintLogMessage("Invio comando: BSSLOT&" + slot + "\0");
                           this._streamWriter.Write("BSSLOT&" + slot + "\0");
                           this._streamWriter.Flush();
-                          answer2 = this.ReadServerAnswer();
-                          LogUtilities.PrintLogMessage("BSSLOT answer: " + answer2); 
+                          slotAnswer = this.ReadServerAnswer();
+                          LogUtilities.PrintLogMessage("BSSLOT answer: " + slotAnswer); 
                           if (watchDog != null)
                           {
                               this.watchDog.Stop();
                           }
                       }
                       bw.ReportProgress(40);
-                      string[] cut2 = answer2.Split(new char[] { '&', '\n' });
-                      if (cut2[0].Equals("OK"))
+                      string[] slotCut = slotAnswer.Split(new char[] { '&', '\n' });
+                      if (slotCut[0].Equals("OK"))
                       {
                           Thread.Sleep(500);
-                          string answer3 = "";
+                          string saveAnswer = "";
                           lock (socketMonitor)
                           {
                               if (!this.watchDog.Enabled)
@@ -4466,15 +4466,15 @@ namespace BLayout
                                   LogUtilities.PrintLogMessage("STARTING WATCHDOG");
                                   this.watchDog.Start();
                               }
-                              answer3 = this.ReadServerAnswer();
-                              LogUtilities.PrintLogMessage("SAVEBS answer: " + answer3);
+                              saveAnswer = this.ReadServerAnswer();
+                              LogUtilities.PrintLogMessage("SAVEBS answer: " + saveAnswer);
                               if (watchDog != null)
                               {
                                   this.watchDog.Stop();
                               }
                           }
-                          string[] cut3 = answer3.Split(new char[] { '&', '\n' });
-                          if (cut3[0].Equals("OK"))
+                          string[] saveCut = saveAnswer.Split(new char[] { '&', '\n' });
+                          if (saveCut[0].Equals("OK"))
                           {
                               outcome = true;
                               bw.ReportProgress(90);
@@ -4545,7 +4545,7 @@ namespace BLayout
                     if (cut[0].Equals("OK"))
                     {
                         Thread.Sleep(1000);
-                        string answer2 = "";
+                        string slotAnswer = "";
                         lock (socketMonitor)
                         {
                             if (!this.watchDog.Enabled)
@@ -4556,18 +4556,18 @@ namespace BLayout
                             LogUtilities.PrintLogMessage("Invio comando: BSSLOT&" + slot + "\0");
                             this._streamWriter.Write("BSSLOT&" + slot + "\0");
                             this._streamWriter.Flush();
-                            answer2 = this.ReadServerAnswer();
-                            LogUtilities.PrintLogMessage("BSSLOT answer: " + answer2);
+                            slotAnswer = this.ReadServerAnswer();
+                            LogUtilities.PrintLogMessage("BSSLOT answer: " + slotAnswer);
                             if (watchDog != null)
                             {
                                 this.watchDog.Stop();
                             }
                         }
-                        string[] cut2 = answer2.Split(new char[] { '&', '\n' });
-                        if (cut2[0].Equals("OK"))
+                        string[] slotCut = slotAnswer.Split(new char[] { '&', '\n' });
+                        if (slotCut[0].Equals("OK"))
                         {
                             Thread.Sleep(1000);
-                            string answer3 = "";
+                            string saveAnswer = "";
                             lock (socketMonitor)
                             {
                                 if (!this.watchDog.Enabled)
@@ -4583,15 +4583,15 @@ namespace BLayout
                                 referenceImageRaw.CopyTo(inspBytes, insSize);
                                 this._socketStream.Write(inspBytes, 0, inspBytes.Length);
                                 this._socketStream.Flush();
-                                answer3 = this.ReadServerAnswer();
-                                LogUtilities.PrintLogMessage("SAVEBS answer: " + answer3);
+                                saveAnswer = this.ReadServerAnswer();
+                                LogUtilities.PrintLogMessage("SAVEBS answer: " + saveAnswer);
                                 if (watchDog != null)
                                 {
                                     this.watchDog.Stop();
                                 }
                             }
-                            string[] cut3 = answer3.Split(new char[] { '&', '\n' });
-                            if (cut3[0].Equals("OK"))
+                            string[] saveCut = saveAnswer.Split(new char[] { '&', '\n' });
+                            if (saveCut[0].Equals("OK"))
                             {
                                 outcome = true;
                             }
