@@ -1478,12 +1478,11 @@ namespace BLayout
                         this._streamWriter.Flush();
                         int offset = 0;
                         int length = (int)_imageFrame.SizeImg;
-                        int maxlength = length;
                         // Loops until exactly SizeImg bytes have arrived, because one Read can
                         // return only part of the frame.
                         while (offset != length)
                         {
-                            int read = this._socketStream.Read(_imageFrame.FramePixel, offset, maxlength - offset);
+                            int read = this._socketStream.Read(_imageFrame.FramePixel, offset, length - offset);
                             if (read <= 0)
                             {
                                 throw new EndOfStreamException();
@@ -1568,10 +1567,9 @@ namespace BLayout
                             offset = 0;
                             // The image follows the results block with no separator of its own.
                             int imageLength = (int)_imageFrame.SizeImg;
-                            int maxlength2 = imageLength;
                             while (offset != imageLength)
                             {
-                                int read = this._socketStream.Read(_imageFrame.FramePixel, offset, maxlength2 - offset);
+                                int read = this._socketStream.Read(_imageFrame.FramePixel, offset, imageLength - offset);
                                 if (read <= 0)
                                 {
                                     throw new EndOfStreamException();
@@ -2817,7 +2815,6 @@ namespace BLayout
                 try
                 {
                     string answer = "";
-                    int newExpValue = ExposureTime;
                     lock (socketMonitor)
                     {
                         if (!this.watchDog.Enabled)
@@ -2825,8 +2822,8 @@ namespace BLayout
                             LogUtilities.PrintLogMessage("STARTING WATCHDOG");
                             this.watchDog.Start();
                         }
-                        LogUtilities.PrintLogMessage("Invio comando: SETEXPTIME&" + newExpValue + "\0");
-                        this._streamWriter.Write("SETEXPTIME&" + newExpValue + "\0");
+                        LogUtilities.PrintLogMessage("Invio comando: SETEXPTIME&" + ExposureTime + "\0");
+                        this._streamWriter.Write("SETEXPTIME&" + ExposureTime + "\0");
                         this._streamWriter.Flush();
                         answer = this.ReadServerAnswer();
                         LogUtilities.PrintLogMessage("SETEXPTIME answer: " + answer);
@@ -2993,7 +2990,6 @@ namespace BLayout
             {
                 try
                 {
-                    int newGainValue = gain;
                     string answer = "";
                     lock (socketMonitor)
                     {
@@ -3002,8 +2998,8 @@ namespace BLayout
                             LogUtilities.PrintLogMessage("STARTING WATCHDOG");
                             this.watchDog.Start();
                         }
-                        LogUtilities.PrintLogMessage("Invio comando: SETGAIN&" + newGainValue + "\0");
-                        this._streamWriter.Write("SETGAIN&" + newGainValue + "\0");
+                        LogUtilities.PrintLogMessage("Invio comando: SETGAIN&" + gain + "\0");
+                        this._streamWriter.Write("SETGAIN&" + gain + "\0");
                         this._streamWriter.Flush();
                         answer = this.ReadServerAnswer();
                         LogUtilities.PrintLogMessage("SETGAIN answer: " + answer);
@@ -4377,7 +4373,6 @@ namespace BLayout
               try
               {
                   long insSize = ReadInspSizeAsInt(inspectionStream);
-                  long totalInspSize = insSize;
                   string answer = "";
                   lock (socketMonitor)
                   {                      
@@ -4388,8 +4383,8 @@ namespace BLayout
                       }
                       // The announced size is the inspection size plus the reference image length.
                       // For example, 1008 + 307200 = 308208 bytes.
-                      LogUtilities.PrintLogMessage("Invio comando: BSSIZE&" + (totalInspSize + referenceImageRaw.Length) + "\0");
-                      this._streamWriter.Write("BSSIZE&" + (totalInspSize + referenceImageRaw.Length) + "\0");
+                      LogUtilities.PrintLogMessage("Invio comando: BSSIZE&" + (insSize + referenceImageRaw.Length) + "\0");
+                      this._streamWriter.Write("BSSIZE&" + (insSize + referenceImageRaw.Length) + "\0");
                       this._streamWriter.Flush();
                       answer = this.ReadServerAnswer();
                       LogUtilities.PrintLogMessage("BSSIZE answer: " + answer); 
@@ -4521,7 +4516,6 @@ namespace BLayout
                 try
                 {
                     long insSize = ReadInspSizeAsInt(inspectionStream);
-                    long totalInspSize = insSize;
                     string answer = "";
                     lock (socketMonitor)
                     {
@@ -4530,8 +4524,8 @@ namespace BLayout
                             LogUtilities.PrintLogMessage("STARTING WATCHDOG");
                             this.watchDog.Start();
                         }
-                        LogUtilities.PrintLogMessage("Invio comando: BSSIZE&" + (totalInspSize + referenceImageRaw.Length) + "\0");
-                        this._streamWriter.Write("BSSIZE&" + (totalInspSize + referenceImageRaw.Length) + "\0");
+                        LogUtilities.PrintLogMessage("Invio comando: BSSIZE&" + (insSize + referenceImageRaw.Length) + "\0");
+                        this._streamWriter.Write("BSSIZE&" + (insSize + referenceImageRaw.Length) + "\0");
                         this._streamWriter.Flush();
                         answer = this.ReadServerAnswer();
                         LogUtilities.PrintLogMessage("BSSIZE answer: " + answer);
