@@ -48,7 +48,7 @@ namespace BLayout
         public bool SendSyncBroadcastRequest(DISCOVERY_COMMANDS command, string data, BackgroundWorker bw)
         {
             IPAddress[] ipArray = GetAllUnicastAddress();
-            bool res = false;
+            bool replied = false;
             // Reset on every call so a previous Stop does not end a new discovery.
             _continue = true;
             
@@ -170,11 +170,11 @@ namespace BLayout
                             responseString = Encoding.ASCII.GetString(receiveBuffer, 0, bytesReceived);
                             
                             LogUtilities.PrintLogMessage("BROADCAST REPLY: " + responseString);
-                            string[] result = responseString.Split('&');
+                            string[] discoverFields = responseString.Split('&');
 
                             // Replies are split on ampersands and only the first field is
                             // compared, case-insensitively, to recognise a sensor.
-                            if (result[0].ToUpper().Equals("SVSDISCOVERREPLY"))
+                            if (discoverFields[0].ToUpper().Equals("SVSDISCOVERREPLY"))
                             {
                                 // Identical reply strings are stored once, so a sensor answering
                                 // both the directed and the general broadcast appears a single
@@ -183,7 +183,7 @@ namespace BLayout
                                 {
                                     resultList.Add(responseString);
                                 }
-                                res = true;
+                                replied = true;
                             }
                             if (bw.CancellationPending)
                             {
@@ -199,15 +199,15 @@ namespace BLayout
                         responseString = Encoding.ASCII.GetString(receiveBuffer, 0, bytesReceived);
 
                         LogUtilities.PrintLogMessage("CHANGEIPCONFIGREPLY: " + responseString);
-                        string[] result2 = responseString.Split('&');
+                        string[] changeIpFields = responseString.Split('&');
 
-                        if (result2[0].ToUpper().Equals("SETIPADDROK"))
+                        if (changeIpFields[0].ToUpper().Equals("SETIPADDROK"))
                         {
                             if (!resultList.Contains(responseString))
                             {
                                 resultList.Add(responseString);
                             }
-                            res = true;
+                            replied = true;
                         }
 
                         break;
@@ -232,7 +232,7 @@ namespace BLayout
                 bw.CancelAsync();
                 Console.WriteLine("Eccezione in Discovery: " + e.Message);
             }
-            return res;
+            return replied;
         }
 
         /// <summary>
