@@ -442,7 +442,7 @@ namespace BLayout
                             dataPortion = (dimRead - dataStart);
                             //qui si riallocano solo i dati effettivamente ancora da leggere
                             tot2Copy = resStreamSize - dataPortion;
-                            byte[] app = ReadRemaining(tot2Copy);
+                            byte[] remaining = ReadRemaining(tot2Copy);
 
                             byte[] finalRes = new byte[resStreamSize];
                             int k = 0;
@@ -450,8 +450,8 @@ namespace BLayout
                             {
                                 finalRes[k++] = resultStream[i];
                             }
-                            for (int i = 0; i < app.Length; i++)
-                                finalRes[k++] = app[i];
+                            for (int i = 0; i < remaining.Length; i++)
+                                finalRes[k++] = remaining[i];
                             resultStream = finalRes;
                         }
                         else
@@ -533,7 +533,7 @@ namespace BLayout
                             int dataPortion = (dimRead - (fields[0].Length + 1 + fields[1].Length + 1));
                             //qui si riallocano solo i dati effettivamente ancora da leggere
                             tot2Copy = resStreamSize - dataPortion;
-                            byte[] app = ReadRemaining(tot2Copy);
+                            byte[] remaining = ReadRemaining(tot2Copy);
 
                             byte[] finalRes = new byte[resStreamSize];
                             int k = 0;
@@ -541,8 +541,8 @@ namespace BLayout
                             {
                                 finalRes[k++] = resultStream[i];
                             }
-                            for (int i = 0; i < app.Length; i++)
-                                finalRes[k++] = app[i];
+                            for (int i = 0; i < remaining.Length; i++)
+                                finalRes[k++] = remaining[i];
 
                             resultString = Encoding.UTF8.GetString(finalRes);
                         }
