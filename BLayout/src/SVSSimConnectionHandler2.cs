@@ -86,7 +86,7 @@ namespace BLayout
             while (received.Length < size)
             {
                 // Never reads past `size`, so bytes from the next message are not consumed.
-                int toRead = (int)Math.Min((long)chunk.Length, size - received.Length);
+                int toRead = (int)Math.Min(chunk.Length, size - received.Length);
                 int dimRead = socket.Receive(chunk, 0, toRead, SocketFlags.None);
                 if (dimRead <= 0)
                     throw new SocketException((int)SocketError.ConnectionReset);
