@@ -158,10 +158,10 @@ namespace BLayout
             RegistryKey commandKey;
             bool verbExists;
             bool verbIsDefault;
-            object o = shellKey.GetValue("");
+            object defaultVerb = shellKey.GetValue("");
             // The verb is default when the shell key's default value names it exactly
             // (case-sensitive string comparison).
-            verbIsDefault = o != null && o.Equals(verbName);
+            verbIsDefault = defaultVerb != null && defaultVerb.Equals(verbName);
             verbKey = shellKey.OpenSubKey(verbName);
             verbExists = !(verbKey == null);
             shellKey.Close();
@@ -170,8 +170,8 @@ namespace BLayout
             ShellVerb verb = new ShellVerb(verbName, "", "",verbIsDefault);
             // A verb with no registry key still returns a ShellVerb, with empty path, arguments
             // and description.
-            object oVerb = verbExists ? verbKey.GetValue("") : null;
-            verb.Description = (oVerb == null ? "" : oVerb.ToString());
+            object description = verbExists ? verbKey.GetValue("") : null;
+            verb.Description = (description == null ? "" : description.ToString());
 
             if (verbExists)
             {
@@ -258,13 +258,13 @@ namespace BLayout
 
                 // The first remaining named value becomes the new default value
                 defaultFound = false;
-                foreach (string valueNames in extensionKey.GetValueNames())
+                foreach (string valueName in extensionKey.GetValueNames())
                 {
                     // Names of length zero denote the default value, so they are skipped when
                     // choosing the replacement default.
-                    if (valueNames.Length > 0)
+                    if (valueName.Length > 0)
                     {
-                        extensionKey.SetValue("", extensionKey.GetValue(valueNames));
+                        extensionKey.SetValue("", extensionKey.GetValue(valueName));
                         defaultFound = true;
                         break;
                     }
