@@ -71,10 +71,10 @@ namespace BLayout.Clone
             // Parameters are captured into cloneNode at this point. Retrieve reads them from there
             // and takes only the tool type from the stored tool. A tool that is not an
             // SVSInspectionElement leaves the node empty.
-            SVSInspectionElement cast = copiedTool.ToolElement as SVSInspectionElement;
-            if (cast != null)
+            SVSInspectionElement inspectionElement = copiedTool.ToolElement as SVSInspectionElement;
+            if (inspectionElement != null)
             {
-                cast.GetParamsAsXmlNode(ref xmlDoc, ref cloneNode, copiedTool.Version);
+                inspectionElement.GetParamsAsXmlNode(ref xmlDoc, ref cloneNode, copiedTool.Version);
             }
         }
         public SVSInspectionElement Retrieve()
