@@ -89,7 +89,6 @@ namespace ObbeVan
             richTextBox1.SelectionStart = richTextBox1.TextLength;
             if (richTextBox1.TextLength >= _minPosition)
             {
-                int lines = richTextBox1.Lines.Length;
                 if (richTextBox1.SelectionStart < _minPosition)
                 {
                     richTextBox1.SelectionStart = _minPosition;
@@ -112,22 +111,22 @@ namespace ObbeVan
                 if (text != null)
                 {
                     // Newlines become RTF paragraph breaks, and NUL characters are dropped.
-                    _answer = text.Replace("\n", " \\par ").Replace("\0", ""); ;
+                    _answer = text.Replace("\n", " \\par ").Replace("\0", "");
                     // "OK&" is 3 characters and "ERR&" is 4, which is why the substrings start at
                     // 3 and 4. For example, "ERR&timeout" shows " timeout" in red.
                     if (_answer.StartsWith("OK&"))
                     {
                         string ok = _answer.Substring(3);
-                        _fUpperText += " \\par" + _green + " " + ok + " \\par"; ;
+                        _fUpperText += " \\par" + _green + " " + ok + " \\par";
                     }
                     else if (_answer.StartsWith("ERR&"))
                     {
                         string err = _answer.Substring(4);
-                        _fUpperText += " \\par" + _red + " " + err + " \\par"; ;
+                        _fUpperText += " \\par" + _red + " " + err + " \\par";
                     }
                     else
                     {
-                        _fUpperText += " \\par" + _defaultcolor + " " + _answer + " \\par"; ;
+                        _fUpperText += " \\par" + _defaultcolor + " " + _answer + " \\par";
                     }
                 }
                 // _fLenght marks where the prompt starts, so SetSensorName can cut the text back
