@@ -225,10 +225,9 @@ namespace BLayout
                     {
                         byte[] byteReadBuffer = new byte[16320];
                         int n = this._socketStream.Read(byteReadBuffer, 0, 16320);
-                        System.Text.UTF8Encoding utf8Encoder = new System.Text.UTF8Encoding();
                         // With n = 0 (stream closed) the count becomes -1 and GetString throws,
                         // which ends up in the catch.
-                        answer = utf8Encoder.GetString(byteReadBuffer, 0, n - 1);
+                        answer = new System.Text.UTF8Encoding().GetString(byteReadBuffer, 0, n - 1);
                     }
                 }
             }
