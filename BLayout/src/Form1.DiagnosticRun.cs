@@ -617,10 +617,10 @@ namespace BLayout
         switch (type)
         {
           case 0:
-            DialogResult result = MessageBox.Show(this, message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            MessageBox.Show(this, message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             break;
           case 1:
-            DialogResult result_error = MessageBox.Show(this, message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            MessageBox.Show(this, message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             break;
           case 2:
             workerWindow.DoNotShowAgainVisible = false;
@@ -674,10 +674,10 @@ namespace BLayout
         switch (type)
         {
           case 0:
-            DialogResult result = MessageBox.Show(this, message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            MessageBox.Show(this, message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             break;
           case 1:
-            DialogResult result_error = MessageBox.Show(this, message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            MessageBox.Show(this, message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             break;
           case 2:
             workerWindow.DoNotShowAgainVisible = false;
@@ -736,9 +736,7 @@ namespace BLayout
     /// </summary>
     private void diagnosticPanel_UserEvent(object sender, UserEventArgs se)
     {
-      int action = se._action;
-
-      switch (action)
+      switch (se._action)
       {
         case 0:
           VisionToolLibrary5.Utils.LogUtilities.PrintLogMessage("Start run.");
@@ -834,9 +832,7 @@ namespace BLayout
 
     private void runPanel2_UserEvent(object sender, UserEventArgs se)
     {
-      int action = se._action;
-
-      switch (action)
+      switch (se._action)
       {
         case 0:
           VisionToolLibrary5.Utils.LogUtilities.PrintLogMessage("Start test.");

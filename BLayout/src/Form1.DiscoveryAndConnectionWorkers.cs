@@ -303,8 +303,7 @@ namespace BLayout
 		/// <param name="se">Gli argomenti dell'evento </param>
 		private void jobExplorer_UserEvent(object sender, UserEventArgs se)
 		{
-			int action = se._action;
-			switch (action)
+			switch (se._action)
 			{
 				case JobExplorerControl.ACTION_LAYER_FOCUSED:		
 					string toolName = Convert.ToString(se._value);
@@ -379,10 +378,8 @@ namespace BLayout
 
 		private void splitter221_UserEvent(object sender, UserEventArgs se)
 		{
-			int action = se._action;
-			
 			//evento vista standard/expert
-			if (action == SplitterControl.ACTION_VIEW_CHANGED)
+			if (se._action == SplitterControl.ACTION_VIEW_CHANGED)
 			{
 				int checked_ = splitter221.ButtonSelected;
 				ControlPanel panel = (ControlPanel)splitter221.ControlPanel;					   
@@ -593,11 +590,10 @@ namespace BLayout
 			// to the Result property of the DoWorkEventArgs
 			// object. This is will be available to the 
 			// RunWorkerCompleted eventhandler.
-			int state = (int)e.Argument;
 			// Only the arguments 0 (connect) and 1 (disconnect) are handled.
 			// simConnectionWorker_RunWorkerCompleted unboxes Result as int, so any other argument
 			// leaves Result null and the unboxing fails.
-			switch (state)
+			switch ((int)e.Argument)
 			{
 				case SIM_CONNECT:
 					// SIM_140 is cleared before each connection, so it is true only when the newly

@@ -57,8 +57,7 @@ namespace BLayout
 				AdjustHelpFile();
 				// When no images are loaded, the new inspection is dropped through ResetState.
 				// ResetState does not touch the saved flags, so they stay true after the return.
-				bool imagesLoaded = LoadImagesIntoFilmStrip();
-				if (!imagesLoaded)
+				if (!LoadImagesIntoFilmStrip())
 				{
 					// since we are speaking about new inspection this should not happen
 					// added to avoid default parameters error

@@ -301,8 +301,7 @@ namespace BLayout {
                 return;
             }
 
-            int action = se._action;
-            switch (action) {
+            switch (se._action) {
                 case (int)LIVE_USER_EVENT.RUN:
 
                     // Reference images are cleared on both panels before live starts.
@@ -847,8 +846,7 @@ namespace BLayout {
         }
 
         private void discoveryPanel_UserEvent(object sender, UserEventArgs se) {
-            int action = se._action;
-            switch (action) {
+            switch (se._action) {
                 case (int)DISCOVERY_EVENTS.CONNECT:
                     // The mask is stored before connecting so that the connection can use it.
                     string ip = discoveryPanel.currentIp;
@@ -924,8 +922,7 @@ namespace BLayout {
         }
 
         private void outputPane_UserEvent(object sender, UserEventArgs se) {
-            int action = se._action;
-            switch (action) {
+            switch (se._action) {
                 case (int)OUTPUTS_EVENTS.MODE_CHANGED:
                     // MODE_CHANGED serves both as the event code and as the index of the output
                     // whose mode is checked. Any mode other than disabled sets HW_Revision to 2,
@@ -951,8 +948,6 @@ namespace BLayout {
         /// unsaved.
         /// </summary>
         private void outputsAdvPanel_UserEvent(object sender, UserEventArgs se) {
-            int action = se._action;
-
             UpdateInspectionResults();
             this._savedOnPC = false;
             this._savedOnSensor = false;

@@ -68,9 +68,7 @@ namespace BLayout
 
         void console_UserEvent(object sender, UserEventArgs se)
         {
-            int action = se._action;
-
-            switch (action)
+            switch (se._action)
             {
                 // Only REQUEST_EXECUTING is handled. The command is sent to the sensor and its
                 // reply is added to the console before the handler returns.
@@ -409,9 +407,7 @@ namespace BLayout
 
         void optionWindow_UserEvent(object sender, UserEventArgs se)
         {
-            int action = se._action;
-
-            switch (action)
+            switch (se._action)
             {
                 // Action 0 applies the dialog's settings. Every other action only closes the
                 // window.
@@ -1048,8 +1044,7 @@ namespace BLayout
         {
             questionWindow.Close();
 
-            int action = se._action;
-            switch (action)
+            switch (se._action)
             {
                 // The inspection is converted to the firmware's bytestream version first, so the
                 // save that follows sends the converted inspection.
