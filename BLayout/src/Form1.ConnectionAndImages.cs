@@ -647,12 +647,9 @@ namespace BLayout
             }
 
 
-            string temp = "";
-
             if (!format)
             {
-                temp = this.workerWindow_message62;
-                this.DisplayMessage((int)Msg.SHORT_MESSAGE, temp);
+                this.DisplayMessage((int)Msg.SHORT_MESSAGE, this.workerWindow_message62);
             }
 
 
@@ -663,16 +660,13 @@ namespace BLayout
                     break;
 
                 case 1:
-                    temp = this.workerWindow_message63;
-                    this.DisplayMessage((int)Msg.SHORT_MESSAGE, temp);
+                    this.DisplayMessage((int)Msg.SHORT_MESSAGE, this.workerWindow_message63);
                     break;
                 case 2:
-                    temp = this.workerWindow_message64;
-                    this.DisplayMessage((int)Msg.SHORT_MESSAGE, temp);
+                    this.DisplayMessage((int)Msg.SHORT_MESSAGE, this.workerWindow_message64);
                     break;
                 case 3:
-                    temp = this.workerWindow_message65;
-                    this.DisplayMessage((int)Msg.SHORT_MESSAGE, temp);
+                    this.DisplayMessage((int)Msg.SHORT_MESSAGE, this.workerWindow_message65);
                     break;
             }
         }

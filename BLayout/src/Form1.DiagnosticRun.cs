@@ -480,9 +480,7 @@ namespace BLayout
     {
       if (this.InvokeRequired)
       {
-        LoadInspectionResultFromStreamCallback callBack = new LoadInspectionResultFromStreamCallback(LoadInspectionResultFromStream);
-        Object[] args = { results, inspection };
-        this.Invoke(callBack, args);
+        this.Invoke(new LoadInspectionResultFromStreamCallback(LoadInspectionResultFromStream), new object[] { results, inspection });
       }
       else
       {
@@ -600,9 +598,7 @@ namespace BLayout
       bool autoHide = true;
       if (workerWindow.InvokeRequired || this.InvokeRequired)
       {
-        DisplayMessageCallBack w = new DisplayMessageCallBack(DisplayMessage);
-        Object[] args = { type, message, autoHide };
-        this.Invoke(w, args);
+        this.Invoke(new DisplayMessageCallBack(DisplayMessage), new object[] { type, message, autoHide });
       }
       else
       {
@@ -659,9 +655,7 @@ namespace BLayout
     {
       if (workerWindow.InvokeRequired || this.InvokeRequired)
       {
-        DisplayMessageCallBack w = new DisplayMessageCallBack(DisplayMessage);
-        Object[] args = { type, message, autoHide };
-        this.Invoke(w, args);
+        this.Invoke(new DisplayMessageCallBack(DisplayMessage), new object[] { type, message, autoHide });
       }
       else
       {

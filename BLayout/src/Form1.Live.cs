@@ -295,9 +295,8 @@ namespace BLayout {
         private void livePanel_UserEvent(object sender, UserEventArgs se) {
 
             if (settingsWorker.IsBusy) {
-                string messageLog = "Live Panel User Event: SettingsWorker busy. \nPrevious work: "
-                    + PelraLor.SensorSettingsWindow.GetWork(this.settingsWorkerWork);
-                LogUtilities.PrintLogMessage(messageLog);
+                LogUtilities.PrintLogMessage("Live Panel User Event: SettingsWorker busy. \nPrevious work: "
+                    + PelraLor.SensorSettingsWindow.GetWork(this.settingsWorkerWork));
                 return;
             }
 
@@ -895,11 +894,10 @@ namespace BLayout {
                                                     );
                     this.ipWorkerWindow.UserEvent += new IPWorkerWindow.UserEventHandler(this.ipWorkerWindow_UserEvent);
                     this.ipWorkerWindow.SensorName = splittedData[3];
-                    string addressees = LogUtilities.GetMyAddresses();
                     // The local address string is split the same way: field 1 is the PC's IP and
                     // field 2 its mask. The suggested IP is derived from the PC's IP, and the mask
                     // is reused as is.
-                    splittedData = addressees.Split(new char[] { '&' });
+                    splittedData = LogUtilities.GetMyAddresses().Split(new char[] { '&' });
                     this.ipWorkerWindow.CURRENT_IP = splittedData[1];
                     this.ipWorkerWindow.CURRENT_MASK = splittedData[2];
                     this.ipWorkerWindow.SUGGESTED_IP = LogUtilities.CalculateSuggestedIP(splittedData[1]);

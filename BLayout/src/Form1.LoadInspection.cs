@@ -72,29 +72,23 @@ namespace BLayout
 
             // the operation is completed otherwise
             int result = (int)e.Result;
-            String infoMessage;
-            String errorMessage;
             // Code 1 gets message44. Code 2 and any unexpected value get message45.
             switch (result)
             {
                 case 0:
-                    infoMessage = workerWindow.Message + "\n" + workerWindow_message0;
-                    DisplayMessage((int)DisplayType.WORKER, infoMessage, true);
+                    DisplayMessage((int)DisplayType.WORKER, workerWindow.Message + "\n" + workerWindow_message0, true);
                     break;
 
                 case 1:
-                    errorMessage = workerWindow.Message + "\n" + workerWindow_message44;
-                    DisplayMessage((int)DisplayType.ERROR, errorMessage, true);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow.Message + "\n" + workerWindow_message44, true);
                     break;
 
                 case 2:
-                    errorMessage = workerWindow.Message + "\n" + workerWindow_message45;
-                    DisplayMessage((int)DisplayType.ERROR, errorMessage, true);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow.Message + "\n" + workerWindow_message45, true);
                     break;
 
                 default:
-                    errorMessage = workerWindow.Message + "\n" + workerWindow_message45;
-                    DisplayMessage((int)DisplayType.ERROR, errorMessage, true);
+                    DisplayMessage((int)DisplayType.ERROR, workerWindow.Message + "\n" + workerWindow_message45, true);
                     break;
             }
 
@@ -428,8 +422,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                ManageLoadFromPCCallBack callBack = new ManageLoadFromPCCallBack(ManageLoadFromPC);
-                this.Invoke(callBack, new Object[] { inspectionDocument });
+                this.Invoke(new ManageLoadFromPCCallBack(ManageLoadFromPC), new Object[] { inspectionDocument });
             }
             else
             {
@@ -453,9 +446,7 @@ namespace BLayout
 
             if (this.InvokeRequired)
             {
-                ManageLoadRescueInspectionCallBack callBack = new ManageLoadRescueInspectionCallBack(ManageLoadRescueInspection);
-
-                ret = (byte[])this.Invoke(callBack, new Object[] { inspectionDocument, bsVersion, tempInspection });
+                ret = (byte[])this.Invoke(new ManageLoadRescueInspectionCallBack(ManageLoadRescueInspection), new Object[] { inspectionDocument, bsVersion, tempInspection });
             }
             else
             {
@@ -483,8 +474,7 @@ namespace BLayout
 
             if (this.InvokeRequired)
             {
-                ManageLoadCollaudoInspectionCallBack callBack = new ManageLoadCollaudoInspectionCallBack(ManageLoadCollaudoInspection);
-                ret = (byte[])this.Invoke(callBack, new Object[] { inspectionDocument, tempInspection });
+                ret = (byte[])this.Invoke(new ManageLoadCollaudoInspectionCallBack(ManageLoadCollaudoInspection), new Object[] { inspectionDocument, tempInspection });
             }
             else
             {
@@ -515,8 +505,7 @@ namespace BLayout
         {
             if (this.InvokeRequired)
             {
-                ManageLoadToolsCallBack callBack = new ManageLoadToolsCallBack(ManageLoadTools);
-                this.Invoke(callBack);
+                this.Invoke(new ManageLoadToolsCallBack(ManageLoadTools));
             }
             else
             {

@@ -201,8 +201,7 @@ namespace BLayout
 			// document is returned.
 			if ( InvokeRequired )
 			{
-				GetSVSInspectionAsXmlDocumentCallBack d = new GetSVSInspectionAsXmlDocumentCallBack ( GetSVSInspectionAsXmlDocument ) ;
-				_returnXmlDocument = ( XmlDocument ) Invoke ( d ) ;
+				_returnXmlDocument = ( XmlDocument ) Invoke ( new GetSVSInspectionAsXmlDocumentCallBack ( GetSVSInspectionAsXmlDocument ) ) ;
 			}
 			else
 			{
@@ -505,8 +504,7 @@ namespace BLayout
 			// wait for the converted stream.
 			if (InvokeRequired)
 			{
-				LoadSVSInspectionFromStreamCallBack d = new LoadSVSInspectionFromStreamCallBack(LoadSVSInspectionFromStream);
-                outStream = (byte[])Invoke(d, new object[] { inspectionStream });
+                outStream = (byte[])Invoke(new LoadSVSInspectionFromStreamCallBack(LoadSVSInspectionFromStream), new object[] { inspectionStream });
 			}
 			else
 			{
@@ -540,8 +538,7 @@ namespace BLayout
 				// Impedisci quindi un nuovo salvataggio
 				DisplayMessage((int)DisplayType.ERROR, workerWindow_message32);
 				
-				string message = "Save inspection on PC: saveOnPcWorker is Busy. " ;
-				LogUtilities . PrintLogMessage ( message ) ;
+				LogUtilities . PrintLogMessage ( "Save inspection on PC: saveOnPcWorker is Busy. " ) ;
 
 				return false;
 			}
@@ -732,8 +729,7 @@ namespace BLayout
 
 			if ( InvokeRequired )
 			{
-				ManageSaveOnPCCallBack d = new ManageSaveOnPCCallBack ( ManageSaveOnPC ) ;
-				_retValue = ( XmlDocument ) Invoke ( d ) ;
+				_retValue = ( XmlDocument ) Invoke ( new ManageSaveOnPCCallBack ( ManageSaveOnPC ) ) ;
 			}
 			else
 			{

@@ -488,9 +488,8 @@ namespace BLayout
                 _ID_collaudoInsp = Path.Combine(_initialDir, "Projects/BVS-E_RESCUE_Identification.bvs5");
                 _PRO_collaudoInsp = Path.Combine(_initialDir, "Projects/BVS-E_RESCUE_Universal.bvs5");
                 _savingRunImagesDir = _userImagesDir;
-                string dirErrorMessage = "Errore in verifica direttori";
                 LogUtilities.LogFileName = _logFileName;
-                LogUtilities.PrintLogMessage(dirErrorMessage);
+                LogUtilities.PrintLogMessage("Errore in verifica direttori");
             }
 
             // Replaces the current-culture initial value. Every window built below receives en-US

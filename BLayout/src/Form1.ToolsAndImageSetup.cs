@@ -174,8 +174,7 @@ namespace BLayout
 
             if (_curInspection.InspectionToolsPool.Count >= MAXTOOLS)
             {
-                string s = this.workerWindow_message68a + MAXTOOLS + workerWindow_message68b;
-                DisplayMessage(DialogType.ERROR_LOG, s, true);
+                DisplayMessage(DialogType.ERROR_LOG, this.workerWindow_message68a + MAXTOOLS + workerWindow_message68b, true);
                 return false;
             }
 
