@@ -409,7 +409,7 @@ namespace BLayout
                                     // Average frame rate is total frames over frameRateCounter,
                                     // cut to four characters. For example, 37 / 3 = 12.333333
                                     // shows as "12.3", and 9.8765 shows as "9.87".
-                                    string frameRateString = Convert.ToString((float)absoluteFrameCounter / (float)frameRateCounter);
+                                    string frameRateString = Convert.ToString((float)absoluteFrameCounter / frameRateCounter);
                                     if (frameRateString.Length > 4)
                                     {
                                         frameRateString = frameRateString.Substring(0, 4);

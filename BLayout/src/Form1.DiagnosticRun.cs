@@ -366,7 +366,7 @@ namespace BLayout
                 // Run images are saved only when PreRunMode is 0 and image saving is switched on.
                 // The displayed background image is cloned first, and any save error is logged
                 // without stopping the run.
-                if ((_curInspection.PreRunMode == 0) && (((LogicalTool)_curInspection.ImageSavingMode).IntResult == 1))
+                if ((_curInspection.PreRunMode == 0) && (_curInspection.ImageSavingMode.IntResult == 1))
                 {
                   try
                   {
@@ -405,7 +405,7 @@ namespace BLayout
               // still 0 no rate is shown, so a float division cannot print infinity.
               if (frameRateCounter != 0)
               {
-                string frameRateStr = "" + (((float)absoluteFrameCounter / (float)frameRateCounter));
+                string frameRateStr = "" + (((float)absoluteFrameCounter / frameRateCounter));
                 // Keeps at most four characters of the formatted rate, for example 12.34567
                 // becomes "12.3" and 7.5 is kept as it is.
                 if (frameRateStr.Length > 4) frameRateStr = frameRateStr.Substring(0, 4);

@@ -382,7 +382,7 @@ namespace BLayout
 			if (se._action == SplitterControl.ACTION_VIEW_CHANGED)
 			{
 				int checked_ = splitter221.ButtonSelected;
-				ControlPanel panel = (ControlPanel)splitter221.ControlPanel;					   
+				ControlPanel panel = splitter221.ControlPanel;					   
 				// 0 selects the standard view and 1 the expert view. A panel with only one view
 				// falls back to standard.
 				switch (checked_)
@@ -766,7 +766,7 @@ namespace BLayout
 						}
 						else
 						{
-							if ((object)_curInspection != null)
+							if (_curInspection != null)
 							{
 								//abilito comandi
 								stepsPanel1.TestButtonEnabled = true;
@@ -908,7 +908,7 @@ namespace BLayout
 							stepsPanel1.OffLineChecked = true;
 
 						//Abilito i controlli offline
-						if ((object)_curInspection != null)
+						if (_curInspection != null)
 						{
 							stepsPanel1.TestButtonEnabled = true;
 							stepsPanel1.SettingsButtonEnabled = true;

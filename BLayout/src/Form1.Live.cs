@@ -925,7 +925,7 @@ namespace BLayout {
                     // MODE_CHANGED serves both as the event code and as the index of the output
                     // whose mode is checked. Any mode other than disabled sets HW_Revision to 2,
                     // and disabled sets it to 0.
-                    if (((LogicalOutput)_curInspection.InspectionOutputParams[(int)OUTPUTS_EVENTS.MODE_CHANGED]).Mode != OUTPUT_MODES.DISABLE_MODE) {
+                    if (_curInspection.InspectionOutputParams[(int)OUTPUTS_EVENTS.MODE_CHANGED].Mode != OUTPUT_MODES.DISABLE_MODE) {
                         _curInspection.HW_Revision = 2;
                     } else {
                         _curInspection.HW_Revision = 0;

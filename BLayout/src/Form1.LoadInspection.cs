@@ -672,7 +672,7 @@ namespace BLayout
 
                 if (_curInspection.Control != null)
                 {
-                    ToolType ctrlTool = (_curInspection.Control as LogicalTool).ToolType;
+                    ToolType ctrlTool = _curInspection.Control.ToolType;
                     // If the control tool is itself a locator, the tool box is reset instead of
                     // selecting it.
                     if (!SVSToolFactory.IsLocator(ctrlTool))

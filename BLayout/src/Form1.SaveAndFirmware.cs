@@ -107,7 +107,7 @@ namespace BLayout
 						int x1 = 0;
 
 						image_ . SizeImg = imgLen ;
-						image_ . FrameBPP = ( uint ) 1 ;
+						image_ . FrameBPP = 1 ;
 						image_ . FramePixel = new byte [ imgLen ] ;
 
 						for ( int i = imgsStreamIdx ; i < data . Length ; i++ )
@@ -451,7 +451,7 @@ namespace BLayout
 								int x1 = 0;
 								
 								image . SizeImg = imgLen ;
-								image . FrameBPP = ( uint ) 1 ;
+								image . FrameBPP = 1 ;
 								image . FramePixel = new byte [ imgLen ] ;
 
 								for ( int i = bytesLength ; i < data . Length ; i++ )
@@ -656,7 +656,7 @@ namespace BLayout
 				// are all dropped. "Pré" becomes "Pr".
 				foreach ( char c in _curInspection . InspectionName . ToCharArray ( ) )
 				{
-					if ( ( int ) c > 127 )
+					if ( c > 127 )
 					{
 						_hasSpecialChar = true;
 						tempName = tempName . Remove ( tempName . IndexOf ( c ) , 1 ) ;
