@@ -238,8 +238,8 @@ namespace BLayout
       toolStrip1.Enabled = true;
       menuStrip1.Enabled = true;
       filmStripContainer1.FilmStrip.RUNNING = false;
-      if (!stepsPanel1.StepEnabled(1)) stepsPanel1.SetStepEnabled(1, true);
-      if (!stepsPanel1.StepEnabled(2)) stepsPanel1.SetStepEnabled(2, true);
+      if (!stepsPanel1.StepEnabled((int)ApplicationStep.ReferenceImage)) stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, true);
+      if (!stepsPanel1.StepEnabled((int)ApplicationStep.ToolsSetting)) stepsPanel1.SetStepEnabled((int)ApplicationStep.ToolsSetting, true);
       // Jobs with a locator keep the locator box disabled after the run.
       if (_curInspection != null && _curInspection.HasLocator) stepsPanel1.LocatorBoxEnabled = false;
       diagnosticPanel.RunButtonEnabled = true;
@@ -366,7 +366,7 @@ namespace BLayout
                 // Run images are saved only when PreRunMode is 0 and image saving is switched on.
                 // The displayed background image is cloned first, and any save error is logged
                 // without stopping the run.
-                if ((_curInspection.PreRunMode == 0) && (_curInspection.ImageSavingMode.IntResult == 1))
+                if ((_curInspection.PreRunMode == (int)Inspection.PRERUN_MODE.NOPRERUN) && (_curInspection.ImageSavingMode.IntResult == 1))
                 {
                   try
                   {
@@ -514,8 +514,8 @@ namespace BLayout
         filmStripContainer1.ButtonFwEnabled = false;
         filmStripContainer1.FilmStrip.Clear();
         filmStripContainer1.FilmStrip.RUNNING = true;
-        if (stepsPanel1.StepEnabled(1)) stepsPanel1.SetStepEnabled(1, false);
-        if (stepsPanel1.StepEnabled(2)) stepsPanel1.SetStepEnabled(2, false);
+        if (stepsPanel1.StepEnabled((int)ApplicationStep.ReferenceImage)) stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, false);
+        if (stepsPanel1.StepEnabled((int)ApplicationStep.ToolsSetting)) stepsPanel1.SetStepEnabled((int)ApplicationStep.ToolsSetting, false);
         saveImageButton.Enabled = false;
         filmStripContainer1.FilmStrip.LiveEnabled = true;
         sensorToolStripMenuItem.Enabled   = false;
@@ -578,8 +578,8 @@ namespace BLayout
         FSDownToolStripButton.Enabled = false;
         filmStripContainer1.ButtonBackEnabled = false;
         filmStripContainer1.ButtonFwEnabled = false;
-        if (stepsPanel1.StepEnabled(1)) stepsPanel1.SetStepEnabled(1, false);
-        if (stepsPanel1.StepEnabled(2)) stepsPanel1.SetStepEnabled(2, false);
+        if (stepsPanel1.StepEnabled((int)ApplicationStep.ReferenceImage)) stepsPanel1.SetStepEnabled((int)ApplicationStep.ReferenceImage, false);
+        if (stepsPanel1.StepEnabled((int)ApplicationStep.ToolsSetting)) stepsPanel1.SetStepEnabled((int)ApplicationStep.ToolsSetting, false);
         saveImageButton.Enabled  = false;
         sensorToolStripMenuItem.Enabled = false;
         sensorToolStripSplitButton.Enabled  = false;

@@ -333,7 +333,7 @@ namespace BLayout
 									{
 										((Tool)_curToolFocused).HasFocus = true;
 									}
-									AdjustControlPanel(lTool.GetView(0));
+									AdjustControlPanel(lTool.GetView((int)CtrlViewType.GUI));
 									
 									
 								}
@@ -942,7 +942,7 @@ namespace BLayout
 						switch (_step)
 						{
 							case (int)ApplicationStep.ReferenceImage:
-								if (_currentTask != -1)
+								if (_currentTask != (int)TASK.NONE)
 								{
 									AdjustControlPanel(refImageSetupPanel);
 									AdjustHelpFile();

@@ -127,7 +127,7 @@ namespace BLayout {
 
             // If either model field reports model 0 or 2, the resolution is locked to index 0.
             if ((_modelType == 0) || (_currentModelType == 0) || (_modelType == 2) || (_currentModelType == 2)) {
-                livePanel2.ResolutionIndex = 0;
+                livePanel2.ResolutionIndex = (int)RESOLUTION.FULL;
                 livePanel2.ResolutionIndexEnabled = false;
             } else {
                 livePanel2.ResolutionIndexEnabled = true;
@@ -221,7 +221,7 @@ namespace BLayout {
             }
 
             if ((_modelType == 0) || (_currentModelType == 0) || (_modelType == 2) || (_currentModelType == 2)) {
-                livePanel2.ResolutionIndex = 0;
+                livePanel2.ResolutionIndex = (int)RESOLUTION.FULL;
                 livePanel2.ResolutionIndexEnabled = false;
             } else {
                 livePanel2.ResolutionIndexEnabled = true;
@@ -398,13 +398,13 @@ namespace BLayout {
                     _refImageFrame = _imageFrame;
                     // Step 2 is enabled and selected before ChangeStep(2) runs, so the step panel
                     // already matches when the step changes.
-                    if (!stepsPanel1.StepEnabled(2)) {
-                        stepsPanel1.SetStepEnabled(2, true);
+                    if (!stepsPanel1.StepEnabled((int)ApplicationStep.ToolsSetting)) {
+                        stepsPanel1.SetStepEnabled((int)ApplicationStep.ToolsSetting, true);
                     }
-                    if (stepsPanel1.StepSelected != 2) {
-                        stepsPanel1.StepSelected = 2;
+                    if (stepsPanel1.StepSelected != (int)ApplicationStep.ToolsSetting) {
+                        stepsPanel1.StepSelected = (int)ApplicationStep.ToolsSetting;
                     }
-                    if (!ChangeStep(2)) {
+                    if (!ChangeStep((int)ApplicationStep.ToolsSetting)) {
                         // error -> do not proceed
                         return;
                     }
@@ -805,7 +805,7 @@ namespace BLayout {
                     } else {
                         _currentResolution = newResolution;
                         _firstImg = true;
-                        stepsPanel1.TaskBoxIndex = 0;
+                        stepsPanel1.TaskBoxIndex = TASK_NEW;
                         StartNewTask(TASK_NEW);
                     }
 
@@ -966,13 +966,13 @@ namespace BLayout {
         private void ChangeAdorner(Tool currentTool) {
             int flagAttachedToImage = 0;
             switch (_currentResolution) {
-                case 0:
+                case (int)RESOLUTION.FULL:
                     flagAttachedToImage = 0;
                     break;
-                case 1:
+                case (int)RESOLUTION.HALF:
                     flagAttachedToImage = 1;
                     break;
-                case 2:
+                case (int)RESOLUTION.QUARTER:
                     flagAttachedToImage = 2;
                     break;
             }

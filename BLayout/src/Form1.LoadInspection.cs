@@ -114,7 +114,7 @@ namespace BLayout
                         DisplayMessage((int)DisplayType.ERROR, workerWindow_message58);
 
                         ResetState(STATE_INIT);
-                        _currentResolution = 0;
+                        _currentResolution = (int)Inspection.Resolutions.MODE_0;
                         return;
                     }
                 }

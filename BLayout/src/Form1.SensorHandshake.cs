@@ -336,7 +336,7 @@ namespace BLayout
                                 // inspection, the model type is selected. Then, for firmware equal
                                 // to _simVersion on model types other than 10 and 11, task 0 is
                                 // started.
-                                if (_currentTask != -1 && _curInspection != null && syncState != false)
+                                if (_currentTask != (int)TASK.NONE && _curInspection != null && syncState != false)
                                 {
                                     AdjustControlPanel(livePanel2);
                                     AdjustHelpFile();
@@ -350,7 +350,7 @@ namespace BLayout
                                         outputsPane.OUT4ENABLED = false;
                                     }
                                 }
-                                else if (_currentTask != -1 && _curInspection != null && syncState == false)
+                                else if (_currentTask != (int)TASK.NONE && _curInspection != null && syncState == false)
                                 {
                                     if (_refImage != null)
                                     {
@@ -365,7 +365,7 @@ namespace BLayout
                                     }
                                     else
                                     {
-                                        _currentResolution = 0;
+                                        _currentResolution = (int)RESOLUTION.FULL;
                                         ResetState(ALL_TASKS);
                                     }
                                 }
@@ -383,14 +383,14 @@ namespace BLayout
                                     if ((_fwVersion.Equals(_simVersion) &&
                                         _modelType != 10 && _modelType != 11))
                                     {
-                                        stepsPanel1.TaskBoxIndex = 0;
+                                        stepsPanel1.TaskBoxIndex = TASK_NEW;
                                         StartNewTask(TASK_NEW);
                                     }
                                 }
                             break;
-                            case 2:
+                            case (int)ApplicationStep.ToolsSetting:
                             break;
-                            case 3:
+                            case (int)ApplicationStep.InspectionSetting:
                             break;
                             default:
                             break;
@@ -1040,13 +1040,13 @@ namespace BLayout
                     {
                         // Model types 0 and 2 run only at full resolution, so an inspection using
                         // another resolution is out of sync.
-                        if ((_modelType == 0 || _modelType == 2) && _currentResolution != 0)
+                        if ((_modelType == 0 || _modelType == 2) && _currentResolution != (int)RESOLUTION.FULL)
                         {
                             retFlag = false;
                         }
                         else
                         {
-                            livePanel2.ResolutionIndex = 0;
+                            livePanel2.ResolutionIndex = (int)RESOLUTION.FULL;
                             livePanel2.ResolutionIndexEnabled = false;
                         }
                     }

@@ -62,13 +62,13 @@ namespace BLayout
         /// </summary>
         private string svsName = "";
         private int _menuMode = 1;
-        private int _currentTask = -1;
+        private int _currentTask = (int)TASK.NONE;
 
         /// <summary>
         /// _state of Application
         /// </summary>
         private int _state = -1;
-        private int _step = 1;
+        private int _step = CONFIGURE_STEP;
 
         /// <summary>
         /// save all incoming images flag
@@ -345,7 +345,7 @@ namespace BLayout
         /// <summary>
         /// -1 means no task is waiting for the save question to be answered.
         /// </summary>
-        private int _newTaskPending = -1;
+        private int _newTaskPending = NEW_TASK_NONE;
         /// <summary>
         /// Fixed at 8 rows by 4 columns. An index outside 0..7 or 0..3 throws
         /// IndexOutOfRangeException.

@@ -1037,7 +1037,7 @@ namespace BLayout
 
                                     if (!oButtonPressed)
                                     {
-                                        AdjustControlPanel(_curToolFocused.GetView(0));
+                                        AdjustControlPanel(_curToolFocused.GetView((int)CtrlViewType.GUI));
                                     }
                                 }
                                 else
@@ -1085,7 +1085,7 @@ namespace BLayout
 
                         // _menuMode 0 selects the step2Std help page, and any other value selects
                         // step2Exp.
-                        if (_menuMode == 0)
+                        if (_menuMode == (int)MENU.MAIN)
                         {
                             _curHelpUri = "file://" + helpPath + "/step2Std.html";
                             _curHelpPage = "step2Std";
@@ -1163,7 +1163,7 @@ namespace BLayout
                             switch (_step3ButtonClicked)
                             {
                                 case (int)StepsPanel.Step3ButtonClicked.NS:
-                                    AdjustControlPanel(_curToolFocused.GetView(0));
+                                    AdjustControlPanel(_curToolFocused.GetView((int)CtrlViewType.GUI));
                                     break;
 
                                 case (int)StepsPanel.Step3ButtonClicked.RUN:

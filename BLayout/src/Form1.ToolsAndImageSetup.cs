@@ -159,7 +159,7 @@ namespace BLayout
             if (currentTool != null)
             {
                 splitter221.ButtonSelected = 0;
-                AdjustControlPanel(currentTool.GetView(0));
+                AdjustControlPanel(currentTool.GetView((int)CtrlViewType.GUI));
                 AdjustHelpFile();  
             }
         }
