@@ -118,7 +118,7 @@ namespace BLayout
       refImageSetupPanel.TriggerIndex = _currentTriggerMode;
       // Delay and duration can only be edited for indices 1 and 2. Index 0 and every index above 2
       // leave them disabled.
-      if ( (_currentTriggerMode == 0) || (_currentTriggerMode > 2) )
+      if ( (_currentTriggerMode == (int)TRIGGER_MODE.INTERNAL) || (_currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE) )
       {
         livePanel2.TriggerDelayEnabled = false;
         livePanel2.TriggerDurationEnabled = false;
@@ -133,7 +133,7 @@ namespace BLayout
         refImageSetupPanel.TriggerDurationEnabled = true;
       }
       // Indices above 2 enable the software trigger buttons on the run and diagnostic panels.
-      if (_currentTriggerMode > 2)
+      if (_currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)
       {
         runPanel2.TriggerSoftware = true;
         diagnosticPanel.TriggerSoftware = true;

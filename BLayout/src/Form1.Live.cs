@@ -113,7 +113,7 @@ namespace BLayout {
             // This uses the same index mapping as the TRIGGER_INDEX event. Continuous (0) and
             // software (3, 4) leave delay and duration disabled. Hardware rising (1) and falling
             // (2) enable them.
-            if ((_currentTriggerMode == 0) || (_currentTriggerMode > 2)) {
+            if ((_currentTriggerMode == (int)TRIGGER_MODE.INTERNAL) || (_currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)) {
                 livePanel2.TriggerDurationEnabled = false;
                 livePanel2.TriggerDelayEnabled = false;
                 refImageSetupPanel.TriggerDelayEnabled = false;
@@ -208,7 +208,7 @@ namespace BLayout {
 
             livePanel2.TriggerIndexEnabled = true;
             refImageSetupPanel.TriggerIndexEnabled = true;
-            if ((_currentTriggerMode == 0) || (_currentTriggerMode > 2)) {
+            if ((_currentTriggerMode == (int)TRIGGER_MODE.INTERNAL) || (_currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)) {
                 livePanel2.TriggerDurationEnabled = false;
                 livePanel2.TriggerDelayEnabled = false;
                 refImageSetupPanel.TriggerDelayEnabled = false;

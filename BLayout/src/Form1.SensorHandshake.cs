@@ -948,8 +948,8 @@ namespace BLayout
                             livePanel2.TriggerIndex = _currentTriggerMode;
                             refImageSetupPanel.TriggerIndex = _currentTriggerMode;
 
-                            if (_currentTriggerMode == 0 ||
-                                _currentTriggerMode > 2)
+                            if (_currentTriggerMode == (int)TRIGGER_MODE.INTERNAL ||
+                                _currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)
                             {
                                 livePanel2.TriggerDelayEnabled = false;
                                 livePanel2.TriggerDurationEnabled = false;
@@ -1006,8 +1006,8 @@ namespace BLayout
                         livePanel2.TriggerIndex = _currentTriggerMode;
                         refImageSetupPanel.TriggerIndex = _currentTriggerMode;
 
-                        if (_currentTriggerMode == 0 ||
-                            _currentTriggerMode > 2)
+                        if (_currentTriggerMode == (int)TRIGGER_MODE.INTERNAL ||
+                            _currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)
                         {
                             livePanel2.TriggerDelayEnabled = false;
                             livePanel2.TriggerDurationEnabled = false;
@@ -1059,7 +1059,7 @@ namespace BLayout
                     }
 
                     // Software trigger is not accepted on FW_113, FW_114 or FW_12 firmware.
-                    if (_curInspection != null && _currentTriggerMode > 2)
+                    if (_curInspection != null && _currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)
                     {
                         if (FW_113 || FW_114 || FW_12)
                         {
@@ -1208,8 +1208,8 @@ namespace BLayout
             livePanel2.TriggerIndex = _currentTriggerMode;
             refImageSetupPanel.TriggerIndex = _currentTriggerMode;
 
-            if (_currentTriggerMode == 0 ||
-                _currentTriggerMode > 2)
+            if (_currentTriggerMode == (int)TRIGGER_MODE.INTERNAL ||
+                _currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)
             {
                 livePanel2.TriggerDelayEnabled = false;
                 livePanel2.TriggerDurationEnabled = false;
@@ -1225,7 +1225,7 @@ namespace BLayout
             }
 
             // An index above 2 means software trigger.
-            if (_currentTriggerMode > 2)
+            if (_currentTriggerMode > (int)TRIGGER_MODE.NEG_EDGE)
             {
                 runPanel2.TriggerSoftware = true;
                 diagnosticPanel.TriggerSoftware = true;
