@@ -297,14 +297,14 @@ namespace BLayout
                             // On this firmware the names are generated, not read: row 0 becomes
                             // "Inspection_1".
                             if (_fwVersion.Equals("0.0.3B"))
-                                row[1] = "Inspection_" + (i + 1);
+                                row[(int)ColIdxInspStatus.NAME] = "Inspection_" + (i + 1);
                             else
-                                row[1] = svsConnManager.GetInspName(i);
+                                row[(int)ColIdxInspStatus.NAME] = svsConnManager.GetInspName(i);
                         }
-                        _svsInspStatus[i, 0] = (row[0]);
-                        _svsInspStatus[i, 1] = (row[1]);
-                        _svsInspStatus[i, 2] = (row[2]);
-                        _svsInspStatus[i, 3] = false;
+                        _svsInspStatus[i, (int)ColIdxInspStatus.ID] = (row[(int)ColIdxInspStatus.ID]);
+                        _svsInspStatus[i, (int)ColIdxInspStatus.NAME] = (row[(int)ColIdxInspStatus.NAME]);
+                        _svsInspStatus[i, (int)ColIdxInspStatus.STATUS] = (row[(int)ColIdxInspStatus.STATUS]);
+                        _svsInspStatus[i, (int)ColIdxInspStatus.SELECTED] = false;
                     }
                     // IDs of 48 and above are shifted down by 48, so 50 becomes row 2. The result
                     // must be -1 or below the row count. Any other value throws
@@ -313,7 +313,7 @@ namespace BLayout
                     if (currentJob >= 48)
                         currentJob -= 48;
                     if (currentJob != -1)
-                        _svsInspStatus[currentJob, 3] = true;
+                        _svsInspStatus[currentJob, (int)ColIdxInspStatus.SELECTED] = true;
                     if (tempArr != null)
                         sensorSettingsWindow.SetRows(_svsInspStatus, tempArr.Length);
                 }
