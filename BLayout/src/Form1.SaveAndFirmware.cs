@@ -386,7 +386,7 @@ namespace BLayout
 					{
 						// Both 49 and 1 count as an occupied slot. Other status values are skipped
 						// but still advance the progress.
-						if ( Convert . ToInt32 ( slotStatus [ slot ] ) == 49 || Convert . ToInt32 ( slotStatus [ slot ] ) == 0x01 )
+						if ( Convert . ToInt32 ( slotStatus [ slot ] ) == 49 || Convert . ToInt32 ( slotStatus [ slot ] ) == 1 )
 						{
 							//Get Inspection Name
 							string insName = svsConnManager.GetInspName( slot );

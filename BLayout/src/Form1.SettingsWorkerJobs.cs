@@ -331,11 +331,11 @@ namespace BLayout
                         // gives 1, 19200 (160x120) gives 2, and any other size gives 0.
                         switch (imageByteCount)
                         {
-                            case 0x12c00:
+                            case 76800:
                                 index = Constants.MED_RES;
                                 break;
 
-                            case 0x4b00:
+                            case 19200:
                                 index = Constants.LOW_RES;
                                 break;
 
@@ -431,8 +431,8 @@ namespace BLayout
                     {
                         e.Result = 3;
                     }
-                    // Waits one second (0x3e8 ms) after the writes before asking for a reboot.
-                    Thread.Sleep(0x3e8);
+                    // Waits one second (1000 ms) after the writes before asking for a reboot.
+                    Thread.Sleep(1000);
                     if ((this.FW_140 && this.svsConnManager.Reboot()))
                     {
                         this._autoReboot = true;
@@ -724,12 +724,12 @@ namespace BLayout
                         int pixelCount = image.Width * image.Height;
                         switch (pixelCount)
                         {
-                            case 0x12c00:
+                            case 76800:
                                 imageFrame.FrameWidth = 320;
                                 imageFrame.FrameHeight = 240;
                                 break;
 
-                            case 0x4b00:
+                            case 19200:
                                 imageFrame.FrameWidth = 160;
                                 imageFrame.FrameHeight = 120;
                                 break;
@@ -852,7 +852,7 @@ namespace BLayout
                     {
                         // A slot counts as in use when its status is the number 1 or the character
                         // code of '1'. Only those slots are dumped.
-                        if ((Convert.ToInt32(inspStatus[i]) == 1) || (Convert.ToInt32(inspStatus[i]) == 0x31))
+                        if ((Convert.ToInt32(inspStatus[i]) == 1) || (Convert.ToInt32(inspStatus[i]) == 49))
                         {
                             // The file name written here is the one RestoreSensorMemory parses
                             // back into a slot number.
