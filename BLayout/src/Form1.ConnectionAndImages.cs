@@ -675,7 +675,7 @@ namespace BLayout
         {
             bmp = null;
 
-            Bitmap bmp1 = null;
+            Bitmap fileBitmap = null;
             System.IO.Stream bmp_stream = null;
 
             try
@@ -684,16 +684,16 @@ namespace BLayout
                 // open for writing.
                 bmp_stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 256, false);
 
-                bmp1 = new Bitmap(bmp_stream);
+                fileBitmap = new Bitmap(bmp_stream);
 
                 // The bitmap is copied so the returned one does not depend on bmp_stream, which is
                 // closed next. A Bitmap built from a stream needs that stream open while it is
                 // used.
-                this.CopyBitmap(out bmp, bmp1);
+                this.CopyBitmap(out bmp, fileBitmap);
 
                
 
-                bmp1.Dispose();
+                fileBitmap.Dispose();
                 bmp_stream.Close();
 
                 if (_firstImg)
@@ -805,31 +805,31 @@ namespace BLayout
         {
             // The scale is relative to full resolution, as full width over current width: 640 /
             // 320 = 2 for HALF, 640 / 160 = 4 for QUARTER.
-            float imgScale1;
+            float imgScale;
 
             switch (this._currentResolution)
             {
                 case (int)RESOLUTION.FULL:
                     {
-                        imgScale1 = 1f;
+                        imgScale = 1f;
 
                         break;
                     }
                 case (int)RESOLUTION.HALF:
                     {
-                        imgScale1 = 2f;
+                        imgScale = 2f;
 
                         break;
                     }
                 case (int)RESOLUTION.QUARTER:
                     {
-                        imgScale1 = 4f;
+                        imgScale = 4f;
 
                         break;
                     }
                 default:
                     {
-                        imgScale1 = 1f;
+                        imgScale = 1f;
 
                         break;
                     }
@@ -837,7 +837,7 @@ namespace BLayout
 
             this.toolContainer1.SetMaxDim(this._curWidth, this._curHeight);
 
-            this.toolContainer1.zoomScaleWithDiffResolution(this._zoomValue, imgScale1);
+            this.toolContainer1.zoomScaleWithDiffResolution(this._zoomValue, imgScale);
         }
 
         private void CopyBitmap(out Bitmap bmpOut, Bitmap bmpIn)

@@ -462,16 +462,16 @@ namespace BLayout
     /// Makes control characters readable, for example "A\r\n" becomes "A&lt;13&gt;&lt;10&gt;". All
     /// other characters are copied as they are.
     /// </summary>
-    private string ConvertString(string _stringResult)
+    private string ConvertString(string text)
     {
-      char[] tempStr = _stringResult.ToCharArray();
+      char[] chars = text.ToCharArray();
       string newStr = "";
-      for (int j = 0; j < tempStr.Length; j++)
+      for (int j = 0; j < chars.Length; j++)
       {
-        if (tempStr[j] < 32)
-          newStr += "<" + (int)tempStr[j] + ">";
+        if (chars[j] < 32)
+          newStr += "<" + (int)chars[j] + ">";
         else
-          newStr += tempStr[j];
+          newStr += chars[j];
       }
       return newStr;
     }

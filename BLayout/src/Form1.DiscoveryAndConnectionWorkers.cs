@@ -381,11 +381,11 @@ namespace BLayout
 			//evento vista standard/expert
 			if (se._action == SplitterControl.ACTION_VIEW_CHANGED)
 			{
-				int checked_ = splitter221.ButtonSelected;
+				int selectedView = splitter221.ButtonSelected;
 				ControlPanel panel = splitter221.ControlPanel;					   
 				// 0 selects the standard view and 1 the expert view. A panel with only one view
 				// falls back to standard.
-				switch (checked_)
+				switch (selectedView)
 				{
 					case 0: //viene visualizzata la vista standard del pannello
 						splitter221.ControlPanel = panel.GetStandardView();

@@ -99,9 +99,9 @@ namespace BLayout
                 // the sensor, which read from it.
                 SynchronizeForm1WithInspection();
 
-                foreach (LogicalOutput obj in this._curInspection.InspectionOutputParams)
+                foreach (LogicalOutput output in this._curInspection.InspectionOutputParams)
                 {
-                    obj.AllowedModes = this._curInspection.OUTPUTMODES;
+                    output.AllowedModes = this._curInspection.OUTPUTMODES;
                 }
 
                 if (_state != OFFLINE_STATE)
@@ -204,15 +204,15 @@ namespace BLayout
 
                 XmlDocument workingDoc = new XmlDocument();
 
-                ZipInputStream s = new ZipInputStream(File.OpenRead(zipPath));
+                ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipPath));
                 ZipEntry entry;
 
                 ArrayList images = new ArrayList();
                 Image refImage = null;
 
-                int cnt = 0;
+                int progress = 0;
 
-                while ((entry = s.GetNextEntry()) != null)
+                while ((entry = zipStream.GetNextEntry()) != null)
                 {
                     // The extension is the text after the last dot and the tag is the text before
                     // the first dot. For example, "RefImage.bmp" gives ["RefImage", "bmp"]. A name
@@ -230,13 +230,13 @@ namespace BLayout
                         {
                             // The zip stream reads only the current entry, so the document gets
                             // exactly the XML entry's bytes.
-                            workingDoc.Load(s);
+                            workingDoc.Load(zipStream);
                             ManageLoadFromPC(workingDoc);
                         }
                     }
                     else if (entryName[0].Equals("RefImage"))
                     {
-                        Image tempRefImage = Image.FromStream(s);
+                        Image tempRefImage = Image.FromStream(zipStream);
                         // The old reference bitmap is disposed and detached from both panels
                         // before the file at _curRefImageName is overwritten. This way the panels
                         // never hold the disposed image.
@@ -267,13 +267,13 @@ namespace BLayout
                     }
                     else
                     {
-                        images.Add(Image.FromStream(s));
+                        images.Add(Image.FromStream(zipStream));
                     }
 
                     // Progress grows by 8 per entry, whatever the entry's size. For example, 12
                     // entries report 96 before the final 100.
-                    cnt += 8;
-                    bw.ReportProgress(cnt);
+                    progress += 8;
+                    bw.ReportProgress(progress);
                 }
 
                 // The film strip buffer only grows, to fit the number of test images. Growing it
@@ -354,26 +354,26 @@ namespace BLayout
             // file is missing; the directories are created either way.
             bool ret = true;
 
-            System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(_setupImagesDir);
-            if (!di.Exists)
+            System.IO.DirectoryInfo setupImagesDirInfo = new System.IO.DirectoryInfo(_setupImagesDir);
+            if (!setupImagesDirInfo.Exists)
             {
-                di.Create();
+                setupImagesDirInfo.Create();
             }
-            di.Attributes = System.IO.FileAttributes.Normal;
+            setupImagesDirInfo.Attributes = System.IO.FileAttributes.Normal;
 
-            DirectoryInfo diu = new DirectoryInfo(_userImagesDir);
-            if (!diu.Exists)
+            DirectoryInfo userImagesDirInfo = new DirectoryInfo(_userImagesDir);
+            if (!userImagesDirInfo.Exists)
             {
-                diu.Create();
+                userImagesDirInfo.Create();
             }
-            diu.Attributes = System.IO.FileAttributes.Normal;
+            userImagesDirInfo.Attributes = System.IO.FileAttributes.Normal;
 
-            DirectoryInfo diud = new DirectoryInfo(_downLoadImagesDir);
-            if (!diud.Exists)
+            DirectoryInfo downLoadImagesDirInfo = new DirectoryInfo(_downLoadImagesDir);
+            if (!downLoadImagesDirInfo.Exists)
             {
-                diud.Create();
+                downLoadImagesDirInfo.Create();
             }
-            diud.Attributes = System.IO.FileAttributes.Normal;
+            downLoadImagesDirInfo.Attributes = System.IO.FileAttributes.Normal;
 
             DirectoryInfo diagnDirInfo = new DirectoryInfo(_diagnDir);
             if (!diagnDirInfo.Exists)
@@ -383,27 +383,27 @@ namespace BLayout
             // This assignment replaces all attributes rather than adding Hidden.
             diagnDirInfo.Attributes = System.IO.FileAttributes.Hidden;
 
-            DirectoryInfo di2 = new DirectoryInfo(_projectDir);
-            if (!di2.Exists)
+            DirectoryInfo projectDirInfo = new DirectoryInfo(_projectDir);
+            if (!projectDirInfo.Exists)
             {
-                di2.Create();
+                projectDirInfo.Create();
             }
-            di2.Attributes = System.IO.FileAttributes.Normal;
+            projectDirInfo.Attributes = System.IO.FileAttributes.Normal;
 
-            DirectoryInfo di3 = new DirectoryInfo(_firmwareDir);
-            if (!di3.Exists)
+            DirectoryInfo firmwareDirInfo = new DirectoryInfo(_firmwareDir);
+            if (!firmwareDirInfo.Exists)
             {
-                di3.Create();
+                firmwareDirInfo.Create();
             }
-            di3.Attributes = System.IO.FileAttributes.Normal;
+            firmwareDirInfo.Attributes = System.IO.FileAttributes.Normal;
 
-            FileInfo fi = new FileInfo(_configPath);
-            if (!fi.Exists)
+            FileInfo configFileInfo = new FileInfo(_configPath);
+            if (!configFileInfo.Exists)
             {
                 ret = false;
             }
             else
-                fi.Attributes = FileAttributes.Normal;
+                configFileInfo.Attributes = FileAttributes.Normal;
 
             return ret;
         }
@@ -567,12 +567,12 @@ namespace BLayout
 
                 XmlDocument workingDoc = new XmlDocument();
 
-                ZipInputStream s = new ZipInputStream(File.OpenRead(zipPath));
+                ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipPath));
                 ZipEntry entry;
 
-                int cnt = 0;
+                int progress = 0;
 
-                while ((entry = s.GetNextEntry()) != null)
+                while ((entry = zipStream.GetNextEntry()) != null)
                 {
                     String[] entryName = entry.Name.Split('.');
 
@@ -581,11 +581,11 @@ namespace BLayout
                     if (entryName[entryName.Length - 1].Equals("xml"))
                     {
                         if (fileName != String.Empty)
-                            workingDoc.Load(s);
+                            workingDoc.Load(zipStream);
                     }
                     else if (entryName[0].Equals("RefImage"))
                     {
-                        Image tempRefImage = Image.FromStream(s);
+                        Image tempRefImage = Image.FromStream(zipStream);
 
                         // Release the GPU machine so that the image
                         // can be overwritten
@@ -597,9 +597,9 @@ namespace BLayout
                         refFrame = BitmapUtilities.FileBmpToFrame(_curRefImageName);
                     }
 
-                    cnt += 8;
+                    progress += 8;
                     if (bw != null)
-                        bw.ReportProgress(cnt);
+                        bw.ReportProgress(progress);
                 }
 
                 // The path is compared to _rescueInsp by exact string equality. Any other path

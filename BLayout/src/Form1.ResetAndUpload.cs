@@ -124,11 +124,11 @@ namespace BLayout
         private void AdjustHelpFile(){
             if (splitter221.ControlPanel is ControlPanel)
             {
-                string helpp = splitter221.ControlPanel.GetHelpFile();
-                if (!helpp.Equals(""))
+                string helpFile = splitter221.ControlPanel.GetHelpFile();
+                if (!helpFile.Equals(""))
                 {
-                    _curHelpUri = "file://" + helpPath + "/" + helpp + ".html";
-                    _curHelpPage = helpp;
+                    _curHelpUri = "file://" + helpPath + "/" + helpFile + ".html";
+                    _curHelpPage = helpFile;
                     splitter221.WebBrowserURI = _curHelpUri;
                 }
             }
@@ -145,18 +145,18 @@ namespace BLayout
 				    splitter221.ButtonsVisible = false;
 			    }
 
-			    ControlPanel newP = null;
+			    ControlPanel newView = null;
 			    // The standard view is used when the buttons are hidden or button 0 is selected;
 			    // any other selection gives the expert view.
 			    if(!splitter221.ButtonsVisible || (splitter221.ButtonsVisible && splitter221.ButtonSelected == 0)){
-				    newP = panel.GetStandardView();
+				    newView = panel.GetStandardView();
 			    }else{
-				    newP = panel.GetExpertView();
+				    newView = panel.GetExpertView();
 			    }
 			    // Only assigned when the view changes, so the splitter does not get the panel it
 			    // already shows again.
-			    if (splitter221.ControlPanel != newP)
-				    splitter221.ControlPanel = newP;
+			    if (splitter221.ControlPanel != newView)
+				    splitter221.ControlPanel = newView;
 		    }
 	    }
 
@@ -743,42 +743,42 @@ namespace BLayout
 
             // TRIGGER STRING
             string triggerString = ((XmlElement)_xmlDoc.GetElementsByTagName("TriggerString").Item(0)).InnerText;
-            char[] ch1 = triggerString.ToCharArray();
-            bool ch1found = false;
+            char[] encoded = triggerString.ToCharArray();
+            bool tokenFound = false;
             triggerString = "";
             // Decodes escape tokens: "<*H" becomes a tab, "<*L" a line feed and "<*C" a carriage
             // return. Each token is five characters long (i += 4 plus the loop's i++), and its
             // fourth and fifth characters are skipped without being checked. For example "AB<*Hxy"
             // gives "AB\t". A '<' not followed by '*' and one of H, L or C is copied as it is.
-            for (int i = 0; i < ch1.Length; i++)
+            for (int i = 0; i < encoded.Length; i++)
             {
-                ch1found = false;
-                if (ch1[i] == '<')
-                    if (i + 1 < ch1.Length)
-                        if (ch1[i + 1] == '*')
-                            if (i + 2 < ch1.Length)
-                                if (ch1[i + 2] == 'H')
+                tokenFound = false;
+                if (encoded[i] == '<')
+                    if (i + 1 < encoded.Length)
+                        if (encoded[i + 1] == '*')
+                            if (i + 2 < encoded.Length)
+                                if (encoded[i + 2] == 'H')
                                 {
                                     triggerString += '\t';
-                                    ch1found = true;
+                                    tokenFound = true;
                                     i += 4;
                                 }
-                                else if (ch1[i + 2] == 'L')
+                                else if (encoded[i + 2] == 'L')
                                 {
                                     triggerString += '\n';
-                                    ch1found = true;
+                                    tokenFound = true;
                                     i += 4;
                                 }
-                                else if (ch1[i + 2] == 'C')
+                                else if (encoded[i + 2] == 'C')
                                 {
                                     triggerString += '\r';
-                                    ch1found = true;
+                                    tokenFound = true;
                                     i += 4;
                                 }
-                // Reached after a token too, with i already moved past it; ch1found keeps the
+                // Reached after a token too, with i already moved past it; tokenFound keeps the
                 // token's last character from being copied.
-                if (!ch1found)
-                    triggerString += ch1[i];
+                if (!tokenFound)
+                    triggerString += encoded[i];
             }
 
             if (!svsConnManager.SetTriggerString(triggerString))
@@ -794,38 +794,38 @@ namespace BLayout
 
                 // START STRING
                 triggerString = ((XmlElement)settingsElem.GetElementsByTagName("Header").Item(0)).InnerText;
-                ch1 = triggerString.ToCharArray();
+                encoded = triggerString.ToCharArray();
                 triggerString = "";
-                ch1found = false;
+                tokenFound = false;
                 // Same five-character token decoding as the trigger string, applied to the serial
                 // header.
-                for (int i = 0; i < ch1.Length; i++)
+                for (int i = 0; i < encoded.Length; i++)
                 {
-                    ch1found = false;
-                    if (ch1[i] == '<')
-                        if (i + 1 < ch1.Length)
-                            if (ch1[i + 1] == '*')
-                                if (i + 2 < ch1.Length)
-                                    if (ch1[i + 2] == 'H')
+                    tokenFound = false;
+                    if (encoded[i] == '<')
+                        if (i + 1 < encoded.Length)
+                            if (encoded[i + 1] == '*')
+                                if (i + 2 < encoded.Length)
+                                    if (encoded[i + 2] == 'H')
                                     {
                                         triggerString += '\t';
-                                        ch1found = true;
+                                        tokenFound = true;
                                         i += 4;
                                     }
-                                    else if (ch1[i + 2] == 'L')
+                                    else if (encoded[i + 2] == 'L')
                                     {
                                         triggerString += '\n';
-                                        ch1found = true;
+                                        tokenFound = true;
                                         i += 4;
                                     }
-                                    else if (ch1[i + 2] == 'C')
+                                    else if (encoded[i + 2] == 'C')
                                     {
                                         triggerString += '\r';
-                                        ch1found = true;
+                                        tokenFound = true;
                                         i += 4;
                                     }
-                    if (!ch1found)
-                        triggerString += ch1[i];
+                    if (!tokenFound)
+                        triggerString += encoded[i];
                 }
                 if (!svsConnManager.SetStartString(triggerString))
                 {
@@ -834,36 +834,36 @@ namespace BLayout
                 }
                 // END STRING
                 triggerString = ((XmlElement)settingsElem.GetElementsByTagName("Terminator").Item(0)).InnerText;
-                ch1 = triggerString.ToCharArray();
+                encoded = triggerString.ToCharArray();
                 triggerString = "";
                 // Same token decoding again, applied to the serial terminator.
-                for (int i = 0; i < ch1.Length; i++)
+                for (int i = 0; i < encoded.Length; i++)
                 {
-                    ch1found = false;
-                    if (ch1[i] == '<')
-                        if (i + 1 < ch1.Length)
-                            if (ch1[i + 1] == '*')
-                                if (i + 2 < ch1.Length)
-                                    if (ch1[i + 2] == 'H')
+                    tokenFound = false;
+                    if (encoded[i] == '<')
+                        if (i + 1 < encoded.Length)
+                            if (encoded[i + 1] == '*')
+                                if (i + 2 < encoded.Length)
+                                    if (encoded[i + 2] == 'H')
                                     {
                                         triggerString += '\t';
-                                        ch1found = true;
+                                        tokenFound = true;
                                         i += 4;
                                     }
-                                    else if (ch1[i + 2] == 'L')
+                                    else if (encoded[i + 2] == 'L')
                                     {
                                         triggerString += '\n';
-                                        ch1found = true;
+                                        tokenFound = true;
                                         i += 4;
                                     }
-                                    else if (ch1[i + 2] == 'C')
+                                    else if (encoded[i + 2] == 'C')
                                     {
                                         triggerString += '\r';
-                                        ch1found = true;
+                                        tokenFound = true;
                                         i += 4;
                                     }
-                    if (!ch1found)
-                        triggerString += ch1[i];
+                    if (!tokenFound)
+                        triggerString += encoded[i];
                 }
                 if (!svsConnManager.SetStopString(triggerString))
                 {

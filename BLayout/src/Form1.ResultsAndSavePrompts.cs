@@ -105,10 +105,10 @@ namespace BLayout
                             //DIPENDE DALLA POSIZIONE
                             int toolPos = imgSavingParams.InputPosition;
                             //trovo il tool
-                            LogicalTool tool1 = (LogicalTool)_curInspection.GetToolAt(toolPos);
+                            LogicalTool inputTool = (LogicalTool)_curInspection.GetToolAt(toolPos);
                             // Both Result and Connected must be true. A tool that is disconnected
                             // counts as not OK.
-                            if (tool1.Result && tool1.Connected)
+                            if (inputTool.Result && inputTool.Connected)
                             {
                                 imgSavingParams.IntResult = 1;
                             }
@@ -293,8 +293,8 @@ namespace BLayout
                         //DIPENDE DALLA POSIZIONE
                         int toolPos = localInspectionOutputParams[k - 1].InputPosition;
                         //trovo il tool
-                        LogicalTool tool1 = (LogicalTool)_curInspection.GetToolAt(toolPos);
-                        if (tool1.Result && tool1.Connected)
+                        LogicalTool inputTool = (LogicalTool)_curInspection.GetToolAt(toolPos);
+                        if (inputTool.Result && inputTool.Connected)
                         {
                             if (localInspectionOutputParams[k - 1].ActivationLogic == 0)
                             {
@@ -433,8 +433,8 @@ namespace BLayout
             if (SIM_140)
             {
                 string resString = "";
-                string resString1 = "";
-                string resString2 = "";
+                string serialResult = "";
+                string ethernetResult = "";
 
                 if (simCommManager.GetResultString(out resString))
                 {
@@ -443,7 +443,7 @@ namespace BLayout
                     string[] res = resString.Split(new char[] { '\0' });
                     if (res[0].Length > 0)
                     {
-                        string tmpResString = "";
+                        string resultBody = "";
                         for (int i = 0; i < res[0].Length; i++)
                         {
                             char c = res[0][i];
@@ -451,30 +451,30 @@ namespace BLayout
                             // displayed string is always plain ASCII.
                             if (c < 128)
                             {
-                                tmpResString += c;
+                                resultBody += c;
                             }
                             else
                             {
-                                tmpResString += '?';
+                                resultBody += '?';
                             }
                         }
                         // The length is measured before any prefix is added, so it counts only the
                         // body. For example, the body "AB;12" gives "00005;AB;12", and with the OK
                         // prefix it becomes "OK;00005;AB;12".
-                        string lenghtString = tmpResString.Length.ToString();
+                        string lenghtString = resultBody.Length.ToString();
                         if (_lenghtResString == true)
                         {
-                            tmpResString = lenghtString.PadLeft(5, '0') + semicolon + tmpResString;
+                            resultBody = lenghtString.PadLeft(5, '0') + semicolon + resultBody;
                         }
                         if (_okResString == true)
                         {
                             // The OK prefix is prepended after the length prefix, so it ends up in
                             // front of it.
-                            tmpResString = "OK" + semicolon + tmpResString;
+                            resultBody = "OK" + semicolon + resultBody;
                         }
                         // "<0>" is a visible marker for the null terminator. It is added only to
                         // the panel copy, never to ResultString.
-                        resString2 = tmpResString + "<0>";
+                        ethernetResult = resultBody + "<0>";
                         if (_headerString != null)
                         {
                             char[] headerCharArray = _headerString.ToCharArray();
@@ -485,15 +485,15 @@ namespace BLayout
                                 // "<13><10>".
                                 if (headerCharArray[i] < 32)
                                 {
-                                    resString1 += "<" + (int)headerCharArray[i] + ">";
+                                    serialResult += "<" + (int)headerCharArray[i] + ">";
                                 }
                                 else
                                 {
-                                    resString1 += headerCharArray[i];
+                                    serialResult += headerCharArray[i];
                                 }
                             }
                         }
-                        resString1 += tmpResString;
+                        serialResult += resultBody;
                         if (_terminatorString != null)
                         {
                             char[] terminatorCharArray = _terminatorString.ToCharArray();
@@ -501,18 +501,18 @@ namespace BLayout
                             {
                                 if (terminatorCharArray[i] < 32)
                                 {
-                                    resString1 += "<" + (int)terminatorCharArray[i] + ">";
+                                    serialResult += "<" + (int)terminatorCharArray[i] + ">";
                                 }
                                 else
                                 {
-                                    resString1 += terminatorCharArray[i];
+                                    serialResult += terminatorCharArray[i];
                                 }
                             }
                         }
                         // ResultString keeps only the body with its optional prefixes, without
                         // header, terminator or "<0>".
-                        _curInspection.ResultString = tmpResString;
-                        UpdateOutputPanelAdv(resString2, resString1);
+                        _curInspection.ResultString = resultBody;
+                        UpdateOutputPanelAdv(ethernetResult, serialResult);
                     }
                     else
                     {
@@ -523,17 +523,17 @@ namespace BLayout
                             {
                                 if (headerCharArray[i] < 32)
                                 {
-                                    resString1 += "<" + (int)headerCharArray[i] + ">";
+                                    serialResult += "<" + (int)headerCharArray[i] + ">";
                                 }
                                 else
                                 {
-                                    resString1 += headerCharArray[i];
+                                    serialResult += headerCharArray[i];
                                 }
                             }
                         }
                         // An empty first segment is reported as "NODATA&", still wrapped in the
                         // header and terminator.
-                        resString1 += "NODATA&";
+                        serialResult += "NODATA&";
                         if (_terminatorString != null)
                         {
                             char[] terminatorCharArray = _terminatorString.ToCharArray();
@@ -541,15 +541,15 @@ namespace BLayout
                             {
                                 if (terminatorCharArray[i] < 32)
                                 {
-                                    resString1 += "<" + (int)terminatorCharArray[i] + ">";
+                                    serialResult += "<" + (int)terminatorCharArray[i] + ">";
                                 }
                                 else
                                 {
-                                    resString1 += terminatorCharArray[i];
+                                    serialResult += terminatorCharArray[i];
                                 }
                             }
                         }
-                        UpdateOutputPanelAdv("NODATA&<0>", resString1);
+                        UpdateOutputPanelAdv("NODATA&<0>", serialResult);
                     }
                 }
             }

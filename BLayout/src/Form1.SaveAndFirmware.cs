@@ -76,44 +76,44 @@ namespace BLayout
 						
 						//Reference image
 						
-						BitmapUtilities . SVSFrame image_ = new BitmapUtilities . SVSFrame ( ) ;
+						BitmapUtilities . SVSFrame image = new BitmapUtilities . SVSFrame ( ) ;
 						// At one byte per pixel the image length gives the frame size: 76800 = 320
 						// x 240, 19200 = 160 x 120 and 307200 = 640 x 480. Any other length is
 						// also treated as 640 x 480.
 						switch ( imgLen )
 						{
 							case 76800 :
-								image_ . FrameWidth = 320 ;
-								image_ . FrameHeight = 240 ;
+								image . FrameWidth = 320 ;
+								image . FrameHeight = 240 ;
 								break;
 							case 19200 :
-								image_ . FrameWidth = 160 ;
-								image_ . FrameHeight = 120 ;
+								image . FrameWidth = 160 ;
+								image . FrameHeight = 120 ;
 								break;
 							default :
 								if ( imgLen == 307200)
 								{
-									image_ . FrameWidth = 640;
-									image_ . FrameHeight = 480;
+									image . FrameWidth = 640;
+									image . FrameHeight = 480;
 								}
 								else
 								{
-									image_ . FrameWidth = 640;
-									image_ . FrameHeight = 480;
+									image . FrameWidth = 640;
+									image . FrameHeight = 480;
 								}
 								break;
 						}
 
-						int x1 = 0;
+						int pixelIndex = 0;
 
-						image_ . SizeImg = imgLen ;
-						image_ . FrameBPP = 1 ;
-						image_ . FramePixel = new byte [ imgLen ] ;
+						image . SizeImg = imgLen ;
+						image . FrameBPP = 1 ;
+						image . FramePixel = new byte [ imgLen ] ;
 
 						for ( int i = imgsStreamIdx ; i < data . Length ; i++ )
 						{
-							image_ . FramePixel [ x1 ] = data [ i ];
-							x1++ ;
+							image . FramePixel [ pixelIndex ] = data [ i ];
+							pixelIndex++ ;
 						}
 
 						Byte [] inspStream = LoadSVSInspectionFromStream ( ref ispArray );
@@ -136,7 +136,7 @@ namespace BLayout
 						ProjectFileStream . PutNextEntry ( RefImage ) ;
 
 						// Saving Reference Image
-						BitmapUtilities . FrameToBmpFile ( image_ , _tempImgPath ) ;
+						BitmapUtilities . FrameToBmpFile ( image , _tempImgPath ) ;
 
 						FileStream RefImageFileStream = new FileStream ( _tempImgPath , FileMode . Open , FileAccess .
 						Read , FileShare . Read ) ;
@@ -448,7 +448,7 @@ namespace BLayout
 										break ;
 								}
 
-								int x1 = 0;
+								int pixelIndex = 0;
 								
 								image . SizeImg = imgLen ;
 								image . FrameBPP = 1 ;
@@ -456,8 +456,8 @@ namespace BLayout
 
 								for ( int i = bytesLength ; i < data . Length ; i++ )
 								{
-									image.FramePixel [ x1 ] = data [ i ];
-									x1++ ;
+									image.FramePixel [ pixelIndex ] = data [ i ];
+									pixelIndex++ ;
 								}
 
 								//Update Inspection

@@ -443,20 +443,20 @@ namespace BLayout
                     }
                     else
                     {
-                        Int32 val, val2;
+                        Int32 fwPart, simPart;
                         // A part that does not parse compares as 0.
-                        Int32.TryParse(parts[1], out val);
-                        Int32.TryParse(simParts[1], out val2);
+                        Int32.TryParse(parts[1], out fwPart);
+                        Int32.TryParse(simParts[1], out simPart);
 
-                        if (val < val2)
+                        if (fwPart < simPart)
                         {
                             fwNotification = true;
                         }
 
-                        Int32.TryParse(parts[2], out val);
-                        Int32.TryParse(simParts[2], out val2);
+                        Int32.TryParse(parts[2], out fwPart);
+                        Int32.TryParse(simParts[2], out simPart);
 
-                        if (val < val2)
+                        if (fwPart < simPart)
                         {
                             fwNotification = true;
                         }

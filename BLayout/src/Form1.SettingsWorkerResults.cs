@@ -456,11 +456,11 @@ namespace BLayout
 
                         BitmapUtilities.FrameToBmpFile(_imageFrame, _curImageName);
 
-                        Bitmap tmp = null;
+                        Bitmap newImage = null;
 
-                        LoadBitmap(out tmp, _curImageName);
+                        LoadBitmap(out newImage, _curImageName);
 
-                        _curImage = tmp;
+                        _curImage = newImage;
 
                         filmStripContainer1.FilmStrip.LoadImage(_curImage);
                         filmStripContainer1.FilmStrip.StoreReferenceImage();
@@ -483,10 +483,10 @@ namespace BLayout
                         _refImageFrame.FramePixel = (byte[])_imageFrame.FramePixel.Clone();
                         BitmapUtilities.FrameToBmpFile(_refImageFrame, _curRefImageName);
 
-                        Bitmap tmp2 = null;
+                        Bitmap newRef = null;
 
-                        LoadBitmap(out tmp2, _curRefImageName);
-                        _refImage = tmp2;
+                        LoadBitmap(out newRef, _curRefImageName);
+                        _refImage = newRef;
                         _firstImg = true;
 
                         SynchronizeForm1WithInspection();
