@@ -114,27 +114,27 @@ namespace BLayout
                 {
                     //Basic or Advanced field
                     XmlElement nodeProtocol = xmlDoc.CreateElement("InspSwitching");
-                    XmlText protocolQT;
+                    XmlText protocolValue;
                     switch (this.sensorSettingsWindow.INSPECTION_SELECTION_PROTOCOL)
                     {
                         case PelraLor.Protocol.BASIC:
-                            protocolQT = xmlDoc.CreateTextNode("BASIC");
+                            protocolValue = xmlDoc.CreateTextNode("BASIC");
                             break;
                         case PelraLor.Protocol.ADVANCED:
-                            protocolQT = xmlDoc.CreateTextNode("ADVANCED");
+                            protocolValue = xmlDoc.CreateTextNode("ADVANCED");
                             break;
                         case PelraLor.Protocol.ADVANCED_TEACH:
-                            protocolQT = xmlDoc.CreateTextNode("ADVANCEDTEACH");
+                            protocolValue = xmlDoc.CreateTextNode("ADVANCEDTEACH");
                             break;
                         case PelraLor.Protocol.TEACH:
-                            protocolQT = xmlDoc.CreateTextNode("TEACH");
+                            protocolValue = xmlDoc.CreateTextNode("TEACH");
                             break;
                         default:
                             // Any protocol value not listed is saved as "BASIC".
-                            protocolQT = xmlDoc.CreateTextNode("BASIC");
+                            protocolValue = xmlDoc.CreateTextNode("BASIC");
                             break;
                     }//switch
-                    nodeProtocol.AppendChild(protocolQT);
+                    nodeProtocol.AppendChild(protocolValue);
                     mainNode.AppendChild(nodeProtocol);
 
                     XmlElement nodePulse = xmlDoc.CreateElement("PulseDuration");
@@ -152,19 +152,19 @@ namespace BLayout
 
                 // OK output
                 XmlElement nodeOK = xmlDoc.CreateElement("Ok");
-                int tempInteger;
+                int flagValue;
                 // Booleans are written as "1" and "0", not as "True" and "False".
-                if (_okResString == true) { tempInteger = 1; }
-                else { tempInteger = 0; }
-                XmlText okValue = xmlDoc.CreateTextNode(tempInteger.ToString());
+                if (_okResString == true) { flagValue = 1; }
+                else { flagValue = 0; }
+                XmlText okValue = xmlDoc.CreateTextNode(flagValue.ToString());
                 nodeOK.AppendChild(okValue);
                 mainNode.AppendChild(nodeOK);
 
                 // Length output
                 XmlElement nodeLength = xmlDoc.CreateElement("Length");
-                if (_lenghtResString == true) { tempInteger = 1; }
-                else { tempInteger = 0; }
-                XmlText lengthValue = xmlDoc.CreateTextNode(tempInteger.ToString());
+                if (_lenghtResString == true) { flagValue = 1; }
+                else { flagValue = 0; }
+                XmlText lengthValue = xmlDoc.CreateTextNode(flagValue.ToString());
                 nodeLength.AppendChild(lengthValue);
                 mainNode.AppendChild(nodeLength);
 
@@ -413,18 +413,18 @@ namespace BLayout
 
             // The byte stream version is derived from _fwVersion and decides the file extension
             // used for every slot.
-            string BytestreamVersion = InspManagerDLL.Versions.GetBytestreamVersionFromFwVersion(_fwVersion);
+            string bytestreamVersion = InspManagerDLL.Versions.GetBytestreamVersionFromFwVersion(_fwVersion);
 
             // check fw version to select file extension
-            if (BytestreamVersion[0].Equals('5'))
+            if (bytestreamVersion[0].Equals('5'))
             {
                 ext = ".bvs5";
             }
-            else if (BytestreamVersion[0].Equals('4') || BytestreamVersion[0].Equals('3'))
+            else if (bytestreamVersion[0].Equals('4') || bytestreamVersion[0].Equals('3'))
             {
                 ext = ".bvs3";
             }
-            else if (BytestreamVersion[0].Equals('2'))
+            else if (bytestreamVersion[0].Equals('2'))
             {
                 ext = ".bvs2";
             }

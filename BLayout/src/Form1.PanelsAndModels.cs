@@ -680,7 +680,7 @@ namespace BLayout
         {
             // The previous model is kept so it can be restored if the user cancels. The new model
             // is applied before the question is asked.
-            int tempModel = _currentModelType;
+            int previousModel = _currentModelType;
 
             SelectModelType(model);
             if (_curInspection != null)
@@ -710,7 +710,7 @@ namespace BLayout
                         }
                         else
                         {
-                            SelectModelType(tempModel);
+                            SelectModelType(previousModel);
                             modelSelected = false;
                             _newTaskPending = (int)NewTaskOption.NONE;
                             stepsPanel1.TaskBoxIndex = _currentTask;
@@ -912,7 +912,7 @@ namespace BLayout
 
             //We have to work on a copy in the PreRunMode, so the true _pre_run_mode_array
             //is not modified
-            int previous_PRE_RUN_MODE = _curInspection.PreRunMode;
+            int previousPreRunMode = _curInspection.PreRunMode;
             // The inspection's pre-run mode is saved here and switched to the default pre-run
             // setting. The conversion and the refresh below run under the default, and the saved
             // value is restored as the last step of this method.
@@ -974,7 +974,7 @@ namespace BLayout
             if (_step == (int)VisionProStatus.STEP_ROI)
                 SetROIVisible(false);
 
-            _curInspection.PreRunMode = previous_PRE_RUN_MODE;
+            _curInspection.PreRunMode = previousPreRunMode;
         }
 
         private bool CheckInspectionVersion()
@@ -1105,20 +1105,20 @@ namespace BLayout
 
             // The log entry records online state, step, inspection name and each tool type,
             // describing the state the application was in at the timeout.
-            string InstanceDesc =
+            string instanceDesc =
             "SIMULATOR TIMEOUT: APPLICATION ABORTED!\r\nState: ";
 
             if (_state == (int)MachineStates.OFF_LINE)
-                InstanceDesc += "Off Line\r\n";
+                instanceDesc += "Off Line\r\n";
             else
-                InstanceDesc += "On Line\r\n";
+                instanceDesc += "On Line\r\n";
 
-            InstanceDesc += "Step: " + _step + "\r\nCURRENT INSPECTION INFO:\r\nInspection name: " + _curInspection.InspectionName + "\r\nTOOLS: " + _curInspection.InspectionToolsPool.Count + "\r\n";
+            instanceDesc += "Step: " + _step + "\r\nCURRENT INSPECTION INFO:\r\nInspection name: " + _curInspection.InspectionName + "\r\nTOOLS: " + _curInspection.InspectionToolsPool.Count + "\r\n";
 
             foreach (LogicalTool t in _curInspection.InspectionToolsPool)
-                InstanceDesc += "- " + ParamsTable.GetToolTypeAsString(t.ToolType) + "\r\n";
+                instanceDesc += "- " + ParamsTable.GetToolTypeAsString(t.ToolType) + "\r\n";
 
-            LogUtilities.PrintLogMessage(InstanceDesc);
+            LogUtilities.PrintLogMessage(instanceDesc);
 
             if (svsConnManager.IsConnected)
                 svsConnManager.DisconnectFromSVS();

@@ -792,14 +792,14 @@ namespace BLayout
         private void ManageRequestForSavingOnChangeResolution(object sender, UserEventArgs se)
         {
             questionWindow.Close();
-            int old_resolution;
+            int oldResolution;
             bool oldFirstImg;
             switch (se._action)
             {
                 case (int)UserAction.YESOPTION:
                     //Yes
                     _newTaskPending = TASK_NEW;
-                    old_resolution = _currentResolution;
+                    oldResolution = _currentResolution;
                     oldFirstImg = _firstImg;
                     // The new resolution is applied before saving so the pending new task uses it.
                     // If the save fails, the old resolution, the first-image flag and the
@@ -808,7 +808,7 @@ namespace BLayout
                     _firstImg = true;
                     if (PreSavingOnPC() == false)
                     {
-                        _currentResolution = old_resolution;
+                        _currentResolution = oldResolution;
                         livePanel2.ResolutionIndex = _currentResolution;
                         _firstImg = oldFirstImg;
                         _newTaskPending = NEW_TASK_NONE;

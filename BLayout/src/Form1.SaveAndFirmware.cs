@@ -28,7 +28,7 @@ namespace BLayout
 
 		private bool DumpInspection ( int slot , string projectName )
 		{
-			bool _bl = true;
+			bool success = true;
 
 			try
 			{
@@ -39,7 +39,7 @@ namespace BLayout
 				// method returns false and writes no file.
 				if ( !svsConnManager.IsConnected || ( svsConnManager.IsConnected && svsConnManager.IsLiveEnabled ) )
 				{
-					_bl = false;
+					success = false;
 				}
 				else
 				{
@@ -50,7 +50,7 @@ namespace BLayout
 
 					if ( !svsConnManager . LoadInspection ( out data, slot ) )
 					{
-						_bl = false;
+						success = false;
 					}
 					else
 					{
@@ -185,30 +185,30 @@ namespace BLayout
 			catch ( Exception ex )
 			{
 				LogUtilities . PrintLogMessage ( ex ) ;
-				_bl = false;
+				success = false;
 			}
 
 			// False means not connected, live mode on, a failed load, or an exception that was
 			// logged above.
-			return _bl;
+			return success;
 		}
 
 		private XmlDocument GetSVSInspectionAsXmlDocument ( )
 		{
-			XmlDocument _returnXmlDocument = null ;
+			XmlDocument xmlDocument = null ;
 
 			// Marshals to the UI thread when called from a worker. The call blocks until the
 			// document is returned.
 			if ( InvokeRequired )
 			{
-				_returnXmlDocument = ( XmlDocument ) Invoke ( new GetSVSInspectionAsXmlDocumentCallBack ( GetSVSInspectionAsXmlDocument ) ) ;
+				xmlDocument = ( XmlDocument ) Invoke ( new GetSVSInspectionAsXmlDocumentCallBack ( GetSVSInspectionAsXmlDocument ) ) ;
 			}
 			else
 			{
-				_returnXmlDocument = _tempInspection . GetSVSInspectionAsXmlDocument ( ) ;
+				xmlDocument = _tempInspection . GetSVSInspectionAsXmlDocument ( ) ;
 			}
 
-			return _returnXmlDocument;
+			return xmlDocument;
 		}
 
 		#endregion //ProjectManagement
@@ -221,7 +221,7 @@ namespace BLayout
 		{
 			try
 			{
-				int _retVal = -1;
+				int result = -1;
 				SetCursor ( Cursors . WaitCursor ) ;
 
 				using ( FileStream fs = File . Open ( fileName , FileMode . Open , FileAccess . Read ) )
@@ -241,11 +241,11 @@ namespace BLayout
 							Crc32 crc32 = new Crc32 ( ) ;
 							crc32 . Update ( buffer ) ;
 
-							_retVal = svsConnManager . UpdateFirmware2 ( len , Convert . ToInt64 ( crc32 . Value ) , buffer , worker);
+							result = svsConnManager . UpdateFirmware2 ( len , Convert . ToInt64 ( crc32 . Value ) , buffer , worker);
 						}
 						else
 						{
-							_retVal = svsConnManager . UpdateFirmware ( len , buffer, worker );
+							result = svsConnManager . UpdateFirmware ( len , buffer, worker );
 						}
 					}
 				}
@@ -254,7 +254,7 @@ namespace BLayout
 				// The result is the connection manager's value. -2 means the file could not be
 				// opened for lack of access, and -1 means any other exception. The cursor is reset
 				// on every path.
-				return _retVal;
+				return result;
 			}
 			catch ( UnauthorizedAccessException uEx )
 			{
@@ -275,7 +275,7 @@ namespace BLayout
 		{
 			try
 			{
-				int _retVal = -1;
+				int result = -1;
 				SetCursor ( Cursors . WaitCursor ) ;
 
 				using ( FileStream fs = File . Open ( fileName , FileMode . Open , FileAccess . Read ) )
@@ -286,12 +286,12 @@ namespace BLayout
 						byte [] buffer = br . ReadBytes ( len ) ;
 						// Same return codes as UpdateFirmware: -2 for access denied and -1 for
 						// other exceptions.
-						_retVal = svsConnManager . UpdateRescueFirmware ( len , buffer, worker );
+						result = svsConnManager . UpdateRescueFirmware ( len , buffer, worker );
 					}
 				}
 
 				SetCursor ( Cursors . Default ) ;
-				return _retVal;
+				return result;
 			}
 			catch ( UnauthorizedAccessException uEx )
 			{
@@ -312,7 +312,7 @@ namespace BLayout
 		{
 			try
 			{
-				int _retVal = -1;
+				int result = -1;
 				SetCursor ( Cursors . WaitCursor ) ;
 
 				using ( FileStream fs = File . Open ( fileName , FileMode . Open , FileAccess . Read ) )
@@ -323,12 +323,12 @@ namespace BLayout
 						byte [] buffer = br . ReadBytes ( len ) ;
 						// Same return codes as UpdateFirmware: -2 for access denied and -1 for
 						// other exceptions.
-						_retVal = svsConnManager . UpdateBootFirmware ( len , buffer, worker );
+						result = svsConnManager . UpdateBootFirmware ( len , buffer, worker );
 					}
 				}
 
 				SetCursor ( Cursors . Default ) ;
-				return _retVal;
+				return result;
 			}
 			catch ( UnauthorizedAccessException uEx )
 			{
@@ -355,7 +355,7 @@ namespace BLayout
 		{
 			
 			LogUtilities . PrintLogMessage ("Updating inspection on Sensor" ) ;
-			bool _bl = true ;
+			bool success = true ;
 			try
 			{
 				string byteStreamVer = Versions.GetBytestreamVersionFromFwVersion( _fwVersion );
@@ -364,7 +364,7 @@ namespace BLayout
 				_tempInspection = new SVSInspection( byteStreamVer );
 				
 				if ( ( !svsConnManager.IsConnected ) || ( svsConnManager.IsLiveEnabled ) )
-					_bl = false;
+					success = false;
 				else
 				{
 					object[] slotStatus = svsConnManager.GetInspStatus( );					//get slot status
@@ -400,7 +400,7 @@ namespace BLayout
 								// save below only skips that slot.
 								if ( ! svsConnManager.LoadInspection( out data, slot ) )
 								{
-									_bl = false;
+									success = false;
 									break;
 								}
 								
@@ -484,11 +484,11 @@ namespace BLayout
 			{
 				LogUtilities . PrintLogMessage ( ex ) ;
 				Console . WriteLine ( "ECCEZIONE IN UPDATINGISPECTION: " + ex.StackTrace );
-				_bl = false;
+				success = false;
 			}
 			
 			LogUtilities . PrintLogMessage ( "End Updating inspections." ) ;
-			return _bl ;
+			return success ;
 		}
 		
 
@@ -530,7 +530,7 @@ namespace BLayout
 		#region Saving Files
 		private bool PreSavingOnPC ( )
 		{
-			bool _bl = false ;
+			bool success = false ;
 
 			// A running save blocks a new one, so two saves never write the same archive at once.
 			if ( saveOnPcWorker . IsBusy )
@@ -554,10 +554,10 @@ namespace BLayout
 			SaveFileDialog sf = new SaveFileDialog ( ) ;
 			sf . InitialDirectory = _projectDir;
 
-			string Filter = "" ;
+			string filter = "" ;
 			if ( _currentModelType == 0 )
 			{
-				Filter = "BVS5 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
+				filter = "BVS5 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
 						 "|BVS3 (1.4) Files (*." + _13Extension + ")|*." + _13Extension +
 						 "|BVS3 (1.3) Files (*." + _13Extension + ")|*." + _13Extension +
 						 "|BVS2 (1.2) Files (*." + _12Extension + ")|*." + _12Extension +
@@ -565,24 +565,24 @@ namespace BLayout
 			}
 			else if ( _currentModelType == 1 )
 			{
-				Filter = "BVS5 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
+				filter = "BVS5 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
 						 "|BVS3 (1.4) Files (*." + _13Extension + ")|*." + _13Extension +
 						 "|BVS3 (1.3) Files (*." + _13Extension + ")|*." + _13Extension +
 						 "|BVS2 (1.2) Files (*." + _12Extension + ")|*." + _12Extension;
 			}
 			else if ( _currentModelType == 2 )
 			{
-				Filter = "BVS5 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
+				filter = "BVS5 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
 						 "|BVS3 (1.4) Files (*." + _13Extension + ")|*." + _13Extension +
 						 "|BVS3 (1.3) Files (*." + _13Extension + ")|*." + _13Extension;
 			}
 			else if ( _currentModelType == 255 )
 			{
-				Filter = "BVS3 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
+				filter = "BVS3 (1.5) Files (*." + _15Extension + ")|*." + _15Extension +
 						 "|BVS3 (1.4) Files (*." + _13Extension + ")|*." + _13Extension;
 			}
 
-			sf . Filter = Filter ;
+			sf . Filter = filter ;
 
 			if ( toolStripNameTextBox . TextLength == 0 )
 				{ toolStripNameTextBox . Text = _defaultInspName ; }
@@ -649,7 +649,7 @@ namespace BLayout
 				_curInspection . InspectionName = projectName ;
 				toolStripNameTextBox . Text = _curInspection . InspectionName ;
 
-				bool _hasSpecialChar = false ;
+				bool hasSpecialChar = false ;
 				string tempName = _curInspection . InspectionName ;
 
 				// Each character above 127 removes one occurrence from tempName, so repeated ones
@@ -658,7 +658,7 @@ namespace BLayout
 				{
 					if ( c > 127 )
 					{
-						_hasSpecialChar = true;
+						hasSpecialChar = true;
 						tempName = tempName . Remove ( tempName . IndexOf ( c ) , 1 ) ;
 					}
 				}
@@ -667,7 +667,7 @@ namespace BLayout
 				// versions keep non-ASCII names.
 				if ( InspVersion . CompareVersions ( _curInspection . InspectionVersion . ToString ( ) , "1.2" ) <= 0 )
 				{
-					if ( _hasSpecialChar )
+					if ( hasSpecialChar )
 					{
 						toolStripNameTextBox . Text = tempName ;
 						_curInspection . InspectionName = toolStripNameTextBox . Text ;
@@ -690,7 +690,7 @@ namespace BLayout
 				{
 					saveOnPcWorker . RunWorkerAsync ( projectName ) ;
 				}
-				_bl = true;
+				success = true;
 			}
 			else
 			{
@@ -702,11 +702,11 @@ namespace BLayout
 				toolStrip1 . Enabled = true ;
 				stepsPanel1 . SetStepEnabled ( CONFIGURE_STEP , true ) ;
 				//cancel button
-				_bl = false;
+				success = false;
 			}
 			sf . Dispose ( ) ;
 
-			return _bl;
+			return success;
 		}
 
 		private void saveOnPCToolStripMenuItem_Click ( object sender , System . EventArgs e )
@@ -725,27 +725,27 @@ namespace BLayout
 		/// <returns>inspection as xml document</returns>
 		private XmlDocument ManageSaveOnPC ( )
 		{
-			XmlDocument _retValue = null ;
+			XmlDocument xmlDocument = null ;
 
 			if ( InvokeRequired )
 			{
-				_retValue = ( XmlDocument ) Invoke ( new ManageSaveOnPCCallBack ( ManageSaveOnPC ) ) ;
+				xmlDocument = ( XmlDocument ) Invoke ( new ManageSaveOnPCCallBack ( ManageSaveOnPC ) ) ;
 			}
 			else
 			{
 				// PreRunMode is 1 only while the XML is built, and the previous value is restored
 				// right after. Results are then refreshed, and the ROI is hidden when on step 1.
-				int _prm = _curInspection . PreRunMode;
+				int savedPreRunMode = _curInspection . PreRunMode;
 				_curInspection . PreRunMode = InspManagerDLL . DefaultSettings . PRE_RUN ;
 
-				_retValue = _curInspection . GetSVSInspectionAsXmlDocument ( ) ;
+				xmlDocument = _curInspection . GetSVSInspectionAsXmlDocument ( ) ;
 
-				_curInspection . PreRunMode = _prm ;
+				_curInspection . PreRunMode = savedPreRunMode ;
 				UpdateInspectionResults ( ) ;
 				if ( _step == CONFIGURE_STEP )
 					SetROIVisible ( false ) ;
 			}
-			return _retValue;
+			return xmlDocument;
 		}
 
 		/// <summary>
@@ -908,12 +908,12 @@ namespace BLayout
 
 			FileStream ProjectFile = File . Open ( _projectDir + projectName + "." + _inspSavingExtension , FileMode . Create , FileAccess . ReadWrite ) ;
 
-			int _prm = _curInspection . PreRunMode;
+			int savedPreRunMode = _curInspection . PreRunMode;
 			_curInspection . PreRunMode = InspManagerDLL . DefaultSettings . PRE_RUN ;
 
 			XmlDocument xDoc = _curInspection . GetSVSInspectionAsXmlDocument ( ) ;
 
-			_curInspection . PreRunMode = _prm ;
+			_curInspection . PreRunMode = savedPreRunMode ;
 			UpdateInspectionResults ( ) ;
 
 			if ( _step == CONFIGURE_STEP )

@@ -398,11 +398,11 @@ namespace BLayout
 
                         //Manage the advanced controls
 
-                        Int32 FwSnapVersion = 0;
+                        Int32 fwY = 0;
 
                         // Software trigger is offered only when Y parses as 3 or more; a
                         // non-numeric Y turns it off.
-                        if (Int32.TryParse(_fwVersionY, out FwSnapVersion) && FwSnapVersion >= 3)
+                        if (Int32.TryParse(_fwVersionY, out fwY) && fwY >= 3)
                         {
                             livePanel2.SetTriggerSoftwareEnabled(true);
                         }
@@ -1161,10 +1161,10 @@ namespace BLayout
 
             splitter221.JobPanel = jobExplorer;
 
-            Int32 resoTemp = _curInspection.InspectionCmosParams.FrameResolution;
+            Int32 curResolution = _curInspection.InspectionCmosParams.FrameResolution;
 
             /// ¿Imagen obsoleta?
-            if (resoTemp != _currentResolution && !_firstImg)
+            if (curResolution != _currentResolution && !_firstImg)
             {
                 workerWindowMessage = workerWindow_message54;
                 DisplayMessage(MessageWindow.INFO_MESSAGE, workerWindowMessage, false);

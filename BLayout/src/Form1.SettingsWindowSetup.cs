@@ -197,14 +197,14 @@ namespace BLayout
                 sensorSettingsWindow.S_MASK = _currentSVSMask;
                 if ((!FW_114) && (svsConnManager.IsConnected))
                 {
-                    String tempString = "";
-                    svsConnManager.GetDHCPStatus(out tempString);
+                    String dhcpText = "";
+                    svsConnManager.GetDHCPStatus(out dhcpText);
                     // Case-insensitive mapping: ON is 1, OFF is 0, ERROR is 2, anything else is 3.
-                    if (tempString.ToUpper().Equals("ON"))
+                    if (dhcpText.ToUpper().Equals("ON"))
                         _dhcpStatus = 1;
-                    else if (tempString.ToUpper().Equals("OFF"))
+                    else if (dhcpText.ToUpper().Equals("OFF"))
                         _dhcpStatus = 0;
-                    else if (tempString.ToUpper().Equals("ERROR"))
+                    else if (dhcpText.ToUpper().Equals("ERROR"))
                         _dhcpStatus = 2;
                     else
                         _dhcpStatus = 3;
@@ -283,16 +283,16 @@ namespace BLayout
                 {
                     svsConnManager.GetimagesNum(out _imagesToLoad);
                     sensorSettingsWindow.ImagesToLoad = _imagesToLoad;
-                    object[] tempArr = svsConnManager.GetInspStatus();
+                    object[] slotStatus = svsConnManager.GetInspStatus();
                     // Columns: row index as text, name, raw status, and whether it is the current
                     // job. Only the current-job flag is set further down.
-                    _svsInspStatus = new object[tempArr.Length, 4];
-                    for (int i = 0; i < tempArr.Length; i++)
+                    _svsInspStatus = new object[slotStatus.Length, 4];
+                    for (int i = 0; i < slotStatus.Length; i++)
                     {
-                        object[] row = new object[] { i.ToString(), "", tempArr[i] };
+                        object[] row = new object[] { i.ToString(), "", slotStatus[i] };
                         // A row's name is only looked up when its status is 1 or 49. Other rows
                         // keep an empty name.
-                        if ((Convert.ToInt32(tempArr[i])) == 1 || (Convert.ToInt32(tempArr[i])) == 49)
+                        if ((Convert.ToInt32(slotStatus[i])) == 1 || (Convert.ToInt32(slotStatus[i])) == 49)
                         {
                             // On this firmware the names are generated, not read: row 0 becomes
                             // "Inspection_1".
@@ -314,8 +314,8 @@ namespace BLayout
                         currentJob -= 48;
                     if (currentJob != -1)
                         _svsInspStatus[currentJob, (int)ColIdxInspStatus.SELECTED] = true;
-                    if (tempArr != null)
-                        sensorSettingsWindow.SetRows(_svsInspStatus, tempArr.Length);
+                    if (slotStatus != null)
+                        sensorSettingsWindow.SetRows(_svsInspStatus, slotStatus.Length);
                 }
                 sensorSettingsWindow.CURRENT_FW = svsConnManager.GetFwVersion();
                 sensorSettingsWindow.FW_DIR = _firmwareDir;

@@ -252,8 +252,8 @@ namespace BLayout
                         {
                             this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21;
                             this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
-                            string newFw = this.sensorSettingsWindow.FirmwareFile;
-                            resultCode = this.UpdateFirmware(newFw, worker, e);
+                            string firmwareFile = this.sensorSettingsWindow.FirmwareFile;
+                            resultCode = this.UpdateFirmware(firmwareFile, worker, e);
                             if (resultCode == 0)
                             {
                                 switch (updateRoutine)
