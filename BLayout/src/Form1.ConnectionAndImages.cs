@@ -892,9 +892,7 @@ namespace BLayout
                 // image as well and treats it as a Bitmap.
                 if ((image.HorizontalResolution != 96f) || (image.VerticalResolution != 96f))
                 {
-                    Bitmap bmp = (Bitmap)image;
-                    bmp.SetResolution(96f, 96f);
-                    image = bmp;
+                    ((Bitmap)image).SetResolution(96f, 96f);
                 }
 
                 // The tool container gets its own clone, so the caller can dispose image without
