@@ -285,7 +285,7 @@ namespace BLayout
                         string tName = ToolName.GetToolName(((string)evt._value).ToUpper());
                         this.PerformPreToolAdditionSteps(ref tName, newToolType);
                         SetCursor(CursorsFactory.CreateToolCursor(this._curToolType));
-                        this.toolContainer1.SetCursorTypeOnCanvas(new ToolType?(this._curToolType));
+                        this.toolContainer1.SetCursorTypeOnCanvas(this._curToolType);
                         this._mouseCapture = true;
                         
                     }
@@ -326,7 +326,7 @@ namespace BLayout
 
                             _curToolName = ToolName.GetToolName(((string)evt._value).ToUpper()) + _toolCounter;
                             SetCursor(CursorsFactory.CreateToolCursor(this._curToolType));
-                            this.toolContainer1.SetCursorTypeOnCanvas(new ToolType?(this._curToolType));
+                            this.toolContainer1.SetCursorTypeOnCanvas(this._curToolType);
                             this._mouseCapture = true;
                         }
 
