@@ -1844,10 +1844,10 @@ namespace BLayout
 
                         string answer = "";
                         int countTOK = 0;
-                        // Reads byte by byte up to the second '&', so the header is split off
-                        // without taking any payload bytes. A -1 at end of stream makes
-                        // Convert.ToChar throw.
-                        while (countTOK < 2)
+                        // Reads byte by byte up to the second '&', or up to the NUL of a reply
+                        // with fewer fields, so the header is split off without taking any payload
+                        // bytes. A -1 at end of stream makes Convert.ToChar throw.
+                        while (countTOK < 2 && answer.IndexOf('\0') < 0)
                         {
                             int nextByte = this._socketStream.ReadByte();
                             char nextChar = Convert.ToChar(nextByte);
@@ -1858,7 +1858,7 @@ namespace BLayout
 
                         // Consumes everything up to and including the NUL after the header, so the
                         // payload read below starts at its first byte.
-                        while (Convert.ToChar(this._socketStream.ReadByte()) != '\0')
+                        while (answer.IndexOf('\0') < 0 && Convert.ToChar(this._socketStream.ReadByte()) != '\0')
                         {
                             LogUtilities.PrintLogMessage("SKIPPING UNEXPECTED BYTES");
                         }
@@ -1926,7 +1926,7 @@ namespace BLayout
 
                         string answer = "";
                         int countTOK = 0;
-                        while (countTOK < 2)
+                        while (countTOK < 2 && answer.IndexOf('\0') < 0)
                         {
                             int nextByte = this._socketStream.ReadByte();
                             char nextChar = Convert.ToChar(nextByte);
@@ -1935,7 +1935,7 @@ namespace BLayout
                         }
                         LogUtilities.PrintLogMessage("GETINSP answer: " + answer);
 
-                        while (Convert.ToChar(this._socketStream.ReadByte()) != '\0')
+                        while (answer.IndexOf('\0') < 0 && Convert.ToChar(this._socketStream.ReadByte()) != '\0')
                         {
                             LogUtilities.PrintLogMessage("SKIPPING UNEXPECTED BYTES");
                         }

@@ -245,7 +245,7 @@ namespace StandIns
                         if (!Slot(arg, out n)) return Err("BADVALUE");
                         return slots[n] == null ? Err("EMPTY") : Ok(n + "&" + Runner(n).Name);
                     case "GETINSP":
-                        if (!Slot(arg, out n) || slots[n] == null) return Reply("ERR&EMPTY&");
+                        if (!Slot(arg, out n) || slots[n] == null) return Err("EMPTY");
                         lastImageSize = slots[n].Length - InspectionRunner.StreamSize(slots[n]);
                         return Reply("OK&" + slots[n].Length + "&", slots[n]);
                     case "GETCURRENTSCRIPTID": return Ok("P" + currentSlot);
