@@ -85,9 +85,11 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(ToolType.ContourMatch, "CONTRAST")]
-        [InlineData(ToolType.GMC, "DATAMATRIX")]
-        public void MirroringAToolOutsideTheShortListsKeepsTheNextPick(ToolType type, string nextPick)
+        [InlineData(ToolType.ContourMatch, (int)VisionProToolsMainForm.ModelType.PROFESSIONAL, 10, "CONTRAST")]
+        [InlineData(ToolType.GMC, (int)VisionProToolsMainForm.ModelType.ID, -1, "DATAMATRIX")]
+        [InlineData(ToolType.GMC, (int)VisionProToolsMainForm.ModelType.PROFESSIONAL, -1, "CONTRAST")]
+        [InlineData(ToolType.ContourMatch, (int)VisionProToolsMainForm.ModelType.SVS1, -1, "CONTRAST")]
+        public void MirroringAToolOutsideTheShortListsKeepsTheNextPick(ToolType type, int model, int shown, string nextPick)
         {
             ConfigurationStep2 step = new ConfigurationStep2();
             List<StepEventArgs> events = new List<StepEventArgs>();
@@ -96,10 +98,12 @@ namespace Tests
             {
                 step.Culture = new CultureInfo("en");
                 step.MenuType = StepsPanel.FWSteps.PROS;
-                step.ModelType = type == ToolType.GMC ? (int)VisionProToolsMainForm.ModelType.ID : (int)VisionProToolsMainForm.ModelType.PROFESSIONAL;
+                step.ModelType = model;
                 step.SetToolComboBoxIndex(type);
+                ComboBox tools = WinFormsHelpers.Field<ComboBox>(step, "imageComboBox2");
+                Assert.Equal(shown, tools.SelectedIndex);
                 events.Clear();
-                WinFormsHelpers.Field<ComboBox>(step, "imageComboBox2").SelectedIndex = 1;
+                tools.SelectedIndex = 1;
             }
 
             Assert.Single(events);

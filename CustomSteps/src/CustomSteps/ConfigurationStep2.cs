@@ -1550,7 +1550,10 @@ namespace CustomSteps
                             break;
 
                         case (int)VisionProToolsMainForm.ModelType.PROFESSIONAL:
-                            index = 10;
+                            if (_menuType == (int)VisionProToolsMainForm.menuSystemType.MENU_CPU400_4)
+                                index = 10;
+                            else
+                                index = -1;
                             break;
 
 
@@ -1784,7 +1787,7 @@ namespace CustomSteps
                             break;
 
                         case (int)VisionProToolsMainForm.ModelType.SVS1:
-                            index = 6;
+                            index = -1;
                             break;
 
                         case (int)VisionProToolsMainForm.ModelType.DMX:
