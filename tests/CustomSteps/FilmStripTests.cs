@@ -70,6 +70,25 @@ namespace Tests
 
             Assert.Equal(50, new CustomPictureBox().BackgroundImage.Width);
             File.Delete(strip.GarbagePath);
+
+            strip.Clear();
+            strip.UnloadImage();
+            Assert.Equal(50, new CustomPictureBox().BackgroundImage.Width);
+        }
+
+        [Fact]
+        public void ABufferSmallerThanTheStripShowsTheLoadedImage()
+        {
+            FilmStrip2 strip = new FilmStrip2();
+            strip.BufferSize = 5;
+            List<UserEventArgs> events = new List<UserEventArgs>();
+            strip.UserEvent += (s, e) => events.Add(e);
+            Bitmap image = new Bitmap(64, 48);
+            image.SetPixel(0, 0, Color.FromArgb(7, 7, 7));
+            strip.LoadImage(image);
+
+            UserEventArgs shown = events.FindLast(e => e._action == (int)UserEventArgs.Events.SELECT);
+            Assert.Equal(7, ((Bitmap)shown._value).GetPixel(0, 0).R);
         }
     }
 }

@@ -242,7 +242,7 @@ namespace CustomSteps
         {
         int k = -_imageOffset;
         for (int j = k; j < _pictureArraySize; j++)
-          if (j == _selectedPictureBoxIndex) _unloadableImage = j - k;
+          if (j == _selectedPictureBoxIndex) _unloadableImage = (j - k) % _imageBufferSize;
         }
       }
         catch (Exception err)
@@ -344,7 +344,9 @@ namespace CustomSteps
         // returned.
         if (!_live)
           {
-          _imageBuffer[_unloadableImage].Dispose();
+          // The shared placeholder of an empty slot is never disposed.
+          if (_imageBuffer[_unloadableImage] != _backgroundImage)
+            _imageBuffer[_unloadableImage].Dispose();
           // Later slots move down one to close the gap, and the last slot gets the placeholder, so
           // images stay packed from slot 0.
           for (int i = _unloadableImage; i < _imageBufferSize - 1; i++)
@@ -460,7 +462,7 @@ namespace CustomSteps
         {
         // A negative offset comes from a BufferSize below the 11 boxes. Clear sets the offset to
         // BufferSize - 11, e.g. 5 - 11 = -6, so boxes 0..5 stay blank and boxes 6..10 show slots
-        // 0..4.
+        // 0..4. As loads raise the offset, the slot numbers wrap at BufferSize, as below.
         if (_imageOffset < 0)
           {
           int k = -_imageOffset;
@@ -473,15 +475,15 @@ namespace CustomSteps
 
           for (int i = k; i < _pictureArraySize; i++)
             {
-            _pictureArray[i].BackgroundImage = _imageBuffer[i - k];
+            _pictureArray[i].BackgroundImage = _imageBuffer[(i - k) % _imageBufferSize];
             if (_pictureArray[i].BackgroundImage != null && !_pictureArray[i].BackgroundImage.Equals(_backgroundImage))
-              _pictureArray[i].TextToDraw = (i - k + 1) + "";
+              _pictureArray[i].TextToDraw = ((i - k) % _imageBufferSize + 1) + "";
             else
               _pictureArray[i].TextToDraw = "";
 
             if (i != _selectedPictureBoxIndex) _pictureArray[i].Oscurated = _oscurated; else _pictureArray[i].Oscurated = false;
 
-            if (i == _selectedPictureBoxIndex) _unloadableImage = i - k;
+            if (i == _selectedPictureBoxIndex) _unloadableImage = (i - k) % _imageBufferSize;
             }
           }
         else if (_imageOffset >= 0)
