@@ -208,16 +208,19 @@ namespace BLayout
                                     {
                                         resultCode = 4;
                                     }
-                                    this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21b;
-                                    this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
-                                    string rescueFile = this.sensorSettingsWindow.RescueFirmwareFile;
-                                    if (rescueFile.Equals(string.Empty))
+                                    if (resultCode == 0)
                                     {
-                                        resultCode = -2;
-                                    }
-                                    else
-                                    {
-                                        resultCode = this.UpdateRescueFirmware(rescueFile, worker, e);
+                                        this.workerWindowMessage = this.workerWindowMessage + "OK\n" + this.workerWindow_message21b;
+                                        this.sensorSettingsWindow.SetUpdateFWLabel(this.workerWindowMessage);
+                                        string rescueFile = this.sensorSettingsWindow.RescueFirmwareFile;
+                                        if (rescueFile.Equals(string.Empty))
+                                        {
+                                            resultCode = -2;
+                                        }
+                                        else
+                                        {
+                                            resultCode = this.UpdateRescueFirmware(rescueFile, worker, e);
+                                        }
                                     }
                                     break;
 
