@@ -198,13 +198,14 @@ namespace BLayout
             // decoded as a test image. It runs on the worker thread and returns 0, 1 or 2 as
             // documented above.
             LogUtilities.PrintLogMessage("Load inspection from PC: " + zipPath);
+            ZipInputStream zipStream = null;
             try
             {
                 bw.ReportProgress(1);
 
                 XmlDocument workingDoc = new XmlDocument();
 
-                ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipPath));
+                zipStream = new ZipInputStream(File.OpenRead(zipPath));
                 ZipEntry entry;
 
                 ArrayList images = new ArrayList();
@@ -335,6 +336,12 @@ namespace BLayout
             {
                 LogUtilities.PrintLogMessage(ex);
                 return 2;
+            }
+            finally
+            {
+                // Closing the zip stream also closes the archive file.
+                if (zipStream != null)
+                    zipStream.Close();
             }
         }
 
@@ -560,6 +567,7 @@ namespace BLayout
             // This frame stays default-constructed when the archive has no RefImage entry.
             BitmapUtilities.SVSFrame refFrame = new BitmapUtilities.SVSFrame();
 
+            ZipInputStream zipStream = null;
             try
             {
                 if (bw != null)
@@ -567,7 +575,7 @@ namespace BLayout
 
                 XmlDocument workingDoc = new XmlDocument();
 
-                ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipPath));
+                zipStream = new ZipInputStream(File.OpenRead(zipPath));
                 ZipEntry entry;
 
                 int progress = 0;
@@ -642,6 +650,11 @@ namespace BLayout
             {
                 LogUtilities.PrintLogMessage(ex);
                 ret = 1;
+            }
+            finally
+            {
+                if (zipStream != null)
+                    zipStream.Close();
             }
 
             return ret;

@@ -691,6 +691,7 @@ namespace BLayout
         private bool RestoreInspection(int slot, string inspectionPath)
         {
             bool saved = true;
+            ZipInputStream zipStream = null;
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -699,7 +700,7 @@ namespace BLayout
                 doc.XmlResolver = null;
                 BitmapUtilities.SVSFrame imageFrame = new BitmapUtilities.SVSFrame();
                 this._tempInspection = new SVSInspection();
-                ZipInputStream zipStream = new ZipInputStream(File.OpenRead(inspectionPath));
+                zipStream = new ZipInputStream(File.OpenRead(inspectionPath));
                 for (ZipEntry entry = zipStream.GetNextEntry(); entry != null; entry = zipStream.GetNextEntry())
                 {
                     string[] nameParts = entry.Name.Split(new char[] { '.' });
@@ -760,6 +761,11 @@ namespace BLayout
             {
                 LogUtilities.PrintLogMessage(exception);
                 saved = false;
+            }
+            finally
+            {
+                if (zipStream != null)
+                    zipStream.Close();
             }
             return saved;
         }
