@@ -8,7 +8,7 @@ namespace BLayout
     {
         /// <summary>
         /// Frame buffer as used here. FramePixel is row-major with the top row first, FrameWidth
-        /// bytes per row. FrameBPP counts bytes per pixel, not bits.
+        /// pixels per row. FrameBPP counts bytes per pixel, not bits.
         /// </summary>
         public struct SVSFrame
         {
@@ -163,8 +163,11 @@ namespace BLayout
             // branch below.
             infoHeader.BitPerPixel = (UInt16)(8 * frame.FrameBPP);
             infoHeader.Compression = 0; //non compresso
+            // Each row holds FrameWidth pixels of FrameBPP bytes, padded to a multiple of 4 bytes.
             // Example: 640 x 480 x 1 = 307200 bytes of pixel data.
-            infoHeader.ImageSize = frame.FrameWidth * frame.FrameHeight * frame.FrameBPP;
+            uint rowSize = frame.FrameWidth * frame.FrameBPP;
+            uint stride = (rowSize + 3) / 4 * 4;
+            infoHeader.ImageSize = stride * frame.FrameHeight;
             infoHeader.XPixelPerMeter = 0;
             infoHeader.YPixelPerMeter = 0;
             infoHeader.ColorUsed = 0;
@@ -217,19 +220,19 @@ namespace BLayout
                     // declares.
                     bw.Seek((int)(fileHeader.BitmapOffset), SeekOrigin.Begin);
                     //rovescio l'immagine
-                    byte[] ImgRev = new byte[frame.SizeImg];
+                    byte[] ImgRev = new byte[infoHeader.ImageSize];
                     int indGiu = 0;
 
                     // A bitmap with a positive height stores its bottom row first, so frame row
-                    // H-1 is written first. FramePixel and SizeImg must both cover at least W*H
-                    // bytes. Otherwise the index error ends up in the catch and -1 is returned.
+                    // H-1 is written first. FramePixel must cover at least W*H*BPP bytes.
+                    // Otherwise the index error ends up in the catch and -1 is returned.
                     for (int i = (int)infoHeader.BitmapHeight - 1; i >= 0; i--)
                     {
-                        for (int j = 0; j < infoHeader.BitmapWidth; j++)
+                        for (int j = 0; j < rowSize; j++)
                         {
-                            ImgRev[j + indGiu] = frame.FramePixel[i * infoHeader.BitmapWidth + j];
+                            ImgRev[j + indGiu] = frame.FramePixel[i * rowSize + j];
                         }
-                        indGiu += (int)infoHeader.BitmapWidth;
+                        indGiu += (int)stride;
                     }
                     bw.Write(ImgRev);
                 }
@@ -269,13 +272,16 @@ namespace BLayout
                 frame.FrameBPP = (UInt16)(infoHeader.BitPerPixel / 8);
                 frame.SizeImg = frame.FrameWidth * frame.FrameHeight * frame.FrameBPP;
                 frame.FramePixel = new byte[frame.SizeImg];
+                // The file's rows are padded to a multiple of 4 bytes.
+                uint rowSize = frame.FrameWidth * frame.FrameBPP;
+                uint stride = (rowSize + 3) / 4 * 4;
                 // This skips the palette. For 8-bit files written by FrameToBmpFile the offset is
                 // 1078.
                 fs.Seek(fileHeader.BitmapOffset, SeekOrigin.Begin);
-                byte[] ImgRev = new byte[frame.SizeImg];
+                byte[] ImgRev = new byte[stride * frame.FrameHeight];
                 // On a short file Read can return fewer bytes than requested. The rest of ImgRev
                 // then stays zero.
-                br.Read(ImgRev, 0, (int)frame.SizeImg);
+                br.Read(ImgRev, 0, ImgRev.Length);
 
                 //devo rovesciare l'immagine dal basso verso l'alto
                 int indGiu = 0;
@@ -283,11 +289,11 @@ namespace BLayout
                 // FrameToBmpFile expects.
                 for (int i = (int)infoHeader.BitmapHeight - 1; i >= 0; i--)
                 {
-                    for (int j = 0; j < infoHeader.BitmapWidth; j++)
+                    for (int j = 0; j < rowSize; j++)
                     {
-                        frame.FramePixel[j + indGiu] = ImgRev[i * infoHeader.BitmapWidth + j];
+                        frame.FramePixel[j + indGiu] = ImgRev[i * stride + j];
                     }
-                    indGiu += (int)infoHeader.BitmapWidth;
+                    indGiu += (int)rowSize;
                 }
                 fs.Close();
                 return frame;
