@@ -292,8 +292,9 @@ namespace PelraLor
         }
 
         /// <summary>
-        /// Sets the model to DISABLED, ticks the disabled row and clears all others. An
-        /// INPUT_REMOVED event is raised for every other row, whether or not it was ticked.
+        /// Ticks the disabled row and clears the ticked one, raising INPUT_REMOVED for it while
+        /// the model still has its mode, as the grid's own handlers do; then sets the model to
+        /// DISABLED.
         /// </summary>
         public void DisableOutput()
         {
@@ -302,21 +303,19 @@ namespace PelraLor
                 // if the mode is Disabled, checks it
                 if (row.Cells[0].Value.ToString().Equals(outputMode_disabled))
                 {
-                    ((LogicalOutput)Model).Mode = OUTPUT_MODES.DISABLED;
                     row.Cells[1].Value = true;
-                    ActivateParamEvent(new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_MODE, outputMode_disabled));
                 }
-                else
+                else if (row.Cells[1].Value.ToString().ToUpper().Equals("TRUE"))
                 {
                     //else unchecks it
                     row.Cells[1].Value = false;
-                    // Rows after the disabled row get the name of DISABLED here, because
-                    // Model.Mode has already been changed above.
                     string modeTranslated = LogicalOutputMode.GetModeName(((LogicalOutput)Model).Mode);
                     if (modeTranslated.Equals("")) modeTranslated = row.Cells[0].Value.ToString();
                     ActivateParamEvent(new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_REMOVED, modeTranslated));
                 }
             }
+            ((LogicalOutput)Model).Mode = OUTPUT_MODES.DISABLED;
+            ActivateParamEvent(new ParamEventArgs(PARAM_EVENT_TYPE.INPUT_MODE, outputMode_disabled));
         }
 
         /// <summary>

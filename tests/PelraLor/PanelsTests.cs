@@ -112,6 +112,8 @@ namespace Tests
             OutputsPane pane = new OutputsPane();
             List<UserEventArgs> events = Events(pane);
             SVSInspection inspection = new SVSInspection();
+            foreach (LogicalOutput o in inspection.InspectionOutputParams)
+                o.AllowedModes = inspection.OUTPUTMODES;
             using (Form form = WinFormsHelpers.Show(pane))
             {
                 pane.Model = inspection;
@@ -132,11 +134,17 @@ namespace Tests
                 foreach (string handler in new[] { "dataGridView1_CurrentCellDirtyStateChanged", "dataGridView1_CellContentClick" })
                     typeof(SingleOutputPane).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                         .Invoke(output, new object[] { grid, handler.EndsWith("Click") ? (object)new DataGridViewCellEventArgs(1, toggle.Index) : System.EventArgs.Empty });
+                Assert.Equal(OUTPUT_MODES.TOGGLE, inspection.InspectionOutputParams[1].Mode);
+                Assert.Single(events);
+                Assert.Equal((int)OUTPUTS_EVENTS.MODE_CHANGED, events[0]._action);
+                Assert.Equal(1, events[0]._value);
+
+                // Disabling the output removes the ticked mode.
+                List<string> changes = new List<string>();
+                inspection.InspectionOutputParams[1].ModeChanged += (tool, mode, action) => changes.Add(action + " " + ((LogicalOutputMode)mode).MODE);
+                output.DisableOutput();
+                Assert.Equal(new[] { "InputRemoved TOGGLE" }, changes);
             }
-            Assert.Equal(OUTPUT_MODES.TOGGLE, inspection.InspectionOutputParams[1].Mode);
-            Assert.Single(events);
-            Assert.Equal((int)OUTPUTS_EVENTS.MODE_CHANGED, events[0]._action);
-            Assert.Equal(1, events[0]._value);
         }
 
         [Fact]
