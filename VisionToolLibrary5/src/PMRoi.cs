@@ -234,11 +234,15 @@ namespace VisionToolLibrary5
 
                 foreach (PointCollection pc in ContoursUtil.PointArrayToConnectedComponentList(contourPoints, ((PatternMatch)this.Model).SUBSAMPLING))
                 {
-                    // These polylines get no mouse handlers, so selection, deletion and splitting
-                    // act only on lines that have handlers attached elsewhere.
+                    // Each polyline gets the same handlers as the pieces of a split line, so it
+                    // can be selected, deleted and split in pre-run mode.
                     Polyline polyline = new Polyline();
                     polyline.Style = _contoursStyle;
                     polyline.Points = pc;
+                    polyline.MouseEnter += new MouseEventHandler(SelectLine);
+                    polyline.MouseLeave += new MouseEventHandler(UnselectLine);
+                    polyline.MouseLeftButtonUp += new MouseButtonEventHandler(this.DeleteLine);
+                    polyline.MouseRightButtonUp += new MouseButtonEventHandler(this.SplitLine);
                     canvas.Children.Add(polyline);
                 }
 
