@@ -538,26 +538,37 @@ namespace BLayout
                 // With a null resolver, DTDs and external entities named in the settings file are
                 // not fetched while loading.
                 _xmlDoc.XmlResolver = null;
-                _xmlDoc.Load(settingsFilePath);
-
-                // A file without a ModelType or FwVersion element makes Item(0) return null, and
-                // reading InnerText then throws.
-                XmlElement type = (XmlElement)_xmlDoc.GetElementsByTagName("ModelType").Item(0);
-                string currentBytestreamVersion = Versions.GetBytestreamVersionFromFwVersion(_fwVersion);
-                string fileBytestreamVersion = Versions.GetBytestreamVersionFromFwVersion(((XmlElement)_xmlDoc.GetElementsByTagName("FwVersion").Item(0)).InnerText);
-
-                // Settings are refused unless the file's model type equals the connected sensor's,
-                // and both the sensor and the file must be at bytestream version 4.0 or later.
-                if (Convert.ToInt32(type.InnerText) != _modelType)
+                try
                 {
-				    DisplayMessage((int)DisplayType.ERROR, questionWindowUploadSettings_message2, true);
-				    return;
-			    }
-                else if (InspVersion.CompareVersions(currentBytestreamVersion, VersionStrings.VSTR_4_0) < 0
-                    || InspVersion.CompareVersions(fileBytestreamVersion, VersionStrings.VSTR_4_0) < 0)
+                    _xmlDoc.Load(settingsFilePath);
+
+                    // A file without a ModelType or FwVersion element makes Item(0) return null, and
+                    // reading InnerText then throws into the catch below.
+                    XmlElement type = (XmlElement)_xmlDoc.GetElementsByTagName("ModelType").Item(0);
+                    string currentBytestreamVersion = Versions.GetBytestreamVersionFromFwVersion(_fwVersion);
+                    string fileBytestreamVersion = Versions.GetBytestreamVersionFromFwVersion(((XmlElement)_xmlDoc.GetElementsByTagName("FwVersion").Item(0)).InnerText);
+
+                    // Settings are refused unless the file's model type equals the connected sensor's,
+                    // and both the sensor and the file must be at bytestream version 4.0 or later.
+                    if (Convert.ToInt32(type.InnerText) != _modelType)
+                    {
+					    DisplayMessage((int)DisplayType.ERROR, questionWindowUploadSettings_message2, true);
+					    return;
+				    }
+                    else if (InspVersion.CompareVersions(currentBytestreamVersion, VersionStrings.VSTR_4_0) < 0
+                        || InspVersion.CompareVersions(fileBytestreamVersion, VersionStrings.VSTR_4_0) < 0)
+                    {
+					    DisplayMessage((int)DisplayType.ERROR, questionWindowUploadSettings_message3, true);
+					    return;
+                    }
+                }
+                catch (Exception ex)
                 {
-				    DisplayMessage((int)DisplayType.ERROR, questionWindowUploadSettings_message3, true);
-				    return;
+                    // A malformed file, or one without a ModelType or FwVersion element, ends here
+                    // with an error message instead of an unhandled exception.
+                    LogUtilities.PrintLogMessage(ex);
+                    DisplayMessage((int)DisplayType.ERROR, ex.Message, true);
+                    return;
                 }
 
                 questionWindowUploadSettings = new QuestionWindowUploadSettings(culture, this, _xmlDoc);
@@ -603,13 +614,16 @@ namespace BLayout
         private void uploadOnSensorWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e){
             resetTimer.Stop();
             // Menus and step 1 are enabled again before the error and cancel checks, so they come
-            // back on every outcome. Errors and cancellations return without a message.
+            // back on every outcome. An error shows the failure message; a cancellation returns
+            // without one.
             menuStrip1.Enabled = true;
             toolStrip1.Enabled = true;
             stepsPanel1.SetStepEnabled(CONFIGURE_STEP, true);
 
 	        if (e.Error != null)
 	        {
+		        LogUtilities.PrintLogMessage(e.Error.Message);
+		        DisplayMessage((int)DisplayType.ERROR, workerWindow.Message + "\n" + workerWindow_message88b, true);
 		        return;
 	        }
 	        if (e.Cancelled){
