@@ -509,30 +509,32 @@ namespace BLayout {
 
                 case (int)LIVE_USER_EVENT.RESET_EXT_ILLUMINATION:
                     if (svsConnManager.SetExtIll(ParamsTable.MODE_PARAMS.OFF.ToString())) {
-                        InspIllParams tmpIll = _curInspection.InspectionIlluminatorParams;
-                        tmpIll.ExtIllMode = ParamsTable.GetByte(
-                            ParamsTable.MODE_PARAMS.OFF.ToString()
-                        );
-                        _curInspection.InspectionIlluminatorParams = tmpIll;
+                        if (_curInspection != null) {
+                            InspIllParams tmpIll = _curInspection.InspectionIlluminatorParams;
+                            tmpIll.ExtIllMode = ParamsTable.GetByte(
+                                ParamsTable.MODE_PARAMS.OFF.ToString()
+                            );
+                            _curInspection.InspectionIlluminatorParams = tmpIll;
+                        }
                         _currentExtIllStatus = ParamsTable.MODE_PARAMS.OFF.ToString();
                     } else {
                         livePanel2.ExtIll = ParamsTable.MODE_PARAMS.ON.ToString();
                     }
                     this._savedOnPC = false;
                     this._savedOnSensor = false;
-                    // With external illumination off, OUT4 is offered only for inspection version
-                    // 3.0 or later on hardware version 2 or higher. Turning external illumination
-                    // on successfully always disables it again.
-                    if (InspVersion.CompareVersions(_curInspection.InspectionVersion.ToString(), "3.0") >= 0 && _hwVersion >= 2) {
+                    // With external illumination off, OUT4 is offered only for a loaded inspection of
+                    // version 3.0 or later on hardware version 2 or higher. Turning external
+                    // illumination on successfully always disables it again.
+                    if (_curInspection != null && InspVersion.CompareVersions(_curInspection.InspectionVersion.ToString(), "3.0") >= 0 && _hwVersion >= 2) {
                         this.outputsPane.OUT4ENABLED = true;
                     }else {
                         this.outputsPane.OUT4ENABLED = false;
                     }
                     break;
                 case (int)LIVE_USER_EVENT.SET_EXT_ILLUMINATION:
-                    // Hardware revision 2 or higher needs the user to confirm before external
-                    // illumination is switched on. Cancelling puts the panel back to OFF.
-                    if (_curInspection.HW_Revision >= 2) {
+                    // A loaded inspection at hardware revision 2 or higher needs the user to confirm
+                    // before external illumination is switched on. Cancelling puts the panel back to OFF.
+                    if (_curInspection != null && _curInspection.HW_Revision >= 2) {
                         questionWindow = new QuestionWindowVariableDim(this.culture, this);
                         questionWindow.NO_VISIBLE = false;
                         questionWindow.Message = questionWindow_message11;
@@ -555,11 +557,13 @@ namespace BLayout {
                         }
                     } else {
                         if (svsConnManager.SetExtIll(ParamsTable.MODE_PARAMS.ON.ToString())) {
-                            InspIllParams tmpIll = _curInspection.InspectionIlluminatorParams;
-                            tmpIll.ExtIllMode = ParamsTable.GetByte(
-                                ParamsTable.MODE_PARAMS.NORMAL.ToString()
-                            );
-                            _curInspection.InspectionIlluminatorParams = tmpIll;
+                            if (_curInspection != null) {
+                                InspIllParams tmpIll = _curInspection.InspectionIlluminatorParams;
+                                tmpIll.ExtIllMode = ParamsTable.GetByte(
+                                    ParamsTable.MODE_PARAMS.NORMAL.ToString()
+                                );
+                                _curInspection.InspectionIlluminatorParams = tmpIll;
+                            }
                             _currentExtIllStatus = ParamsTable.MODE_PARAMS.NORMAL.ToString();
                             this.outputsPane.OUT4ENABLED = false;
                         } else {
